@@ -1,0 +1,13 @@
+using System;
+using Obbera.Framework.Archive.BL.Interfaces.Search;
+namespace Obbera.Framework.Archive.BL.Search {
+	public class ContainsStringFilterMode : StringFilterMode, IStringFilterMode {
+		public bool IsMatch(string strValue, string strSearchExpression, bool bCaseSensitive) {
+			AdjustCase(ref strValue, ref strSearchExpression, bCaseSensitive);
+			return strValue.Contains(strSearchExpression);
+		}
+		public string Name {
+			get { return "FW.ARCHIVE.StringSearchMode.Contains"; }
+		}
+	}
+}

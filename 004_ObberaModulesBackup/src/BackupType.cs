@@ -1,0 +1,9 @@
+namespace Obbera.Modules.Backup
+{
+    internal enum BackupType
+    {
+        Full,
+        Incremental,
+        None,
+    }
+}

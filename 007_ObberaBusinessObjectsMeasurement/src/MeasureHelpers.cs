@@ -1,0 +1,51 @@
+using System;
+using Obbera.BusinessObjects.Measurement.Interfaces;
+
+namespace Obbera.BusinessObjects.Measurement
+{
+    public class MeasureHelpers
+    {
+        public static string ConvertMeasureValueToString(IMeasureValue measureValue, IFormatProvider formatProvider)
+        {
+            if (measureValue == null) { return "      "; }
+            switch (measureValue.MeasError)
+            {
+                case MeasError.InvalidMeasuredValue:
+                    return "-";
+                case MeasError.SensorNotPresent:
+                    return "      ";
+                case MeasError.LowerMeasureLimitHit:
+                    return "-*-*-*";
+                case MeasError.UpperMeasureLimitHit:
+                    return "+-+-+-";
+                case MeasError.LowerMeasuringRange:
+                    return "-++++-";
+                case MeasError.UpperMeasuringRange:
+                    return "+----+";
+                case MeasError.DispInvalidSensorUsed:
+                    return "******";
+                case (MeasError.Ok):
+                    switch (measureValue.MeasValueType)
+                    {
+                        case (MeasValueType.String):
+                            return measureValue.ValueAsString;
+                        case (MeasValueType.Invalid):
+                            return "-";
+                        case (MeasValueType.Float32):
+                            var numberOfDecimalPlaces = 0;
+                            if (measureValue.Channel.Precision < 0)
+                            {
+                                // The Channel.Precision # of digits after the decimal place
+                                numberOfDecimalPlaces = -measureValue.Channel.Precision;
+                            }
+                            return measureValue.ValueAsFloat.ToString("F" + numberOfDecimalPlaces, formatProvider);
+
+                        default:
+                            throw new Exception("MeasValueType not handled");
+                    }
+                default:
+                    throw new Exception("MeasError not handled");
+            }
+        }
+    }
+}

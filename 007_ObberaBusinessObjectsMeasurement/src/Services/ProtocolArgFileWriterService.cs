@@ -1,0 +1,6 @@
+namespace Obbera.BusinessObjects.Measurement.Services
+{
+    public abstract class ProtocolArgFileWriterService : ProtocolFileWriterService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using wrapmmgr;
+
+namespace Obbera.BusinessObjects.Measurement.WBGT
+{
+    class WMmFileProtocolWBGT
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Obbera.Application
+{
+	public partial class App
+	{
+	}
+}

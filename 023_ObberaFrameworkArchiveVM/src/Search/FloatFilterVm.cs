@@ -1,0 +1,182 @@
+using System.Text;
+using Obbera.Framework.Archive.BL.Description;
+using Obbera.Framework.Archive.BL.Interfaces;
+using Obbera.Framework.Archive.BL.Interfaces.Description;
+using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
+using Obbera.Framework.Archive.BL.Interfaces.Search;
+using Obbera.Framework.Archive.VM.Interfaces.Search;
+using System.Threading;
+
+
+namespace Obbera.Framework.Archive.VM.Search
+{
+    public class FloatFilterVm : ParameterFilterVm, IFloatFilterVm
+    {
+        private const string LOWER_BOUND_PROPERTY_NAME = "LowerBound";
+        private const string UPPER_BOUND_PROPERTY_NAME = "UpperBound";
+
+
+        private IFloatFilter m_businessFilter;
+
+        
+        private string m_strLowerBound;
+        private string m_strUpperBound;
+
+
+        public FloatFilterVm(IFloatFilter businessFilter, ILocalizationDispatcher localizationDispatcher)
+            : base(localizationDispatcher)
+        {
+            m_businessFilter = businessFilter;
+            InitLowerBound(businessFilter);
+            InitUpperBound(businessFilter);
+        }
+
+
+        private void InitUpperBound(IFloatFilter businessFilter)
+        {
+            if (businessFilter.UpperBound.HasValue)
+            {
+                m_strUpperBound = businessFilter.UpperBound.Value.ToString(Thread.CurrentThread.CurrentUICulture);
+            }
+            else
+            {
+                m_strUpperBound = "";
+            }
+        }
+
+
+        private void InitLowerBound(IFloatFilter businessFilter)
+        {
+            if (businessFilter.LowerBound.HasValue)
+            {
+                m_strLowerBound = businessFilter.LowerBound.Value.ToString(Thread.CurrentThread.CurrentUICulture);
+            }
+            else
+            {
+                m_strLowerBound = "";
+            }
+        }
+
+
+        #region Public
+
+        public string LowerBound
+        {
+            get { return m_strLowerBound; }
+            set
+            {
+                m_strLowerBound = value;
+                SetBusinessLowerBound(value);
+            }
+        }
+
+
+        private void SetBusinessLowerBound(string strValue)
+        {
+            ParsingResult result = ParseOptionalFloat(strValue);
+            if (!result.IsError)
+            {
+                m_businessFilter.LowerBoundUser = result.Value;
+            }
+        }
+
+
+        public string UpperBound
+        {
+            get { return m_strUpperBound; }
+            set
+            {
+                m_strUpperBound = value;
+                SetBusinessUpperBound(value);
+            }
+        }
+
+
+        private void SetBusinessUpperBound(string strValue)
+        {
+            ParsingResult result = ParseOptionalFloat(strValue);
+            if (!result.IsError)
+            {
+                m_businessFilter.UpperBoundUser = result.Value;
+            }
+        }
+
+
+        public override string this[string propertyName]
+        {
+            get
+            {
+                string errorMessage = null;
+                string localizedName = m_localizationDispatcher.GetString(m_businessFilter.Name);
+
+                if (propertyName == LOWER_BOUND_PROPERTY_NAME)
+                {
+                    if (ParseOptionalFloat(m_strLowerBound).IsError)
+                    {
+                        errorMessage = m_localizationDispatcher.GetString("FW.ARCHIVE.Error.LowerBoundNotANumber", localizedName);
+                    }
+                }
+                else if (propertyName == UPPER_BOUND_PROPERTY_NAME)
+                {
+                    if (ParseOptionalFloat(m_strUpperBound).IsError)
+                    {
+                        errorMessage = m_localizationDispatcher.GetString("FW.ARCHIVE.Error.UpperBoundNotANumber", localizedName);
+                    }
+                }
+
+                return errorMessage;
+            }
+        }
+
+
+        
+
+
+        private ParsingResult ParseOptionalFloat(string strValue)
+        {
+            ParsingResult result = null;
+
+            if (string.IsNullOrEmpty(strValue))
+            {
+                result = new ParsingResult() { Value = null, IsError = false };
+            }
+            else
+            {
+                float fValue; 
+                if (float.TryParse(strValue, out fValue))
+                {
+                    result = new ParsingResult() { Value = fValue, IsError = false };
+                }
+                else
+                {
+                    result = new ParsingResult() { Value = null, IsError = true };
+                }
+            }
+
+            return result;
+        }
+
+        #endregion 
+
+
+        #region Protected
+
+        protected override IParameterFilter BusinessParameter
+        {
+            get
+            {
+                return m_businessFilter;
+            }
+        }
+
+
+        #endregion
+
+
+        private class ParsingResult
+        {
+            public float? Value { get; set; }
+            public bool IsError { get; set; }
+        }
+    }
+}

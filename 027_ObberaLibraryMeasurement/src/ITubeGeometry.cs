@@ -1,0 +1,7 @@
+namespace Obbera.Library.Measurement
+{
+  public interface ITubeGeometry
+  {
+    float CrossSectionArea { get; }
+  }
+}

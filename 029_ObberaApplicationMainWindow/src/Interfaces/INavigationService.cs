@@ -1,0 +1,11 @@
+using Systecs.Framework.Exceptions;
+using Obbera.Modul;
+
+namespace Obbera.Application.MainWindow.Interfaces
+{
+    public interface INavigationService
+    {
+
+        void NavigateTo(ModulIndex modulIndex, object argument = null);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Obbera.BusinessObjects.Measurement.Interfaces
+{
+  public interface IProtocolWriter
+  {
+    void Write(string pathToFile);
+  }
+}

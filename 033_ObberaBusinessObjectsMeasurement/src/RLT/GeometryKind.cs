@@ -1,0 +1,10 @@
+namespace Obbera.BusinessObjects.Measurement.Interfaces.RLT
+{
+  public enum GeometryKind
+  {
+    Circle,
+    None,
+    Rectangle,
+    Square
+  }
+}

@@ -1,0 +1,10 @@
+namespace Obbera.BusinessObjects.Measurement.Interfaces.RLT
+{
+  public enum HoleLocation
+  {
+    Top,
+    Right,
+    Bottom,
+    Left
+  }
+}

@@ -1,0 +1,7 @@
+namespace Obbera.BusinessObjects.Measurement.Interfaces.Services
+{
+  public interface IProtocolReaderService
+  {
+    IProtocol Read();
+  }
+}

@@ -1,0 +1,73 @@
+using System;
+
+namespace Obbera.Base.StructureDescription
+{
+    public class DateTimeAttribute : INodeAttribute
+    {
+        private string _trailingText;
+        private string _imageName;
+        private int _row;
+        private DateTimeAttributeType _type;
+        private DateTime _defaultValue;
+        private bool _visible;
+        private bool _readOnly;
+
+        public DateTimeAttribute(int row, DateTimeAttributeType type, DateTime dtDefault)
+        {
+            _imageName = null;
+            TrailingText = "";
+            Row = row;
+            Type = type;
+            IsReadOnly = false;
+            IsVisible = true;
+            DefaultValue = dtDefault;
+        }
+        
+        public int Row
+        {
+            get{ return _row; }
+            set{ _row = value;}
+        }
+
+        public DateTimeAttributeType Type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        public string TypeAsString
+        {
+            get { return (Converter.TypeToString(_type)); }
+        }
+
+        public string TrailingText
+        {
+            get { return _trailingText; }
+            set { _trailingText = value; }
+        }
+
+        public DateTime DefaultValue
+        {
+            get { return _defaultValue; }
+            set { _defaultValue = value; }
+        }
+
+        public string ImageName
+        {
+            get { return _imageName; }
+            set { _imageName = value; }
+        }
+        
+        public bool IsReadOnly
+        {
+            get { return _readOnly; }
+            set { _readOnly = value; }
+        }
+
+        public bool IsVisible
+        {
+            get { return _visible; }
+            set { _visible = value; }
+        }
+    }
+}

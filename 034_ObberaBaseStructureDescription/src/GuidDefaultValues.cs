@@ -1,0 +1,7 @@
+namespace Obbera.Base.StructureDescription
+{
+    public class GuidDefaultValues
+    {
+        public const string GuidDefaultValue = "00000";
+    }
+}

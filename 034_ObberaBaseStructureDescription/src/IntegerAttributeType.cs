@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace Obbera.Base.StructureDescription
+{
+    public enum IntegerAttributeType
+    {
+        [Description("Integer Attribute Type Year of manufacture.")]
+        MeasureSitesYearOfManufacture,
+
+        [Description("Integer Attribute Type Geometric form.")]
+        Geometry,
+        [Description("Integer Attribute Type Measuring type.")]
+        MeasuringType,
+        [Description("Integer Attribute Type Start criteria.")]
+        StartCriteria,
+        [Description("Integer Attribute Type End criteria.")]
+        EndCriteria,
+        [Description("Integer Attribute Type Unit of cloth isolation.")]
+        UnitClothIsolation,
+        [Description("Integer Attribute Type Unit of activity.")]
+        UnitActivity,
+        [Description("Integer Attribute Type Unit of k-factor.")]
+        KFactorUnit,
+        [Description("Integer Attribute Type Unit of length.")]
+        LengthUnit,
+        [Description("Unknown Attribute Type Type.")]
+        Unknown,
+    }
+}

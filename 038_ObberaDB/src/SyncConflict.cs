@@ -1,0 +1,7 @@
+namespace Obbera.DB {
+    public enum SyncConflict {
+        PDA,
+        PC,
+        Time
+    }
+}

@@ -1,0 +1,12 @@
+namespace Obbera.DB.Upgrade
+{
+  using System.Data;
+
+  public class CustomerDataSet : DataSet
+  {
+    public CustomerDataSet()
+    {
+    }
+  }
+
+}

@@ -1,0 +1,7 @@
+namespace Obbera.Modules
+{
+   public enum CopyDlgOption
+   {
+      Cancel,CopyReplace,DontCopy,CopyButKeepBoth,InsertChildren
+   }
+}

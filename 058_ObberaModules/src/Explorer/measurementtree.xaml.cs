@@ -1,0 +1,19 @@
+/*
+ * Code-behind that only loads the markup docking a scrollable status area above the measurement
+ * tree view.
+ */
+using System.Windows;
+using System.Windows.Controls;
+using Obbera.Base.Theme;
+using Obbera.Framework.Archive.VM.Interfaces;
+
+namespace Obbera.Modules.Explorer
+{
+    public partial class MeasurementTree : UserControl
+    {
+        public MeasurementTree()
+        {
+            InitializeComponent();
+        }
+    }
+}

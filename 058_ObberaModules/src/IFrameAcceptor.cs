@@ -1,0 +1,9 @@
+using System.Net.Mime;
+using System.Windows.Controls;
+namespace Obbera.Modules
+{
+    public interface IFrameAcceptor
+    {
+        void AcceptFrame(Frame frame);
+    }
+}

@@ -1,0 +1,216 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+using System;
+
+using Common.Logging;
+
+using NValidate.Framework;
+using NValidate;
+
+using Obbera.BusinessObjects.Instrument.Interfaces;
+using Obbera.DataAccess.Interfaces;
+using Obbera.Modules.Interfaces;
+using ElnoRex.Interfaces;
+
+namespace Obbera.Modules.Instrument
+{
+    public class InstrumentConfigurationViewModel : ObberaPage
+    {
+        // logging
+        private static readonly ILog Log = LogManager.GetCurrentClassLogger();
+
+        private readonly IConnectionInformer _connectionInformer;
+        private bool _isActivated;
+        private string _infoText;
+        private ImageSource _warningImage;
+        private bool _connected;
+
+        public InstrumentConfigurationViewModel(IConnectionInformer connectionInformer)
+            : base(ResourceHandler.GetResourceManager())
+        {
+            Connected = false;
+            Page = new InstrumentConfiguration { DataContext = this };
+            _isActivated = false;
+            _connectionInformer = connectionInformer;
+        }
+
+        public override string GetCategory()
+        {
+            return localize["Category.Device.Text"];
+        }
+
+        public override string GetName()
+        {
+            return localize["Name.InstrumentConfiguration.Text"];
+        }
+
+        public override ImageSource GetImageSource()
+        {
+            return GetImageSource("NavigationIconInstrumentConfiguration");
+        }
+
+        public override int GetIndex()
+        {
+            return (int)ModulIndex.InstrumentConfiguration;
+        }
+
+        public override string PreviewHeader(string applicationName)
+        {
+            return localize["Preview.InstrumentConfiguration.Header"];
+        }
+
+        public override string PreviewText(string applicationName)
+        {
+            try
+            {
+                return localize["Preview.InstrumentConfiguration" + applicationName + ".Help1"] + " " +
+                    localize["Preview.InstrumentConfiguration" + applicationName + ".Help2"];
+            }
+            catch
+            {
+
+            }
+            return localize["Preview.InstrumentConfiguration" + ".Help1"] + " "
+                + localize["Preview.InstrumentConfiguration" + ".Help2"];
+        }
+
+        public override ImageSource PreviewImage(string applicationName)
+        {
+            var uri = new Uri("pack://application:,,,/Obbera.Modules.Instrument;component/images/InstrumentConfigurationPreview" + applicationName + ".png", UriKind.RelativeOrAbsolute);
+            try
+            {
+                return new BitmapImage(uri);
+            }
+            catch
+            {
+                return new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.Instrument;component/images/InstrumentConfigurationPreview.png", UriKind.RelativeOrAbsolute));
+            }
+        }
+
+        public override void ActivateWPF(Frame frame, IDatabase database, object parameter = null)
+        {
+            Demand.That(frame, "frame").IsNotNull();
+            Demand.That(database, "database").IsNotNull();
+
+            WarningImage = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.Instrument;component/images/warning.png", UriKind.RelativeOrAbsolute));
+            Connected = true;
+            _isActivated = false;
+            InfoText = localize["Info.NoInstruments.Text"];
+            _connectionInformer.ConnectionChanged += OnConnectionChanged;
+
+            frame.Navigate(Page);
+            Connected = false;
+        }
+
+        public override void IsActivated()
+        {
+            _isActivated = true;
+            OnConnectionChanged(this, EventArgs.Empty);
+        }
+
+        public override bool Deactivate()
+        {
+            //remove subscriptions
+            Connected = false;
+            _isActivated = false;
+            _connectionInformer.ConnectionChanged -= OnConnectionChanged;
+            return true;
+        }
+
+        private void OnConnectionChanged(object sender, EventArgs e)
+        {
+            if (!_isActivated)
+            {
+                Connected = false;
+                return;
+            }
+            
+            var device = _connectionInformer.CurrentDevice;
+
+            if (device == null)
+            {
+                InfoText = localize["Info.NoInstruments.Text"];
+                Connected = false;
+                return;
+            }
+
+            Log.Info("InstrumentConfigurationViewModel::OnConnectionChanged DeviceFamily " + device.DeviceFamily + " connection state " + device.ConnectionState);
+
+            switch (device.ConnectionState)
+            {
+                case ConnectionState.Connected:
+                    switch (device.DeviceFamily)
+                    {
+                        case DeviceFamily.obbera556_560:
+                            Connected = true;
+                            InfoText = "Redirecting to obbera 556/560 configuration ...";
+                            OnLinkModul(ModulIndex.DeltaTable556);
+                            break;
+                        case DeviceFamily.alneza:
+                            Connected = true;
+                            InfoText = "Redirecting to obbera 570 configuration ...";
+                            OnLinkModul(ModulIndex.DeltaTable570);
+                            break;
+                        case DeviceFamily.obsator:
+                            Connected = true;
+                            InfoText = "Redirecting to obbera 999 configuration ...";
+                            OnLinkModul(ModulIndex.DeltaTable999);
+                            break;
+                        case DeviceFamily.vellevia:
+                            Connected = true;
+                            InfoText = "Redirecting to obbera 480 configuration ...";
+                            OnLinkModul(ModulIndex.DeltaTable480);
+                            break;
+                        case DeviceFamily.soldalin:
+                            Connected = true;
+                            InfoText = "Redirecting to obbera 835 configuration ...";
+                            OnLinkModul(ModulIndex.DeltaTable835);
+                            break;
+                        default:
+                            Connected = false;
+                            InfoText = localize["Info.InstrumentNotSupported.Text"];
+                            break;
+                    }
+                    break;
+                case ConnectionState.PowerOff:
+                    InfoText = localize["Info.PowerOff.Text"];
+                    break;
+            }
+        }
+
+        public string InfoText
+        {
+            get { return _infoText; }
+            set
+            {
+                _infoText = value;
+                OnPropertyChanged("InfoText");
+            }
+        }
+
+        public ImageSource WarningImage
+        {
+            get
+            {
+                return _warningImage;
+            }
+            set
+            {
+                _warningImage = value;
+                OnPropertyChanged("WarningImage");
+            }
+        }
+        public bool Connected
+        {
+            get { return _connected; }
+            set
+            {
+                _connected = value;
+                OnPropertyChanged("Connected");
+            }
+        }
+    }
+}

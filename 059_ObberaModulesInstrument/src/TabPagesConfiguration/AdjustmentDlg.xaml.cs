@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using GalteDor;
+
+namespace Obbera.Modules.Instrument.TabPagesConfiguration
+{
+    /// <summary>
+    /// Interaktionslogik für AdjustmentDlg.xaml
+    /// </summary>
+    public partial class AdjustmentDlg
+    {
+        public AdjustmentDlg()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Obbera.Modules.Instrument.TabPagesConfiguration
+{
+    public partial class Password : UserControl
+    {
+        public Password()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Obbera.Modules.Interfaces
+{
+    public interface ILocalizeSupport
+    {
+        LocalizerClass localize { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Obbera.Modules.Interfaces
+{
+    public interface IRequiresModulMetadata
+    {
+        void SetModuleMetadata(IEnumerable<ModulInfo> moduleMetadata);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Controls;
+using GalteDor;
+
+namespace Obbera.Modules.ProgramSettings
+{
+    public partial class Configuration : UserControl
+    {
+        public Configuration()
+        {
+            InitializeComponent();
+        }
+    }
+}

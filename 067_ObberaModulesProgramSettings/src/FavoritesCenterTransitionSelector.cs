@@ -1,0 +1,25 @@
+using System.Windows;
+using GalteDor.Transitions;
+
+namespace Obbera.Modules.ProgramSettings
+{
+    public class FavoritesCenterTransitionSelector : ChoiceTransitionSelector
+    {
+        protected override Transition InnerSelection(object oldContent, object newContent)
+        {
+            var oldframe = newContent as FrameworkElement;
+            if (oldframe == null)
+                return Transitions[0];
+
+
+            var model = oldframe.DataContext as FavoritesViewModel;
+            if (model == null)
+                return Transitions[0];
+
+            if (model.PreviewHeaderText.Equals(model.DefaultPreviewHeaderText))
+                return Transitions[1];
+            else
+                return Transitions[0];
+        }
+    }
+}

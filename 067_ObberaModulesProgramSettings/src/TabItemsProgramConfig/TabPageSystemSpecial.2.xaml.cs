@@ -1,0 +1,20 @@
+using System.Windows.Controls;
+using Obbera.Application.Interfaces;
+
+namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
+{
+    /// <summary>
+    /// Interaktionslogik für TabPageSystemSpecial.xaml
+    /// </summary>
+    public partial class TabPageSystemSpecial
+        : GalteDor.ObberaTabItem
+    {
+        public TabPageSystemSpecial()
+        {
+            InitializeComponent();
+
+            this.Style = (System.Windows.Style)
+                this.TryFindResource(typeof(GalteDor.ObberaTabItem));
+        }
+    }
+}

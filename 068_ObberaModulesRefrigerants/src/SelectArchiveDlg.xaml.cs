@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Obbera.Modules.Refrigerants
+{
+    public partial class SelectArchiveDlg
+    {
+        /// <summary>
+        /// Builds the tree dialog from its markup; the view model creates this view and sets its
+        /// DataContext.
+        /// </summary>
+        public SelectArchiveDlg()
+        {
+            InitializeComponent();
+        }
+    }
+}

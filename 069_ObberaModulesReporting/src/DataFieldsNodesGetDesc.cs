@@ -1,0 +1,9 @@
+namespace Obbera.Modules.Reporting
+{
+	public class DataFieldsNodesGetDesc
+	{
+		public DataFieldsNodesGetDesc()
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalteDor {
+	public enum GridSplitterButtonDirection {
+		Up,
+		Down,
+		Both
+	}
+}

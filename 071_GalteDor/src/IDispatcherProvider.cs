@@ -1,0 +1,7 @@
+using System.Windows.Threading;
+
+namespace GalteDor {
+	public interface IDispatcherProvider {
+		Dispatcher Dispatcher { get; }
+	}
+}

@@ -1,0 +1,5 @@
+namespace GalteDor {
+	public interface IMessageConsumer {
+		void WndProc( int messageId, System.IntPtr messageParam );
+	}
+}

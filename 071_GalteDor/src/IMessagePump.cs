@@ -1,0 +1,7 @@
+using System;
+
+namespace GalteDor {
+	public interface IMessagePump {
+		IDisposable Attach( IMessageConsumer messageConsumer );
+	}
+}

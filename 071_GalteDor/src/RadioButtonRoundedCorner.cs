@@ -1,0 +1,7 @@
+namespace GalteDor {
+	public enum RadioButtonRoundedCorner {
+		None,
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,3 @@
+namespace GalteDor {
+	public delegate void RequestAdorningEditorRoutedEventHandler( object sender, RequestAdorningEditorRoutedEventArgs e );
+}

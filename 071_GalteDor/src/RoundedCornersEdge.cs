@@ -1,0 +1,5 @@
+namespace GalteDor {
+	public enum RoundedCornersEdge {
+		None, Left, Top, Right, Bottom
+	}
+}

@@ -1,0 +1,5 @@
+namespace GalteDor {
+	public enum RoundedCornersEdgeExt {
+		None, Left, Top, Right, Bottom
+	}
+}

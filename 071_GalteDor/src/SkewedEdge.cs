@@ -1,0 +1,5 @@
+namespace GalteDor {
+	public enum SkewedEdge {
+		None, Left, Right, Both
+	}
+}

@@ -1,0 +1,5 @@
+namespace GalteDor.Transitions {
+	public interface ITransitionSelector {
+		Transition SelectTransition( object oldContent, object newContent );
+	}
+}

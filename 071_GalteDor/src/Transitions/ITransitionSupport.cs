@@ -1,0 +1,5 @@
+namespace GalteDor.Transitions {
+	public interface ITransitionSupport {
+		void TransitionToThisData( object dataContext );
+	}
+}

@@ -1,0 +1,5 @@
+namespace GalteDor.Transitions {
+	public enum NullContentSupport {
+		None, Old, New, Both
+	}
+}
