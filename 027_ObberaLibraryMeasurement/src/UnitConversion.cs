@@ -367,7 +367,7 @@ namespace Obbera.Library.Measurement
         case Unit.PoundsPerFoot3:
           return fUserValue/0.06242796f;
         case Unit.grperfeet3:
-          return fUserValue*2.288346f;
+          return fUserValue*0.002288346f;
         case Unit.VolStromNorm:
         case VolStromDuplicate:
         case Unit.VolStrom:
