@@ -63,7 +63,13 @@ namespace wrapmmgr
 		TEMP_DIF = -2147352297,
 		TEMP_INT2 = -2113928960,
 		TEMP_INT1 = -2130706176,
-		TEMP = 256
+		TEMP = 256,
+		// NET/CET: their native ids are not available here; these values only keep them apart.
+		NET = 469,
+		NET_CALC = 16908757,
+		CET = 470,
+		CET_CALC = 16908758,
+		ZERO_ID = 0
 	}
 
 	public class WMmFolder : WMmFile
@@ -95,7 +101,7 @@ namespace wrapmmgr
 
 	public partial class WMmgr
     {
-        public static int AddFolder(string origFile, string szFilePath, string longName, out WMmFolder f)
+        public static int AddFolder(string origFile, string szFilePath, string longName, ref WMmFolder f)
 		{
 			WMmFile copied;
 			int result;
@@ -106,9 +112,9 @@ namespace wrapmmgr
 				f = copied as WMmFolder;
 				return result;
 			}
-			return AddFolder(szFilePath, longName, out f);
+			return AddFolder(szFilePath, longName, ref f);
 		}
-		public static int AddLocation(string origFile, string szFilePath, string longName, out WMmLocation f)
+		public static int AddLocation(string origFile, string szFilePath, string longName, ref WMmLocation f)
 		{
 			WMmFile created, copied;
 			LocFile content;
@@ -123,7 +129,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmLocation; } else { f = null; }
 			return result;
 		}
-		public static int AddLocation( string szFilePath, string longName, out WMmLocation f)
+		public static int AddLocation( string szFilePath, string longName, ref WMmLocation f)
 		{
 			WMmFile created;
 			LocFile content = new LocFile();
@@ -132,7 +138,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmLocation; } else { f = null; }
 			return result;
 		}
-		public static int AddPoint(string origFile, string szFilePath, string longName, out WMmPoint f)
+		public static int AddPoint(string origFile, string szFilePath, string longName, ref WMmPoint f)
 		{
 			WMmFile created, copied;
 			PoiFile content;
@@ -147,7 +153,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmPoint; } else { f = null; }
 			return result;
 		}
-		public static int AddPoint(string szFilePath, string longName, out WMmPoint f)
+		public static int AddPoint(string szFilePath, string longName, ref WMmPoint f)
 		{
 			WMmFile created;
 			PoiFile content = new PoiFile();
@@ -156,7 +162,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmPoint; } else { f = null; }
 			return result;
 		}
-		public static int AddProg(string origFile, string szFilePath, string longName, out WMmProg f)
+		public static int AddProg(string origFile, string szFilePath, string longName, ref WMmProg f)
 		{
 			WMmFile created, copied;
 			PrgFile content = null;
@@ -171,7 +177,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProg; } else { f = null; }
 			return result;
 		}
-		public static int AddProg(string szFilePath, string longName, out WMmProg f)
+		public static int AddProg(string szFilePath, string longName, ref WMmProg f)
 		{
 			WMmFile created;
 			PrgFile content = new PrgFile();
@@ -180,7 +186,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProg; } else { f = null; }
 			return result;
 		}
-		public static int AddProgRlt(string origFile, string szFilePath, string longName, out WMmProgRlt f)
+		public static int AddProgRlt(string origFile, string szFilePath, string longName, ref WMmProgRlt f)
 		{
 			WMmFile created, copied;
 			RltFile content;
@@ -195,7 +201,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgRlt; } else { f = null; }
 			return result;
 		}
-		public static int AddProgRlt(string szFilePath, string longName, out WMmProgRlt f)
+		public static int AddProgRlt(string szFilePath, string longName, ref WMmProgRlt f)
 		{
 			WMmFile created;
 			RltFile content = new RltFile();
@@ -204,7 +210,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgRlt; } else { f = null; }
 			return result;
 		}
-		public static int AddProgRlt2(string origFile, string szFilePath, string longName, out WMmProgRlt2 f)
+		public static int AddProgRlt2(string origFile, string szFilePath, string longName, ref WMmProgRlt2 f)
 		{
 			WMmFile created, copied;
 			RLT2File content;
@@ -219,7 +225,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgRlt2; } else { f = null; }
 			return result;
 		}
-		public static int AddProgRlt2(string szFilePath, string longName, out WMmProgRlt2 f)
+		public static int AddProgRlt2(string szFilePath, string longName, ref WMmProgRlt2 f)
 		{
 			WMmFile created;
 			RLT2File content = new RLT2File();
@@ -228,7 +234,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgRlt2; } else { f = null; }
 			return result;
 		}
-		public static int AddProgTurb(string origFile, string szFilePath, string longName, out WMmProgTurb f)
+		public static int AddProgTurb(string origFile, string szFilePath, string longName, ref WMmProgTurb f)
 		{
 			WMmFile created, copied;
 			TurFile content;
@@ -243,7 +249,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgTurb; } else { f = null; }
 			return result;
 		}
-		public static int AddProgTurb(string szFilePath, string longName, out WMmProgTurb f)
+		public static int AddProgTurb(string szFilePath, string longName, ref WMmProgTurb f)
 		{
 			WMmFile created;
 			TurFile content = new TurFile();
@@ -252,7 +258,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgTurb; } else { f = null; }
 			return result;
 		}
-		public static int AddProgWbgt(string origFile, string szFilePath, string longName, out WMmProgWbgt f)
+		public static int AddProgWbgt(string origFile, string szFilePath, string longName, ref WMmProgWbgt f)
 		{
 			WMmFile created, copied;
 			WbgFile content;
@@ -267,7 +273,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgWbgt; } else { f = null; }
 			return result;
 		}
-		public static int AddProgWbgt(string szFilePath, string longName, out WMmProgWbgt f)
+		public static int AddProgWbgt(string szFilePath, string longName, ref WMmProgWbgt f)
 		{
 			WMmFile created;
 			WbgFile content = new WbgFile();
@@ -276,7 +282,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgWbgt; } else { f = null; }
 			return result;
 		}
-		public static int AddProgPmv(string origFile, string szFilePath, string longName, out WMmProgPmv f)
+		public static int AddProgPmv(string origFile, string szFilePath, string longName, ref WMmProgPmv f)
 		{
 			WMmFile created, copied;
 			PmvFile content;
@@ -291,7 +297,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgPmv; } else { f = null; }
 			return result;
 		}
-		public static int AddProgPmv(string szFilePath, string longName, out WMmProgPmv f)
+		public static int AddProgPmv(string szFilePath, string longName, ref WMmProgPmv f)
 		{
 			WMmFile created;
 			PmvFile content = new PmvFile();
@@ -300,7 +306,7 @@ namespace wrapmmgr
 			if (created != null) { f = created as WMmProgPmv; } else { f = null; }
 			return result;
 		}
-		public static int CopyProtocol(string origFile, string szFilePath, out WMmFileProtocolBase f)
+		public static int CopyProtocol(string origFile, string szFilePath, ref WMmFileProtocolBase f)
 		{
 			WMmFile copied; 
 			if (!(String.IsNullOrEmpty(origFile))

@@ -199,23 +199,19 @@ public unsafe class _WTCALINFO : IDisposable
 		if(it != null && (byIndex >= 0 && byIndex < 6))
 			it-> fTargetValues[byIndex] = ( float)pfTargetValues;
 	}
-	[System.Runtime.CompilerServices.IndexerName("fMeteredValues")]
-	public unsafe float this[int index]
-	{
-		get 
-		{  
+	public unsafe float get_fMeteredValues(int index)
+	{  
 			float __r__=new float();
 			_TCALINFO* it = ( _TCALINFO*)this._m_pData;
 			if(it != null && (index >= 0 && index < 6))
 				__r__ = it->fMeteredValues[index];
 			return( float)__r__;
-		}
-		set 
-		{ 
+	}
+	public unsafe void set_fMeteredValues(int index, float value)
+	{ 
 			_TCALINFO* it = ( _TCALINFO*)this._m_pData;
 			if(it != null && (index >= 0 && index < 6))
 				it->fMeteredValues[index] = ( float)value;
-		}
 	}
 	public unsafe ushort wAproval 
 	{

@@ -800,7 +800,7 @@ namespace wrapmmgr
         }
     }
 
-    public class _WHOLEPOSITIONDATA : IDisposable
+    public partial class _WHOLEPOSITIONDATA : IDisposable
     {
     	unsafe public void* _m_pData;
 
@@ -1020,7 +1020,7 @@ namespace wrapmmgr
         }
     }
 
-    public class _WTPROBE : IDisposable
+    public partial class _WTPROBE : IDisposable
     {
     	unsafe public void* _m_pData;
 
@@ -1117,7 +1117,7 @@ namespace wrapmmgr
         }
     }
 
-    public class _WMEASNETWORKDATA : IDisposable
+    public partial class _WMEASNETWORKDATA : IDisposable
     {
     	unsafe public void* _m_pData;
 

@@ -270,7 +270,7 @@ GC.SuppressFinalize(this); }
 }
 
 
-public unsafe class _WMEASPROTOCOLHEADER : IDisposable
+public unsafe partial class _WMEASPROTOCOLHEADER : IDisposable
 {
 public unsafe void* _m_pData;
 
@@ -388,7 +388,7 @@ GC.SuppressFinalize(this); }
 }
 
 
-public unsafe class _WMEASNETWORKPROTOCOLDATA : IDisposable
+public unsafe partial class _WMEASNETWORKPROTOCOLDATA : IDisposable
 {
 public unsafe void* _m_pData;
 
@@ -483,7 +483,7 @@ fv= new String(_pBase->ucszMeasPtName);
 return fv;}
 }
 
-public unsafe DateTime tTimeStamp { set {
+public unsafe DateTime tTimeStamp { get { var p = (_MEASNETWORKPROTOCOLDATA*)_m_pData; return p == null ? DateTime.MinValue : DateTime.FromFileTimeUtc(p->tTimeStamp); } set {
 _MEASNETWORKPROTOCOLDATA* _pBase = (_MEASNETWORKPROTOCOLDATA*)(_m_pData); 
 if (_pBase != null) {
 _pBase->tTimeStamp = value.ToFileTimeUtc();
@@ -522,7 +522,7 @@ GC.SuppressFinalize(this); }
 }
 
 
-public unsafe class _WMEASURINGTURBULENCEPROTOCOLDATA : IDisposable
+public unsafe partial class _WMEASURINGTURBULENCEPROTOCOLDATA : IDisposable
 {
 public unsafe void* _m_pData;
 
@@ -625,7 +625,7 @@ fv= new String(_pBase->ucszMeasPtName);
 return fv;}
 }
 
-public unsafe DateTime tTimeStamp { set {
+public unsafe DateTime tTimeStamp { get { var p = (_MEASURINGTURBULENCEPROTOCOLDATA*)_m_pData; return p == null ? DateTime.MinValue : DateTime.FromFileTimeUtc(p->tTimeStamp); } set {
 _MEASURINGTURBULENCEPROTOCOLDATA* _pBase = (_MEASURINGTURBULENCEPROTOCOLDATA*)(_m_pData); 
 if (_pBase != null) {
 _pBase->tTimeStamp = value.ToFileTimeUtc();
@@ -927,7 +927,7 @@ GC.SuppressFinalize(this); }
 }
 
 
-public unsafe class _WMEASPMVPROTOCOLDATA : IDisposable
+public unsafe partial class _WMEASPMVPROTOCOLDATA : IDisposable
 {
 public unsafe void* _m_pData;
 

@@ -61,7 +61,7 @@ namespace wrapmmgr
 	};
 
 
-	public class WMmFile : IDisposable
+	public partial class WMmFile : IDisposable
 	{
 		protected unsafe void* m_hFile;
 
@@ -125,7 +125,7 @@ namespace wrapmmgr
 	/* point */
 	public class WMmPoint : WMmFolder
 	{
-		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA(_m_pData); } }
+		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA { _m_pData = _m_pData }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -141,7 +141,7 @@ namespace wrapmmgr
 	/* location */
 	public class WMmLocation : WMmFolder
 	{
-		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA(_m_pData); } }
+		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA { _m_pData = _m_pData }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -168,7 +168,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASPROGDATA ProgData 
 		{ 
-			get{ return new _WMEASPROGDATA( _m_pData ); }
+			get{ return new _WMEASPROGDATA { _m_pData = _m_pData }; }
 		}
 
 		protected override unsafe void _Cleanup()
@@ -199,7 +199,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASNETWORKDATA RltData 
 		{ 
-			get { return new _WMEASNETWORKDATA( _m_pData ); }
+			get { return new _WMEASNETWORKDATA { _m_pData = _m_pData }; }
 		}
 
 		protected override unsafe void _Cleanup()
@@ -245,21 +245,18 @@ namespace wrapmmgr
 	};
 
 	/* file protocol */
-	public class WMmFileProtocol : WMmFileProtocolBase
+	public partial class WMmFileProtocol : WMmFileProtocolBase
 	{
 		public unsafe uint NumRows { get { int res = 0; _FileProtocolData* p = (_FileProtocolData*)_m_pData; if( null!=p ) res = *((int*)p); return (uint)res; } }
 		public unsafe uint NumCols { get { int res = 0; _FileProtocolData* p = (_FileProtocolData*)_m_pData; if( null!=p ) res = *((int*)p+1); return (uint)res; } }
-		public unsafe _WMEASPROTOCOLHEADER ProtocolInformation { get { return new _WMEASPROTOCOLHEADER( _m_pData ); } }
+		public unsafe _WMEASPROTOCOLHEADER ProtocolInformation { get { return new _WMEASPROTOCOLHEADER { _m_pData = _m_pData }; } }
 
-		[IndexerNameAttribute("AliasSet")]
-		unsafe public string this[int i]
+		unsafe public string get_AliasSet(int i)
 		{
-				get { 
 						if( (uint)i > 24 ) return "";
 						_FileProtocolData* pData = (_FileProtocolData*)_m_pData;
 						if( null == pData ) return "";
 						return new string( (sbyte*)(pData) + 111*i + 710 );
-					}
 		}
 
 
@@ -334,7 +331,7 @@ namespace wrapmmgr
 			}
 		}
 
-		public unsafe _WMEASNETWORKPROTOCOLDATA ProtocolInformation { get { return new _WMEASNETWORKPROTOCOLDATA( _m_pData ); } }
+		public unsafe _WMEASNETWORKPROTOCOLDATA ProtocolInformation { get { return new _WMEASNETWORKPROTOCOLDATA { _m_pData = _m_pData }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -362,9 +359,9 @@ namespace wrapmmgr
 	};
 
 	/* file protocol tubulence */
-	public class WMmFileProtocolTURB : WMmFileProtocolBase
+	public partial class WMmFileProtocolTURB : WMmFileProtocolBase
 	{
-		public unsafe _WMEASURINGTURBULENCEPROTOCOLDATA ProtocolInformation { get{ return new _WMEASURINGTURBULENCEPROTOCOLDATA( _m_pData ); } }
+		public unsafe _WMEASURINGTURBULENCEPROTOCOLDATA ProtocolInformation { get{ return new _WMEASURINGTURBULENCEPROTOCOLDATA { _m_pData = _m_pData }; } }
 		public uint NumCols { get{ return 2; } }
 
 		protected override unsafe void _Cleanup()
@@ -418,7 +415,7 @@ namespace wrapmmgr
 	{
 		protected unsafe void* _m_pPmvData;
 
-		public unsafe _WMEASPMVPROTOCOLDATA PMVProtocolInformation { get { return new _WMEASPMVPROTOCOLDATA( _m_pPmvData ); } }
+		public unsafe _WMEASPMVPROTOCOLDATA PMVProtocolInformation { get { return new _WMEASPMVPROTOCOLDATA { _m_pData = _m_pPmvData }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -445,7 +442,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASPMVDATA PmvData 
 		{ 
-			get { return new _WMEASPMVDATA( _m_pData ); }
+			get { return new _WMEASPMVDATA { _m_pData = _m_pData }; }
 		}
 		 
 		protected override unsafe void _Cleanup()

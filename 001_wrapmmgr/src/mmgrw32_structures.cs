@@ -376,7 +376,7 @@ namespace wrapmmgr
 		
 	}
 
-	public class _WMEASRLTPROTOCOLDATA: IDisposable
+	public partial class _WMEASRLTPROTOCOLDATA: IDisposable
 	{
 		public unsafe void* _m_pData;
 		

@@ -69,15 +69,15 @@ namespace Obbera.DataAccess.ModelMDB
 
             switch (programType)
             {
-                case ProgramType.Emission:
+                case ProgramType.EasyEmission:
                     regEasy4U = @"Software\Obbera\easyEmission";
                     regEasy4UTestWindows64 = @"Software\Wow6432Node\Obbera\easyEmission";
                     break;
-                case ProgramType.Heating:
+                case ProgramType.EasyHeat:
                     regEasy4U = @"Software\Obbera\easyheat";
                     regEasy4UTestWindows64 = @"Software\Wow6432Node\Obbera\easyheat";
                     break;
-                case ProgramType.Refrigeration:
+                case ProgramType.EasyKool:
                     regEasy4U = @"Software\Obbera\easyKool";
                     regEasy4UTestWindows64 = @"Software\Wow6432Node\Obbera\easyKool";
                     break;
@@ -85,7 +85,7 @@ namespace Obbera.DataAccess.ModelMDB
                     regEasy4U = @"Software\Obbera\EnergyMonitor";
                     regEasy4UTestWindows64 = @"Software\Wow6432Node\Obbera\EnergyMonitor";
                     break;
-                case ProgramType.Climate:
+                case ProgramType.EasyClimate:
                     regEasy4U = @"Software\Obbera\EasyClimate";
                     regEasy4UTestWindows64 = @"Software\Wow6432Node\Obbera\EasyClimate";
                     break;

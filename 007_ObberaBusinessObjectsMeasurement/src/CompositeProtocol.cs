@@ -246,11 +246,19 @@ namespace Obbera.BusinessObjects.Measurement
 				mergeWithTwoProtocols.Add(mr => mr.AddSparseMeasure(sparseIndex));
 			}
 
-			foreach (var myChannel in mergerLookupTableList.Where(chn => chn.OldProtocolindex != -1 && chn.NewProtocolIndex != -1))
-				mergeOnlyWithNewProtocol.Add(mr => mr[myChannel.NewProtocolIndex].Channel = _channels[myChannel.OldProtocolindex]);
-
-			foreach (var myChannel in mergerLookupTableList.Where(chn => chn.NewProtocolIndex == -1))
-				mergeOnlyWithNewProtocol.Add(mr => mr.AddSparseMeasure(myChannel.OldProtocolindex));
+			// the values of the new protocol are put into the merged channel order, a missing channel gets a sparse value
+			var newProtocolIndexes = _channels.Select(c => mergerLookupTableList.Where(chn => chn.NewProtocolIndex != -1 && chn.Channel.Equals(c)).Select(chn => chn.NewProtocolIndex).DefaultIfEmpty(-1).First()).ToList();
+			mergeOnlyWithNewProtocol.Add(mr =>
+			{
+				var values = mr.MeasureValues.ToList();
+				mr.MeasureValues.Clear();
+				for (int i = 0; i < newProtocolIndexes.Count; i++)
+				{
+					var value = newProtocolIndexes[i] == -1 ? null : values[newProtocolIndexes[i]];
+					if (value != null) value.Channel = _channels[i];
+					mr.MeasureValues.Add(value);
+				}
+			});
 			
 			foreach (var r in MeasureDataRows)
 				mergeWithTwoProtocols.ForEach(a => a(r));

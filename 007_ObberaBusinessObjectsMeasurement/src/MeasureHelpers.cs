@@ -24,14 +24,14 @@ namespace Obbera.BusinessObjects.Measurement
                     return "+----+";
                 case MeasError.DispInvalidSensorUsed:
                     return "******";
-                case (MeasError.Ok):
+                case (MeasError.valid):
                     switch (measureValue.MeasValueType)
                     {
-                        case (MeasValueType.String):
+                        case (MeasValueType.IsString):
                             return measureValue.ValueAsString;
                         case (MeasValueType.Invalid):
                             return "-";
-                        case (MeasValueType.Float32):
+                        case (MeasValueType.IsFloat):
                             var numberOfDecimalPlaces = 0;
                             if (measureValue.Channel.Precision < 0)
                             {

@@ -19,7 +19,7 @@ namespace Obbera.BusinessObjects.Measurement
             _measValueType = MeasValueType.Invalid;
             _valueAsFloat = float.NaN;
             _valueAsString = string.Empty;
-            _attributes = MeasValueAttributes.NoAttributes;
+            _attributes = MeasValueAttributes.None;
             _comment = string.Empty;
             Channel = null;
             _measError = MeasError.InvalidMeasuredValue;
@@ -36,7 +36,7 @@ namespace Obbera.BusinessObjects.Measurement
             set
             {
                 _valueAsFloat = value;
-                _measValueType = MeasValueType.Float32;
+                _measValueType = MeasValueType.IsFloat;
             }
         }
 
@@ -51,7 +51,7 @@ namespace Obbera.BusinessObjects.Measurement
             set
             {
                 _valueAsString = value;
-                _measValueType = MeasValueType.String;
+                _measValueType = MeasValueType.IsString;
             }
         }
 
@@ -96,11 +96,11 @@ namespace Obbera.BusinessObjects.Measurement
                                 Comment = _comment,
                                 MeasError = _measError,
                             };
-            if (_measValueType == MeasValueType.String)
+            if (_measValueType == MeasValueType.IsString)
             {
                 clone.ValueAsString = _valueAsString;
             }
-            if (_measValueType == MeasValueType.Float32)
+            if (_measValueType == MeasValueType.IsFloat)
             {
                 clone.ValueAsFloat = _valueAsFloat;
             }

@@ -20,9 +20,9 @@ namespace Obbera.BusinessObjects.Measurement
 
             switch (x.MeasValueType)
             {
-                case MeasValueType.Float32:
+                case MeasValueType.IsFloat:
                     return x.ValueAsFloat.CompareTo(y.ValueAsFloat);
-                case MeasValueType.String:
+                case MeasValueType.IsString:
                     return x.ValueAsString.CompareTo(y.ValueAsString);
                 case MeasValueType.Invalid:
                     return 0;

@@ -179,8 +179,9 @@ namespace Obbera.BusinessObjects.Measurement
         
         private void FromIRltDataObjectToIProtocol(IRltDataObject dobj)
         {
-            var xChannelList = new SortedList<string, Channel>(10);
-            var yChannelList = new SortedList<string, int>(10);
+            var byValue = Comparer<string>.Create((a, b) => float.Parse(a).CompareTo(float.Parse(b)));
+            var xChannelList = new SortedList<string, Channel>(10, byValue);
+            var yChannelList = new SortedList<string, int>(10, byValue);
             var measuredDataTable = dobj.MeasuredDataTable;
             for (int i = measuredDataTable.GetLowerBound(0); i <= measuredDataTable.GetUpperBound(0); i++)
             {
@@ -253,7 +254,7 @@ namespace Obbera.BusinessObjects.Measurement
                 // first the y coordinate
                 mv = mdr.CreateNewMeasureValue();
 
-                mv.MeasError = MeasError.NoError;
+                mv.MeasError = MeasError.valid;
                 mv.ValueAsFloat = Convert.ToSingle(yChannelList.Keys[i]);
                 mv.Channel = _protocol.Channels[0];
                 mdr.AddMeasureValue(mv);
@@ -267,7 +268,7 @@ namespace Obbera.BusinessObjects.Measurement
                     if (value.HasValue)
                     {
                         mv.ValueAsFloat = (float)value.Value;
-                        mv.MeasError = MeasError.NoError;
+                        mv.MeasError = MeasError.valid;
                     }
                     else
                     {
@@ -302,7 +303,7 @@ namespace Obbera.BusinessObjects.Measurement
 
         private wm._WE_MEASPROGTYPE GetMeasProgType(wm.WMmFileProtocol protocolFile)
         {
-            wm._WE_MEASPROGTYPE measProgType = wm._WE_MEASPROGTYPE.MPT_NORMAL;
+            wm._WE_MEASPROGTYPE measProgType = wm._WE_MEASPROGTYPE.MPT_TIME;
             using (wm._WMEASPROTOCOLHEADER protocolInformation = protocolFile.ProtocolInformation)
             {
                 using (wm._WMEASPROGDATA measProgData = protocolInformation.tMeasProgData)
@@ -321,7 +322,7 @@ namespace Obbera.BusinessObjects.Measurement
         private void ReadDataFromFile(wm.WMmFileProtocol protocolFile, string pathToFile)
         {
             Log.InfoFormat("reading IProtocol from file {0}", pathToFile);
-            wm._WE_MEASPROGTYPE measProgType = wm._WE_MEASPROGTYPE.MPT_NORMAL;
+            wm._WE_MEASPROGTYPE measProgType = wm._WE_MEASPROGTYPE.MPT_TIME;
 
             ReadChannelsIntoProtocol(protocolFile);
 
@@ -340,7 +341,7 @@ namespace Obbera.BusinessObjects.Measurement
                 _protocol.Instrument = "obbera 480";
                 _protocol.SerialNumber = "---";
 
-                int triggerColumnIndex = GetColumnIndexForPhysval(protocolFile, wm.T480Physval.PV_TRIGGER);
+                int triggerColumnIndex = GetColumnIndexForPhysval(protocolFile, wm.T480Physval.TIME_TRIGGER);
 
                 // measurement was a "Time Trigger" measurement
                 if (wm._WE_MEASPROGTYPE.MPT_TIME_TRIGGER == measProgType && triggerColumnIndex >= 0)
@@ -446,7 +447,7 @@ namespace Obbera.BusinessObjects.Measurement
                         calculatorIndex = 0;
                         foreach (var measureValue in dataRow.MeasureValues)
                         {
-                            if (measureValue.MeasError == MeasError.NoError && !Single.IsNaN(measureValue.ValueAsFloat))
+                            if (measureValue.MeasError == MeasError.valid && !Single.IsNaN(measureValue.ValueAsFloat))
                             {
                                 meanValueCalculatorList[calculatorIndex].AddValue(measureValue.ValueAsFloat);
                             }
@@ -459,7 +460,7 @@ namespace Obbera.BusinessObjects.Measurement
                         if (meanValCalculator.ValueCount > 0)
                         {
                             var val = lastDataRow.MeasureValues.ElementAt(calculatorIndex);
-                            val.MeasError = MeasError.NoError;
+                            val.MeasError = MeasError.valid;
                             val.ValueAsFloat = meanValCalculator.ResultingMeanValue;
                         }
                         calculatorIndex++;
@@ -521,7 +522,7 @@ namespace Obbera.BusinessObjects.Measurement
                         {
                             try
                             {
-                                value = CreateMeasureValue(dataRow.DateTime, protocolFile.get_Val(i, j), _protocol.Channels[j + 1], i);
+                                value = CreateMeasureValue(dataRow.DateTime, protocolFile.get_Val(i, j), _protocol.Channels[j < triggerColumnIndex ? j + 1 : j], i);
                                 dataRow.AddMeasureValue(value);
                             }
                             catch (Exception)
@@ -542,7 +543,7 @@ namespace Obbera.BusinessObjects.Measurement
             sb.Append(prefix);
             foreach (var measureValue in dataRow.MeasureValues)
             {
-                if (measureValue.MeasError != MeasError.NoError)
+                if (measureValue.MeasError != MeasError.valid)
                 {
                     sb.Append(measureValue.Value);
                 }
@@ -772,8 +773,8 @@ namespace Obbera.BusinessObjects.Measurement
 
         private bool IsTemperatureUnit(Unit unit)
         {
-            return ((Unit.DegreeCelsius == unit) ||
-                    (Unit.DegreeFahrenheit == unit) ||
+            return ((Unit.GradC == unit) ||
+                    (Unit.GradF == unit) ||
                     (155 == (int)unit));
         }
 
@@ -969,7 +970,7 @@ namespace Obbera.BusinessObjects.Measurement
                     int precision = -2;
                     Unit destinationUnit = isoUnit;
 
-                    precision = (wm.T480Physval)MeasParams.dwPhysVal == wm.T480Physval.PV_TRIGGER ? 0 : MeasParams.byExp;
+                    precision = (wm.T480Physval)MeasParams.dwPhysVal == wm.T480Physval.TIME_TRIGGER ? 0 : MeasParams.byExp;
                     destinationUnit = ConvertIntToUnit(MeasParams.wViewUnit);
 
                     if (MeasParams.dwPhysVal == 0x80020117) // temperature interval
@@ -1040,19 +1041,19 @@ namespace Obbera.BusinessObjects.Measurement
                 {
                     using (var protocolInformation = turb.ProtocolInformation)
                     {
-                        AddOneChannel(protocolInformation.ecAlias, wm.T480Physval.PV_TEMP, protocolAddData.get_byTempExp(0), protocolInformation.wTemperatureUnit, protocolAddData.get_dwSerNr(0), protocolInformation.wTemperatureISOUnit);
-                        AddOneChannel(protocolInformation.ecAlias, wm.T480Physval.PV_WIND_VELOCITY, protocolAddData.get_byVelExp(0), protocolInformation.wFlowVelocityUnit, protocolAddData.get_dwSerNr(0), protocolInformation.wFlowVelocityISOUnit);
+                        AddOneChannel(protocolInformation.ecAlias, wm.T480Physval.TEMP, protocolAddData.get_byTempExp(0), protocolInformation.wTemperatureUnit, protocolAddData.get_dwSerNr(0), protocolInformation.wTemperatureISOUnit);
+                        AddOneChannel(protocolInformation.ecAlias, wm.T480Physval.VELOCITY, protocolAddData.get_byVelExp(0), protocolInformation.wFlowVelocityUnit, protocolAddData.get_dwSerNr(0), protocolInformation.wFlowVelocityISOUnit);
                     }
 
                     if (numProbes >= 2)
                     {
-                        AddOneChannel(protocolAddData.tAliasSet1, wm.T480Physval.PV_TEMP, protocolAddData.get_byTempExp(1), protocolAddData.get_wTemperatureUnit(0), protocolAddData.get_dwSerNr(1), protocolAddData.get_wTemperatureISOUnit(0));
-                        AddOneChannel(protocolAddData.tAliasSet1, wm.T480Physval.PV_WIND_VELOCITY, protocolAddData.get_byVelExp(1), protocolAddData.get_wFlowVelocityUnit(0), protocolAddData.get_dwSerNr(1), protocolAddData.get_wFlowVelocityISOUnit(0));
+                        AddOneChannel(protocolAddData.tAliasSet1, wm.T480Physval.TEMP, protocolAddData.get_byTempExp(1), protocolAddData.get_wTemperatureUnit(0), protocolAddData.get_dwSerNr(1), protocolAddData.get_wTemperatureISOUnit(0));
+                        AddOneChannel(protocolAddData.tAliasSet1, wm.T480Physval.VELOCITY, protocolAddData.get_byVelExp(1), protocolAddData.get_wFlowVelocityUnit(0), protocolAddData.get_dwSerNr(1), protocolAddData.get_wFlowVelocityISOUnit(0));
 
                         if (numProbes == 3)
                         {
-                            AddOneChannel(protocolAddData.tAliasSet2, wm.T480Physval.PV_TEMP, protocolAddData.get_byTempExp(2), protocolAddData.get_wTemperatureUnit(1), protocolAddData.get_dwSerNr(2), protocolAddData.get_wTemperatureISOUnit(1));
-                            AddOneChannel(protocolAddData.tAliasSet2, wm.T480Physval.PV_WIND_VELOCITY, protocolAddData.get_byVelExp(2), protocolAddData.get_wFlowVelocityUnit(1), protocolAddData.get_dwSerNr(2), protocolAddData.get_wFlowVelocityISOUnit(1));
+                            AddOneChannel(protocolAddData.tAliasSet2, wm.T480Physval.TEMP, protocolAddData.get_byTempExp(2), protocolAddData.get_wTemperatureUnit(1), protocolAddData.get_dwSerNr(2), protocolAddData.get_wTemperatureISOUnit(1));
+                            AddOneChannel(protocolAddData.tAliasSet2, wm.T480Physval.VELOCITY, protocolAddData.get_byVelExp(2), protocolAddData.get_wFlowVelocityUnit(1), protocolAddData.get_dwSerNr(2), protocolAddData.get_wFlowVelocityISOUnit(1));
                         }
                     }
                 }
@@ -1104,7 +1105,7 @@ namespace Obbera.BusinessObjects.Measurement
         {
             using (var protocolInformation = protocolFile.ProtocolInformation)
             {
-                var physVal = wm.T480Physval.PV_ZERO_ID;
+                var physVal = wm.T480Physval.ZERO_ID;
 
                 using (var MeasParams = protocolInformation.get_MeasParams(ColumnIndex))
                 {
@@ -1119,51 +1120,51 @@ namespace Obbera.BusinessObjects.Measurement
 
         private static string ConvertStaticColumName(string columnNameFromDevice, wm.T480Physval pv)
         {
-            if (pv == wm.T480Physval.PV_WBGT)
+            if (pv == wm.T480Physval.WBGT)
             {
                 columnNameFromDevice = "WBGT";
             }
-            else if (pv == wm.T480Physval.CAL_PV_WBGT)
+            else if (pv == wm.T480Physval.WBGT_CALC)
             {
                 columnNameFromDevice = "WBGT Calc";
             }
-            else if (pv == wm.T480Physval.PV_PMV)
+            else if (pv == wm.T480Physval.PMV)
             {
                 columnNameFromDevice = "PMV";
             }
-            else if (pv == wm.T480Physval.CAL_PV_PMV)
+            else if (pv == wm.T480Physval.PMV_CALC)
             {
                 columnNameFromDevice = "PMV Calc";
             }
-            else if (pv == wm.T480Physval.PV_PPD)
+            else if (pv == wm.T480Physval.PPD)
             {
                 columnNameFromDevice = "PPD";
             }
-            else if (pv == wm.T480Physval.CAL_PV_PPD)
+            else if (pv == wm.T480Physval.PPD_CALC)
             {
                 columnNameFromDevice = "PPD Calc";
             }
-            else if (pv == wm.T480Physval.PV_ETF)
+            else if (pv == wm.T480Physval.NET)
             {
                 columnNameFromDevice = "NET";
             }
-            else if (pv == wm.T480Physval.CAL_PV_ETF)
+            else if (pv == wm.T480Physval.NET_CALC)
             {
                 columnNameFromDevice = "NET Calc";
             }
-            else if (pv == wm.T480Physval.PV_ET)
+            else if (pv == wm.T480Physval.CET)
             {
                 columnNameFromDevice = "CET";
             }
-            else if (pv == wm.T480Physval.CAL_PV_ET)
+            else if (pv == wm.T480Physval.CET_CALC)
             {
                 columnNameFromDevice = "CET Calc";
             }
-            else if (pv == wm.T480Physval.PV_WBGTS)
+            else if (pv == wm.T480Physval.WBGTS)
             {
                 columnNameFromDevice = "WBGTS";
             }
-            else if (pv == wm.T480Physval.CAL_PV_WBGTS)
+            else if (pv == wm.T480Physval.WBGTS_CALC)
             {
                 columnNameFromDevice = "WBGTS Calc";
             }
@@ -1217,7 +1218,7 @@ namespace Obbera.BusinessObjects.Measurement
             uint dwError = BitConverter.ToUInt32(b, 0);
             MeasError measError = GetmeasureValueMeasError(value, dwError);
 
-            if (measError == MeasError.NoError)
+            if (measError == MeasError.valid)
             {
                 return 1;
             }
@@ -1242,7 +1243,7 @@ namespace Obbera.BusinessObjects.Measurement
             byte[] b = BitConverter.GetBytes(value);
             uint dwError = BitConverter.ToUInt32(b, 0);
             measureValue.MeasError = GetmeasureValueMeasError(value, dwError);
-            if (measureValue.MeasError == MeasError.NoError)
+            if (measureValue.MeasError == MeasError.valid)
             {
                 SetMeasureValue(value, channel, measureValue, row);
             }
@@ -1252,7 +1253,7 @@ namespace Obbera.BusinessObjects.Measurement
 
         private static MeasError GetmeasureValueMeasError(float value, uint dwError)
         {
-            MeasError measError = MeasError.NoError;
+            MeasError measError = MeasError.valid;
 
             switch (dwError)
             {
@@ -1293,7 +1294,7 @@ namespace Obbera.BusinessObjects.Measurement
                     }
                     else
                     {
-                        measError = MeasError.NoError;
+                        measError = MeasError.valid;
                     }
                     break;
             }

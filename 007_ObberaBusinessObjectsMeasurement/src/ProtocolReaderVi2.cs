@@ -59,7 +59,7 @@ namespace Obbera.BusinessObjects.Measurement
                 MeasuredAt = measuredAt,
                 ValueAsFloat = value,
                 Channel = channel,
-                MeasError = MeasError.NoError
+                MeasError = MeasError.valid
             };
         }
 

@@ -9,7 +9,7 @@ namespace Obbera.Framework.Archive.DA
     {
         public ParameterData(IParameterDescriptionData description)
         {
-            if (description.Visibility == VisibilityDescriptionData.ScriptOnlyReadWrite || description.Visibility == VisibilityDescriptionData.ScriptOnlyDynamic)
+            if (description.Visibility == VisibilityDescriptionData.StaticVisible || description.Visibility == VisibilityDescriptionData.DynamicVisible)
             {
                 IsVisible = true;
             }

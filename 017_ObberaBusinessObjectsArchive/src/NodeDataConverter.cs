@@ -74,7 +74,7 @@ namespace Obbera.BusinessObjects.Archive
                 if (deviceNodeData.StringAttributes.ContainsKey(stat))
                     std.Value = deviceNodeData.StringAttributes[stat];
                 else 
-                    if (stat == StringAttributeType.Name) {
+                    if (stat == StringAttributeType.Guid) {
                         std.Value = Convert.ToString(Guid.NewGuid());
                     }
             }
@@ -84,7 +84,7 @@ namespace Obbera.BusinessObjects.Archive
             var retNode = new NodeData(node.Description.Name, node.Name);
             retNode.Id = Guid.NewGuid();
             retNode.ParentId = parentId;
-            if (node.Modification == ModificationData.Modified){
+            if (node.Modification == ModificationData.Changed){
                 retNode.SetChanged();
             }else if (node.Modification == ModificationData.Deleted){
                 retNode.SetDeleted();

@@ -65,7 +65,10 @@ namespace Obbera.BusinessObjects.Archive
 
             var e = new BeforePasteEventArgs(newCopy, destinationParent);  
             destinationFrameworkArchiveTree.RaiseBeforePaste(e);
+            if (e.Cancel)
+                return;
             destinationParent.AddChild(newCopy);
+            destinationFrameworkArchiveTree.RaiseAfterPaste(newCopy);
 
             foreach (IArchiveNode child in sourceToBePasted.ChildrenWithoutDeletedOnes)
             {
@@ -110,7 +113,7 @@ namespace Obbera.BusinessObjects.Archive
                 }
             }
 
-            return NodeType.ArchiveRoot;
+            return NodeType.RootNode;
         }
 
         IArchiveNode CreateDestinationNode(IArchiveTree destinationFrameworkArchiveTree, IArchiveNode destinationParent, IArchiveNode sourceToBePasted)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Obbera.BusinessObjects.Archive.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
-using Obbera.Library.Measurement.OntologyDependance;
 
 namespace Obbera.BusinessObjects.Archive
 {

@@ -60,7 +60,7 @@ namespace Obbera.BusinessObjects.Archive
 
         public static NodeType GetNodeType(this IObberaArchiveTreeDescription treeDescription, IArchiveNodeData archiveNode)
         {
-            NodeType type = NodeType.Undefined;
+            NodeType type = NodeType.Unknown;
 
             foreach (var desc in treeDescription.ObberaArchiveNodeDescriptions)
             {

@@ -47,7 +47,7 @@ namespace Obbera.BusinessObjects.Archive
         {
             string guidParameterName =
                 StructureDescription.Converter.TypeToString(
-                    StructureDescription.StringAttributeType.NodeIdentificationGuid);
+                    StructureDescription.StringAttributeType.Guid);
 
             foreach (
                 string availableParameterId in m_sourceNodeDescr.StringParameters.ParameterDescriptionIds)

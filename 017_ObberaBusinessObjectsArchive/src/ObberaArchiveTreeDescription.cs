@@ -54,10 +54,10 @@ namespace Obbera.BusinessObjects.Archive
         /// Determines the structure node type of the given Framework node by means of description comparison
         /// </summary>
         /// <param name="archiveNode">A framework node</param>
-        /// <returns>The node type whose description matches the framework node, or NodeType.None</returns>
+        /// <returns>The node type whose description matches the framework node, or NodeType.Unknown</returns>
         public NodeType GetNodeType(IArchiveNode archiveNode)
         {
-            NodeType type = NodeType.None;
+            NodeType type = NodeType.Unknown;
             foreach (KeyValuePair<NodeType, IObberaArchiveNodeDescription> nodeDescr in ObberaArchiveNodeDescriptions)
                 if (archiveNode.Description == nodeDescr.Value.FrameworkNodeDescription) 
                     type = nodeDescr.Key;

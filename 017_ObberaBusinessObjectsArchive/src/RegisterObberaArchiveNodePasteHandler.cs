@@ -65,7 +65,7 @@ namespace Obbera.BusinessObjects.Archive
             foreach (var item in obberaHandlers)
             {
                  handler = Activator.CreateInstance(item.ImplementationType) as IObberaArchiveNodePasteHandler;
-                 if (item.attribute.nodeType == Base.StructureDescription.NodeType.Other)
+                 if (item.attribute.nodeType == Base.StructureDescription.NodeType.Unknown)
                      DefaultHandler = handler;
                  else
                     PasteHandlers[item.attribute] = handler;

@@ -3,8 +3,8 @@ using System.Globalization;
 using System.Reflection;
 using System.Resources;
 
-using Systecs.Framework.WPF.Commands;
-using Systecs.Framework.WPF.ViewModels;
+using Solrolin.Framework.WPF.Commands;
+using Solrolin.Framework.WPF.ViewModels;
 using Obbera.Base;
 using Obbera.Modules;
 using System.Diagnostics;

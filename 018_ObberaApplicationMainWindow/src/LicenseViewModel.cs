@@ -6,8 +6,8 @@ using System.Reflection;
 using System.Resources;
 
 using System.Windows.Input;
-using Systecs.Framework.WPF.Commands;
-using Systecs.Framework.WPF.ViewModels;
+using Solrolin.Framework.WPF.Commands;
+using Solrolin.Framework.WPF.ViewModels;
 using Obbera.Base;
 
 using Obbera.Application.MainWindow.Interfaces;

@@ -74,7 +74,7 @@ namespace ElnoRex {
             translation.AddField("5999",Localize.GetText(rm,"Translate.MeasType.5999"));
             break;
           case ProgramType.BaWTG3:
-            Report.TReport report=new Obbera.Report.TReport(database,programType);
+            Obbera.Report.TReport report=new Obbera.Report.TReport(database,programType);
             FieldList fields=report.AvailableTemplates();
             for (int i=0;i<fields.Count;i++) {
               string fieldName=fields.GetFieldName(i);

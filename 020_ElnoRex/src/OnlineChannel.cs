@@ -9,7 +9,7 @@ namespace ElnoRex
         {
             Precision=0;
             Name=string.Empty;
-            Unit=global::Obbera.Library.Measurement.Unit.None;
+            Unit=global::Obbera.Library.Measurement.Unit.NoUnit;
         }
 
         public string Name { get; set; }

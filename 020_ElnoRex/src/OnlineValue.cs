@@ -9,8 +9,8 @@ namespace ElnoRex
 		{
 			ValueAsFloat=float.NaN;
 			ValueAsString=string.Empty;
-			MeasError=MeasError.NoError;
-			MeasValueType=BusinessObjects.Measurement.Interfaces.MeasValueType.Measured;
+			MeasError=MeasError.valid;
+			MeasValueType=MeasValueType.IsFloat;
 		}
 		public float ValueAsFloat { get; set; }
 		public string ValueAsString { get; set; }

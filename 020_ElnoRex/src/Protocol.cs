@@ -23,7 +23,7 @@ namespace ElnoRex
             m_locationDescr=locationDescr;
             m_timeStart=timeStart;
             m_timeEnd=timeEnd;
-            m_deviceType=Interfaces.DeviceType.Any;
+            m_deviceType=Interfaces.DeviceType.unknown;
             m_id=null;
             m_iCanID=0;
             m_iType=0;

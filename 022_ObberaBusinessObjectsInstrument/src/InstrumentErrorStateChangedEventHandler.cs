@@ -22,7 +22,7 @@ namespace Obbera.BusinessObjects.Instrument
         /// </summary>
         public InstrumentErrorStateChangedEventArgs()
         {
-            this.NewInstrumentErrorState = InstrumentErrorState.NoError;
+            this.NewInstrumentErrorState = InstrumentErrorState.OK;
         }
 
         /// <summary>

@@ -46,9 +46,9 @@ namespace Obbera.Framework.Archive.VM {
       get { 
         IArchiveNodeImageSet imageSet = m_businessCmnd.NodeDescription.ImageSet;
         ImageSource image;
-        // A SolidColorBrush image set is resolved to a drawing through the resolver; any other
+        // A Drawing image set is resolved to a drawing through the resolver; any other
         // resource type is loaded as an image through the localization dispatcher.
-        if (imageSet.ResourceType == Framework.Archive.BL.Interfaces.Description.ResourceType.SolidColorBrush) {
+        if (imageSet.ResourceType == Framework.Archive.BL.Interfaces.Description.ResourceType.Drawing) {
           image = m_resourceResolver.GetDrawingImage(imageSet.AddCommandImage);
         }
         else {

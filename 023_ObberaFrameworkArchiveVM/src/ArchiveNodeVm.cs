@@ -270,9 +270,9 @@ namespace Obbera.Framework.Archive.VM
 
         ImageSource image;
 
-        // The same resource-type switch as the add command icon: SolidColorBrush sets go through
+        // The same resource-type switch as the add command icon: Drawing sets go through
         // the resolver, all others through the dispatcher.
-        if (imageSet.ResourceType == ResourceType.SolidColorBrush) {
+        if (imageSet.ResourceType == ResourceType.Drawing) {
           image = m_ResourceResolver.GetDrawingImage(imageId);
         }
         else {

@@ -116,7 +116,7 @@ namespace Obbera.Framework.Archive.VM
                 IImageDescription businessImage = m_businessParameter.Image;
                 if (businessImage != null)
                 {
-                    if (businessImage.ResourceType == ResourceType.OwnAssembly)
+                    if (businessImage.ResourceType == ResourceType.Drawing)
                     {
                         imageSource = m_resourceResolver.GetDrawingImage(businessImage.Id);
                     }

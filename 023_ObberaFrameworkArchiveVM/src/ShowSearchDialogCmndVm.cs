@@ -14,9 +14,9 @@ namespace Obbera.Framework.Archive.VM
    /// </summary>
    public class ShowSearchDialogCmndVm : CmndVm
    {
-      private Search.ISearchControlVm m_searchDialogVm;
+      private Interfaces.Search.ISearchControlVm m_searchDialogVm;
 
-      public ShowSearchDialogCmndVm(Search.ISearchControlVm searchDialogVm, IctmIfa.ILocalizationDispatcher localizationDispatcher) : base(localizationDispatcher)
+      public ShowSearchDialogCmndVm(Interfaces.Search.ISearchControlVm searchDialogVm, IctmIfa.ILocalizationDispatcher localizationDispatcher) : base(localizationDispatcher)
       {
          m_searchDialogVm = searchDialogVm;
       }

@@ -61,7 +61,7 @@ namespace Obbera.Framework.Archive.VM
                 // Images from this assembly come from the resource resolver as drawings, others
                 // through localization; unlike ParameterVm there is no null check on the image.
                 ImageSource imageSource;
-                if (m_businessCmnd.ImageResourceType == ResourceType.OwnAssembly)
+                if (m_businessCmnd.ImageResourceType == ResourceType.Drawing)
                 {
                     imageSource = m_resourceResolver.GetDrawingImage(m_businessCmnd.Image);
                 }

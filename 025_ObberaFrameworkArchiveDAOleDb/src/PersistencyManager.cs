@@ -866,7 +866,7 @@ namespace Obbera.Framework.Archive.DA.OleDb
         /// <param name="dbConnection">the last database connection</param>
         private void RemoveDeleted(ArchiveNodeData node, ArchiveNodeData parentNode, DbConnection dbConnection)
         {
-            if (node.Modification == ModificationData.DELETED)
+            if (node.Modification == ModificationData.Deleted)
             {
                 using (ArchiveNodeDbCommandDelete command = new ArchiveNodeDbCommandDelete(node, parentNode, this.TreeDescriptionData.IsManualSort, dbConnection))
                 {
@@ -891,13 +891,13 @@ namespace Obbera.Framework.Archive.DA.OleDb
         {
             switch (node.Modification)
             {
-                case ModificationData.NEW:
+                case ModificationData.New:
                     using (ArchiveNodeDbCommandInsert command = new ArchiveNodeDbCommandInsert(node, parentNode, this.TreeDescriptionData.IsManualSort, dbConnection))
                     {
                         command.Execute();
                     }
                     break;
-                case ModificationData.MODIFIED:
+                case ModificationData.Changed:
                     using (ArchiveNodeDbCommandUpdate command = new ArchiveNodeDbCommandUpdate(node, parentNode, this.TreeDescriptionData.IsManualSort, dbConnection))
                     {
                         command.Execute();

@@ -23,6 +23,8 @@ namespace Obbera.Framework.Archive.DA.Serialization
             Name = strName;
 
             Description = descriptionData;
+
+            IsRemoveSupported = descriptionData.IsRemoveSupported;
             
             foreach (IParameterGroupDescriptionData parameterGroupDescriptionData in descriptionData.ParameterGroups)
             {

@@ -61,6 +61,8 @@ namespace Obbera.Framework.Archive.DA.Serialization
         public void ReplaceDescriptionInstances(IArchiveNodeData nodeData, IArchiveTreeDescriptionData treeDescriptionData)
         {
             nodeData.Description = treeDescriptionData.GetNodeDescription(nodeData.Description.Name);
+            // nodes removed before the store that wrote the file are written with it; they are not loaded
+            nodeData.Children.RemoveAll(child => child.Modification == ModificationData.Deleted);
 
             foreach (IArchiveNodeData childNode in nodeData.Children)
             {

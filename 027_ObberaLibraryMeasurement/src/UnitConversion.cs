@@ -123,7 +123,13 @@ namespace Obbera.Library.Measurement
     ScfPerHr = 516,
     LbPerHr = 517,
     GradCdiff = 10000,
-    GradFdiff = 10001
+    GradFdiff = 10001,
+    // used by the measurement readers; their codes are not known here, these values only keep them apart
+    NoUnit = 20000,
+    Unknown = 20001,
+    notIdentified = 20002,
+    measUnitNA = 20003,
+    Percent = 20004
   }
 
   public class UnitConversion

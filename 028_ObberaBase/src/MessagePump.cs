@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Interop;
+using GalteDor;
 
 namespace Obbera.Base
 {

@@ -41,7 +41,18 @@ namespace Obbera.BusinessObjects.Measurement.Interfaces
     outrange = ext + 0x03,
     defect = ext + 0x04,
     empty = ext + 0x05,
-    wakeup = ext + 0x0A
+    wakeup = ext + 0x0A,
+    // codes the readers and instruments set
+    InvalidMeasuredValue, SensorNotPresent, LowerMeasureLimitHit, UpperMeasureLimitHit, LowerMeasuringRange,
+    UpperMeasuringRange, DispInvalidSensorUsed, NoData, DeviceNoMeasuringValue, DeviceOff, DeviceOutOfRange,
+    DeviceOverloaded, DeviceNotCalibrated, DeviceNotIdentified, MeasNoMeasureResult,
+    MeasSlow, MeasTooFast, BatTooWeak, TempTooHigh,
+    OutOfSpec, ZeroNotValid, CampareCause, AdjustCause, StabilityCause, Undefined, CalibInstable, OtherError,
+    Fail, NotAvailable, Overflow, Underflow, SensorBreakage,
+    // section channel flags, combined with |
+    measNoReading = 0x100,
+    measDisregarded = 0x200,
+    measRejected = 0x400
   }
 
   public enum MeasIdent : uint
@@ -173,5 +184,8 @@ namespace Obbera.BusinessObjects.Measurement.Interfaces
     qA3 = 0xB0B,
     OpHours = 0xC01,
     ExternalMass = 0x1700,
+    ComputedChannel,
+    Temperature,
+    Humidity,
   }
 }

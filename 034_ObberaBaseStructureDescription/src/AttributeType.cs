@@ -39,7 +39,13 @@ namespace Obbera.Base.StructureDescription
         [Description("Attribute Groups of Measure sites and Installations.")]
         MeasureSiteInstallation,
         [Description("unknownAttribute Group type .")]
-        Unknown
+        Unknown,
+        // used by 012, 041, 052, 054, 056, 057, 058
+        Address, Channel, Common, Details, Device, DeviceAttributes, FolderAttributes, Group0, Group1, Group2, Group3,
+        Group4, Group5, Group6, Main, MeasurePoint, MeasureSiteAttributes, MeasuringPointAttributes,
+        MeasuringPointExternalAttributes, MeasuringProgramAttributes, Name, PmvClimateTabAttributes,
+        PmvNetTabAttributes, Protocol_Line, PyroGrafDoc, PyroGrafDocDevPhase, PyroGrafDocDevProc,
+        PyroGrafDocDevSetPoint, RltProgramAttributes, RltRectangularFrameAttributes, t480Attributes,
     }
 
     public enum NodeType
@@ -103,7 +109,50 @@ namespace Obbera.Base.StructureDescription
         [Description("Node Type a NET mean measurement.")]
         NETMeanMeasurement,
         [Description("Node Type undefined node type.")]
-        Unknown
+        Unknown,
+        // used by 012, 017, 041, 052, 054, 056, 057, 058, 059, 068
+        ArchiveRoot, Archives, Array, ArrayElement, Atmosphere, CEBChillerMeasurement, Clathrane, ClimateEasySensors,
+        ClimaVeriFyMeasurement, CompressionMeasurement, Compressor, Computer, DataLogger, DataNode, DataStorageRoot,
+        DateTimeFormat, Delphin, Device, Device_Average, Device_AverageEnergy, Device_AveragePower,
+        Device_EnergyCounter, Device_Instantaneously, Device_MinMax, Device_Statistic, Device_Threshold,
+        DeviceMeasurement, DeviceSdCard, DeviceSetting, DeviceSettings, Diagram, EventNode, ExhaustHoodMeasurement,
+        ExpertModel, FixedBuildingMeasureFolder, FolderNode, FolderProtocols, GeneralProtocol,
+        GeneralProtocolPunctual, Group, InfoNode, InfoQAProtocolNode, InternalSensor, InvalidNode, KLIMAElementGroup,
+        Laplace, Location, LocationNode, Logbook, MeanMeasurementNET, MeanMeasurementPMV, MeanValueRlt,
+        MeasChannelNode, MeasDataBase, MeasDataFolder, MeasFileNode, MeasPoint, Measpoint, MeasPointValFound,
+        MeasProt, MeasSettings, MeasurementData, MeasurementDirect, MeasurementFile, MeasurementFolder,
+        MeasurementFolderNet, MeasurementFolderPmv, MeasurementFolderRlt, MeasurementFolderTurb,
+        MeasurementFolderWbgt, MeasurementInstrumentArchive, MeasurementInstrumentArchives,
+        MeasurementIstInternalMinuteSeries1, MeasurementIstLocalMinuteSeries1, MeasurementList, MeasurementNET,
+        MeasurementNode, MeasurementPMV, MeasurementPoint, MeasurementPointNode, MeasurementProgramFolder,
+        MeasurementProtocol, MeasurementProtocolFolder, MeasurementResult, MeasurementResultNode, Measurements,
+        MeasurementSeries, MeasurementSite, MeasurementValueRlt, MeasurementValueTurbulence, MeasurementView,
+        MeasuringPointBasedOnSite, MeasuringPointDefault, MeasuringProgramNode1, Meter, MT980MeasurementProtocol,
+        MultiChannelMeasurement, MultiChannelMeasurementSeries, NetMeasurement, NetMeasurementFolder,
+        NetMeasurementLimitsFolder, NetMeasurementProtocol, NetMeasurementProtocolArchive,
+        NetMeasurementProtocolArchiveFolder, NetMeasurementProtocolFolder, NetParam, NextDaysRoot, Node,
+        NODETYPE_PROTOCOL, None, NotSet, Other, Oxygen, PartialMeasurementEntry, PartialProbeEntry, PC, Pc,
+        PFanSecurityLoggerMeasurement, Plant, PmdNode, Pmv, PmvMean, PmvMeasurement, PmvNetMeasurementFolders,
+        PmvNetMeasurementProtocolFolders, PmvParam, PmvTaskFolders, Point, PresetValuesRoot, PressurePumpControl,
+        Probe, ProbeEntry, ProductionController, Prog, ProgExternal, ProgExternal2, ProgMeas, ProgNet, ProgPmv,
+        Program, ProgramNode, ProgTurb, ProgWbgt, Protocol, ProtocolConfig, Protocolline, ProtocolRLT,
+        ProtocolRltPunctual, ProtocolTURB, PTSBusMeasurement, RemoteDisplayMeasurement, ResolutionValue, Rlt, RltMean,
+        RltMeasurementArchive, RltMeasurementExtended, RltMeasurementProgramFolder,
+        RltMeasurementProgramFolderExtended, RltMeasurementProtocolFolders, RltMeasurementUpdate,
+        RltMeasurementUpdateExtended, RltMeasuringProgram, RltParameter, RLTProgram, RLTProtocol,
+        Robo_Atex_Smart_Q_Motor, Root, RootNode, RootNodeType, SavedArea, SensorIndication, Setting,
+        ShortTermMeasurement, SigmaL, Signal_Measurement, SingleChannelMeasurement, SingleChannelMeasurementSeries,
+        SingleObject, Site, StandardLogbook, StandardMeasurement, StandardMeasurementSeries, StandardSetting,
+        SubArray, SubElement, SyncRoot, T480, T480Mean, T480Mv, T835, TemperatureLimit, TemplateCO2,
+        TemplateCO2PointNode, TemplateIAQ, TemplateIAQPointNode, TemplateRH, TemplateRHPointNode, TemplateTC,
+        TemplateTCPointNode, TMS_MSRPRT_TYPE_PROTOCOLS_CHART, TMS_MSRPRT_TYPE_PROTOCOLS_INDOOR_AIR_CLIMATE,
+        TMS_MSRPRT_TYPE_REPORT_INSTRUMENT, TrendDataGroup, TRltDefault, TRltDefaultMean, TRltDefaultMeasurement,
+        TRPlusMeasurement, TURBProgram, TURBProtocol, Turbulence, TurbulenceAverage,
+        TurbulenceIntensityMeasurementProgram, TurbulenceMeasurement, TurbulenceMeasuringProgram, TurbulenceParameter,
+        Undefined, UnknownFile, UserDefinedBoolProperty, UserProfile, ValuesFormat, ValuesNode, ValuesNode24h,
+        ValuesNode30min, ValuesNodeWithLimit, ValuesRecoNode, ValuesReducedNode, ValVerFormat,
+        VirtPipeEstimateProtocol, VirtPipeEstimateProtocolPunctual, WBGT, WbgtMeasurement, WBGTMeasurementFolders,
+        WBGTMeasurementProtocol, WbgtParam, WbgtProtocol, WbgtProtocolPunctual,
     }
 
     public enum BoolAttributeType
@@ -117,7 +166,12 @@ namespace Obbera.Base.StructureDescription
         [Description("Bool Attribute Type Flag if humidity is measured.")]
         RelativeHumidityMeasured,
         [Description("Unknown Attribute Type Type.")]
-        Unknown
+        Unknown,
+        // used by 012, 041, 052, 058, 059
+        ARG_Point_MeasureP, ARG_Point_MeasureRH, ARG_Point_MeasureT, BackendTranslation, HasHumidity, HasPressure,
+        HasTemperature, HumidityDetermination, HumidityMeasured, IsInMonitoringSystem, MeasureHumidity,
+        MeasurePressure, MeasureTemperatur, MeasureTemperature, MeasuringLocation_SystemDataSameAsCustomerData, None,
+        PressureMeasured, SpeedOfAirDetermination, T770DF__00000c38, TemperatureDetermination, TemperatureMeasured,
     }
 
     public enum EnumAttributeType
@@ -141,7 +195,12 @@ namespace Obbera.Base.StructureDescription
         [Description("DateTime Attribute Type Date.")]
         DateTime,
         [Description("Unknown Attribute Type Type.")]
-        Unknown
+        Unknown,
+        // used by 012, 041, 052, 054, 056, 057, 058
+        ARG_Program_Starttime, ARG_Program_Stoptime, Changed, Created, Date, DateTimeAttributeIndex1, DateTimeUtc,
+        EndTime, MeasStartTime, MeasStopTime, MeasurementDate, MeasurementTimeStamp, MeasuringStartCriterionTimeStamp,
+        MeasuringStopCriterionTimeStamp, ReadingTime, RecordingStartTime, StartTime, StopTime, T770DF__00005468, Time,
+        TimeStamp, ValidFrom, ValuesOff, ValuesOn,
     }
 
     public enum FloatAttributeType
@@ -233,7 +292,30 @@ namespace Obbera.Base.StructureDescription
         [Description("This is the k-factor at the vent temperature at this position.")]
         KFactor,
         [Description("Unknown Attribute Type Type.")]
-        Unknown
+        Unknown,
+        // used by 012, 041, 052, 054, 056, 058, 059
+        Activity, ActivityValue, AirMass, AirPressure, AirVelocityDeviationEasyClimate, AirVelocityEasyClimate,
+        AirVelocityHumidityEasyClimate, AirVelocityMaxEasyClimate, AirVelocityMinEasyClimate, AirvolumeFlow, Altitude,
+        ArchiveRelativeHumidity, ARG_Point_FlowRateCorrectionFactor, ARG_Point_GeometryDiameter,
+        ARG_Point_GeometryRectangleA, ARG_Point_GeometryRectangleB, ARG_Point_P, ARG_Point_PitotFactor,
+        ARG_Point_Power, ARG_Point_RH, ARG_Point_T, ArithmeticMeanTemperatureEasyClimate, AtmosphericPressure,
+        AverageTemperature, AverageVelocity, AvgTemp, CircularPipelineDiameter, ClothIsolationValue, Co2Content,
+        ColdFlag, DefaultTemp, DimensionsBoundaries, DividerFlagColdFlag, DividerFlagHotFlag, Draught,
+        DuctCrossSection, EdgeSpacingCircleValue, EdgeSpacingHorizontalValue, EdgeSpacingRectangleHorizontal,
+        EdgeSpacingRectangleSquare, EdgeSpacingRectangleVertical, EdgeSpacingSquareValue, EdgeSpacingVerticalValue,
+        EvaporationTemperature, FG_AmbientTemp, FlowFactor, FlowProfileFactor, GeometryCircleDiameter,
+        GeometryDiameter, GeometryRectangleA, GeometryRectangleB, GeometryRectangleSideALength,
+        GeometryRectangleSideBLength, Humidity, HumidityValue, Illumination1EasyClimate, Illumination2EasyClimate,
+        Illumination3EasyClimate, LevelAbs, LocationHeightClimate, LocationHeightNet, MaxDeltaFlagColdFlag,
+        MaxDeltaFlagHotFlag, MaximalValueEasyClimate, MaxOutputPower, MaxTempCold, MaxTempHot, MeanAirVelocity,
+        MeasurementSetup_AltitudeASL, MinClothIsolation, MinimalValueEasyClimate, MinTempCold, MinTempHot,
+        NumberOfPixelsColdFlag, NumberOfPixelsHotFlag, OxygenContent, PercentageFlagColdFlag, PercentageFlagHotFlag,
+        PipeDiameter, Power, PressureA, PressureValue, RectangleLength, RectangleWidth, RectangularDuctA,
+        RectangularDuctB, RectangularPipelineA, RectangularPipelineB, RefrigerantWeightKG, RltVolumeFlow,
+        RoughTemperature, RoundPipeDiameter, SizeX, SizeY, Speed, StandardDeviation, StandardDeviationEasyClimate,
+        Surface, TargetValueFlowRate, Temperature, TemperatureEasyClimate, TemperatureHumidityEasyClimate,
+        TemperatureValue, TurbulenceIntensityEasyClimate, UncertaintyChannel, UncertaintyChannelValue,
+        UncertaintyDensity, UncertaintyDensityValue,
     }
 
     public enum LongAttributeType
@@ -263,6 +345,16 @@ namespace Obbera.Base.StructureDescription
         [Description("Long Attribute Type Measuring duration of turbulence intensity.")]
         TurbulenceMeasurementDuration,
         [Description("Long Attribute Type Unknown.")]
-        Unknown
+        Unknown,
+        // used by 012, 041, 052, 058
+        ARG_Program_Duration, ARG_Program_MeasInterval, ARG_Program_Nummea,
+        ArithmeticMeanTemperatureDurationEasyClimate, Cols, FDEV_Av_DEV__00000e38, Grid, GridPointsAxis,
+        GridPointsHorizontal, GridPointsSemiAxis, GridPointsVertical, HolePosition_PointsAxis,
+        HolePosition_PointsHorizontal, HolePosition_PointsSemiAxis, HolePosition_PointsVertical,
+        HolePositionQuadratic, Interval, LongAttributeIndex0, LongAttributeIndex1, LongAttributeIndex11,
+        MeasTotalNbOfRecords, MeasTotalNbOfSeconds, MeasuredValuesCount, MeasurementDuration, MeasurementPointAmount,
+        MeasurementRate, MeasuringInterval, Method, NoOfChannels, NoOfValues, NrChannels, NrSamples, NumberOfColumn,
+        NumberOfColumns, NumberOfLine, NumberOfLines, NumberOfStoredValues, Radials, Rate, RecordingTime, Rows,
+        Semiaxes, SequenceNumber, TypeOfMeasure, TypeOfMeasuring,
     }
 }

@@ -229,7 +229,7 @@ namespace Obbera.Base.StructureDescription
         public static string TypeToNewNodeImage(NodeType typeValue)
         {
             if (DescriptionConverter == null) Log.Info("Conver: DescriptionConverter is null");
-            return (DescriptionConverter.TypeToChangedNodeImage(typeValue));
+            return (DescriptionConverter.TypeToNewNodeImage(typeValue));
         }
 
         public static string TypeToChangedNodeImage(NodeType typeValue)

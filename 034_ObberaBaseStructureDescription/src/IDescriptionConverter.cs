@@ -1,5 +1,4 @@
 using System;
-using Obbera.Library.Measurement.MeasuringTypes;
 using Common.Logging;
 
 namespace Obbera.Base.StructureDescription

@@ -25,5 +25,12 @@ namespace Obbera.Base.StructureDescription
         LengthUnit,
         [Description("Unknown Attribute Type Type.")]
         Unknown,
+        // used by 012, 041, 052, 058, 059
+        ActivityClimate, ActivityNet, ActivityUnit, ARG_Point_GeometryType, ARG_Program_Measmode,
+        ARG_Program_Startmode, ARG_Program_Stopmode, CalculationType, ClothIsolationUnit, DiskOverflow, EndCondition,
+        FP_BL_RefTemp, FurnanceYear, GeometryAmbition, GeometryAshraeVrt, GeometryRectangleUnit, GeometryType,
+        GeometryUnit, MeasProgType, MeasurementInterval, MeasurementMode, MeasuringEndCriteria,
+        MeasuringLocation_System_BoilerType_YearOfManufacture, MeasuringStartCriteria, ProgramType, RLTLayout,
+        StartCondition, StartTrigger, StopCriteria, StopTrigger, Year,
     }
 }

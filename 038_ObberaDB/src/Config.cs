@@ -1192,7 +1192,7 @@ namespace Obbera.DB
         {
             get
             {
-                return false;
+                return getValueMachine("IsDemo", true.ToString()).Equals(true.ToString());
             }
             set
             {
@@ -1792,15 +1792,15 @@ namespace Obbera.DB
             get
             {
                 string strDefault;
-                strDefault = Convert.ToString((uint)Unit.Celsius); // fuer Deutschland (nicht Euope, da Schweiz evtl. Fahrenheit gewünscht bekommt)
+                strDefault = Convert.ToString((uint)Unit.GradC); // fuer Deutschland (nicht Euope, da Schweiz evtl. Fahrenheit gewünscht bekommt)
                 if (System.Globalization.CultureInfo.CurrentCulture.LCID == 1033) // für Amerika
                 {
-                    strDefault = Convert.ToString((uint)Unit.Fahrenheit);
+                    strDefault = Convert.ToString((uint)Unit.GradF);
                 }
                 try
                 {
                     Unit temperature = (Unit)Convert.ToUInt32(getValue("PreferedTemperature", strDefault));
-                    if ((temperature != Unit.Celsius) && (temperature != Unit.Fahrenheit))
+                    if ((temperature != Unit.GradC) && (temperature != Unit.GradF))
                     {
                         temperature = (Unit)Convert.ToUInt32(strDefault);
                     }
@@ -1809,7 +1809,7 @@ namespace Obbera.DB
                 catch
                 {
                 }
-                return Unit.None;
+                return Unit.Invalid;
             }
             set
             {
@@ -1825,25 +1825,25 @@ namespace Obbera.DB
             get
             {
                 string strDefault;
-                strDefault = Convert.ToString((uint)Unit.RelativeHumidityPercent); //Europe
+                strDefault = Convert.ToString((uint)Unit.RelFeuchte); //Europe
                 if (System.Globalization.CultureInfo.CurrentCulture.LCID == 1033) // für Amerika
                 {
-                    strDefault = Convert.ToString((uint)Unit.RelativeHumidityPercent2); //US
+                    strDefault = Convert.ToString((uint)Unit.RelHumidity); //US
                 }
                 try
                 {
                     Unit humidity = (Unit)Convert.ToUInt32(getValue("PreferedHumidity", strDefault));
-                    if ((humidity != Unit.RelativeHumidityPercent) && (humidity != Unit.RelativeHumidityPercent2)
-                        && (humidity != Unit.DewpointCelsius) && (humidity != Unit.DewpointFahrenheit) 
-                        && (humidity != Unit.WetbulbCelsius)&& (humidity != Unit.WetbulbFahrenheit)
-                        && (humidity != Unit.CO2ppm) && (humidity != Unit.PartialPressuremBar))
+                    if ((humidity != Unit.RelFeuchte) && (humidity != Unit.RelHumidity)
+                        && (humidity != Unit.Taupunkt) && (humidity != Unit.TaupunktE) 
+                        && (humidity != Unit.gradCtw)&& (humidity != Unit.gradFtw)
+                        && (humidity != Unit.PpmCo2) && (humidity != Unit.mbar))
                     {
                         humidity = (Unit)Convert.ToUInt32(strDefault);
                     }
                     return humidity;
                 }
                 catch { }
-                return Unit.None;
+                return Unit.Invalid;
             }
             set
             {
@@ -1859,15 +1859,15 @@ namespace Obbera.DB
             get
             {
                 string strDefault;
-                strDefault = Convert.ToString((uint)Unit.CubicMeterPerHour); // Europe
+                strDefault = Convert.ToString((uint)Unit.VolStrom); // Europe
                 if (System.Globalization.CultureInfo.CurrentCulture.LCID == 1033) // für Amerika
                 {
-                    strDefault = Convert.ToString((uint)Unit.CubicFootPerMinute); // US
+                    strDefault = Convert.ToString((uint)Unit.VolStromE); // US
                 }
                 try
                 {
                     Unit flow = (Unit)Convert.ToUInt32(getValue("PreferedFlow", strDefault));
-                    if ((flow != Unit.CubicFootPerMinute) && (flow != Unit.CubicMeterPerHour))
+                    if ((flow != Unit.VolStromE) && (flow != Unit.VolStrom))
                     {
                         flow = (Unit)Convert.ToUInt32(strDefault);
                     }
@@ -1876,7 +1876,7 @@ namespace Obbera.DB
                 catch
                 {
                 }
-                return Unit.None;
+                return Unit.Invalid;
             }
             set
             {
@@ -1908,10 +1908,10 @@ namespace Obbera.DB
             get
             {
                 string strDefault;
-                strDefault = Convert.ToString((uint)Unit.pressurehPa); // hpa Europe
+                strDefault = Convert.ToString((uint)Unit.hPa); // hpa Europe
                 if (System.Globalization.CultureInfo.CurrentCulture.LCID == 1033) // für Amerika
                 {
-                    strDefault = Convert.ToString((uint)Unit.pressurembar); // US
+                    strDefault = Convert.ToString((uint)Unit.mbar); // US
                 }
                 try
                 {
@@ -1921,7 +1921,7 @@ namespace Obbera.DB
                 catch
                 {
                 }
-                return Unit.None;
+                return Unit.Invalid;
             }
             set
             {

@@ -362,7 +362,7 @@ namespace Obbera.DB
                     return DatabaseError.DuplicateKey;
                 }
                 m_database.ShowDBError( ex );
-                return DatabaseError.Undefined;
+                return DatabaseError.GeneralError;
             }
             catch ( SqlException ex )
             {
@@ -373,7 +373,7 @@ namespace Obbera.DB
                     return DatabaseError.DuplicateKey;
                 }
                 m_database.ShowDBError( ex );
-                return DatabaseError.Undefined;
+                return DatabaseError.GeneralError;
             }
             return DatabaseError.NoError;
         }

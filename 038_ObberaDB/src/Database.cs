@@ -194,7 +194,7 @@ namespace Obbera.DB
                 {
 				    ShowDBError(e);
                 }
-				return DatabaseError.ConnectFailed;
+				return DatabaseError.CannotOpen;
 			}
 
 			this.bConnected	= true;

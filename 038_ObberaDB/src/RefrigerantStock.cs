@@ -156,7 +156,7 @@ namespace Obbera.DB
 
                     if (code == 3022)
                     {
-                        return DatabaseError.InconsistentFields;
+                        return DatabaseError.DuplicateKey;
                     }
 
                     Log.Info("DBError " + data.Message);
@@ -169,19 +169,19 @@ namespace Obbera.DB
                         Log.Info("SQLState:    " + data.Errors[i].SQLState);
                     }
                     _database.ShowDBError(data);
-                    return DatabaseError.Unknown;
+                    return DatabaseError.GeneralError;
                 }
                 catch (SqlException data)
                 {
                     if (data.Errors[0].Number == 2627)
                     {
-                        return DatabaseError.InconsistentFields;
+                        return DatabaseError.DuplicateKey;
                     }
                     _database.ShowDBError(data);
-                    return DatabaseError.Unknown;
+                    return DatabaseError.GeneralError;
                 }
 
-                return DatabaseError.None;
+                return DatabaseError.NoError;
             }
         }
 

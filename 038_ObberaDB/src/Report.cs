@@ -498,7 +498,7 @@ namespace Obbera.DB
                 Cmd.ExecuteNonQuery();
                 if(!WriteReport(fields))
                 {
-                    return DatabaseError.Xml;
+                    return DatabaseError.FileError;
                 }
             }
             catch (OleDbException ode)
@@ -517,7 +517,7 @@ namespace Obbera.DB
                     return Update(fields);
                 }
                 m_database.ShowDBError(ode);
-				return DatabaseError.Insert;
+				return DatabaseError.GeneralError;
             }
             catch (System.Data.SqlClient.SqlException sqle)
             {
@@ -527,14 +527,14 @@ namespace Obbera.DB
                     return Update(fields);
                 }             
                 m_database.ShowDBError(sqle);
-                return DatabaseError.Insert;
+                return DatabaseError.GeneralError;
             }
-            return DatabaseError.None;
+            return DatabaseError.NoError;
 		}
 
         private DatabaseError Update(FieldList fields)
         {
-            string strUpdate = "UPDATE Report SET TemplateXML = '"
+            string strUpdate = "UPDATE " + GetTableName() + " SET TemplateXML = '"
                 + fields.GetField("TemplateXML").Replace("'", "''") + "', ";
 
 
@@ -552,14 +552,14 @@ namespace Obbera.DB
             catch (DbException dbe)
             {
                 m_database.ShowDBError(dbe);
-                return DatabaseError.Insert;
+                return DatabaseError.GeneralError;
             }
             if (!WriteReport(fields))
             {
-                return DatabaseError.Xml;
+                return DatabaseError.FileError;
             }
 
-            return DatabaseError.None;
+            return DatabaseError.NoError;
 
         }
 

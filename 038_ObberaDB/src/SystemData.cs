@@ -134,10 +134,10 @@ namespace Obbera.DB
             catch (DbException dbe)
             {
                 m_database.ShowDBError(dbe);
-                return DatabaseError.Unknown;
+                return DatabaseError.GeneralError;
             }
 
-            return DatabaseError.None;
+            return DatabaseError.NoError;
         }
         
         /// <summary>

@@ -99,7 +99,7 @@ namespace ElnoRex.Soldalin
 
 		public override ElnoRex.Interfaces.DeviceType DeviceType
 		{
-			get { return DeviceType.Soldalin_Simulation; }
+			get { return DeviceType.soldalin_Simulation; }
 		}
 
 		#endregion
@@ -584,7 +584,7 @@ namespace ElnoRex.Soldalin
 					if (((DebugOnlineValueCount) % 25 == 0) && idxChannel == 4)
 						value = (float)T835MeasValueError.UNDER_RANGE;
 
-					onlineValue.MeasValueType = Obbera.BusinessObjects.Measurement.Interfaces.MeasValueType.MV_REAL;
+					onlineValue.MeasValueType = Obbera.BusinessObjects.Measurement.Interfaces.MeasValueType.IsFloat;
 					onlineValue.MeasError = T835ErrorcodeConverter.ConvertValueToMeasError(value);
 					onlineValue.ValueAsFloat = value;
 

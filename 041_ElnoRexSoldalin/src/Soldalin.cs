@@ -151,7 +151,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsContinuousMode, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsContinuousMode, no connection.");
                 }
                 return GetDeviceSettings().IsContinuousMode;
             }
@@ -160,7 +160,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsContinuousMode, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsContinuousMode, no connection.");
                 }
                 GetDeviceSettings().IsContinuousMode = value;
             }
@@ -172,7 +172,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TemperatureUnit, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TemperatureUnit, no connection.");
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TemperatureUnit, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TemperatureUnit, no connection.");
                 }
 
                 bool oldIsISOValue = GetDeviceSettings().IsTemperatureUnitISO;
@@ -232,7 +232,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsLaserOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsLaserOn, no connection.");
                 }
                 return GetDeviceSettings().IsLaserOn;
             }
@@ -241,7 +241,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsLaserOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsLaserOn, no connection.");
                 }
                 GetDeviceSettings().IsLaserOn = value;
             }
@@ -253,7 +253,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsAlarmBeeperOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsAlarmBeeperOn, no connection.");
                 }
                 return GetDeviceSettings().IsAlarmBeeperOn;
             }
@@ -262,7 +262,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsAlarmBeeperOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsAlarmBeeperOn, no connection.");
                 }
                 GetDeviceSettings().IsAlarmBeeperOn = value;
             }
@@ -274,7 +274,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsIrAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsIrAlarmOn, no connection.");
                 }
                 return GetDeviceSettings().IsIrAlarmOn;
             }
@@ -283,7 +283,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsIrAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsIrAlarmOn, no connection.");
                 }
                 GetDeviceSettings().IsIrAlarmOn = value;
             }
@@ -295,7 +295,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 return GetDeviceSettings().IsTcAlarmOn;
             }
@@ -304,7 +304,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 GetDeviceSettings().IsTcAlarmOn = value;
             }
@@ -316,7 +316,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 return GetDeviceSettings().IsDDAlarmOn;
             }
@@ -325,7 +325,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 GetDeviceSettings().IsDDAlarmOn = value;
             }
@@ -337,7 +337,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 return GetDeviceSettings().IsSMAlarmOn;
             }
@@ -346,7 +346,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsTcAlarmOn, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsTcAlarmOn, no connection.");
                 }
                 GetDeviceSettings().IsSMAlarmOn = value;
             }
@@ -358,7 +358,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in Backlight, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in Backlight, no connection.");
                 }
                 return GetDeviceSettings().Backlight;
             }
@@ -367,7 +367,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in Backlight, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in Backlight, no connection.");
                 }
                 GetDeviceSettings().Backlight = value;
             }
@@ -379,7 +379,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IrAlarmLow, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IrAlarmLow, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.IrAlarmLow.get ==> {0}", GetDeviceSettings().IrAlarmLow);
@@ -390,7 +390,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IrAlarmLow, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IrAlarmLow, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.IrAlarmLow.set ==> {0}", value);
@@ -405,7 +405,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IrAlarmHigh, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IrAlarmHigh, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.IrAlarmHigh.get ==> {0}", GetDeviceSettings().IrAlarmHigh);
@@ -417,7 +417,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IrAlarmHigh, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IrAlarmHigh, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.IrAlarmHigh.set ==> {0}", value);
@@ -432,7 +432,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TcAlarmLow, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TcAlarmLow, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.TcAlarmLow.get ==> {0}", GetDeviceSettings().TcAlarmLow);
@@ -444,7 +444,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TcAlarmLow, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TcAlarmLow, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.TcAlarmLow.set ==> {0}", value);
@@ -458,7 +458,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TcAlarmHigh, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TcAlarmHigh, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.TcAlarmHigh.get ==> {0}", GetDeviceSettings().TcAlarmHigh);
@@ -470,7 +470,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in TcAlarmHigh, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in TcAlarmHigh, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.TcAlarmHigh.set ==> {0}", value);
@@ -484,7 +484,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in DDAlarm, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in DDAlarm, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.DdHumAlarm.get ==> {0}", GetDeviceSettings().DdHumAlarm);
@@ -496,7 +496,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in DDAlarm, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in DDAlarm, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.DdHumAlarm.set ==> {0}", value);
@@ -510,7 +510,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in SMAlarm, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in SMAlarm, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.SmHumAlarm.get ==> {0}", GetDeviceSettings().SmHumAlarm);
@@ -522,7 +522,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in SMAlarm, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in SMAlarm, no connection.");
                 }
                 else
                     Device.Log.InfoFormat("T835.SmHumAlarm.set ==> {0}", value);
@@ -590,7 +590,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsContinuousMode, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsContinuousMode, no connection.");
                 }
                 return ConvertT835DeviceLanguage(GetDeviceSettings().Language);
             }
@@ -598,7 +598,7 @@ namespace ElnoRex.Soldalin
             {
                 if (!IsConnected || GetDeviceSettings() == null)
                 {
-                    throw new DeviceException(DeviceError.ConnectFailure, "Error in IsContinuousMode, no connection.");
+                    throw new DeviceException(DeviceError.NoConnection, "Error in IsContinuousMode, no connection.");
                 }
                 GetDeviceSettings().Language = ConvertDeviceLanguage(value);
             }
@@ -845,13 +845,13 @@ namespace ElnoRex.Soldalin
                 MeasValueType = MeasValueType.Value,
                 MeasError = GetMeasValueError(errorCode)
             };
-            if (ret.MeasError != Obbera.BusinessObjects.Measurement.Interfaces.MeasError.Ok) ret.MeasValueType = MeasValueType.Undefined;
+            if (ret.MeasError != Obbera.BusinessObjects.Measurement.Interfaces.MeasError.valid) ret.MeasValueType = MeasValueType.Undefined;
             return ret;
         }
 
         private static Obbera.BusinessObjects.Measurement.Interfaces.MeasError GetMeasValueError(T835MeasValueError errorCode)
         {
-            Obbera.BusinessObjects.Measurement.Interfaces.MeasError ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.Ok;
+            Obbera.BusinessObjects.Measurement.Interfaces.MeasError ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.valid;
             switch (errorCode)
             {
                 case T835MeasValueError.OVER_RANGE:
@@ -864,19 +864,19 @@ namespace ElnoRex.Soldalin
                     ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.BatTooWeak;
                     break;
                 case T835MeasValueError.DEFECT_VALUE:
-                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.EmptyValue;
+                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.empty;
                     break;
                 case T835MeasValueError.NO_VALUE:
                     ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.TempTooHigh;
                     break;
                 case T835MeasValueError.NO_PROBE:
-                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.EmptyValue;
+                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.empty;
                     break;
                 case T835MeasValueError.DUMMY_VALUE:
                     ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.TempTooHigh;
                     break;
                 case T835MeasValueError.END_MARKER:
-                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.EmptyValue;
+                    ret = Obbera.BusinessObjects.Measurement.Interfaces.MeasError.empty;
                     break;
             }
             return ret;
@@ -1049,7 +1049,7 @@ namespace ElnoRex.Soldalin
             if (deviceCount < 0) //there's no device
             {
                 Log.Error("Not able to connect to T835, Device count is 0");
-                throw new DeviceException(DeviceError.ConnectFailure, "can't connect to T835 Device");
+                throw new DeviceException(DeviceError.NoConnection, "can't connect to T835 Device");
             }
 
             uint snToConnect = _serialNumberToConnect;
@@ -1077,7 +1077,7 @@ namespace ElnoRex.Soldalin
                     if (i < deviceCount) continue;
                     string msg = string.Format("No device with serialnumber {0} connected to PC!", snToConnect);
                     Log.Error(msg);
-                    throw new DeviceException(DeviceError.ConnectFailure, msg);
+                    throw new DeviceException(DeviceError.NoConnection, msg);
                 }
                 InternalDevice = T835Driver.OpenDevice(snToConnect);
                 _serialNumber = string.Format("{0:D8}", snToConnect);    //pyro serialnumbers are allways 8 digits
@@ -1123,7 +1123,7 @@ namespace ElnoRex.Soldalin
         {
             get
             {
-                return ElnoRex.Interfaces.DeviceType.Soldalin_T1;
+                return ElnoRex.Interfaces.DeviceType.soldalin;
             }
         }
 
@@ -1148,7 +1148,7 @@ namespace ElnoRex.Soldalin
         {
             if ((InternalDevice == null) || (InternalDevice.SerialNumber <= 0))
             {
-                base.ThrowError(DeviceError.ConnectFailure);
+                base.ThrowError(DeviceError.NoConnection);
             }
         }
 
@@ -1311,7 +1311,7 @@ namespace ElnoRex.Soldalin
             {
                 string msg = String.Format("Can't {0}, not connected!", function);
                 Device.Log.Error(msg);
-                throw new DeviceException(DeviceError.ConnectFailure, msg);
+                throw new DeviceException(DeviceError.NoConnection, msg);
             }
         }
 

@@ -140,7 +140,7 @@ namespace ElnoRex.Soldalin
 			IDeviceReadConfig config,
 			IDeviceDescription deviceDescription)
 		{
-			if (deviceDescription.DeviceType == Instrument.Interfaces.DeviceType.SoldalinSimulation)
+			if (deviceDescription.DeviceType == ElnoRex.Interfaces.DeviceType.soldalin_Simulation)
 			{
 				Log.Info("T835Storage.Load from simulation device " + strDeviceName);
 				SoldalinSimulationStorage simStorage = new SoldalinSimulationStorage(this.ProtocolManager);
@@ -221,7 +221,7 @@ namespace ElnoRex.Soldalin
 
 			this.DeviceDescription = deviceDescription.StorageStructure;
 
-			if (deviceDescription.DeviceType == Instrument.Interfaces.DeviceType.SoldalinSimulation)
+			if (deviceDescription.DeviceType == ElnoRex.Interfaces.DeviceType.soldalin_Simulation)
 			{
 				Log.Info("T835Storage.Store to simulation device");
 				SoldalinSimulationStorage simStorage = new SoldalinSimulationStorage(this.ProtocolManager);

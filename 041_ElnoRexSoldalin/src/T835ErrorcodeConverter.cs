@@ -13,33 +13,33 @@ namespace ElnoRex.Soldalin
         /// <param name="val"></param>
         public static MeasError ConvertValueToMeasError(float val)
         {
-            MeasError retVal = MeasError.ValueOk;
-            T835MeasureValueErrorcode valueError = (T835MeasureValueErrorcode)(UInt16)val;
+            MeasError retVal = MeasError.valid;
+            T835MeasValueError valueError = (T835MeasValueError)(UInt16)val;
 
             switch (valueError)
             {
-                case T835MeasureValueErrorcode.OVER_RANGE:
-                    retVal = MeasError.OverRange;
+                case T835MeasValueError.OVER_RANGE:
+                    retVal = MeasError.overrange;
                     break;
-                case T835MeasureValueErrorcode.UNDER_RANGE:
-                    retVal = MeasError.UnderRange;
+                case T835MeasValueError.UNDER_RANGE:
+                    retVal = MeasError.underrange;
                     break;
-                case T835MeasureValueErrorcode.OUTOF_RANGE:
-                    retVal = MeasError.OutOfRange;
+                case T835MeasValueError.OUT_OF_RANGE:
+                    retVal = MeasError.outrange;
 					break;
-				case T835MeasureValueErrorcode.DEFECT_VALUE:
-                    retVal = MeasError.SensorError;
+				case T835MeasValueError.DEFECT_VALUE:
+                    retVal = MeasError.defect;
                     break;
-                case T835MeasureValueErrorcode.NO_VALUE:
-                    retVal = MeasError.NoValueAvailInRec;
+                case T835MeasValueError.NO_VALUE:
+                    retVal = MeasError.empty;
                     break;
-                case T835MeasureValueErrorcode.DUMMY_VALUE:
+                case T835MeasValueError.DUMMY_VALUE:
                     // break trough
-                case T835MeasureValueErrorcode.PROBE_DISCONNECTED:
-                    retVal = MeasError.SensorError;
+                case T835MeasValueError.NO_PROBE:
+                    retVal = MeasError.defect;
                     break;
-                case T835MeasureValueErrorcode.END_MARKER:
-                    retVal = MeasError.NoValueAvailInRec;
+                case T835MeasValueError.END_MARKER:
+                    retVal = MeasError.empty;
                     break;
                 default:
                     break;

@@ -80,7 +80,7 @@ namespace ElnoRex.Soldalin
             }
             else
             {
-                throw new DeviceException(DeviceError.ERROR_INVALID_DATA, string.Format("Error in reading online values from T835: {0}, {1}", ret, exceptionString));
+                throw new DeviceException(DeviceError.InvalidResponse, string.Format("Error in reading online values from T835: {0}, {1}", ret, exceptionString));
             }
 
             return true;

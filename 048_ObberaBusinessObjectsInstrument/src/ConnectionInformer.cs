@@ -129,7 +129,7 @@ namespace Obbera.BusinessObjects.Instrument
 
             deviceDescription.SwitchToDisconnected();
 
-            if (deviceDescription.DeviceType == DeviceType.ObberaUnspecified)
+            if (deviceDescription.DeviceType == DeviceType.unknown)
             {
                 deviceDescription.Device.DevicePath = "";
             }
@@ -142,7 +142,7 @@ namespace Obbera.BusinessObjects.Instrument
 
             // Reports NoError through the same filter as device errors, so subscribers receive it
             // only if the current description passes that check.
-            OnInstrumentErrorStateChanged(this, new InstrumentErrorStateChangedEventArgs(InstrumentErrorState.NoError));
+            OnInstrumentErrorStateChanged(this, new InstrumentErrorStateChangedEventArgs(InstrumentErrorState.OK));
         }
 
         public void DisconnectAllInstruments()
@@ -275,7 +275,7 @@ namespace Obbera.BusinessObjects.Instrument
             // With no family-specific device active, the reported serial is connected silently.
             // Otherwise the reported description is adopted as active without being switched to
             // connected.
-            if (_actualDeviceDescription.DeviceFamily == DeviceFamily.Unspecified)
+            if (_actualDeviceDescription.DeviceFamily == DeviceFamily.unknown)
             {
                 ConnectAndSetActiveAnalyzer(e.DeviceDescription.SerialNumber);
             }
@@ -291,7 +291,7 @@ namespace Obbera.BusinessObjects.Instrument
 
             // Suppresses errors while no device, or only an unspecified-family device, is active.
             if (_actualDeviceDescription == null 
-                || (_actualDeviceDescription.DeviceFamily == DeviceFamily.Unspecified))
+                || (_actualDeviceDescription.DeviceFamily == DeviceFamily.unknown))
             {
                 return;
             }

@@ -67,7 +67,7 @@ namespace Obbera.BusinessObjects.Instrument
             // Uses the product code that LoadInstrumentDriver treats as having no driver, so the
             // result has a null Device and NotInitialized state, and the null provider is never
             // called.
-            return new DeviceDescription(null, ProductID.PRODUCTID_849U, string.Empty, DeviceFamily.Generic, DeviceType.Default, ConnectionState.NotInitialized, string.Empty);
+            return new DeviceDescription(null, ProductID.unknown, string.Empty, DeviceFamily.unknown, DeviceType.unknown, ConnectionState.NotConnected, string.Empty);
         }
 
         /// <summary>
@@ -86,19 +86,19 @@ namespace Obbera.BusinessObjects.Instrument
                 Log.Info("DeviceDescription::DeviceDescription " + deviceFamily + ", DeviceType " + deviceType + ", ConnectionState " + connectionState + ", S/N " + serialNumber);
 
                 // in various cases the deviceType is not accurate (esp 480 sd, <NoData> etc) so let's trust the ProductID
-                if (productID == ProductID.PRODUCTID_3094)
+                if (productID == ProductID.vellevia_SD)
                 {
                     // 480 sd
-                    deviceFamily = DeviceFamily.Vellevia;
+                    deviceFamily = DeviceFamily.vellevia;
                     // These corrected values feed the switch below, so this product code always
                     // lands in the Device_0480_5504 case and turns silent connect off.
-                    deviceType = DeviceType.Device_0480_5504;
+                    deviceType = DeviceType.vellevia_SD;
                 }
-                else if (productID == ProductID.PRODUCTID_3110)
+                else if (productID == ProductID.soldalin_Simulation)
                 {
                     // 835-t2 simulation
-                    deviceFamily = DeviceFamily.Soldalin;
-                    deviceType = DeviceType.Device_0835_T2SIMULATION;
+                    deviceFamily = DeviceFamily.soldalin;
+                    deviceType = DeviceType.soldalin_Simulation;
                 }
 
                 _isInformationStateChanged = false;
@@ -139,74 +139,74 @@ namespace Obbera.BusinessObjects.Instrument
                 // unmatched type or family leaves both names empty.
                 switch (deviceType)
                 {
-                    case DeviceType.Default:
+                    case DeviceType.unknown:
                         switch (deviceFamily)
                         {
-                            case DeviceFamily.Ixmevik:
+                            case DeviceFamily.obbera556_560:
                                 DeviceName = "obbera 556/560";
                                 DriverName = "Ixmevik";
                                 break;
 
-                            case DeviceFamily.Alneza:
+                            case DeviceFamily.alneza:
                                 DeviceName = "obbera 570";
                                 DriverName = "Alneza";
                                 break;
 
-                            case DeviceFamily.Obsator:
+                            case DeviceFamily.obsator:
                                 DeviceName = "obbera 999";
                                 DriverName = "Obsator";
                                 break;
 
-                            case DeviceFamily.Vellevia:
+                            case DeviceFamily.vellevia:
                                 DeviceName = "obbera 480";
                                 DriverName = "Vellevia";
                                 break;
 
-                            case DeviceFamily.Soldalin:
+                            case DeviceFamily.soldalin:
                                 DeviceName = "obbera 835";
                                 DriverName = "Soldalin";
                                 break;
                         }
                         break;
 
-                    case DeviceType.Device_0560_0303V01:
-                    case DeviceType.Device_0560_0303V02:
-                    case DeviceType.Device_0560_0303M01:
-                    case DeviceType.Device_0560_0303M02:
+                    case DeviceType.obbera556_1:
+                    case DeviceType.obbera556_2:
+                    case DeviceType.ixmevik_1:
+                    case DeviceType.ixmevik_2:
                         DeviceName = "obbera 556/560";
                         DriverName = "Ixmevik";
                         break;
 
-                    case DeviceType.Device_0570_0632:
+                    case DeviceType.alneza:
                         DeviceName = "obbera 570";
                         DriverName = "Alneza";
                         break;
 
                     //78940 no-name products 480 due to wlan
-                    case DeviceType.Device_0480_0560:
+                    case DeviceType.vellevia:
                         DeviceName = "obbera 480";
                         DriverName = "Vellevia";
                         break;
 
                     //96038 no-name products 480 sd 
-                    case DeviceType.Device_0480_5504:
+                    case DeviceType.vellevia_SD:
                         DeviceName = "obbera 480 SD";
                         DriverName = "Vellevia";
                         _isSilentConnectAllowed = false;
                         break;
 
-                    case DeviceType.Device_0835_T2:
+                    case DeviceType.soldalin:
                         DeviceName = "obbera 835";
                         DriverName = "Soldalin";
                         break;
 
-                    case DeviceType.Device_0835_T2SIMULATION:
+                    case DeviceType.soldalin_Simulation:
                         DeviceName = "obbera 835 Simulation";
                         DriverName = "Soldalin";
                         _isSilentConnectAllowed = false;
                         break;
 
-                    case DeviceType.Device_0999_0850:
+                    case DeviceType.obsator:
                         DeviceName = "obbera 999";
                         DriverName = "Obsator";
                         break;
@@ -388,7 +388,7 @@ namespace Obbera.BusinessObjects.Instrument
                     // A busy port maps to InUse and every other device error to DeviceNotFound;
                     // OnTimerTick retries both. Exceptions other than DeviceException leave this
                     // method with the timer stopped.
-                    if (dex.DeviceError == DeviceError.UsbConnectionInUse)
+                    if (dex.DeviceError == DeviceError.PortInUse)
                         ConnectionState = ConnectionState.InUse;
                     else
                         ConnectionState = ConnectionState.DeviceNotFound;
@@ -434,7 +434,7 @@ namespace Obbera.BusinessObjects.Instrument
                         catch
                         { }
 
-                        ConnectionState = ConnectionState.NotInitialized;
+                        ConnectionState = ConnectionState.NotConnected;
                         return;
                 }
             }
@@ -470,7 +470,7 @@ namespace Obbera.BusinessObjects.Instrument
                 }
                 catch (DeviceException dex)
                 {
-                    if (dex.DeviceError == DeviceError.UsbConnectionInUse)
+                    if (dex.DeviceError == DeviceError.PortInUse)
                         ConnectionState = ConnectionState.InUse;
                     else
                         ConnectionState = ConnectionState.DeviceNotFound;
@@ -481,7 +481,7 @@ namespace Obbera.BusinessObjects.Instrument
             }
             else
             {
-                ConnectionState = ConnectionState.NotInitialized;
+                ConnectionState = ConnectionState.NotConnected;
             }
         }
 
@@ -562,9 +562,9 @@ namespace Obbera.BusinessObjects.Instrument
         private IDevice LoadInstrumentDriver(ProductID productID, string serialNumber, string devicePath)
         {
             // The same product code Empty uses; it means no driver is loaded.
-            if (productID == ProductID.PRODUCTID_849U)
+            if (productID == ProductID.unknown)
             {
-                ConnectionState = ConnectionState.NotInitialized;
+                ConnectionState = ConnectionState.NotConnected;
                 return null;
             }
 

@@ -19,12 +19,12 @@ namespace Obbera.BusinessObjects.Instrument
 
         public static bool DoesNotHaveThisSerial(this IDeviceDescription device, string serialNumber)
         {
-            return (device.DeviceFamily != DeviceFamily.Unknown) && (device.SerialNumber != serialNumber);
+            return (device.DeviceFamily != DeviceFamily.unknown) && (device.SerialNumber != serialNumber);
         }
 
         public static bool HasThisSerialAndIsConnected(this IDeviceDescription device, string serialNumber)
         {
-            return (device.DeviceFamily != DeviceFamily.Unknown) && (device.SerialNumber == serialNumber) && (device.ConnectionState != ConnectionState.Disconnected);
+            return (device.DeviceFamily != DeviceFamily.unknown) && (device.SerialNumber == serialNumber) && (device.ConnectionState != ConnectionState.NotConnected);
         }
     }
 }

@@ -316,17 +316,17 @@ namespace Obbera.BusinessObjects.Instrument
 					{
 					    if (onlineValues == null || onlineValues.Count <= nativeIndex)
 						{
-							value.MeasError = MeasError.IncompleteMeasure;
+							value.MeasError = MeasError.empty;
 						}
 						else
 						{
 							value.MeasError = onlineValues[nativeIndex].MeasError;
 							switch (onlineValues[nativeIndex].MeasValueType)
 							{
-								case MeasValueType.Float:
+								case MeasValueType.IsFloat:
 									value.ValueAsFloat = onlineValues[nativeIndex].ValueAsFloat;
 									break;
-								case MeasValueType.String:
+								case MeasValueType.IsString:
 									value.ValueAsString = onlineValues[nativeIndex].ValueAsString;
 									break;
 							}
@@ -348,7 +348,7 @@ namespace Obbera.BusinessObjects.Instrument
 			foreach (IChannel ch in _protocolManager.Protocol.Channels)
 			{
 				IMeasureValue value = _currentRecorder.GetNewMeasureValue();
-				value.MeasError = MeasError.IncompleteMeasure;
+				value.MeasError = MeasError.empty;
 				value.Channel = ch;
 				measureDataRow.MeasureValues.Add(value);
 			}

@@ -204,6 +204,11 @@ namespace Obbera.DataAccess.Interfaces
     /// </summary>
     string DataFolder { get; }
 
+    /// <summary>
+    /// Zips the database folder into the backup folder; false on failure
+    /// </summary>
+    bool FullBackup();
+
   }
 
 

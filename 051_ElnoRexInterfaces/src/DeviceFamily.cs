@@ -77,6 +77,10 @@ namespace ElnoRex.Interfaces
         /// <summary>
         /// 
         /// </summary>
-        obberaService
+        obberaService,
+        /// <summary>
+        /// 
+        /// </summary>
+        Universal
     }
 }

@@ -7,9 +7,9 @@ namespace ElnoRex.Interfaces
 {
     using System.Collections.Generic;
 
-    using BusinessObjects.Archive.Interfaces;
-    using BusinessObjects.Measurement.Interfaces;
-    using Framework.Archive.BL.Interfaces;
+    using Obbera.BusinessObjects.Archive.Interfaces;
+    using Obbera.BusinessObjects.Measurement.Interfaces;
+    using Obbera.Framework.Archive.BL.Interfaces;
     using global::Obbera.Library.Measurement;
 
 

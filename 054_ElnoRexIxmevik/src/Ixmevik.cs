@@ -10,7 +10,6 @@ using ElnoRex.Interfaces;
 using Obbera.Library.Measurement;
 using System.Windows;
 
-using DeviceError = ElnoRex.Interfaces.DeviceException.Error;
 
 namespace ElnoRex.Ixmevik
 {
@@ -473,7 +472,7 @@ namespace ElnoRex.Ixmevik
                         }
                     case 1:
                         {
-                            this.ThrowError(DeviceError.InterfaceNotSupported);
+                            this.ThrowError(DeviceError.NotSupportedByDevice);
                             break;
                         }
                     case 2:
@@ -522,7 +521,7 @@ namespace ElnoRex.Ixmevik
                 m_iDeviceID = BitConverter.ToUInt16(dataStore, 0);
                 if (m_iDeviceID != 556 && m_iDeviceID != 560 && m_iDeviceID != 523)
                 {
-                    this.ThrowError(DeviceError.WrongInstrument);
+                    this.ThrowError(DeviceError.OtherObberaDevice);
                 }
                 m_bObbera523 = (m_iDeviceID == 523);
 
@@ -708,7 +707,7 @@ namespace ElnoRex.Ixmevik
 						}
 					default:
 						{
-							this.ThrowError(DeviceError.WrongInstrument);
+							this.ThrowError(DeviceError.OtherObberaDevice);
 							break;
 						}
 				}
@@ -1151,7 +1150,7 @@ namespace ElnoRex.Ixmevik
 				}
                 lock (this)
                 {
-                    this.ThrowError(DeviceError.NotSupported);
+                    this.ThrowError(DeviceError.NotSupportedByDevice);
                     return "4711";
                 }
 			}
@@ -1302,7 +1301,7 @@ namespace ElnoRex.Ixmevik
                         }
                         if (!bFound)
                         {
-                            this.ThrowError(DeviceError.InvalidRefrigerant);
+                            this.ThrowError(DeviceError.RefrigerantNotAvailable);
                         }
                     }
 
@@ -2306,7 +2305,7 @@ namespace ElnoRex.Ixmevik
             }
             if (m_bObbera523)
             {
-                this.ThrowError(DeviceError.WrongInstrument);
+                this.ThrowError(DeviceError.OtherObberaDevice);
             }
             lock (this)
             {
@@ -2328,7 +2327,7 @@ namespace ElnoRex.Ixmevik
                         String strText = this.ConvertByteToString(byRv, 4, this.MaxPrintTextLength).Trim();
                         return strText;
                     }
-                    ThrowError(DeviceError.ProtokolError);
+                    ThrowError(DeviceError.InvalidResponse);
                 }
                 catch
                 {
@@ -2367,7 +2366,7 @@ namespace ElnoRex.Ixmevik
                     }
                     return;
                 }
-                this.ThrowError(DeviceError.ProtokolError);
+                this.ThrowError(DeviceError.InvalidResponse);
             }
 		}
 

@@ -126,7 +126,7 @@ namespace ElnoRex.Alneza
         {
             get
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -139,9 +139,9 @@ namespace ElnoRex.Alneza
                     Log.Info("GET_SERIALNUMBER");
                     DumpBuffer(byRecvBuf);
 
-                    if (byRecvBuf == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRecvBuf == null) ThrowError(DeviceError.InvalidResponse);
                     byte[] byData = _obberaProtokoll.ExtractData(byRecvBuf);
-                    if(byData == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if(byData == null) ThrowError(DeviceError.InvalidResponse);
 
                     UInt32 number = BitConverter.ToUInt32(byData, 0);
                     string sernr = number.ToString().PadLeft(8, '0');
@@ -157,15 +157,15 @@ namespace ElnoRex.Alneza
         {
             get
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = RPC( ProcID570.GET_SYSTEMCLOCK, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
                     // The 15-byte reply holds a 64-bit FILETIME, then three 16-bit bias values at
                     // 8, 10 and 12, then a daylight flag at 14.
-                    if (byRec.Length != 15) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec.Length != 15) ThrowError(DeviceError.InvalidResponse);
 
                     Int64 time = BitConverter.ToInt64(byRec, 0);
                     Int16 wBias = BitConverter.ToInt16(byRec, 8);
@@ -181,14 +181,14 @@ namespace ElnoRex.Alneza
             }
             set
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     // The current clock block is read first so that the bias and daylight bytes
                     // are written back unchanged. Only the first 8 bytes are replaced.
                     byte[] byRec = RPC( ProcID570.GET_SYSTEMCLOCK, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
 
                     Int64 time = BitConverter.ToInt64(byRec, 0);
                     Int16 wBias = BitConverter.ToInt16(byRec, 8);
@@ -216,15 +216,15 @@ namespace ElnoRex.Alneza
         {
             get
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = RPC( ProcID570.GET_FIRMWARE_INFO, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
                     // The reply is 6 bytes: the version in bytes 0..1, the year at 2..3, the month
                     // at 4 and the day at 5.
-                    if (byRec.Length != 6) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec.Length != 6) ThrowError(DeviceError.InvalidResponse);
 
                     int year = BitConverter.ToUInt16(byRec, 2);
                     int month = (int)byRec[4];
@@ -243,12 +243,12 @@ namespace ElnoRex.Alneza
         {
             get
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = RPC(ProcID570.GET_FIRMWARE_INFO, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
 
                     // Byte 1 is printed as the major part and byte 0 as two hex digits. For
                     // example, bytes 0x05, 0x01 give "1.05".
@@ -266,7 +266,7 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_HeatPumpFact", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -274,7 +274,7 @@ namespace ElnoRex.Alneza
                     CheckResult(byRec);
                     // The reply is a 4-byte status plus 16 bytes holding four little-endian
                     // floats.
-                    if (byRec.Length < 20) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec.Length < 20) ThrowError(DeviceError.InvalidResponse);
 
                     HeatPumpFactors heatPumpFactors = new HeatPumpFactors();
                     heatPumpFactors.fPowerConsumption = BitConverter.ToSingle(byRec, 4);
@@ -293,7 +293,7 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_HeatPumpFact", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -311,7 +311,7 @@ namespace ElnoRex.Alneza
                     for (int i = 0; i < 4; i++) byData[i + 12] = bySpecificHeatCapacity[i];
 
                     if (!WriteEepID(EEPOffset.EEP_USER, EEPID570.HeatPumpFact, byData))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
                 }
             }
         }
@@ -353,17 +353,17 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_Language", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     // The settings block is 34 bytes after a 4-byte status. The language is a
                     // 16-bit value at reply offset 10, which is data offset 6.
                     byte[] byCommand = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
-                    if (byCommand == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                    if (byCommand.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byCommand == null) ThrowError(DeviceError.InvalidResponse);
+                    if (byCommand.Length != 38) ThrowError(DeviceError.InvalidResponse);
                     uint opcode = BitConverter.ToUInt32(byCommand, 0);
-                    if (opcode != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (opcode != 0) ThrowError(DeviceError.InvalidResponse);
 
                     DeviceLanguage language = (DeviceLanguage)(BitConverter.ToUInt16(byCommand, 10));
                     Log.Info(delegate(FormatMessageHandler m) { m("Language " + language, new object[] { }); });
@@ -374,15 +374,15 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_Language " + value, new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                    if (byRec.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                    if (byRec.Length != 38) ThrowError(DeviceError.InvalidResponse);
                     uint opcode = BitConverter.ToUInt32(byRec, 0);
-                    if (opcode != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (opcode != 0) ThrowError(DeviceError.InvalidResponse);
 
                     // The whole block is rewritten, so the other settings are copied from the
                     // fresh read and only the language bytes change.
@@ -394,7 +394,7 @@ namespace ElnoRex.Alneza
                     byData[7] = (byte)((wLanguage >> 8) & 0xFF);
 
                     if (!WriteEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, byData))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
                 }
             }
         }
@@ -407,13 +407,13 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_MeasureMode", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = RPC(ProcID570.GET_MEASUREMODE, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                    if (byRec.Length != 1) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                    if (byRec.Length != 1) ThrowError(DeviceError.InvalidResponse);
 
                     MeasureMode mode = (MeasureMode)byRec[0];
                     Log.Info(delegate(FormatMessageHandler m) { m("Measure mode " + mode, new object[] { }); });
@@ -423,7 +423,7 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_MeasureMode " + value, new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -607,8 +607,8 @@ namespace ElnoRex.Alneza
                 byCommand[j] = byFilename[j];
 
             byte[] byDirentry = RPC(ProcID570.MEM_DIR_OPEN, byCommand);
-            if (byDirentry == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-            if (byDirentry.Length < 4) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+            if (byDirentry == null) ThrowError(DeviceError.InvalidResponse);
+            if (byDirentry.Length < 4) ThrowError(DeviceError.InvalidResponse);
             // A nonzero status in the first 4 bytes ends the listing, which is how the end of the
             // directory is reported.
             while (BitConverter.ToUInt32(byDirentry, 0) == (uint)0)
@@ -686,8 +686,8 @@ namespace ElnoRex.Alneza
                     }
                 }
                 byDirentry = RPC(ProcID570.MEM_DIR_NEXT, null);
-                if (byDirentry == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byDirentry.Length < 4) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byDirentry == null) ThrowError(DeviceError.InvalidResponse);
+                if (byDirentry.Length < 4) ThrowError(DeviceError.InvalidResponse);
             }
             // The directory handle is closed only after the loop has ended normally.
             RPC(ProcID570.MEM_DIR_CLOSE, null);
@@ -791,14 +791,14 @@ namespace ElnoRex.Alneza
                 byte[] byData2 = RPC( ProcID570.MEM_GETPROT_DATA, CommonConvertion.StructureToByteArray(memProtSel));
                 CheckResult(byData2);
                 if (byData2.Length < 8)
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
                 uint num5 = BitConverter.ToUInt32(byData2, 4);
                 // Each block reply must hold exactly the requested count at offset 4, followed by
                 // 8 bytes per value. Otherwise the blocks would drift out of step with num2.
                 if (num5 != dwAnzMessW)
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
                 if (byData2.Length != 8 + 8 * num5)
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
 
                 for (uint j = 0; j < dwAnzMessW; j++)
                 {
@@ -827,7 +827,7 @@ namespace ElnoRex.Alneza
                 // A cancel requested by a progress handler aborts the read with
                 // DEVICE_GET_CANCELLED. The values already fetched are then discarded.
                 if (progressEventArgs.CancelRequest)
-                    ThrowError(DeviceError.DEVICE_GET_CANCELLED);
+                    ThrowError(DeviceError.TransferCancel);
             }
             // The -1 percent tells listeners that the transfer phase has finished.
             OnProgress(this, new ProgressEventArgs(-1, 0));
@@ -899,7 +899,7 @@ namespace ElnoRex.Alneza
 
         internal void RenameFolder(FILEPOSINFO filePosInfo, string name)
         {
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -953,7 +953,7 @@ namespace ElnoRex.Alneza
             Log.Info("Alneza::DeleteProtocolFile Installation: " + filePosInfo.dwInstallationNr);
             Log.Info("Alneza::DeleteProtocolFile Component:    " + filePosInfo.dwComponentNr);
             Log.Info("Alneza::DeleteProtocolFile Protocol:     " + filePosInfo.dwProtNr);
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -983,7 +983,7 @@ namespace ElnoRex.Alneza
             dirFormat.bFilesOnly = 0;
             dirFormat.szDirName = path;
 
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -1011,11 +1011,11 @@ namespace ElnoRex.Alneza
                 Log.Info("Alneza::MakeFolder " + path);
                 byte[] byName = Codepage.StringToAscii(path, 437);
 
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 byte[] byData = RPC(ProcID570.MEM_DIR_MAKE, byName);
-                if (byData == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byData.Length < 4) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byData == null) ThrowError(DeviceError.InvalidResponse);
+                if (byData.Length < 4) ThrowError(DeviceError.InvalidResponse);
                 // A nonzero device status is returned as false, not thrown, so callers can tell
                 // that creation failed.
                 if (BitConverter.ToUInt32(byData, 0) != 0)  return false;
@@ -1025,19 +1025,19 @@ namespace ElnoRex.Alneza
 
         public List<IOnlineChannel> GetOnlineChannels()
         {
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
             lock (lockObj)
             {
                 List<IOnlineChannel> channels = new List<IOnlineChannel>();
                 byte[] byData = RPC(ProcID570.GET_VIEWCHANVALS, null);
                 if (byData == null)
                 {
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
                 }
                 else
                 {
                     if (byData.Length < 1)
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
 
                     // The p0 channel is inserted first so that it lines up with the extra first
                     // value in GetOnlineValues.
@@ -1271,12 +1271,12 @@ namespace ElnoRex.Alneza
             byte[] byData = RPC(ProcID570.GET_VIEWCHANVALS, null);
             if (byData == null)
             {
-                ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                ThrowError(DeviceError.InvalidResponse);
             }
             else
             {
                 if (byData.Length < 1)
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
 
                 // In DensityCheck mode, entry 0 is the extra p0 channel added in
                 // GetOnlineChannels. It keeps its initial value until a PressureDifference channel
@@ -1424,13 +1424,13 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_NormalPressureMode", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byCommand = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
                     CheckResult(byCommand);
-                    if (byCommand.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byCommand.Length != 38) ThrowError(DeviceError.InvalidResponse);
 
                     // Reply offset 31 is data offset 27, the byte the setter writes.
                     PressureMode mode = (PressureMode)byCommand[31];
@@ -1441,13 +1441,13 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_NormalPressureMode " + value, new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
                     CheckResult(byRec);
-                    if (byRec.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec.Length != 38) ThrowError(DeviceError.InvalidResponse);
 
                     // The block is written only when the stored mode differs.
                     if (byRec[31] != (int)value)
@@ -1458,7 +1458,7 @@ namespace ElnoRex.Alneza
                         byData[27] = (byte)value;
 
                         if (!WriteEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, byData))
-                            ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                            ThrowError(DeviceError.InvalidResponse);
                     }
                 }
             }
@@ -1472,13 +1472,13 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_VacuumPressureMode", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byCommand = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
                     CheckResult(byCommand);
-                    if (byCommand.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byCommand.Length != 38) ThrowError(DeviceError.InvalidResponse);
 
                     // Reply offset 32 is data offset 28, the byte the setter writes.
                     PressureMode mode = (PressureMode)byCommand[32];
@@ -1489,20 +1489,20 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_VacuumPressureMode " + value, new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = ReadEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, 34);
                     CheckResult(byRec);
-                    if (byRec.Length != 38) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec.Length != 38) ThrowError(DeviceError.InvalidResponse);
 
                     byte[] byData = new byte[34];
                     for (int i = 0; i < 34; i++) byData[i] = byRec[i + 4];
                     byData[28] = (byte)value;
 
                     if (!WriteEepID(EEPOffset.EEP_USER, EEPID570.UserSettingsMisc, byData))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
                 }
             }
         }
@@ -1531,7 +1531,7 @@ namespace ElnoRex.Alneza
                 .That(iLine, "iLine").IsLessThan(MaxPrintTextNumber);
 
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::GetPrintText", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -1539,10 +1539,10 @@ namespace ElnoRex.Alneza
                 // n is at data offset 62*n, which is reply offset 4 + 62*n. Up to 30 characters
                 // are read.
                 byte[] byRec = ReadEepID(EEPOffset.EEP_USER, EEPID570.PrinterSetting, 31 * 2 * 4);
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length != 252) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length != 252) ThrowError(DeviceError.InvalidResponse);
                 uint opcode = BitConverter.ToUInt32(byRec, 0);
-                if (opcode != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (opcode != 0) ThrowError(DeviceError.InvalidResponse);
 
                 string text = ConvertByteToString(byRec, 4 + (31 * 2) * iLine, 30);
                 return text;
@@ -1557,15 +1557,15 @@ namespace ElnoRex.Alneza
                 .That(iLine, "iLine").IsLessThan(MaxPrintTextNumber);
 
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::SetPrintText", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
                 byte[] byRec = ReadEepID(EEPOffset.EEP_USER, EEPID570.PrinterSetting, 31 * 2 * 4);
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length != 252) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length != 252) ThrowError(DeviceError.InvalidResponse);
                 uint opcode = BitConverter.ToUInt32(byRec, 0);
-                if (opcode != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (opcode != 0) ThrowError(DeviceError.InvalidResponse);
 
                 // The other lines are copied from the fresh read so that only the chosen line
                 // changes.
@@ -1575,7 +1575,7 @@ namespace ElnoRex.Alneza
                 ConvertStringToByte(byData, (31 * 2) * iLine, 30, strText);
 
                 if (!WriteEepID(EEPOffset.EEP_USER, EEPID570.PrinterSetting, byData))
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
             }
         }
 
@@ -1648,13 +1648,13 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_Probe", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byRec = RPC(ProcID570.GET_PROBEFACTOR, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                    if (byRec.Length < 1) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                    if (byRec.Length < 1) ThrowError(DeviceError.InvalidResponse);
 
                     ProbeTypes factor = (ProbeTypes)byRec[0];
                     return factor;
@@ -1663,7 +1663,7 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_Probe", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -1690,11 +1690,11 @@ namespace ElnoRex.Alneza
 
         public void ReadOneRefrigerantFromByteArray570(byte[] byData, int i, byte[] byRef)
         {
-            if (byRef == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+            if (byRef == null) ThrowError(DeviceError.InvalidResponse);
             // A single slot reply is a 4-byte status plus 127 data bytes. The payload lands in
             // slot i of the 129-byte-per-entry buffer, after its 4-byte header.
-            if (byRef.Length != 131) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-            if (BitConverter.ToInt32(byRef, 0) != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+            if (byRef.Length != 131) ThrowError(DeviceError.InvalidResponse);
+            if (BitConverter.ToInt32(byRef, 0) != 0) ThrowError(DeviceError.InvalidResponse);
 
             for (int j = 0; j < 127; j++)
                 byData[j + 0 * (127 + 2) + 4 + i * 129] = byRef[j + 4];
@@ -1729,13 +1729,13 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_Refrigerants", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
                     byte[] byData = ReadEepID(EEPOffset.EEP_REF, EEPID570.NoOfRefrigerants, 2);
-                    if (byData == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                    if (byData.Length != 6) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byData == null) ThrowError(DeviceError.InvalidResponse);
+                    if (byData.Length != 6) ThrowError(DeviceError.InvalidResponse);
 
                     // The device keeps the ID of the last used slot. Its position in
                     // _refrigerantsIDs570 plus one gives the count, and an ID not in the list is
@@ -1753,7 +1753,7 @@ namespace ElnoRex.Alneza
                     }
 
                     Log.Info(delegate(FormatMessageHandler m) { m("actual number of refrigerants: " + maxRef, new object[] { }); });
-                    if (maxRef < 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (maxRef < 0) ThrowError(DeviceError.InvalidResponse);
 
                     // The count is capped to the 42 slots this instrument accepts, even if the
                     // table lists up to 51.
@@ -1774,10 +1774,10 @@ namespace ElnoRex.Alneza
                         try
                         {
                             byte[] byRes = ReadEepID(EEPOffset.EEP_REF, _refrigerantsIDs570[i], 127);
-                            if (byRes == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                            if (byRes == null) ThrowError(DeviceError.InvalidResponse);
                             // Each reply is a 4-byte status followed by the 127 requested bytes.
-                            if (byRes.Length != 131) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                            if (BitConverter.ToInt32(byRes, 0) != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                            if (byRes.Length != 131) ThrowError(DeviceError.InvalidResponse);
+                            if (BitConverter.ToInt32(byRes, 0) != 0) ThrowError(DeviceError.InvalidResponse);
 
                             for (int j = 0; j < 127; j++)
                                 byRef[j + i * (127 + 2) + 4] = byRes[j + 4];
@@ -1794,7 +1794,7 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_Refrigerants", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 lock (lockObj)
                 {
@@ -1807,14 +1807,14 @@ namespace ElnoRex.Alneza
                     // count*129 bytes. The length is checked against the count before that count
                     // is cut to 42. For example, 50 entries must still be 4 + 50*129 = 6454 bytes
                     // long, and only the first 42 are used.
-                    if (value.Length < 4) ThrowError(DeviceError.DEVICE_INVALID_VALUE);
+                    if (value.Length < 4) ThrowError(DeviceError.InvalidValue);
                     int numberOfRefrigerants = BitConverter.ToInt16(value, 0);
                     int sizeOfOneRefrigerant = BitConverter.ToInt16(value, 2);
-                    if (sizeOfOneRefrigerant != 127 + 2) ThrowError(DeviceError.DEVICE_INVALID_VALUE);
-                    if (value.Length != 4 + numberOfRefrigerants * sizeOfOneRefrigerant) ThrowError(DeviceError.DEVICE_INVALID_VALUE);
+                    if (sizeOfOneRefrigerant != 127 + 2) ThrowError(DeviceError.InvalidValue);
+                    if (value.Length != 4 + numberOfRefrigerants * sizeOfOneRefrigerant) ThrowError(DeviceError.InvalidValue);
                     if (numberOfRefrigerants > 42) numberOfRefrigerants = 42;
                     // A count of zero is rejected here because n-1 would index slot -1 below.
-                    if (numberOfRefrigerants == 0) ThrowError(DeviceError.DEVICE_INVALID_VALUE);
+                    if (numberOfRefrigerants == 0) ThrowError(DeviceError.InvalidValue);
 
                     Log.Info(delegate(FormatMessageHandler m) { m("number of refrigerants: " + numberOfRefrigerants, new object[] { }); });
 
@@ -1830,7 +1830,7 @@ namespace ElnoRex.Alneza
                     byData[1] = (byte)((id >> 8) & 0xFF);
 
                     if (!WriteEepID(EEPOffset.EEP_REF, EEPID570.NoOfRefrigerants, byData))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
 
                     // The info table is 512 bytes. Byte 0 holds the count, and each entry then
                     // takes a 10-byte record at 2 + 10*i: a 2-byte little-endian slot ID followed
@@ -1864,7 +1864,7 @@ namespace ElnoRex.Alneza
                         byData2[2 + 10 * (numberOfRefrigerants - 1) + 2 + i] = value[i + 4];
 
                     if (!WriteEepID(EEPOffset.EEP_REF, EEPID570.InfoRefrigerant, byData2))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
 
                     // 4.2.2 Definitionsdaten aller anderen Kaeltemittel schreiben 
                     Log.Info("write all refrigerants");
@@ -1881,7 +1881,7 @@ namespace ElnoRex.Alneza
                         Log.Info("Refrigerant " + Codepage.CP437ToString(byName));
 
                         if (!WriteEepID(EEPOffset.EEP_REF, _refrigerantsIDs570[i], byRef))
-                            ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                            ThrowError(DeviceError.InvalidResponse);
                     }
                     // letztes Kaeltemittel (immer NoRefrigerant) schreiben 
                     byte[] byData3 = new byte[127];
@@ -1893,7 +1893,7 @@ namespace ElnoRex.Alneza
 
                     if (!WriteEepID(EEPOffset.EEP_REF,
                         _refrigerantsIDs570[numberOfRefrigerants - 1], byData3))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
 
                     // 4.2.4 Aktives Kaeltemittel setzen 
                     byte[] byData4 = new byte[4];
@@ -1907,7 +1907,7 @@ namespace ElnoRex.Alneza
                     byData4[3] = (byte)((id2 >> 8) & 0xFF);
 
                     if (!WriteEepID(EEPOffset.EEP_REF, EEPID570.SetRefrigerant, byData4))
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
 
                     _obberaProtokoll.Transactor.InitialTimeout = timeout;
                 }
@@ -1984,7 +1984,7 @@ namespace ElnoRex.Alneza
                 if (ser == null)
                 {
                     Log.Info("no devices found"); 
-                    ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                    ThrowError(DeviceError.NoConnection);
                 }
 
                 bool bFoundSerial = false;
@@ -1997,14 +1997,14 @@ namespace ElnoRex.Alneza
                 if (!bFoundSerial)
                 {
                     Log.Info("Alneza::Connect failed: Serial number not found"); 
-                    ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                    ThrowError(DeviceError.NoConnection);
                 }
 
                 int iRet = _ftdiUsb.OpenBySerialNumber(_serialNumber);
                 if (iRet != 0)
                 {
                     Log.Info("Alneza::Connect failed: cannot open FTDI driver");
-                    ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                    ThrowError(DeviceError.NoConnection);
                 }
 
                 _obberaProtokoll.Transactor = _ftdiUsb;
@@ -2026,16 +2026,16 @@ namespace ElnoRex.Alneza
                 Log.Info("GET_IDENT");
                 DumpBuffer(byData);
 
-                if (byData == null) ThrowError(DeviceError.DEVICE_CONNECT_FAILED);
+                if (byData == null) ThrowError(DeviceError.NoConnection);
 
                 byte[] byData2 = _obberaProtokoll.ExtractData(byData);
-                if (byData2 == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byData2 == null) ThrowError(DeviceError.InvalidResponse);
 
                 if (byData2.Length != 2)
-                    ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    ThrowError(DeviceError.InvalidResponse);
 
                 if (BitConverter.ToUInt16(byData2, 0) != 570)
-                    ThrowError(DeviceError.DEVICE_WRONG_DEVICE_TYPE);
+                    ThrowError(DeviceError.OtherObberaDevice);
 
                 SetSlaveMode(true);
 
@@ -2051,11 +2051,11 @@ namespace ElnoRex.Alneza
         private void CheckResult(byte[] byResult)
         {
             if (byResult == null)
-                ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR, "return code is null");
+                ThrowError(DeviceError.InvalidResponse, "return code is null");
             if (byResult.Length < 4) 
-                ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR, "less than 4 bytes returned");
+                ThrowError(DeviceError.InvalidResponse, "less than 4 bytes returned");
             if (BitConverter.ToUInt32(byResult, 0) != 0)
-                ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR, "return code is not zero");
+                ThrowError(DeviceError.InvalidResponse, "return code is not zero");
         }
 
         // wExp ist beim 570 immer 0
@@ -2164,8 +2164,8 @@ namespace ElnoRex.Alneza
             if(bMode)
             {
                 byte[] byRec = RPC(ProcID570.GET_UIMODE, null);
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length < 1) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length < 1) ThrowError(DeviceError.InvalidResponse);
                 _actualUIMode = (UIMode)byRec[0];
                 Log.Info("actual UI mode " + _actualUIMode);
 
@@ -2203,7 +2203,7 @@ namespace ElnoRex.Alneza
             {
                 lock (lockObj)
                 {
-                    if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                    if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                     byte[] byData = RPC(ProcID570.GET_PRESSTATUS, null);
                     if (byData == null)
@@ -2211,12 +2211,12 @@ namespace ElnoRex.Alneza
                         // These markers are stored before the throw, so the next status read will
                         // differ from them and force a resync.
                         _lastPressMode = (byte)47;
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
                     }
                     if (byData.Length != 1)
                     {
                         _lastPressMode = (byte)48;
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                        ThrowError(DeviceError.InvalidResponse);
                     }
                     // A change in the pressure status triggers SetSlaveMode(true) again, which
                     // reloads _actualUIMode from the device.
@@ -2228,14 +2228,14 @@ namespace ElnoRex.Alneza
                     switch (byData[0])
 			        {
                         case (byte)0: break;
-                        case (byte)1: return InstrumentErrorState.OverRange;
-                        case (byte)2: return InstrumentErrorState.UnderRange;
-                        case (byte)3: return InstrumentErrorState.Error;
+                        case (byte)1: return InstrumentErrorState.PressureWarning;
+                        case (byte)2: return InstrumentErrorState.PressureOverrange;
+                        case (byte)3: return InstrumentErrorState.PressureRefrigerantWarning;
 			        }
                     // Vacuum mode is reported only when no range or error state is set.
                     if (_actualUIMode == UIMode.Vacuum)
-                        return InstrumentErrorState.Vacuum;
-                    return InstrumentErrorState.Normal;
+                        return InstrumentErrorState.VacuumMode;
+                    return InstrumentErrorState.OK;
                 }
             }
         }
@@ -2243,7 +2243,7 @@ namespace ElnoRex.Alneza
         public override void SynchronizeRAM()
         {
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::SynchronizeRAM", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -2257,7 +2257,7 @@ namespace ElnoRex.Alneza
         private Unit GetPhysValUnit(PhysVal physVal)
         {
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::GetPhysValUnit", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -2265,8 +2265,8 @@ namespace ElnoRex.Alneza
                 byData[0] = (byte)physVal;
                 byData[1] = 0;
                 byte[] byRec = RPC(ProcID570.GET_PHYSVALUNIT, byData);
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length != 2) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length != 2) ThrowError(DeviceError.InvalidResponse);
                 Unit unit = (Unit)BitConverter.ToUInt16(byRec, 0);
                 Log.Info(delegate(FormatMessageHandler m) { m(
                     "Alneza::GetPhysValUnit return unit " + unit, new object[] { }); });
@@ -2278,7 +2278,7 @@ namespace ElnoRex.Alneza
         {
             Log.Info(delegate(FormatMessageHandler m) { m(
                 "Alneza::SetPhysValUnit " + physVal + " " + unit, new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -2294,10 +2294,10 @@ namespace ElnoRex.Alneza
                 _obberaProtokoll.Transactor.InitialTimeout = 5000;
                 byte[] byRec = RPC(ProcID570.SET_PHYSVALUNIT, byData);
                 _obberaProtokoll.Transactor.InitialTimeout = savetimeout;
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length != 4) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length != 4) ThrowError(DeviceError.InvalidResponse);
                 uint ret = BitConverter.ToUInt32(byRec, 0);
-                if (ret != 0) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (ret != 0) ThrowError(DeviceError.InvalidResponse);
             }
         }
 
@@ -2307,7 +2307,7 @@ namespace ElnoRex.Alneza
         public override void IsAlive()
         {
             // Taking the lock waits for any running device command to finish.
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
             lock (lockObj)
             {
             }
@@ -2321,11 +2321,11 @@ namespace ElnoRex.Alneza
             get
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::get_ActualRefrigerant", new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
                 lock (lockObj)
                 {
                     byte[] byRec = RPC(ProcID570.GET_ACT_REF, null);
-                    if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byRec == null) ThrowError(DeviceError.InvalidResponse);
                     string result = string.Empty;
                     // At most 9 bytes are read, stopping at the first zero, and each byte becomes
                     // one character.
@@ -2353,11 +2353,11 @@ namespace ElnoRex.Alneza
             set
             {
                 Log.Info(delegate(FormatMessageHandler m) { m("Alneza::set_PressureMode " + value, new object[] { }); });
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
                 lock (lockObj)
                 {
                     byte[] byCommand = RPC(ProcID570.GET_PRESSUREMODE, null);
-                    if (byCommand == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                    if (byCommand == null) ThrowError(DeviceError.InvalidResponse);
 
                     byte[] byData = new byte[1];
                     // Only 0 selects bar (device value 1), and any other value selects psi (device
@@ -2402,10 +2402,10 @@ namespace ElnoRex.Alneza
         {
             lock (lockObj)
             {
-                if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+                if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
                 byte[] byCommand = RPC(procID, null);
-                if (byCommand == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byCommand == null) ThrowError(DeviceError.InvalidResponse);
 
                 // 0 = psi
                 // 1 = bar
@@ -2416,7 +2416,7 @@ namespace ElnoRex.Alneza
                     case 1: // bar
                         return 0;
                     default:
-                        ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR); break;
+                        ThrowError(DeviceError.InvalidResponse); break;
                 }
                 return 1; // psi
             }
@@ -2444,7 +2444,7 @@ namespace ElnoRex.Alneza
         protected byte[] ReadEepID(EEPOffset offset, EEPID570 id, ushort length)
         {
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::ReadEepID", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -2467,7 +2467,7 @@ namespace ElnoRex.Alneza
                 byData[7] = (byte)((length >> 8) & 0xFF);
 
                 byte[] byCommand = RPC(ProcID570.GET_READ_EEP_ID, byData);
-                if (byCommand == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byCommand == null) ThrowError(DeviceError.InvalidResponse);
 
                 return byCommand;
             }
@@ -2480,7 +2480,7 @@ namespace ElnoRex.Alneza
         protected bool WriteEepID(EEPOffset offset, EEPID570 id, byte[] byData)
         {
             Log.Info(delegate(FormatMessageHandler m) { m("Alneza::WriteEepID", new object[] { }); });
-            if (!_isConnected) ThrowError(DeviceError.DEVICE_NOT_CONNECTED);
+            if (!_isConnected) ThrowError(DeviceError.NoConnection);
 
             lock (lockObj)
             {
@@ -2505,8 +2505,8 @@ namespace ElnoRex.Alneza
                     byCom[i + 8] = byData[i];
 
                 byte[] byRec = RPC(ProcID570.SET_WRITE_EEP_ID, byCom);
-                if (byRec == null) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
-                if (byRec.Length != 4) ThrowError(DeviceError.DEVICE_PROTOCOLL_ERR);
+                if (byRec == null) ThrowError(DeviceError.InvalidResponse);
+                if (byRec.Length != 4) ThrowError(DeviceError.InvalidResponse);
                 return (BitConverter.ToUInt32(byRec, 0) == 0 ? true : false);
             }
         }

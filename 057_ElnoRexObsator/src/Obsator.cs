@@ -115,17 +115,17 @@ namespace ElnoRex.Obsator
 			List<IOnlineChannel> lstOnlineChannel = new List<IOnlineChannel>();
 			// Each Add right after a channel puts that channel's start value at the same index: AT
 			// 0, PAbs 1, NO2 2, Fuel 3, Humidity 4, DeltaT 5.
-			IOnlineChannel channel01 = new OnlineChannel { Name = "AT", Precision = -1, Unit = Unit.DegreeCelsius };
+			IOnlineChannel channel01 = new OnlineChannel { Name = "AT", Precision = -1, Unit = Unit.GradC };
 			_simulatedMeasureValues.Add(20.1f);
-			IOnlineChannel channel02 = new OnlineChannel { Name = "PAbs", Precision = 0, Unit = Unit.MilliBar };
+			IOnlineChannel channel02 = new OnlineChannel { Name = "PAbs", Precision = 0, Unit = Unit.mbar };
 			_simulatedMeasureValues.Add(910f);
-			IOnlineChannel channel03 = new OnlineChannel { Name = "NO2", Precision = 0, Unit = Unit.MilliGrammPerKiloGramm };
+			IOnlineChannel channel03 = new OnlineChannel { Name = "NO2", Precision = 0, Unit = Unit.measUnitNA };
 			_simulatedMeasureValues.Add(0f);
-			IOnlineChannel channel04 = new OnlineChannel { Name = "Fuel", Precision = 0, Unit = Unit.DefaultUnit };
+			IOnlineChannel channel04 = new OnlineChannel { Name = "Fuel", Precision = 0, Unit = Unit.NoUnit };
 			_simulatedMeasureValues.Add(0f);
 			IOnlineChannel channel05 = new OnlineChannel { Name = "Humidity", Precision = -2, Unit = Unit.Percent };
 			_simulatedMeasureValues.Add(40f);
-			IOnlineChannel channel06 = new OnlineChannel { Name = "DeltaT", Precision = -1, Unit = Unit.DegreeCelsiusUnitLess };
+			IOnlineChannel channel06 = new OnlineChannel { Name = "DeltaT", Precision = -1, Unit = Unit.GradCdiff };
 			_simulatedMeasureValues.Add(0f);
 
 			// The order of this list must match the order of the values in GetOnlineValues,
@@ -149,7 +149,7 @@ namespace ElnoRex.Obsator
 			List<IOnlineValue> lstResults = new List<IOnlineValue>();
 			// AT walks between 5 and 21 in steps of at most ±0.5, starting from 20.1. The result
 			// is written back so the next call continues from it.
-			IOnlineValue value01 = new OnlineValue { MeasError = MeasError.NoError, MeasValueType = MeasValueType.Numeric, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[0], 5, 21, 1) };
+			IOnlineValue value01 = new OnlineValue { MeasError = MeasError.valid, MeasValueType = MeasValueType.IsFloat, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[0], 5, 21, 1) };
 			_simulatedMeasureValues[0] = value01.ValueAsFloat;
 
 			// künstlichen Fehleranteil einbauen
@@ -162,12 +162,12 @@ namespace ElnoRex.Obsator
 			// 31–49 are good again.
 			if (_counter % 30 >= 20)
 			{
-				value02.MeasError = MeasError.DefectiveMeasureValue;
+				value02.MeasError = MeasError.defect;
 			}
 			else
 			{
-				value02.MeasError = MeasError.NoError;
-				value02.MeasValueType = MeasValueType.Numeric;
+				value02.MeasError = MeasError.valid;
+				value02.MeasValueType = MeasValueType.IsFloat;
 				// Pressure walks between 900 and 920 starting from fLastValue1, not from the list
 				// entry.
 				value02.ValueAsFloat = GetSimulatedValue(this.fLastValue1, 900, 920, 1);
@@ -177,13 +177,13 @@ namespace ElnoRex.Obsator
 
 			// NO2 always reports a defective sensor and carries no value, and Fuel always reports
 			// the same text reading.
-			IOnlineValue value03 = new OnlineValue { MeasError = MeasError.DefectiveSensor };
-			IOnlineValue value04 = new OnlineValue { MeasError = MeasError.NoError, MeasValueType = MeasValueType.String, ValueAsString = "Heizöl EL" };
+			IOnlineValue value03 = new OnlineValue { MeasError = MeasError.defect };
+			IOnlineValue value04 = new OnlineValue { MeasError = MeasError.valid, MeasValueType = MeasValueType.IsString, ValueAsString = "Heizöl EL" };
 			// Humidity and DeltaT move in steps of at most ±0.05, within 20..70 and -10..10
 			// respectively.
-			IOnlineValue value05 = new OnlineValue { MeasError = MeasError.NoError, MeasValueType = MeasValueType.Numeric, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[4], 20, 70, 0.1f) };
+			IOnlineValue value05 = new OnlineValue { MeasError = MeasError.valid, MeasValueType = MeasValueType.IsFloat, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[4], 20, 70, 0.1f) };
 			_simulatedMeasureValues[4] = value05.ValueAsFloat;
-			IOnlineValue value06 = new OnlineValue { MeasError = MeasError.NoError, MeasValueType = MeasValueType.Numeric, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[5], -10, 10, 0.1f) };
+			IOnlineValue value06 = new OnlineValue { MeasError = MeasError.valid, MeasValueType = MeasValueType.IsFloat, ValueAsFloat = GetSimulatedValue(_simulatedMeasureValues[5], -10, 10, 0.1f) };
 			_simulatedMeasureValues[5] = value06.ValueAsFloat;
 
 			lstResults.Add(value01);
@@ -237,11 +237,11 @@ namespace ElnoRex.Obsator
 				// A new array is built on every read, so a caller may change it without affecting
 				// later reads. The index order is the order in which the languages are offered.
 				DeviceLanguage[] languages = new DeviceLanguage[28];
-				languages[0] = DeviceLanguage.English;
+				languages[0] = DeviceLanguage.EnglishUS;
 				languages[1] = DeviceLanguage.EnglishUK;
 				languages[2] = DeviceLanguage.German;
 				languages[3] = DeviceLanguage.Dutch;
-				languages[4] = DeviceLanguage.DutchBelgian;
+				languages[4] = DeviceLanguage.DutchBE;
 				languages[5] = DeviceLanguage.French;
 				languages[6] = DeviceLanguage.Italian;
 				languages[7] = DeviceLanguage.Spanish;
@@ -260,7 +260,7 @@ namespace ElnoRex.Obsator
 				languages[20] = DeviceLanguage.Croatian;
 				languages[21] = DeviceLanguage.Hungarian;
 				languages[22] = DeviceLanguage.Slovenian;
-				languages[23] = DeviceLanguage.Sorbian;
+				languages[23] = DeviceLanguage.Serbian;
 				languages[24] = DeviceLanguage.Bulgarian;
 				languages[25] = DeviceLanguage.Romanian;
 				languages[26] = DeviceLanguage.Greek;
@@ -415,13 +415,13 @@ namespace ElnoRex.Obsator
 		/// Gibt an, in welcher Einheit die Temperaturwerte am Gerät eingestellt sind.
 		/// </summary>
 		/// <value>Einstellung der Temperatureinheit</value>
-		private Unit _temperatureUnit = Unit.DegreeCelsius;
+		private Unit _temperatureUnit = Unit.GradC;
 		/// <summary>
 		/// These unit settings only store whatever is assigned. GetOnlineChannels keeps reporting
 		/// its own fixed units regardless of them.
 		/// </summary>
-		private Unit _pressureUnit = Unit.Bar;
-		private Unit _vacuumUnit = Unit.Pascal;
+		private Unit _pressureUnit = Unit.bar;
+		private Unit _vacuumUnit = Unit.Pa;
 		private Unit _weightUnit = Unit.Gramm;
 
 		public Unit TemperatureUnit

@@ -9,9 +9,17 @@
 using System;
 using System.Collections.Generic;
 
+using Obbera.BusinessObjects.Archive;
+using Obbera.BusinessObjects.Archive.Interfaces;
 using Obbera.BusinessObjects.Instrument.Interfaces;
+using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Base.StructureDescription;
-using Obbera.DB;
+using Obbera.DataAccess.Interfaces;
+using Obbera.Framework.Archive.BL.Interfaces;
+using Obbera.Framework.Archive.DA;
+using Obbera.Framework.Archive.DA.Interfaces;
+using Obbera.Framework.Archive.DA.Interfaces.Description;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 namespace ElnoRex.Obsator
 {
@@ -42,7 +50,7 @@ namespace ElnoRex.Obsator
     	/// <summary>
     	/// Konstruktor
     	/// </summary>
-    	public ObsatorStorage()
+    	public ObsatorStorage(IProtocolManager protocolManager)
     	{
     		// The prefix is empty by default, so GetDefaultName yields a leading space before the
     		// start time.
@@ -116,7 +124,7 @@ namespace ElnoRex.Obsator
         { }
 
 
-    public void ReadFromDevice(Config config, IDeviceDescription deviceDescription)
+    public void ReadFromDevice(IDeviceReadConfig config, IDeviceDescription deviceDescription)
         {
 		// jeder Kunde hat x Mess-Orte und jeder Messort hat x-Messungen: 
 
@@ -174,6 +182,60 @@ namespace ElnoRex.Obsator
           }
         }
 
+
+		public IArchiveNodeData Load(string strDeviceName, IObberaArchiveTreeDescription treeDescription, IArchiveNodeDescriptionData rootNodeDescription, IDeviceReadConfig config, IDeviceDescription deviceDescription)
+		{
+			ArchiveNodeData rootNodeData = new ArchiveNodeData(strDeviceName, rootNodeDescription);
+			Clear();
+			ReadFromDevice(config, deviceDescription);
+			ReadAllChildren(rootNodeData, rootNodeDescription, GetRootChildren());
+			return rootNodeData;
+		}
+
+		public void Store(IArchiveNodeData frameworkRootNodeData, IDeviceDescription deviceDescription)
+		{
+			Clear();
+			foreach (ArchiveNodeData node in frameworkRootNodeData.Children)
+			{
+				AddNodePaths(node, new Dictionary<NodeType, NodeData>(), Guid.Empty);
+			}
+			WriteToDevice(deviceDescription);
+		}
+
+		public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string destinationFullPath, IDeviceDescription deviveDecription)
+		{
+			// the simulated measurements carry no protocol data to copy
+		}
+
+		private void ReadAllChildren(ArchiveNodeData parent, IArchiveNodeDescriptionData parentDescription, List<NodeData> children)
+		{
+			foreach (IArchiveNodeDescriptionData descr in parentDescription.AllowedChildren)
+			{
+				foreach (NodeData childData in children)
+				{
+					if (Converter.TypeToString(childData.Type) == descr.Name)
+					{
+						ArchiveNodeData child = NodeDataConverter.CreateArchiveNodeData(descr, childData);
+						parent.Children.Add(child);
+						ReadAllChildren(child, child.Description, GetChildren(childData.Type, childData));
+					}
+				}
+			}
+		}
+
+		private void AddNodePaths(ArchiveNodeData node, Dictionary<NodeType, NodeData> nodePath, Guid parentId)
+		{
+			NodeData nodeData = NodeDataConverter.WriteNodeDataToDictionary(nodePath, node, parentId);
+			if (node.Children.Count == 0)
+			{
+				AddNodePath(nodePath);
+				return;
+			}
+			foreach (ArchiveNodeData child in node.Children)
+			{
+				AddNodePaths(child, new Dictionary<NodeType, NodeData>(nodePath), nodeData.Id);
+			}
+		}
 
         #endregion
     private void GetMeasuresites(List<NodeData> dic, NodeData parentData)

@@ -37,6 +37,11 @@ namespace ElnoRex.Obsator
 		{
 			get { return true; }
 		}
+
+		public bool AllowsToCopyProtocolsToDevice
+		{
+			get { return false; }
+		}
         #endregion
 
         #region Helper
@@ -83,24 +88,24 @@ namespace ElnoRex.Obsator
 
             // Measurement Point Nodes
             int paremaN1 = measlocationNode.CreateParameterGroupDescription(AttributeGroupType.MeasurePoint);
-            measlocationNode.AddStringAttribute(paremaN1, 10, StringAttributeType.Name, 40); 
+            measlocationNode.AddStringAttribute(paremaN1, 10, StringAttributeType.Name, 40, ""); 
             measlocationNode.AddStringAttribute(paremaN1, 100, StringAttributeType.EditModel, 40, "00000", true).IsVisible = false;
 
             // Protocol Line Nodes
             int paremaN2 = protocollineNode.CreateParameterGroupDescription(AttributeGroupType.Protocol_Line);
-            protocollineNode.AddStringAttribute(paremaN2, 10, StringAttributeType.Description, 255);
+            protocollineNode.AddStringAttribute(paremaN2, 10, StringAttributeType.Description, 255, "");
             protocollineNode.AddStringAttribute(paremaN2, 100, StringAttributeType.EditModel, 40, "00000", true).IsVisible = false;
             // Measurement Nodes
             int paremaN3 = measurementNode.CreateParameterGroupDescription(AttributeGroupType.Measurement);
-            measurementNode.AddStringAttribute(paremaN3, 10, StringAttributeType.DeviceNode, 40);
+            measurementNode.AddStringAttribute(paremaN3, 10, StringAttributeType.DeviceNode, 40, "");
             // The default start and end time is DateTime.Now taken once, when this structure is
             // built, not when a node is created.
             measurementNode.AddDateTimeAttribute(paremaN3, 30, DateTimeAttributeType.StartTime, DateTime.Now);
             measurementNode.AddDateTimeAttribute(paremaN3, 40, DateTimeAttributeType.EndTime, DateTime.Now);
-            measurementNode.AddStringAttribute(paremaN3, 50, StringAttributeType.SingleFilename, 40);
+            measurementNode.AddStringAttribute(paremaN3, 50, StringAttributeType.SingleFilename, 40, "");
             // Shares the second argument 50 with SingleFilename and is given 100 where
             // SingleFilename has 40.
-            measurementNode.AddStringAttribute(paremaN3, 50, StringAttributeType.LocalFilenames, 100);
+            measurementNode.AddStringAttribute(paremaN3, 50, StringAttributeType.LocalFilenames, 100, "");
             measurementNode.AddStringAttribute(paremaN3, 100, StringAttributeType.EditModel, 40, "00000", true).IsVisible = false;
 
             #endregion

@@ -17,7 +17,6 @@ using Pen = System.Drawing.Pen;
 
 using Obbera.Base;
 using Obbera.DB;
-using Obbera.Base.Import;
 using Obbera.DataAccess.Interfaces;
 using Obbera.Report.Printing;
 
@@ -287,7 +286,7 @@ namespace Obbera.Report
         public FieldList AvailableTemplates()
         {
             Obbera.DB.Report report = null;
-            if (_programType == ProgramType.Climate)
+            if (_programType == ProgramType.EasyClimate)
             {
                 report = new ReportClimate(m_database);
             }
@@ -975,7 +974,7 @@ namespace Obbera.Report
                                         m_dataTablePrinter.TableArea = field.TableArea;
                                         m_dataTablePrinter.TableRange = field.TableRange;
                                         m_dataTablePrinter.TableType = field.TableType;
-                                        if (field.TableArea != TableArea.TopOfPage)
+                                        if (field.TableArea != TableArea.AutomaticResize)
                                         {
                                             m_dataTablePrinter.Bounds = fieldRect;
                                             m_dataTablePrinter.Print(g, 0);
@@ -1172,7 +1171,7 @@ namespace Obbera.Report
         public bool ReadTemplateFrom(string strFromTemplate, string strTemplate, ReportType reportType)
         {
             Obbera.DB.Report report = null;
-            if (_programType == ProgramType.Climate)
+            if (_programType == ProgramType.EasyClimate)
             {
                 report = new ReportClimate(m_database);
             }
@@ -1922,7 +1921,7 @@ namespace Obbera.Report
 
             new Obbera.DB.Config(m_database);
             Obbera.DB.Report report = null;
-            if (_programType == ProgramType.Climate)
+            if (_programType == ProgramType.EasyClimate)
             {
                 report = new ReportClimate(m_database);
             }
@@ -1936,7 +1935,7 @@ namespace Obbera.Report
             newFields.AddField("Culture", Thread.CurrentThread.CurrentUICulture.LCID.ToString());
             newFields.AddField("TemplateXML", stringWriter.ToString());
 
-            if (report.InsertUpdate(newFields) != DatabaseError.NOERROR)
+            if (report.InsertUpdate(newFields) != DatabaseError.NoError)
             {
                 Controls.Error.showError(m_rm, 15001);
                 return false;
@@ -2025,7 +2024,7 @@ namespace Obbera.Report
 
                 case ReportType.PrintReport:
                     Obbera.DB.Report report = null;
-                    if (_programType == ProgramType.Climate)
+                    if (_programType == ProgramType.EasyClimate)
                     {
                         report = new ReportClimate(m_database);
                     }
@@ -2373,7 +2372,7 @@ namespace Obbera.Report
                 case ReportType.PrintReport:
                     new Obbera.DB.Config(m_database);
                     Obbera.DB.Report report = null;
-                    if (_programType == ProgramType.Climate)
+                    if (_programType == ProgramType.EasyClimate)
                     {
                         report = new ReportClimate(m_database);
                     }
@@ -2389,9 +2388,9 @@ namespace Obbera.Report
 
                     switch (report.InsertUpdate(newFields))
                     {
-                        case DatabaseError.NOERROR:
+                        case DatabaseError.NoError:
                             break;
-                        case DatabaseError.ALREADYEXISTS:
+                        case DatabaseError.DuplicateKey:
                             Controls.Error.showError(m_rm, 15019);
                             return false;
                         default:

@@ -46,7 +46,7 @@ namespace GalteDor
                 TargetObject = AssociatedObject.DataContext
             });
             
-            enterTrigger.Actions.Add(CreateChangePropertyAction("Opacity", 100));
+            enterTrigger.Actions.Add(CreateChangePropertyAction("Opacity", 1.0));
             enterTrigger.Actions.Add(CreateChangePropertyAction("Width", 60));
             enterTrigger.Actions.Add(CreateChangePropertyAction("Height", 60));
             
@@ -64,7 +64,7 @@ namespace GalteDor
                 TargetObject = AssociatedObject.DataContext
             });
            
-            leaveTrigger.Actions.Add(CreateChangePropertyAction("Opacity", 60));
+            leaveTrigger.Actions.Add(CreateChangePropertyAction("Opacity", 0.6));
             leaveTrigger.Actions.Add(CreateChangePropertyAction("Width", 50));
             leaveTrigger.Actions.Add(CreateChangePropertyAction("Height", 50));
 

@@ -108,9 +108,6 @@ namespace GalteDor
 
             CheckedIndex = value;
 
-            var args = new DependencyPropertyChangedEventArgs(CheckedIndexProperty, lastCheckedIndex, value);
-            ThrowCheckedIndexChangedEvent(this, args);
-
             lastCheckedIndex = value;
         }
         public void RefreshData(int val)

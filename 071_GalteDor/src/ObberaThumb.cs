@@ -22,7 +22,7 @@ namespace GalteDor
 
         protected override void OnMouseDown(MouseButtonEventArgs e)
         {
-            base.OnMouseUp(e);
+            base.OnMouseDown(e);
 
             IsPressed = true;
         }

@@ -394,10 +394,14 @@ namespace ElnoRex
             var analyzers = new Analyzers();
             // With false, product IDs named in the exclusion switch are skipped in this pass; only
             // the remaining vendor devices found through the USB interface class are added here.
-            GetObberaDevices(guidUSB, analyzers, false);
-            // Adds nothing to the list; it only logs drive and disk details, but a failed volume
-            // query throws out of the whole enumeration.
-            DetectVolumeArrival();
+            // SetupAPI and the Win32 volume calls exist on Windows only.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                GetObberaDevices(guidUSB, analyzers, false);
+                // Adds nothing to the list; it only logs drive and disk details, but a failed volume
+                // query throws out of the whole enumeration.
+                DetectVolumeArrival();
+            }
 
             FTDIUSB ftdiUsB = new FTDIUSB();
             var lDevices = ftdiUsB.GetDevices();

@@ -5,7 +5,6 @@ using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Search;
 using Obbera.Framework.Archive.BL.Interfaces.Description;
 using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
-using Obbera.Framework.Archive.DA.Serializables;
 using Obbera.Framework.Archive.BL.Interfaces.Validators;
 
 namespace Obbera.Framework.Archive.BL.Search

@@ -43,7 +43,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             IMeasureValue measureValue = new MeasureValue { Channel = this };
             if (this.HasAllNeededChannels(measureDataRow))
             {
-                measureValue.MeasError = MeasError.OK;
+                measureValue.MeasError = MeasError.valid;
                 measureValue.MeasuredAt = measureDataRow.DateTime;
                 measureValue.ValueAsFloat = reversePolishNotation.ComputeRpnFormulaValue(this.RpnFormula, measureDataRow);
 

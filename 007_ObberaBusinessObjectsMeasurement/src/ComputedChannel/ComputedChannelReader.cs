@@ -120,7 +120,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             }
             else
             {
-                unit = Unit.NO_UNIT;
+                unit = Unit.NoUnit;
             }
 
             return unit;

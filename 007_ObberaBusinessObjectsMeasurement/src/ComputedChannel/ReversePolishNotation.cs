@@ -87,24 +87,24 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
         {
             Token token = new Token();
             token.TokenValue = formulaPart;
-            token.TokenValueType = TokenType.RawValue;
+            token.TokenValueType = TokenType.None;
 
             switch (token.TokenValue)
             {
                 case OpPlus:
-                    token.TokenValueType = TokenType.OperatorPlus;
+                    token.TokenValueType = TokenType.Plus;
                     PutOperatorPlusMinusTokenInPlace(token, opStack, outPut);
                     break;
                 case OpMinus:
-                    token.TokenValueType = TokenType.OperatorMinus;
+                    token.TokenValueType = TokenType.Minus;
                     PutOperatorPlusMinusTokenInPlace(token, opStack, outPut);
                     break;
                 case OpMultiply:
-                    token.TokenValueType = TokenType.OperatorMultiply;
+                    token.TokenValueType = TokenType.Multiply;
                     PutOperatorDivideMultiplyTokenInPlace(token, opStack, outPut);
                     break;
                 case OpDivide:
-                    token.TokenValueType = TokenType.OperatorDivide;
+                    token.TokenValueType = TokenType.Divide;
                     PutOperatorDivideMultiplyTokenInPlace(token, opStack, outPut);
                     break;
                 default:
@@ -138,7 +138,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                 Token otherOp = opStack.Peek();
                 while (IsOperatorToken(otherOp))
                 {
-                    if (otherOp.TokenValueType == TokenType.OperatorPlus || otherOp.TokenValueType == TokenType.OperatorMinus)
+                    if (otherOp.TokenValueType == TokenType.Plus || otherOp.TokenValueType == TokenType.Minus)
                     {
                         break;
                     }
@@ -159,7 +159,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             {
                 if (token.TokenValue.StartsWith(ChannelPrefix))
                 {
-                    token.TokenValueType = TokenType.OperandChannel;
+                    token.TokenValueType = TokenType.Channel;
                     token.TokenValue = token.TokenValue.Remove(0, ChannelPrefix.Length);
                     outPut.Enqueue(token);
                 }
@@ -168,7 +168,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                     double temp;
                     if (double.TryParse(token.TokenValue, NumberStyles.Any, CultureInfo.CurrentUICulture.NumberFormat, out temp))
                     {
-                        token.TokenValueType = TokenType.OperandNumber;
+                        token.TokenValueType = TokenType.Number;
                         outPut.Enqueue(token);
                     }
                 }
@@ -179,10 +179,10 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
         {
             switch (token.TokenValueType)
             {
-                case TokenType.OperatorPlus:
-                case TokenType.OperatorMinus:
-                case TokenType.OperatorMultiply:
-                case TokenType.OperatorDivide:
+                case TokenType.Plus:
+                case TokenType.Minus:
+                case TokenType.Multiply:
+                case TokenType.Divide:
                 case TokenType.OperatorPow:
                     return true;
             }
@@ -209,7 +209,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             {
                 switch (token.TokenValueType)
                 {
-                    case TokenType.OperatorPlus:
+                    case TokenType.Plus:
                         if (workingStack.Count >= 2)
                         {
                             float x = workingStack.Pop();
@@ -221,7 +221,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                             throw new Exception("Evaluation error!");
                         }
                         break;
-                    case TokenType.OperatorMinus:
+                    case TokenType.Minus:
                         if (workingStack.Count >= 2)
                         {
                             float x = workingStack.Pop();
@@ -233,7 +233,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                             throw new Exception("Evaluation error!");
                         }
                         break;
-                    case TokenType.OperatorMultiply:
+                    case TokenType.Multiply:
                         if (workingStack.Count >= 2)
                         {
                             float x = workingStack.Pop();
@@ -245,7 +245,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                             throw new Exception("Evaluation error!");
                         }
                         break;
-                    case TokenType.OperatorDivide:
+                    case TokenType.Divide:
                         if (workingStack.Count >= 2)
                         {
                             float x = workingStack.Pop();
@@ -257,7 +257,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                             throw new Exception("Evaluation error!");
                         }
                         break;
-                    case TokenType.OperandNumber:
+                    case TokenType.Number:
                         if (float.TryParse(token.TokenValue, NumberStyles.Any, CultureInfo.CurrentUICulture.NumberFormat, out val))
                         {
                             workingStack.Push(val);
@@ -267,7 +267,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                             throw new Exception("Evaluation error!");
                         }
                         break;
-                    case TokenType.OperandChannel:
+                    case TokenType.Channel:
                         val = FetchChannelValue(token.TokenValue, measureDataRow);
                         workingStack.Push(val);
                         break;
@@ -294,7 +294,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
         {
             foreach (var item in queue)
             {
-                if (item.TokenValueType == TokenType.OperandChannel)
+                if (item.TokenValueType == TokenType.Channel)
                 {
                     var val = measureDataRow.MeasureValues.Where(m => m.Channel.UniqueName == item.TokenValue).FirstOrDefault();
                     if (val == null)
@@ -312,12 +312,12 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
 
             foreach (var item in queue)
             {
-                if (item.TokenValueType == TokenType.OperandChannel)
+                if (item.TokenValueType == TokenType.Channel)
                 {
                     int precision = measureDataRow.MeasureValues.Where(m => m.Channel.UniqueName == item.TokenValue).FirstOrDefault().Channel.Precision;
                     result = Math.Min(result, precision);
                 }
-                else if (item.TokenValueType == TokenType.OperandNumber)
+                else if (item.TokenValueType == TokenType.Number)
                 {
                     int decimalPlace = 0;
 

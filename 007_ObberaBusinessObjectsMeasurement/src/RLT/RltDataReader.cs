@@ -61,13 +61,13 @@ namespace Obbera.BusinessObjects.Measurement.RLT
             rltDataObject.MeasurementDuration = null;
             rltDataObject.MeasurementRate = null;
             rltDataObject.MeasurementType = null;
-            if (_velocityUnitFromSettings == Unit.m_s)
+            if (_velocityUnitFromSettings == Unit.Velocity)
             {
-                _volumeFlowUnitFromProtocol = Unit.m3_per_h;
+                _volumeFlowUnitFromProtocol = Unit.VolStrom;
             }
-            else if (_velocityUnitFromSettings == Unit.ft_s)
+            else if (_velocityUnitFromSettings == Unit.VelocityE)
             {
-                _volumeFlowUnitFromProtocol = Unit.ft3_per_min;
+                _volumeFlowUnitFromProtocol = Unit.VolStromE;
             }
 
             using (var measNetworkProt = protocolFile.ProtocolInformation)
@@ -96,9 +96,9 @@ namespace Obbera.BusinessObjects.Measurement.RLT
                 }
                 rltDataObject.ReferenceVolumeFlow = ReadMeasuredValue(rltProt.tTargetValueFlowRate.tValueFlowRate, float.NaN, (Unit)rltProt.tTargetValueFlowRate.tValueFlowRate.wUnit, (Unit)rltProt.tTargetValueFlowRate.wViewUnit);
                 _volumeFlowUnitFromProtocol = rltDataObject.ReferenceVolumeFlow.UnitOfValue;
-                if (_velocityUnitFromSettings == Unit.ft_s && _volumeFlowUnitFromProtocol == Unit.m3_per_h)
+                if (_velocityUnitFromSettings == Unit.VelocityE && _volumeFlowUnitFromProtocol == Unit.VolStrom)
                 {
-                    _volumeFlowUnitFromProtocol = Unit.ft3_per_min;
+                    _volumeFlowUnitFromProtocol = Unit.VolStromE;
                 }
 
                 using (var measNetworkProt = rltProt.tMeasRLTProtocolData)
@@ -218,7 +218,7 @@ namespace Obbera.BusinessObjects.Measurement.RLT
                         Value = UnitConversion.ISOToUser(measData.fValue, _velocityUnitFromSettings),
                         CoorX = measData.fXPos,
                         CoorY = measData.fYPos,
-                        Exp = UnitConversion.GetDestinationExponent(protocolInformation.tVelocity.byExp, Unit.m_s, _velocityUnitFromSettings)
+                        Exp = UnitConversion.GetDestinationExponent(protocolInformation.tVelocity.byExp, Unit.Velocity, _velocityUnitFromSettings)
                     };
 
                     measuredDataObjectList.Add(measuredDataObject);
@@ -272,12 +272,12 @@ namespace Obbera.BusinessObjects.Measurement.RLT
 
         private IMeasurementValue ReadVelocity(_WMEASNETWORKPROTOCOLDATA protocolInformation)
         {
-            return ReadMeasuredValue(protocolInformation.tVelocity, protocolInformation.fVelocityUncertaintyValue, Unit.m_s, _velocityUnitFromSettings);
+            return ReadMeasuredValue(protocolInformation.tVelocity, protocolInformation.fVelocityUncertaintyValue, Unit.Velocity, _velocityUnitFromSettings);
         }
 
         private IMeasurementValue ReadVolumeFlow(_WMEASNETWORKPROTOCOLDATA protocolInformation)
         {
-            return ReadMeasuredValue(protocolInformation.tVolFlow, protocolInformation.fVolFlowUncertaintyValue, Unit.m3_per_h, _volumeFlowUnitFromProtocol);
+            return ReadMeasuredValue(protocolInformation.tVolFlow, protocolInformation.fVolFlowUncertaintyValue, Unit.VolStrom, _volumeFlowUnitFromProtocol);
         }
 
         private IMeasurementValue ReadMeasuredValue(_WTMEASVALUE measValue, float uncertainty, Unit actualBaseUnit, Unit destinationUnit)

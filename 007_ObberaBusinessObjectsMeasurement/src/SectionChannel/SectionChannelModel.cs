@@ -85,7 +85,7 @@ namespace Obbera.BusinessObjects.Measurement.SectionChannel
         {
             IMeasureValue measureValue = new MeasureValue();
             measureValue.Channel = pointedChannel;
-            measureValue.MeasError = pointNumber > 0 ? MeasError.measOk :
+            measureValue.MeasError = pointNumber > 0 ? MeasError.valid :
                 MeasError.measNoReading | MeasError.measDisregarded | MeasError.measRejected;
             measureValue.MeasuredAt = measureDataRow.DateTime;
             measureValue.ValueAsFloat = pointNumber;

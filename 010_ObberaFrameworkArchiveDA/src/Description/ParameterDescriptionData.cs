@@ -32,7 +32,7 @@ namespace Obbera.Framework.Archive.DA.Description
         {
             get
             {
-                return Visibility == VisibilityDescriptionData.InterfaceDynamic || Visibility == VisibilityDescriptionData.ScriptOnlyDynamic;
+                return Visibility == VisibilityDescriptionData.DynamicVisible || Visibility == VisibilityDescriptionData.DynamicInvisible;
             }
         }
     }

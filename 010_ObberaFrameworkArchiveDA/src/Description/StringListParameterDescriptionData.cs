@@ -1,8 +1,10 @@
+using System;
 using Obbera.Framework.Archive.DA.Interfaces;
 using Obbera.Framework.Archive.DA.Interfaces.Description;
 
 namespace Obbera.Framework.Archive.DA.Description
 {
+    [Serializable]
     public class StringListParameterDescriptionData : ParameterDescriptionData, IStringListParameterDescriptionData
     {
         public StringListParameterDescriptionData(int iId, int iOrder, string strName, string strTrailingText, string[] strPossibleValues, int iDefaultIndex, VisibilityDescriptionData eVisibility, bool bReadOnly, bool bUnique, bool bInChoiceGroup)

@@ -37,7 +37,22 @@ namespace Obbera.BusinessObjects.Instrument.Interfaces
         /// <summary>
         /// instrument not supported to operate witch DS
         /// </summary>
-        NotSupported
+        NotSupported,
+
+        /// <summary>
+        /// no driver for this instrument
+        /// </summary>
+        Ignored,
+
+        /// <summary>
+        /// the instrument's port is used by another program
+        /// </summary>
+        InUse,
+
+        /// <summary>
+        /// the instrument did not answer
+        /// </summary>
+        DeviceNotFound
     }
 
     /// <summary>

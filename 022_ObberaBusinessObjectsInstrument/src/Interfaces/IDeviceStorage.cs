@@ -7,6 +7,7 @@ namespace Obbera.BusinessObjects.Instrument.Interfaces
     using Obbera.Framework.Archive.BL.Interfaces;
     using Obbera.Framework.Archive.DA.Interfaces;
     using Obbera.Framework.Archive.DA.Interfaces.Description;
+    using NodeType = Obbera.Base.StructureDescription.NodeType;
 
     /// <summary>
     /// Interface for device storage implementation

@@ -53,7 +53,7 @@ namespace Obbera.Framework.Archive.VM.Search
 
 
                 System.Windows.Media.ImageSource imageSource;
-                if (imageSet.ResourceType == ResourceType.Framework)
+                if (imageSet.ResourceType == ResourceType.Drawing)
                 {
                     imageSource = m_resourceResolver.GetDrawingImage(imageId);
                 }

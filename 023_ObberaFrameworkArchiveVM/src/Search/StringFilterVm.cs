@@ -18,17 +18,17 @@ namespace Obbera.Framework.Archive.VM.Search
     /// This class wrappes the given string filter in order to
     /// display it in the GUI.
     /// </summary>
-    public class StringFilterVm : ParameterFilterVm, Search.IStringFilterVm
+    public class StringFilterVm : ParameterFilterVm, Interfaces.Search.IStringFilterVm
    {
-      private List<Search.IStringFilterModeVm> m_allFilterModes;
-      private Search.IStringFilterModeVm m_selectedFilterMode;
+      private List<Interfaces.Search.IStringFilterModeVm> m_allFilterModes;
+      private Interfaces.Search.IStringFilterModeVm m_selectedFilterMode;
       private IctmIfa.Search.IStringFilter m_businessFilter;
 
       public StringFilterVm(IctmIfa.Search.IStringFilter stringFilter, IctmIfa.ILocalizationDispatcher localizationDispatcher)
          : base(localizationDispatcher)
       {
          m_businessFilter = stringFilter;
-         m_allFilterModes = new List<Search.IStringFilterModeVm>();
+         m_allFilterModes = new List<Interfaces.Search.IStringFilterModeVm>();
 
          // The mode list keeps the business order, so index 0 below is the business filter's first
          // mode. If AllSearchModes is empty, that index throws ArgumentOutOfRangeException.
@@ -52,12 +52,12 @@ namespace Obbera.Framework.Archive.VM.Search
       /// <summary>
       /// All filter modes.
       /// </summary>
-      public List<Search.IStringFilterModeVm> AllFilterModes
+      public List<Interfaces.Search.IStringFilterModeVm> AllFilterModes
       {
          get { return m_allFilterModes; }
       }
 
-      public Search.IStringFilterModeVm SelectedFilterMode
+      public Interfaces.Search.IStringFilterModeVm SelectedFilterMode
       {
          get { return m_selectedFilterMode; }
          // The value must not be null, because its BusinessMode is read at once; callers should

@@ -27,7 +27,9 @@ namespace Obbera.BusinessObjects.Measurement.Interfaces.ComputedChannel
     /// <summary>Left parenthesis.</summary>
     LeftParenthesis,
     /// <summary>Right parenthesis.</summary>
-    RightParenthesis
+    RightParenthesis,
+    /// <summary>Power.</summary>
+    OperatorPow
   }
   
   public interface IComputedChannel : IChannel

@@ -5,6 +5,7 @@ namespace Obbera.BusinessObjects.Measurement.Interfaces.RLT
     Top,
     Right,
     Bottom,
-    Left
+    Left,
+    Front
   }
 }

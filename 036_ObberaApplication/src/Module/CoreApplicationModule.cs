@@ -6,7 +6,7 @@ using Autofac;
 using Autofac.Features.ResolveAnything;
 using Common.Logging;
 using Microsoft.Practices.ServiceLocation;
-using Systecs.Framework;
+using Solrolin.Framework;
 using Obbera.Application;
 using Obbera.Application.Bootstrapping;
 using Obbera.Base;

@@ -41,5 +41,17 @@ namespace ElnoRex
         , InvalidCharactersInIdendifier
         , TransferCancel
         , ReadIdFromMassStorageFile
+        , Timeout
+        , NoResponse
+        , OutOfService
+        , FolderLocked
+        , DEVICE_RESET_REQUIRED
+        , InternalDataNull
+        , RefrigerantsIllegalLength
+        , ProbeIsNull
+        , UnknownError
+        , ICommunicationStillRunning
+        , DataMemoryEmpty
+        , ErrDevStorageNotEnoughSpace
     }
 }

@@ -5,7 +5,7 @@ using System.Windows.Input;
 
 namespace Obbera.Application.MainWindow.Interfaces
 	{
-	public enum LicenseType	{New, Update, Expired};
+	public enum LicenseType	{New, Update, Expired, Welcome};
 
 	public interface ILicenseViewModel : IViewModel, INotifyPropertyChanged, IDataErrorInfo, ICommandSink
 		{

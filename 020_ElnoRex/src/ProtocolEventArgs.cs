@@ -1,0 +1,11 @@
+using System;
+
+namespace ElnoRex
+{
+    /// <summary>
+    /// Arguments of a ProtocolEventHandler event.
+    /// </summary>
+    public class ProtocolEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Obbera.Framework.Archive.DA
+{
+    public enum ModificationData
+    {
+        New,
+        Unchanged,
+        Changed,
+        Deleted
+    }
+}

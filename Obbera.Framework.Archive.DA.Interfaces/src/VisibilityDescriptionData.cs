@@ -1,0 +1,10 @@
+namespace Obbera.Framework.Archive.DA.Interfaces
+{
+    public enum VisibilityDescriptionData
+    {
+        StaticVisible,
+        StaticInvisible,
+        DynamicVisible,
+        DynamicInvisible
+    }
+}
