@@ -28,7 +28,7 @@ namespace Obbera.BusinessObjects.Measurement
             this.Name = string.Empty;
             this.Precision = -1;
             this.Unit = Unit.NoUnit;
-            this.Ident = MeasIdent.EmptyIdent;
+            this.Ident = MeasIdent.Invalid;
             this.AlarmLowerLimit = float.NaN;
             this.AlarmUpperLimit = float.NaN;
 

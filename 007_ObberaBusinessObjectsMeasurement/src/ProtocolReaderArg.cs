@@ -218,7 +218,7 @@ namespace Obbera.BusinessObjects.Measurement
             var time = new Channel
             {
                 Name = "",
-                Ident = MeasIdent.notIdentified,
+                Ident = MeasIdent.Invalid,
                 Precision = -3,
                 Unit = Unit.Seconds
             };
@@ -232,7 +232,7 @@ namespace Obbera.BusinessObjects.Measurement
                 var y = new Channel
                 {
                     Name = key + "\n",
-                    Ident = MeasIdent.notIdentified,
+                    Ident = MeasIdent.Invalid,
                     Precision = -3,
                     Unit = Unit.Meter
                 };
@@ -1202,7 +1202,7 @@ namespace Obbera.BusinessObjects.Measurement
             }
             catch (Exception)
             {
-                return MeasIdent.notIdentified;
+                return MeasIdent.Invalid;
             }
         }
 

@@ -70,7 +70,7 @@ namespace Obbera.BusinessObjects.Measurement
                 _protocol.AddChannel(new Channel
                 {
                     Name = tcddkaProt.get_LongName(i),
-                    Ident = MeasIdent.NotAvailableOrDefined, // in v2 we have no reference so we take to default identifier
+                    Ident = MeasIdent.Invalid, // in v2 we have no reference so we take to default identifier
                     Precision = -tcddkaProt.get_NumDecimals(i),
                     Unit = (Unit)tcddkaProt.get_UnitId(i)
                 });

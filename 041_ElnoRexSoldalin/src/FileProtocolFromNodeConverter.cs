@@ -23,7 +23,7 @@ namespace ElnoRex.Soldalin
                     ModifyWMmFileInfo(treeDescription, archiveNodeData, wmmFile, currentPath);
                     wmmFile.Close();
                     wmmFile.Dispose();
-                    archiveNodeData.Modification = ModificationData.Edited;
+                    archiveNodeData.Modification = ModificationData.Changed;
                 }
             }
         }

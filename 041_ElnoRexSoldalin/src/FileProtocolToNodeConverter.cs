@@ -63,7 +63,7 @@ namespace ElnoRex.Soldalin
 
 			if (nodeData != null)
 			{
-				nodeData.Modification = ModificationData.Modified;
+				nodeData.Modification = ModificationData.Changed;
 			}
 
 			return nodeData;
@@ -142,7 +142,7 @@ namespace ElnoRex.Soldalin
 
 			if (data != null)
 			{
-				data.Modification = ModificationData.Modified;
+				data.Modification = ModificationData.Changed;
 			}
 
 			return data;

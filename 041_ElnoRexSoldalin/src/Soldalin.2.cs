@@ -550,7 +550,7 @@ namespace ElnoRex.Soldalin
 			Log.Info("Soldalin_Simulation::GetOnlineChannels");
 
 			var f = new OnlineChannelFactory();
-			var channels = f.CreateChannelsH1(Obbera.Library.Measurement.Unit.Temperature, Obbera.Library.Measurement.Unit.TemperatureDifference);
+			var channels = f.CreateChannelsH1(Obbera.Library.Measurement.Unit.GradC, Obbera.Library.Measurement.Unit.GradCdiff);
 			return channels;
 		}
 

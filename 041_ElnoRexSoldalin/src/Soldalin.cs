@@ -176,7 +176,7 @@ namespace ElnoRex.Soldalin
                 }
                 else
                 {
-                    return GetDeviceSettings().IsTemperatureUnitISO ? Unit.Celsius : Unit.Fahrenheit;
+                    return GetDeviceSettings().IsTemperatureUnitISO ? Unit.GradC : Unit.GradF;
                 }
             }
 
@@ -191,10 +191,10 @@ namespace ElnoRex.Soldalin
                 bool isISOTempUnit = oldIsISOValue;
                 switch (value)
                 {
-                    case Unit.Celsius:
+                    case Unit.GradC:
                         isISOTempUnit = true;
                         break;
-                    case Unit.Fahrenheit:
+                    case Unit.GradF:
                         isISOTempUnit = false;
                         break;
                     default:
@@ -208,19 +208,19 @@ namespace ElnoRex.Soldalin
 
                     if (isISOTempUnit)
                     {
-                        devSettings.IrAlarmHigh = UnitConversion.UserToISO(devSettings.IrAlarmHigh, Unit.Fahrenheit);
-                        devSettings.IrAlarmLow = UnitConversion.UserToISO(devSettings.IrAlarmLow, Unit.Fahrenheit);
-                        devSettings.TcAlarmHigh = UnitConversion.UserToISO(devSettings.TcAlarmHigh, Unit.Fahrenheit);
-                        devSettings.TcAlarmLow = UnitConversion.UserToISO(devSettings.TcAlarmLow, Unit.Fahrenheit);
-                        devSettings.DdHumAlarm = UnitConversion.UserToISO(devSettings.DdHumAlarm, Unit.Fahrenheit);
+                        devSettings.IrAlarmHigh = UnitConversion.UserToISO(devSettings.IrAlarmHigh, Unit.GradF);
+                        devSettings.IrAlarmLow = UnitConversion.UserToISO(devSettings.IrAlarmLow, Unit.GradF);
+                        devSettings.TcAlarmHigh = UnitConversion.UserToISO(devSettings.TcAlarmHigh, Unit.GradF);
+                        devSettings.TcAlarmLow = UnitConversion.UserToISO(devSettings.TcAlarmLow, Unit.GradF);
+                        devSettings.DdHumAlarm = UnitConversion.UserToISO(devSettings.DdHumAlarm, Unit.GradF);
                     }
                     else
                     {
-                        devSettings.IrAlarmHigh = UnitConversion.ISOToUser(devSettings.IrAlarmHigh, Unit.Fahrenheit);
-                        devSettings.IrAlarmLow = UnitConversion.ISOToUser(devSettings.IrAlarmLow, Unit.Fahrenheit);
-                        devSettings.TcAlarmHigh = UnitConversion.ISOToUser(devSettings.TcAlarmHigh, Unit.Fahrenheit);
-                        devSettings.TcAlarmLow = UnitConversion.ISOToUser(devSettings.TcAlarmLow, Unit.Fahrenheit);
-                        devSettings.DdHumAlarm = UnitConversion.ISOToUser(devSettings.DdHumAlarm, Unit.Fahrenheit);
+                        devSettings.IrAlarmHigh = UnitConversion.ISOToUser(devSettings.IrAlarmHigh, Unit.GradF);
+                        devSettings.IrAlarmLow = UnitConversion.ISOToUser(devSettings.IrAlarmLow, Unit.GradF);
+                        devSettings.TcAlarmHigh = UnitConversion.ISOToUser(devSettings.TcAlarmHigh, Unit.GradF);
+                        devSettings.TcAlarmLow = UnitConversion.ISOToUser(devSettings.TcAlarmLow, Unit.GradF);
+                        devSettings.DdHumAlarm = UnitConversion.ISOToUser(devSettings.DdHumAlarm, Unit.GradF);
                     }
                 }
             }
@@ -621,44 +621,44 @@ namespace ElnoRex.Soldalin
 
         protected ElnoRex.Interfaces.DeviceLanguage ConvertT835DeviceLanguage(T835DeviceLanguage devLang)
         {
-            ElnoRex.Interfaces.DeviceLanguage retVal = ElnoRex.Interfaces.DeviceLanguage.English_UnitedStates;
+            ElnoRex.Interfaces.DeviceLanguage retVal = ElnoRex.Interfaces.DeviceLanguage.EnglishUS;
             switch (devLang)
             {
                 case T835DeviceLanguage.ENGLISH:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.English_UnitedKingdom;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.EnglishUK;
                     break;
                 case T835DeviceLanguage.GERMAN:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.German_Germany;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.German;
                     break;
                 case T835DeviceLanguage.FRENCH:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.French_France;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.French;
                     break;
                 case T835DeviceLanguage.ITALIAN:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Italian_Italy;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Italian;
                     break;
                 case T835DeviceLanguage.SPANISH:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Spanish_Spain;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Spanish;
                     break;
                 case T835DeviceLanguage.PORTUGUESE:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Portuguese_Portugal;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Portuguese;
                     break;
                 case T835DeviceLanguage.RUSSIAN:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Russian_Russia;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Russian;
                     break;
                 case T835DeviceLanguage.TURKISH:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Turkish_Turkey;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Turkish;
                     break;
                 case T835DeviceLanguage.CHINESE:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Chinese_Simplified;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Chinese;
                     break;
                 case T835DeviceLanguage.JAPAN:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Japanese_Japan;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Japanese;
                     break;
                 case T835DeviceLanguage.KOREAN:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Korean_Korea;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Korean;
                     break;
                 case T835DeviceLanguage.DUTCH:
-                    retVal = ElnoRex.Interfaces.DeviceLanguage.Dutch_Netherlands;
+                    retVal = ElnoRex.Interfaces.DeviceLanguage.Dutch;
                     break;
             }
             return retVal;
@@ -669,43 +669,43 @@ namespace ElnoRex.Soldalin
             T835DeviceLanguage retVal = T835DeviceLanguage.ENGLISH;
             switch (lang)
             {
-                case ElnoRex.Interfaces.DeviceLanguage.Chinese_Simplified:
+                case ElnoRex.Interfaces.DeviceLanguage.Chinese:
                     retVal = T835DeviceLanguage.CHINESE;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Dutch_Netherlands:
+                case ElnoRex.Interfaces.DeviceLanguage.Dutch:
                     retVal = T835DeviceLanguage.DUTCH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Dutch_Belgium:
+                case ElnoRex.Interfaces.DeviceLanguage.DutchBE:
                     retVal = T835DeviceLanguage.DUTCH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.English_UnitedStates:
+                case ElnoRex.Interfaces.DeviceLanguage.EnglishUS:
                     retVal = T835DeviceLanguage.ENGLISH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.English_UnitedKingdom:
+                case ElnoRex.Interfaces.DeviceLanguage.EnglishUK:
                     retVal = T835DeviceLanguage.ENGLISH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.French_France:
+                case ElnoRex.Interfaces.DeviceLanguage.French:
                     retVal = T835DeviceLanguage.FRENCH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.German_Germany:
+                case ElnoRex.Interfaces.DeviceLanguage.German:
                     retVal = T835DeviceLanguage.GERMAN;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Italian_Italy:
+                case ElnoRex.Interfaces.DeviceLanguage.Italian:
                     retVal = T835DeviceLanguage.ITALIAN;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Japanese_Japan:
+                case ElnoRex.Interfaces.DeviceLanguage.Japanese:
                     retVal = T835DeviceLanguage.JAPAN;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Korean_Korea:
+                case ElnoRex.Interfaces.DeviceLanguage.Korean:
                     retVal = T835DeviceLanguage.KOREAN;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Portuguese_Portugal:
+                case ElnoRex.Interfaces.DeviceLanguage.Portuguese:
                     retVal = T835DeviceLanguage.PORTUGUESE;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Spanish_Spain:
+                case ElnoRex.Interfaces.DeviceLanguage.Spanish:
                     retVal = T835DeviceLanguage.SPANISH;
                     break;
-                case ElnoRex.Interfaces.DeviceLanguage.Turkish_Turkey:
+                case ElnoRex.Interfaces.DeviceLanguage.Turkish:
                     retVal = T835DeviceLanguage.TURKISH;
                     break;
             }
@@ -842,10 +842,10 @@ namespace ElnoRex.Soldalin
             OnlineValue ret = new OnlineValue
             {
                 ValueAsFloat = value,
-                MeasValueType = MeasValueType.Value,
+                MeasValueType = MeasValueType.IsFloat,
                 MeasError = GetMeasValueError(errorCode)
             };
-            if (ret.MeasError != Obbera.BusinessObjects.Measurement.Interfaces.MeasError.valid) ret.MeasValueType = MeasValueType.Undefined;
+            if (ret.MeasError != Obbera.BusinessObjects.Measurement.Interfaces.MeasError.valid) ret.MeasValueType = MeasValueType.Invalid;
             return ret;
         }
 
@@ -1368,13 +1368,13 @@ namespace ElnoRex.Soldalin
             protocol.SerialNumber = this.SerialNumber;
 
             protocol.OptionalInformations.Emissivity = measProtocol.PyroEmissivity;
-            Unit tempUnit = Unit.Celsius;
-            Unit humUnit = Unit.RelativeHumidity;
+            Unit tempUnit = Unit.GradC;
+            Unit humUnit = Unit.RelHumidity;
 
             if (!measProtocol.TemperatureUnitIsIso)
             {
-                tempUnit = Unit.Fahrenheit;
-                humUnit = Unit.AbsHumidity;
+                tempUnit = Unit.GradF;
+                humUnit = Unit.gperm3;
             }
             CreateProtocolChannels(measProtocol, protocol, tempUnit, humUnit);
             IMeasureDataRow row = protocol.CreateNewMeasureDataRow();

@@ -37,7 +37,7 @@ namespace ElnoRex.Soldalin
 			return null;
 		}
 
-		public override Obbera.Framework.Archive.DA.Interfaces.IArchiveNodeData Load(string strDeviceName, Obbera.BusinessObjects.Archive.Interfaces.IObberaArchiveTreeDescription treeDescription, Obbera.Framework.Archive.DA.Interfaces.Description.IArchiveNodeDescriptionData rootNodeDescription, DataAccess.Interfaces.IDeviceReadConfig config, BusinessObjects.Instrument.Interfaces.IDeviceDescription deviceDescription)
+		public override Obbera.Framework.Archive.DA.Interfaces.IArchiveNodeData Load(string strDeviceName, Obbera.BusinessObjects.Archive.Interfaces.IObberaArchiveTreeDescription treeDescription, Obbera.Framework.Archive.DA.Interfaces.Description.IArchiveNodeDescriptionData rootNodeDescription, Obbera.DataAccess.Interfaces.IDeviceReadConfig config, Obbera.BusinessObjects.Instrument.Interfaces.IDeviceDescription deviceDescription)
 		{
 			ArchiveNodeData deviceNodeData = new ArchiveNodeData(strDeviceName, rootNodeDescription);
 			ObberaArchiveTreeDescription = treeDescription;
@@ -212,7 +212,7 @@ namespace ElnoRex.Soldalin
 		{
 			foreach (IArchiveNodeData nodeData in dataList)
 			{
-				if (nodeData.Modification == Obbera.Framework.Archive.DA.ModificationData.Removed)
+				if (nodeData.Modification == Obbera.Framework.Archive.DA.ModificationData.Deleted)
 					continue;
 
 				XmlNode xmlNode = null;

@@ -13,6 +13,7 @@ using Obbera.Framework.Archive.DA.Interfaces;
 using Obbera.Framework.Archive.DA.Interfaces.Description;
 using Obbera.Base.StructureDescription;
 using Obbera.DataAccess.Interfaces;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 using ElnoRex.Interfaces;
 using NValidate.Framework;
 
@@ -192,16 +193,16 @@ namespace ElnoRex.Soldalin
 						cur_guid_str = cur_guid.ToString();
 						treeDescription.SetStringValueToNodeData(protNode, StringAttributeType.MeasurementFile, cur_guid_str);
 						prot.ID = cur_guid_str;
-						protNode.Modification = ModificationData.ModificationExportAndCalc;
+						protNode.Modification = ModificationData.New;
 						protNode.IsRemoveSupported = false;
 						measpointNode.Children.Add(protNode);
 					}
 
-					measpointNode.Modification = ModificationData.ModificationExportAndCalc;
+					measpointNode.Modification = ModificationData.New;
 					rootTreeNodeData.Children.Add(measpointNode);
 				}
 
-				rootTreeNodeData.Modification = ModificationData.ModificationExportAndCalc;
+				rootTreeNodeData.Modification = ModificationData.New;
 				this.ObberaArchiveTreeDescription = treeDescription;
 				return rootTreeNodeData;
 			}
@@ -242,7 +243,7 @@ namespace ElnoRex.Soldalin
 
 			foreach (IArchiveNodeData nodedata in frameworkRootNodeData.Children)
 			{
-				if (nodedata.Modification == ModificationData.ModificationDelete)
+				if (nodedata.Modification == ModificationData.Deleted)
 				{
 					Log.Info("T835Storage.Store: deleting protocol " + nodedata.Name);
 					var id = this.ObberaArchiveTreeDescription.GetStringValue(nodedata as ArchiveNodeData, StringAttributeType.Guid);
@@ -258,8 +259,8 @@ namespace ElnoRex.Soldalin
 				var currmp = measpoints.FindPointByGUID(currguid);
 
 				// need to add a new MeasPoint here
-				if (nodedata.Modification == ModificationData.ModificationNew
-					|| nodedata.Modification == ModificationData.ModificationCalc)
+				if (nodedata.Modification == ModificationData.New
+					|| nodedata.Modification == ModificationData.Changed)
 				{
 					if (currmp == null)
 					{

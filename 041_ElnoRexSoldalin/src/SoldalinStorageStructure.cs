@@ -281,9 +281,9 @@ namespace ElnoRex.Soldalin
 		private void SetUserUnitTemperature(FloatAttribute floatAttribute)
 		{
 			if (this.config != null
-				&& this.config.PreferedTemperature == Obbera.Library.Measurement.Unit.Fahrenheit)
+				&& this.config.PreferedTemperature == Obbera.Library.Measurement.Unit.GradF)
 			{
-				floatAttribute.Unit = Obbera.Library.Measurement.Unit.Fahrenheit;
+				floatAttribute.Unit = Obbera.Library.Measurement.Unit.GradF;
 				floatAttribute.TrailingText
 					= "Enum.Archive.Unit.GradF";
 			}

@@ -45,7 +45,7 @@ namespace ElnoRex.Soldalin
             // Name
             unsafe
             {
-                fixed (byte* p = &this._settings.byLocationCode.FixedElementField)
+                fixed (byte* p = this._settings.byLocationCode)
                 {
                     for (int i = 0; i < (T835MeasPointDefinitions.LocationCodeLength - 1); i++)
                     {
@@ -54,7 +54,7 @@ namespace ElnoRex.Soldalin
                     }
                 }
                 // Matrix
-                fixed (byte* p = &this._settings.byLocationMatrix.FixedElementField)
+                fixed (byte* p = this._settings.byLocationMatrix)
                 {
                     byte* pLocationMatrix = p;
                     *(pLocationMatrix++) = 120;
@@ -147,7 +147,7 @@ namespace ElnoRex.Soldalin
             Boolean _isTerminated = false;
             unsafe
             {
-                fixed (byte* p = &this._settings.byLocationCode.FixedElementField)
+                fixed (byte* p = this._settings.byLocationCode)
                 {
                     for (int i = 0; i < T835MeasPointDefinitions.LocationCodeLength; ++i)
                     {
@@ -193,7 +193,7 @@ namespace ElnoRex.Soldalin
 
             unsafe
             {
-                fixed (byte* p = &this._settings.byLocationCode.FixedElementField)
+                fixed (byte* p = this._settings.byLocationCode)
                 {
                     for (int i = 0; i < (T835MeasPointDefinitions.LocationCodeLength - 1); ++i)
                     {
@@ -212,7 +212,7 @@ namespace ElnoRex.Soldalin
                 if (_byteGraphic != null)
                 {
                     //copy the bitmap in a 220 byte LocationMatrix
-                    fixed (byte* p = &this._settings.byLocationMatrix.FixedElementField)
+                    fixed (byte* p = this._settings.byLocationMatrix)
                     {
                         for (int i = 0; i < (T835MeasPointDefinitions.LocationMatrixLength - 1); i++)
                         {

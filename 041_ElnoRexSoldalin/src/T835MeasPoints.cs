@@ -34,6 +34,16 @@ namespace ElnoRex.Soldalin
         /// </summary>
         /// <param name="device"></param>
         /// <returns>True if successful, false if not</returns>
+        public override Boolean WriteToDevice(T835Driver device)
+        {
+            Boolean success = true;
+            for (int index = 0; index < MeasurePoints.Count; index++)
+            {
+                success &= MeasurePoints[index].WriteToDevice(index, device, false);
+            }
+            return success;
+        }
+
         public Boolean ClearAllMeasPoints(T835Driver device)
         {
             Int32 _locCount = 0;

@@ -5,6 +5,7 @@
  */
 using Autofac;
 using GalteDor;
+using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 
 namespace Obbera.BusinessObjects.Instrument

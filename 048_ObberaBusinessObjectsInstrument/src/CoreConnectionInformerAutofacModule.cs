@@ -1,4 +1,5 @@
 using Autofac;
+using GalteDor;
 using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 

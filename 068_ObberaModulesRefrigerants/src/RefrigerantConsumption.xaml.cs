@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace Obbera.Modules.Refrigerants
 {
@@ -10,6 +11,11 @@ namespace Obbera.Modules.Refrigerants
         public RefrigerantConsumption()
         {
             InitializeComponent();
+        }
+
+        private void OnAmountPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            ((RefrigerantConsumptionViewModel)DataContext).OnAmountTextBoxPreviewKeyDown(sender, e);
         }
     }
 }

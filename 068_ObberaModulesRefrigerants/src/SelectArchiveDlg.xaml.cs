@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Obbera.Modules.Refrigerants
@@ -11,6 +12,11 @@ namespace Obbera.Modules.Refrigerants
         public SelectArchiveDlg()
         {
             InitializeComponent();
+        }
+
+        private void OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            ((SelectArchiveDlgViewModel)DataContext).OnSelectedItemChanged(sender, e);
         }
     }
 }

@@ -11,16 +11,12 @@ namespace FTD2XX_NET
             FT_INVALID_HANDLE,
             FT_DEVICE_NOT_FOUND,
             FT_DEVICE_NOT_OPENED,
-            FT_IO_ERROR,
         }
 
         public class FT_DEVICE_INFO_NODE
         {
-            public uint Flags;
             public uint ID;
-            public uint LocId;
             public string SerialNumber;
-            public string Description;
         }
 
         public bool IsOpen { get; private set; }
@@ -42,11 +38,6 @@ namespace FTD2XX_NET
         }
 
         public FT_STATUS SetBaudRate(uint baudRate)
-        {
-            return Opened();
-        }
-
-        public FT_STATUS SetTimeouts(uint readTimeout, uint writeTimeout)
         {
             return Opened();
         }

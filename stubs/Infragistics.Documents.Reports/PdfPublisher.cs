@@ -26,6 +26,12 @@ namespace Infragistics.Documents.Reports.Report
         public static void Publish(Report report, string fileName)
         {
             var document = new PdfDocument();
+            // Mono's deflate streams end unfinished (no last block, no checksum): write the streams plain
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                document.Options.NoCompression = true;
+                document.Options.CompressContentStreams = false;
+            }
             document.Info.Title = report.Info.Title ?? string.Empty;
             document.Info.Author = report.Info.Author ?? string.Empty;
             document.Info.Keywords = report.Info.Keywords ?? string.Empty;

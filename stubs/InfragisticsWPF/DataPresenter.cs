@@ -10,7 +10,6 @@ using System.Windows.Markup;
 using Infragistics.Windows.DataPresenter.Events;
 
 [assembly: XmlnsDefinition("http://infragistics.com/DataPresenter", "Infragistics.Windows.DataPresenter")]
-[assembly: XmlnsDefinition("http://infragistics.com/Editors", "Infragistics.Windows.Editors")]
 [assembly: XmlnsDefinition("http://infragistics.com/DockManager", "Infragistics.Windows.DockManager")]
 
 namespace Infragistics.Windows.DataPresenter

@@ -72,6 +72,7 @@ namespace T835UsbSer
         }
 
         public bool IsConnected { get { return false; } }
+        public bool WriteProtocolsSupported { get { return false; } }
         public uint SerialNumber { get { return 0; } }
         public T835DeviceType DeviceType { get { return T835DeviceType.TYPE_T1; } }
         public string FirmwareVersion { get { return string.Empty; } }

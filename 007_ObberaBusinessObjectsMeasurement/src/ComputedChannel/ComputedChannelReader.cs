@@ -97,7 +97,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             }
             else
             {
-                ident = MeasIdent.Unknown;
+                ident = MeasIdent.Invalid;
             }
 
             return ident;

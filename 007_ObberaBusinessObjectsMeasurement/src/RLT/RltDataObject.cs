@@ -21,7 +21,7 @@ namespace Obbera.BusinessObjects.Measurement.RLT
                 this.Geometry               = GeometryKind.None;
                 this.MeasuredDataTable      = null;
                 this.PointCoorUnit          = Unit.NoUnit;
-                this.ProbeSerialNumber      = MeasIdent.IDENT_NONE;
+                this.ProbeSerialNumber      = MeasIdent.Invalid;
                 this.RectangleA             = float.NaN;
                 this.RectangleB             = float.NaN;
                 this.RectangleIsoUnit       = Unit.NoUnit;

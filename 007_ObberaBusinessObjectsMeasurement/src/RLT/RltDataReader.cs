@@ -139,13 +139,10 @@ namespace Obbera.BusinessObjects.Measurement.RLT
                 case GeometryKind.Circle:
                     rltDataObject.MeasuredDataTable = ReadMeasuredCircleData(layoutData, protocolInformation);
                     break;
-                case GeometryKind.Custom:
+                case GeometryKind.None:
                     rltDataObject.MeasuredDataTable = new IMeasuredDataObject[0, 0];
                     break;
-                case GeometryKind.RectangleAB:
-                    rltDataObject.MeasuredDataTable = ReadMeasuredRectangleData(layoutData, protocolInformation);
-                    break;
-                case GeometryKind.RectangleL100:
+                case GeometryKind.Rectangle:
                     rltDataObject.MeasuredDataTable = ReadMeasuredRectangleData(layoutData, protocolInformation);
                     break;
                 default:
@@ -242,7 +239,7 @@ namespace Obbera.BusinessObjects.Measurement.RLT
             }
             catch (System.Exception)
             {
-                return GeometryKind.Custom;
+                return GeometryKind.None;
             }
         }
 
@@ -266,7 +263,7 @@ namespace Obbera.BusinessObjects.Measurement.RLT
             }
             catch (System.Exception)
             {
-                return Interfaces.MeasIdent.NotAvailableOrDefined;
+                return Interfaces.MeasIdent.Invalid;
             }
         }
 

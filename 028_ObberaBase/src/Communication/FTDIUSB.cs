@@ -58,8 +58,8 @@ namespace Obbera.Base.Communication
         }
 
         /// <summary>
-        /// Serial numbers of the connected devices whose serial number has the given length;
-        /// null when there is none. The baud rate is used when one of them is opened.
+        /// Serial numbers of the connected devices, at most the given length long; null when there
+        /// is none. The baud rate is used when one of them is opened.
         /// </summary>
         public string[] GetSerialNumbers(int serialNumberLength, int baudrate)
         {
@@ -67,7 +67,7 @@ namespace Obbera.Base.Communication
             var result = new List<string>();
             foreach (var node in GetDeviceList())
             {
-                if (node.SerialNumber != null && node.SerialNumber.Length == serialNumberLength) result.Add(node.SerialNumber);
+                if (node.SerialNumber != null && node.SerialNumber.Length <= serialNumberLength) result.Add(node.SerialNumber);
             }
             return result.Count == 0 ? null : result.ToArray();
         }
@@ -95,7 +95,7 @@ namespace Obbera.Base.Communication
             _ftdi.Purge(3);
             if (_ftdi.Write(bytesToSend, bytesToSend.Length, ref count) != FTDI.FT_STATUS.FT_OK || count != bytesToSend.Length)
             {
-                throw new ApplicationException("FTDI write failed");
+                throw new Exception("FTDIUSB write failed");
             }
             var reply = new List<byte>();
             int timeout = InitialTimeout;
@@ -116,6 +116,7 @@ namespace Obbera.Base.Communication
                 timeout = ReceiveTimeout;
             }
             if (_logTraffic) Log.Debug(m => m("FTDI sent {0} bytes, received {1}", bytesToSend.Length, reply.Count));
+            if (reply.Count == 0) throw new Exception("FTDIUSB no data received");
             return reply.ToArray();
         }
 

@@ -5,6 +5,16 @@ namespace Obbera.Base.Communication
     /// </summary>
     public interface ITransactor
     {
+        /// <summary>
+        /// Time in ms to wait for the first byte of a reply.
+        /// </summary>
+        int InitialTimeout { get; set; }
+
+        /// <summary>
+        /// Time in ms without a further byte that ends a reply.
+        /// </summary>
+        int ReceiveTimeout { get; set; }
+
         byte[] Transact(byte[] bytesToSend);
     }
 }

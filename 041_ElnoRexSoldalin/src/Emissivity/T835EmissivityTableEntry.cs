@@ -29,13 +29,13 @@ namespace ElnoRex.Soldalin.Emissivity
         {
             _settings = new T835EmissivityStruct();
 
-            fixed (byte* p = &_settings.byLocationCode.FixedElementField)
+            fixed (byte* p = _settings.byLocationCode)
             {
                 for (int i = 0; i < T835EmissivityDefinitions.CodeLength - 1; ++i)
                     *(p + i) = 0x00;
             }
 
-            fixed (byte* p = &_settings.byLocationMatrix.FixedElementField)
+            fixed (byte* p = _settings.byLocationMatrix)
             {
                 byte* ptr = p;
 
@@ -68,7 +68,7 @@ namespace ElnoRex.Soldalin.Emissivity
             byte[] arr = new byte[T835EmissivityDefinitions.CodeLength];
             bool bFoundEndOfString = false;
 
-            fixed (byte* p = &_settings.byLocationCode.FixedElementField)
+            fixed (byte* p = _settings.byLocationCode)
             {
                 for (int i = 0; i < T835EmissivityDefinitions.CodeLength; ++i)
                 {
@@ -103,7 +103,7 @@ namespace ElnoRex.Soldalin.Emissivity
                     T835EmissivityDefinitions.GraphicHeight);
             }
 
-            fixed (byte* p = &_settings.byLocationCode.FixedElementField)
+            fixed (byte* p = _settings.byLocationCode)
             {
                 for (int i = 0; i < T835EmissivityDefinitions.CodeLength - 1; ++i)
                 {
@@ -117,7 +117,7 @@ namespace ElnoRex.Soldalin.Emissivity
 
             if (graphic != null)
             {
-                fixed (byte* p = &_settings.byLocationMatrix.FixedElementField)
+                fixed (byte* p = _settings.byLocationMatrix)
                 {
                     for (int i = 0; i < T835EmissivityDefinitions.MatrixLength - 1; ++i)
                     {

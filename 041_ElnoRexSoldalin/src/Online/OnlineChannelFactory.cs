@@ -14,14 +14,14 @@ namespace ElnoRex.Soldalin.Online
 	{
 		public List<IOnlineChannel> CreateOnlineChannels(T835DeviceType deviceType, T835DeviceSettings t835DeviceSettings)
 		{
-			var tempUnit = t835DeviceSettings.IsTemperatureUnitISO ? Unit.DEGREE_CELSIUS : Unit.DEGREE_FAHRENHEIT;
+			var tempUnit = t835DeviceSettings.IsTemperatureUnitISO ? Unit.GradC : Unit.GradF;
 
 			List<IOnlineChannel> onlineChannels;
 
 			switch (deviceType)
 			{
 				case T835DeviceType.TYPE_H1:
-					var humidityUnitH1 = t835DeviceSettings.IsTemperatureUnitISO ? Unit.RELATIVE_HUMIDITY : Unit.RELATIVE_HUMIDITY_WB;
+					var humidityUnitH1 = t835DeviceSettings.IsTemperatureUnitISO ? Unit.RelHumidity : Unit.gradFtw;
 					onlineChannels = CreateChannelsH1(tempUnit, humidityUnitH1);
 					break;
 				case T835DeviceType.TYPE_T1:
@@ -49,7 +49,7 @@ namespace ElnoRex.Soldalin.Online
 				CreateOnlineChannel(humidityUnit, 1),
 				
 				// dewpoint 
-				CreateOnlineChannel(Unit.DEGREE_CELSIUS_TD, 2),
+				CreateOnlineChannel(Unit.Taupunkt, 2),
 				
 				// surface temp
 			    CreateOnlineChannel(temperatureUnit, 3),

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
@@ -11,5 +12,26 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
         {
             InitializeComponent();
         }
+
+        private TabPageInitialPageViewModel ViewModel
+        {
+            get { return (TabPageInitialPageViewModel)DataContext; }
+        }
+
+        private void OnSelectedItemsChanged(object sender, RoutedEventArgs e) { ViewModel.OnSelectedItemsChanged(); }
+
+        private void OnSelectedFavoritesChanged(object sender, RoutedEventArgs e) { ViewModel.OnSelectedFavoritesChanged(); }
+
+        private void OnCellChanged(object sender, DataGridCellEditEndingEventArgs e) { ViewModel.OnCellChanged(); }
+
+        private void OnAddOneClicked(object sender, RoutedEventArgs e) { ViewModel.OnAddOneClicked(); }
+
+        private void OnDeleteOneClicked(object sender, RoutedEventArgs e) { ViewModel.OnDeleteOneClicked(); }
+
+        private void OnUpClicked(object sender, RoutedEventArgs e) { ViewModel.OnUpClicked(); }
+
+        private void OnDownClicked(object sender, RoutedEventArgs e) { ViewModel.OnDownClicked(); }
+
+        private void OnDefaultClicked(object sender, RoutedEventArgs e) { ViewModel.OnDefaultClicked(); }
     }
 }

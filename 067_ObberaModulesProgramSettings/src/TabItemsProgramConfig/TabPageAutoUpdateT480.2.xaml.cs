@@ -116,7 +116,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 			CultureInfo[] cultures = CultureInfo.GetCultures(CultureTypes.AllCultures);
 			foreach (CultureInfo culture in cultures)
 			{
-				string cultureName = culture.Name.ToUpperInvariant();
+				string cultureName = culture.Name.ToUpperInvariant().Replace('-', '_');
 				if (Localize.AllowedCultures.Contains(cultureName.ToUpperInvariant()) || culture.LCID == 9)
 				{
 					ImageSource resource = null;

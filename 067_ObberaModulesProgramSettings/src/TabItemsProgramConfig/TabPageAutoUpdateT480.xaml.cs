@@ -18,5 +18,10 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             // only; if no style is found, Style is set to null.
             Style = (Style)TryFindResource(typeof(GalteDor.ObberaTabItem));
         }
+
+        private void OnLanguageSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((TabPageAutoUpdateT480ViewModel)DataContext).OnLanguageSelectionChanged();
+        }
     }
 }

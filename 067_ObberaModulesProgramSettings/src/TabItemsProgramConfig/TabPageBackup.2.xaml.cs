@@ -21,5 +21,15 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             this.Style = (System.Windows.Style)
                 this.TryFindResource(typeof(GalteDor.ObberaTabItem));
         }
+
+        private void OnBrowseClicked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((TabPageBackupViewModel)DataContext).OnBrowseClicked();
+        }
+
+        private void OnSelectionChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((TabPageBackupViewModel)DataContext).OnSelectionChanged();
+        }
     }
 }

@@ -100,7 +100,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             var cultures = CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures);
             foreach (CultureInfo culture in cultures)
             {
-                string strCultureName = culture.Name.ToUpperInvariant();
+                string strCultureName = culture.Name.ToUpperInvariant().Replace('-', '_');
                 if ((Localize.AllowedCultures.Contains(strCultureName.ToUpperInvariant())) || (culture.LCID == 9))
                 {
                     ImageSource _img = null;

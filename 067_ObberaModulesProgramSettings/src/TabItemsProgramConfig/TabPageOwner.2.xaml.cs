@@ -23,5 +23,10 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 this.TryFindResource(typeof(GalteDor.ObberaTabItem));
         }
         #endregion
+
+        private void OnFileClicked(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((TabPageOwnerViewModel)DataContext).OnFileClicked();
+        }
     }
 }

@@ -152,6 +152,31 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             catch { }
         }
 
+        public override bool Apply()
+        {
+            Obbera.DB.Config config = new Obbera.DB.Config(_database);
+            config.OwnerCompany = _fields.GetField("Company");
+            config.OwnerStreet = _fields.GetField("Street");
+            config.OwnerCity = _fields.GetField("City");
+            config.OwnerPhone = _fields.GetField("Phone");
+            config.OwnerFax = _fields.GetField("Fax");
+            config.OwnerMobile = _fields.GetField("Mobile");
+            config.OwnerEmail = _fields.GetField("Email");
+            config.OwnerHomepage = _fields.GetField("Homepage");
+
+            if (_isBitmapChanged)
+            {
+                // stored as Obbera.DB.Logo reads it: a base64 PNG under "Owner.Logo"
+                using (var stream = new System.IO.MemoryStream())
+                {
+                    _bitmapLogo.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                    config.setValueLongMachine("Owner.Logo", System.Convert.ToBase64String(stream.ToArray()));
+                }
+                _isBitmapChanged = false;
+            }
+            return true;
+        }
+
         public override bool Deactivate()
         {
             _fields.PropertyChanged -= new PropertyChangedEventHandler(Fields_PropertyChanged);

@@ -16,5 +16,10 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             this.Style = (System.Windows.Style)
                 this.TryFindResource(typeof(GalteDor.ObberaTabItem));
         }
+
+        private void OnFieldsChanged(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
+        {
+            ((TabPageSystemSpecialViewModel)DataContext).OnFieldsChanged();
+        }
     }
 }

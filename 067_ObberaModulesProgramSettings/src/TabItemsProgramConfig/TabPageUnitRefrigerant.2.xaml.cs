@@ -16,5 +16,10 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             this.Style = (System.Windows.Style)
                 this.TryFindResource(typeof(GalteDor.ObberaTabItem));
         }
+
+        private void OnSelectionChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((TabPageUnitRefrigerantViewModel)DataContext).OnSelectionChanged();
+        }
     }
 }

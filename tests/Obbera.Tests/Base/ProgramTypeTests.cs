@@ -23,6 +23,7 @@ namespace Obbera.Tests.Base
         {
             const string keyName = @"Software\Obbera\EasyClimate";
             bool existed = Registry.CurrentUser.OpenSubKey(keyName) != null;
+            bool parentExisted = Registry.CurrentUser.OpenSubKey(@"Software\Obbera") != null;
             string folder = Path.Combine(Path.GetTempPath(), "ObberaDb");
             if (!existed)
             {
@@ -40,7 +41,7 @@ namespace Obbera.Tests.Base
             }
             finally
             {
-                if (!existed) Registry.CurrentUser.DeleteSubKeyTree(keyName);
+                if (!existed) Registry.CurrentUser.DeleteSubKeyTree(parentExisted ? keyName : @"Software\Obbera");
             }
         }
     }

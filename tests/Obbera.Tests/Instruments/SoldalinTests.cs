@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using ElnoRex;
+using ElnoRex.Interfaces;
+using ElnoRex.Soldalin;
+using Obbera.BusinessObjects.Measurement.Interfaces;
+using Xunit;
+
+namespace Obbera.Tests.Instruments
+{
+  // obbera 835: the simulated instrument (Soldalin_Simulation) and the real driver without a device.
+  public class SoldalinTests
+  {
+    [Fact]
+    public void SimulationInformationAndClock()
+    {
+      var simulation = new Soldalin_Simulation();
+      simulation.Connect();
+      Assert.True(simulation.IsConnected);
+      Assert.Equal(DeviceType.soldalin_Simulation, simulation.DeviceType);
+      Assert.Equal("12345678", simulation.SerialNumber);
+      Assert.Equal("0.01", simulation.FirmwareVersion);
+      Assert.InRange((simulation.DateTime - DateTime.Now).TotalMinutes, -61, -59);
+
+      simulation.DateTime = DateTime.Now;
+      Assert.InRange((simulation.DateTime - DateTime.Now).TotalSeconds, -5, 5);
+    }
+
+    [Fact]
+    public void SimulationOnlineValuesCarryTheInstrumentErrorCodes()
+    {
+      IOnline online = new Soldalin_Simulation();
+      int channels = online.GetOnlineChannels().Count;
+      online.StartOnline();
+      var rounds = Enumerable.Range(1, 10).Select(i => online.GetOnlineValues()).ToList();
+      online.StopOnline();
+
+      Assert.All(rounds, values => Assert.Equal(channels, values.Count));
+      Assert.Equal(MeasError.overrange, rounds[4][0].MeasError);
+      Assert.Equal(MeasError.defect, rounds[9][1].MeasError);
+      Assert.Equal(MeasError.valid, rounds[0][0].MeasError);
+    }
+
+    [Fact]
+    public void DriverWithoutInstrumentStaysDisconnectedAndRefuses()
+    {
+      var soldalin = new Soldalin();
+      soldalin.Connect();
+
+      Assert.False(soldalin.IsConnected);
+      var error = Assert.Throws<DeviceException>(() => soldalin.ReadEmissivityTableFromDevice());
+      Assert.Equal(DeviceError.NoConnection, error.DeviceError);
+    }
+  }
+}
