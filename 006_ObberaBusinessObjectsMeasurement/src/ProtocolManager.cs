@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using ClosedXML.Excel;
 using Common.Logging;
-using Obbera.Base.StructureDescription;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.DataAccess.Interfaces;
 using Obbera.DB;

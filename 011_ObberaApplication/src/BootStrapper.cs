@@ -111,7 +111,7 @@ namespace Obbera.Application
       }
     }
 
-    private static void ShowError(StartupException exStart)
+    internal static void ShowError(StartupException exStart)
     {
       var rm = new ResourceManager("Obbera.Application.Obbera.Application", Assembly.GetAssembly(Type.GetType(" Obbera.Application.Program")));
       ErrorBox.ShowError(rm, exStart.ErrorNumber);

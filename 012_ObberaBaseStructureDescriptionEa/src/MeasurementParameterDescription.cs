@@ -63,22 +63,22 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 
 			CreateAndAddFloatAttribute(groupId, 30, t835MeasurementNodeDescription, FloatAttributeType.ArithmeticMeanTemperatureEasyClimate, Unit.Invalid, true, false);
-			CreateAndAddFloatAttribute(groupId, 40, t835MeasurementNodeDescription, FloatAttributeType.MinimalValueEasyClimate, Unit.GradCelsius, true, false);
-			CreateAndAddFloatAttribute(groupId, 50, t835MeasurementNodeDescription, FloatAttributeType.MaximalValueEasyClimate, Unit.GradCelsius, true, false);
-			CreateAndAddFloatAttribute(groupId, 60, t835MeasurementNodeDescription, FloatAttributeType.StandardDeviationEasyClimate, Unit.GradCelsius, true, false);
-			FloatAttribute temperatureUnitAttribute = CreateAndAddFloatAttribute(groupId, 70, t835MeasurementNodeDescription, FloatAttributeType.TemperatureEasyClimate, Unit.GradCelsius, true, false);
+			CreateAndAddFloatAttribute(groupId, 40, t835MeasurementNodeDescription, FloatAttributeType.MinimalValueEasyClimate, Unit.GradC, true, false);
+			CreateAndAddFloatAttribute(groupId, 50, t835MeasurementNodeDescription, FloatAttributeType.MaximalValueEasyClimate, Unit.GradC, true, false);
+			CreateAndAddFloatAttribute(groupId, 60, t835MeasurementNodeDescription, FloatAttributeType.StandardDeviationEasyClimate, Unit.GradC, true, false);
+			FloatAttribute temperatureUnitAttribute = CreateAndAddFloatAttribute(groupId, 70, t835MeasurementNodeDescription, FloatAttributeType.TemperatureEasyClimate, Unit.GradC, true, false);
 
 			ParameterDescriptionHelper.SetUserUnitTemperature(config, temperatureUnitAttribute);
 
-			CreateAndAddFloatAttribute(groupId, 80, t835MeasurementNodeDescription, FloatAttributeType.TemperatureHumidityEasyClimate, Unit.PercentRh, true, false);
-			CreateAndAddFloatAttribute(groupId, 90, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityEasyClimate, Unit.GradCelsius, true, false);
+			CreateAndAddFloatAttribute(groupId, 80, t835MeasurementNodeDescription, FloatAttributeType.TemperatureHumidityEasyClimate, Unit.RelFeuchte, true, false);
+			CreateAndAddFloatAttribute(groupId, 90, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityEasyClimate, Unit.GradC, true, false);
 			CreateAndAddFloatAttribute(groupId, 100, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityHumidityEasyClimate, Unit.hPa, true, false);
-			CreateAndAddFloatAttribute(groupId, 110, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityMinEasyClimate, Unit.GradCelsius, true, false);
-			CreateAndAddFloatAttribute(groupId, 120, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityMaxEasyClimate, Unit.GradCelsius, true, false);
-			CreateAndAddFloatAttribute(groupId, 130, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityDeviationEasyClimate, Unit.GradCelsius, true, false);
-			CreateAndAddFloatAttribute(groupId, 140, t835MeasurementNodeDescription, FloatAttributeType.Illumination1EasyClimate, Unit.PercentRh, true, false);
-			CreateAndAddFloatAttribute(groupId, 150, t835MeasurementNodeDescription, FloatAttributeType.Illumination2EasyClimate, Unit.PercentRh, true, false);
-			CreateAndAddFloatAttribute(groupId, 160, t835MeasurementNodeDescription, FloatAttributeType.Illumination3EasyClimate, Unit.PercentRh, true, false);
+			CreateAndAddFloatAttribute(groupId, 110, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityMinEasyClimate, Unit.GradC, true, false);
+			CreateAndAddFloatAttribute(groupId, 120, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityMaxEasyClimate, Unit.GradC, true, false);
+			CreateAndAddFloatAttribute(groupId, 130, t835MeasurementNodeDescription, FloatAttributeType.AirVelocityDeviationEasyClimate, Unit.GradC, true, false);
+			CreateAndAddFloatAttribute(groupId, 140, t835MeasurementNodeDescription, FloatAttributeType.Illumination1EasyClimate, Unit.RelFeuchte, true, false);
+			CreateAndAddFloatAttribute(groupId, 150, t835MeasurementNodeDescription, FloatAttributeType.Illumination2EasyClimate, Unit.RelFeuchte, true, false);
+			CreateAndAddFloatAttribute(groupId, 160, t835MeasurementNodeDescription, FloatAttributeType.Illumination3EasyClimate, Unit.RelFeuchte, true, false);
 		}
 
 		static FloatAttribute CreateAndAddFloatAttribute(int groupId, int row, Node node, FloatAttributeType floatAttributeType, Unit unit, bool isReadOnly, bool isVisible)

@@ -34,9 +34,9 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 		public static void SetUserUnitTemperature(Obbera.DB.Config config, FloatAttribute floatAttribute)
 		{
-			if ((config != null) && (config.PreferedTemperature == Unit.FahrenheitHr))
+			if ((config != null) && (config.PreferedTemperature == Unit.GradF))
 			{
-				floatAttribute.Unit = Unit.FahrenheitHr;
+				floatAttribute.Unit = Unit.GradF;
 				floatAttribute.TrailingText = "Enum.Archive.Unit.GradF";
 			}
 			else
@@ -48,7 +48,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 		public static void SetUserUnitVelocity(Obbera.DB.Config config, FloatAttribute floatAttribute)
 		{
-			if ((config != null) && (config.PreferedFlow == Unit.ms))
+			if ((config != null) && (config.PreferedFlow == Unit.Velocity))
 			{
 				floatAttribute.Unit = config.PreferedFlow;
 				floatAttribute.TrailingText = "Enum.Archive.Unit." + floatAttribute.Unit.ToString();

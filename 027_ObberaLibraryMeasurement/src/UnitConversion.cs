@@ -129,7 +129,18 @@ namespace Obbera.Library.Measurement
     Unknown = 20001,
     notIdentified = 20002,
     measUnitNA = 20003,
-    Percent = 20004
+    Percent = 20004,
+    // used by the instrument pages (D_: the instrument's display units)
+    C = 20005, DegreeRankine = 20006, GramPerKilogram = 20007, PressureBabs = 20008, PressureBgabri = 20009,
+    VacuumInchHg20 = 20010, VacuumMilliTorr = 20011, D_Celsius = 20012, D_Fahrenheit = 20013, D_HPa = 20014,
+    D_mbar = 20015, D_bar = 20016, D_mmHg = 20017, D_InHg = 20018, D_InH20 = 20019, D_inH2O60F = 20020,
+    D_InH20Mm = 20021, D_ftH2O60F = 20022, D_Pa = 20023, D_Tdf = 20024, D_Wbt = 20025, D_Dppt = 20026,
+    D_Dpt = 20027, D_Gcm3 = 20028, D_Gft3 = 20029, D_performancePoint = 20030, D_mixtureRatio = 20031,
+    D_h2o = 20032, D_GrpPoundDryAir = 20033, D_Hr = 20034, D_GW = 20035, D_ms = 20036, D_Fpm = 20037,
+    D_PercentRH = 20038,
+    // used by 058's EasyClimate geometry list (k-factor bottoms, inch fractions)
+    KFactorBottom = 20101, KFactorROvalBottom = 20102, KFactorSquarerBottom = 20103, KFactorSquareBottom = 20104,
+    KFactorCircleBottom = 20105, Zoll1_2 = 20106, Zoll3_2 = 20107
   }
 
   public class UnitConversion

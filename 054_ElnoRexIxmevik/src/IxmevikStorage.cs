@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using ElnoRex;
 using Obbera.DataAccess.Interfaces;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 using Obbera.Framework.Archive.DA.Interfaces;
 using Obbera.Framework.Archive.DA.Interfaces.Description;
 using Common.Logging;

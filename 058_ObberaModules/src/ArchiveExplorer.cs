@@ -28,6 +28,7 @@ namespace Obbera.Modules
 
     using Application;
     using Application.MainWindow.Interfaces;
+    using NodeType = Obbera.Base.StructureDescription.NodeType;
 
     /// <summary>
     /// This is the entry point from the module into the framework
@@ -298,7 +299,7 @@ namespace Obbera.Modules
         {
             IDeviceDescription curDev = _connectionInformer.CurrentDevice;
 
-            return curDev != null && curDev.ConnectionState == ConnectionState.Connect;
+            return curDev != null && curDev.ConnectionState == ConnectionState.Connected;
         }
 
         public void ConnectDeviceExplorerToFrameworkArchive()

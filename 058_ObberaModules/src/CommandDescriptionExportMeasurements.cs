@@ -53,7 +53,7 @@ namespace Obbera.Modules
             foreach (IArchiveNode frameworkNode in tree.MarkedNodes)
             {
                 // The raw attribute value is checked here without combining it with DataFolder.
-                var measurementFile = _iExlorer.ExplorerDescription.GetStringValue(frameworkNode.Data, StringAttributeType.ExportFile);
+                var measurementFile = _iExlorer.ExplorerDescription.GetStringValue(frameworkNode.Data, StringAttributeType.MeasurementFile);
                 if (!string.IsNullOrEmpty(measurementFile) && File.Exists(measurementFile))
                 {
                     returnValue = true;
@@ -110,7 +110,7 @@ namespace Obbera.Modules
                 {
                     foreach (var node in tree.MarkedNodes)
                     {
-                        var measurementFile = _iExlorer.ExplorerDescription.GetStringValue(node.Data, StringAttributeType.ExportFile);
+                        var measurementFile = _iExlorer.ExplorerDescription.GetStringValue(node.Data, StringAttributeType.MeasurementFile);
                         if (!string.IsNullOrEmpty(measurementFile))
                         {
                             // The target name is chosen before the source is checked, so that the
@@ -119,7 +119,7 @@ namespace Obbera.Modules
 
                             // EasyCool nodes may store only a file name, so a non-rooted path is
                             // taken relative to DataFolder. Rooted paths are used unchanged.
-                            if (_programType == ProgramType.EasyCool && !Path.IsPathRooted(measurementFile))
+                            if (_programType == ProgramType.EasyKool && !Path.IsPathRooted(measurementFile))
                             {
                                 measurementFile = Path.Combine(DataFolder, measurementFile);
                             }

@@ -77,7 +77,7 @@ namespace Obbera.Modules
 
             foreach (IArchiveNode node in tree.MarkedNodes)
             {
-                string filename = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.fullpathname);
+                string filename = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
                 if (  !string.IsNullOrEmpty( filename) && File.Exists(filename))
                 {
                     ret = true;
@@ -162,14 +162,14 @@ namespace Obbera.Modules
                     return;
                 }
                 startRow = 0; 
-                using (var ws = wb.Worksheet(1))
+                var ws = wb.Worksheet(1);
                 {
                     startRow = GetTemplateConfiguration(ws, ref columnConfig);
                 }
 
                 foreach (Obbera.Framework.Archive.BL.Interfaces.IArchiveNode node in tree.MarkedNodes)
                 {
-                    string inputFile = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.fullpathname);
+                    string inputFile = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
 
                     if (!string.IsNullOrEmpty(inputFile))
                     {
@@ -298,13 +298,12 @@ namespace Obbera.Modules
             }
             var columStart = columnConfig[MeasurementStartRowDesc];
 
-            using (var ws = wb.Worksheet(1))
+            var ws = wb.Worksheet(1);
             {
                 var worksheetNames = new List<string>();
                 foreach (var wsheet in wb.Worksheets)
                 {
                     worksheetNames.Add(wsheet.Name);
-                    wsheet.Dispose();
                 }
 
                 var measurementStarts = 1;
@@ -320,13 +319,13 @@ namespace Obbera.Modules
                     worksheetName = string.Format("{0} ({1})", worksheetNameFirstAttempt, measurementStarts++);
                 }
 
-                using (var wsInner = wb.Worksheets.Add(worksheetName))
+                var wsInner = wb.Worksheets.Add(worksheetName);
                 {
                     // text
                     SetCellValue(worksheetName, columStart, ws.Row(startRow));
 
                     // header
-                    using (var header = wsInner.Row(1))
+                    var header = wsInner.Row(1);
                     {
                         SetCellValue(Base.Localize.GetText(ResMan, "Label.DateTime.Text"), 1, header);
 
@@ -339,13 +338,13 @@ namespace Obbera.Modules
 
                     // data
                     var formatDateTime = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern;
-                    using (var column1 = wsInner.Column(1))
+                    var column1 = wsInner.Column(1);
                     {
                         column1.Width = 35;
                         column1.Style.DateFormat.Format = formatDateTime;
                         for (var i = 0; i < ProtocolManager.Protocol.MeasureDataRows.Count; i++)
                         {
-                            using (var currentRow = wsInner.Row(i + 2))
+                            var currentRow = wsInner.Row(i + 2);
                             {
                                 var measurementDataRow = ProtocolManager.Protocol.MeasureDataRows[i];
                                 currentRow.Cell(1).Value = measurementDataRow.DateTime;
@@ -379,7 +378,7 @@ namespace Obbera.Modules
                 return;
             }
 
-            using (var ws = wb.Worksheet(1))
+            var ws = wb.Worksheet(1);
             {
                 var axisCount = int.MinValue;
                 var axisCountConfigured = int.TryParse(nodeInfo[AxisCountDesc], out axisCount);
@@ -388,7 +387,7 @@ namespace Obbera.Modules
                 var columnCount = ProtocolManager.Protocol.Channels.Count;
                 var columStart = columnConfig[MeasurementStartRowDesc];
 
-                using (var currentRow = ws.Row(startRow))
+                var currentRow = ws.Row(startRow);
                 {
                     if ((axisCountConfigured && axisCount == 1) || (nodeInfo[GeometryDesc].ToUpperInvariant() != "CIRCLE"))
                     {
@@ -434,9 +433,9 @@ namespace Obbera.Modules
 
         private void ExportGeneralMeasurementInfos(ref XLWorkbook wb, Obbera.Framework.Archive.BL.Interfaces.IArchiveNode node, Dictionary<string, string> nodeInfo, int startRow, Dictionary<string, int> columnConfig)
         {
-            using (var ws = wb.Worksheet(1))
+            var ws = wb.Worksheet(1);
             {
-                using (var currentRow = ws.Row(startRow))
+                var currentRow = ws.Row(startRow);
                 {
                     foreach (var kvp in columnConfig)
                     {
@@ -611,7 +610,7 @@ namespace Obbera.Modules
         {
             get
             {
-                return ResourceType.Name;
+                return ResourceType.Theme;
             }
         }
 

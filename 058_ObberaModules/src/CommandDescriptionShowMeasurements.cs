@@ -7,6 +7,7 @@ using Obbera.Base.StructureDescription;
 using Obbera.DataAccess.Interfaces;
 using Obbera.DB;
 using Obbera.Modules.Interfaces;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 
 

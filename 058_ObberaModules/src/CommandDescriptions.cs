@@ -8,6 +8,7 @@ using Obbera.DB;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Description;
 using Obbera.Modules.Interfaces;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 namespace Obbera.Modules
 {
@@ -148,7 +149,7 @@ namespace Obbera.Modules
             Config config)
         {
             _commandDescriptionDeviceTreeExportMeasurementsExcel =
-                   new CommandDescriptionExportMeasurementsExcel(explorer, "", ProgramType.EasyKlima, protocolManager, config);
+                   new CommandDescriptionExportMeasurementsExcel(explorer, "", ProgramType.EasyClimate, protocolManager, config);
             
             //create commands for nodes in device
             obberaArchiveTreeDescription.FrameworkArchiveTreeDescription.Add(_commandDescriptionDeviceTreeExportMeasurementsExcel);
@@ -217,7 +218,7 @@ namespace Obbera.Modules
                         }
                         break;
                     default:
-                        if (progType == ProgramType.EasyKlima)
+                        if (progType == ProgramType.EasyClimate)
                         {
                             if (addArchiveImport)
                             {
@@ -247,7 +248,7 @@ namespace Obbera.Modules
             _commandDescriptionShowMeasurements = new CommandDescriptionShowMeasurements(explorer, database, progType);
             _commandDescriptionExportMeasurements = new CommandDescriptionExportMeasurements(explorer, database.DataFolder, progType);
             obberaArchiveTreeDescription.FrameworkArchiveTreeDescription.Add(_commandDescriptionShowMeasurements);
-            if (progType == ProgramType.EasyKlima)
+            if (progType == ProgramType.EasyClimate)
             {
                 CreateEasyClimateTreeCommands(explorer, database, obberaArchiveTreeDescription, progType, protocolManager, config);
             }

@@ -16,7 +16,7 @@ namespace Obbera.Modules
             //ARCHIVE-PROXY
             builder.RegisterType<Obbera.Modules.ArchiveExplorerProxy>().As<IArchiveExplorer>().SingleInstance();
             builder.RegisterType<Obbera.BusinessObjects.Instrument.ConnectionInformer>().As<Obbera.BusinessObjects.Instrument.Interfaces.IConnectionInformer>().SingleInstance();
-            builder.RegisterType<MessagePump>().As<IMessagePump>().SingleInstance();
+            builder.RegisterType<Obbera.Base.MessagePump>().As<IMessagePump>().SingleInstance();
         }
     }
 }

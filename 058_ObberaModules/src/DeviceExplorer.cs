@@ -24,6 +24,7 @@ using Obbera.Modules.Interfaces;
 using Config = Obbera.DB.Config;
 using ILog = Common.Logging.ILog;
 using LogManager = Common.Logging.LogManager;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 namespace Obbera.Modules
 {

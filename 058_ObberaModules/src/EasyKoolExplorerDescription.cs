@@ -41,6 +41,14 @@ namespace Obbera.Modules
             }
         }
 
+        public bool AllowsToCopyProtocolsToDevice
+        {
+            get
+            {
+                return false;
+            }
+        }
+
         public StructureRoot RootDescription
         {
             get { return _root; }

@@ -6,14 +6,13 @@ using Obbera.Base;
 using Obbera.Base.StructureDescription;
 using Obbera.BusinessObjects.Archive;
 using Obbera.BusinessObjects.Archive.Interfaces;
-using Obbera.Controls.MessageBox;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
-using Obbera.Modul;
-using WPFMessageBox = Obbera.Controls.MessageBox.WPFMessageBox;
-using WPFMessageBoxButtons = Obbera.Controls.MessageBox.WPFMessageBoxButtons;
-using WPFMessageBoxImage = Obbera.Controls.MessageBox.WPFMessageBoxImage;
-using WPFMessageBoxResult = Obbera.Controls.MessageBox.WPFMessageBoxResult;
+using Obbera.Modules.Interfaces;
+using WPFMessageBox = Obbera.Modules.WPFMessageBox;
+using WPFMessageBoxButtons = Obbera.Modules.WPFMessageBoxButtons;
+using WPFMessageBoxImage = Obbera.Modules.WPFMessageBoxImage;
+using WPFMessageBoxResult = Obbera.Modules.WPFMessageBoxResult;
 
 namespace Obbera.Modules
 {

@@ -30,6 +30,7 @@ using Obbera.Framework.Archive.VM;
 using Obbera.Framework.Archive.VM.Interfaces;
 using Obbera.Modules.Interfaces;
 using Obbera.DB;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 namespace Obbera.Modules
 {

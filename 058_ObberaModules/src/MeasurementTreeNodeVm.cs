@@ -26,8 +26,6 @@ using Obbera.Framework.Archive.VM.Interfaces;
 using Obbera.Modules.EasyClimateSpecialParameterLists;
 using Obbera.Modules.Explorer;
 using Obbera.Modules.Interfaces;
-using IRemoveCmnd = Obbera.Framework.Archive.BL.Interfaces.Commands.IRemoveCmnd;
-using IPasteCmnd = Obbera.Framework.Archive.BL.Interfaces.Commands.IPasteCmnd;
 using Obbera.Base.StructureDescription;
 
 #endregion

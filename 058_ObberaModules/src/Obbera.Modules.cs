@@ -28,7 +28,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Obbera.Application.MainWindow.Interfaces;
-using Microsoft.Expression.Interactivity.Layout;
 namespace Obbera.Modules
 {
     public class PcExplorer : IExplorer
@@ -274,7 +273,7 @@ namespace Obbera.Modules
         /// </summary>
         private void ObberaFrameWorkArchiveTree_AfterRemoveCmd(IArchiveNode e)
         {
-            if (e.ModificationState.Data == Obbera.Framework.Archive.DA.ModificationData.Delete)
+            if (e.ModificationState.Data == Obbera.Framework.Archive.DA.ModificationData.Deleted)
             {
                 try
                 {

@@ -67,13 +67,13 @@ namespace Obbera.Modules
         {
             // Without a running WPF application there is no main window, so the dialog opens
             // unowned.
-            if (Application.Current != null)
+            if (System.Windows.Application.Current != null)
             {
                 // Any failure to set the owner is swallowed, so the dialog still opens without an
                 // owner.
                 try
                 {
-                    _view.Owner = Application.Current.MainWindow;
+                    _view.Owner = System.Windows.Application.Current.MainWindow;
                 }
                 catch { }
             }

@@ -209,7 +209,7 @@ namespace Obbera.Modules.Instrument
         {
             if (_device == null)
             {
-                OnLinkModul(ModulIndex.Intrument);
+                OnLinkModul(ModulIndex.ConnectionManager);
                 return;
             }
 
@@ -282,12 +282,12 @@ namespace Obbera.Modules.Instrument
                         {
                             Log.Info("connection exception " + de.Message);
                             // Kommunikationsfehler vorhanden, verbindung deshalb gestört...
-                            if (de.DeviceError == DeviceError.COMMUNICATION_FAILED)
+                            if (de.DeviceError == DeviceError.NoConnection)
                             {
                                 _state = InstrumentState.DeviceConnectionDisturbed;
                                 ClearData(false);
                             }
-                            else if (de.DeviceError == DeviceError.WRONG_CONTEXT) // context von einem anderen prog gesperrt?
+                            else if (de.DeviceError == DeviceError.PortInUse) // context von einem anderen prog gesperrt?
                             {
                                 _state = InstrumentState.DeviceConnected;
                                 ClearData(false);
@@ -312,7 +312,7 @@ namespace Obbera.Modules.Instrument
                         catch (DeviceException de)
                         {
                             //gibt's nicht mehr
-                            if (de.DeviceError == DeviceError.COMMUNICATION_FAILED)
+                            if (de.DeviceError == DeviceError.NoConnection)
                             {
                                 _state = InstrumentState.DeviceConnectionDisturbed;
                                 ClearData(false);
@@ -337,7 +337,7 @@ namespace Obbera.Modules.Instrument
                         catch (DeviceException de)
                         {
                             //gibt's nicht mehr
-                            if (de.DeviceError == DeviceError.COMMUNICATION_FAILED)
+                            if (de.DeviceError == DeviceError.NoConnection)
                             {
                                 _state = InstrumentState.DeviceConnectionDisturbed;
                                 ClearData(false);
@@ -446,11 +446,11 @@ namespace Obbera.Modules.Instrument
             if (deviceDescription == null)
             {
                 Log.Info(m => m("ConfigurationBaseViewModel::ClearData deviceDescription is null"));
-                OnLinkModul(ModulIndex.Connection);
+                OnLinkModul(ModulIndex.ConnectionManager);
             }
             Log.Info(m => m("ConfigurationBaseViewModel::ClearData deviceDescription is set to SwitchedOff"));
             _connectionInformer.SwitchOffActiveInstrument();
-            OnLinkModul(ModulIndex.Connection);
+            OnLinkModul(ModulIndex.ConnectionManager);
         }
 
         private void OnConnectionChanged(object sender, EventArgs e)
@@ -459,13 +459,13 @@ namespace Obbera.Modules.Instrument
             // kein device mehr?
             if (deviceDescription == null)
             {
-                OnLinkModul(ModulIndex.Connection);
+                OnLinkModul(ModulIndex.ConnectionManager);
                 return;
             }
             if (deviceDescription.SerialNumber != _actualDeviceDescription.SerialNumber)
             {
                 // anderes device als zuvor?
-                OnLinkModul(ModulIndex.Connection);
+                OnLinkModul(ModulIndex.ConnectionManager);
             }
         }
 
@@ -525,7 +525,7 @@ namespace Obbera.Modules.Instrument
                 }
                 catch (DeviceException e)
                 {
-                    if (e.DeviceError == DeviceError.CONTEXT_NEEDED)
+                    if (e.DeviceError == DeviceError.OutOfService)
                     {
                         System.Windows.Forms.MessageBox.Show(e.Message + "\nPlease contact local Obbera service!",
                                                              "Device error!",

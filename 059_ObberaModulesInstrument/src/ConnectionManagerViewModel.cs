@@ -127,19 +127,19 @@ namespace Obbera.Modules.Instrument
 
                 switch (deviceDescription.ConnectionState)
                 {
-                    case ConnectionState.DRIVER_CONNECTED:
+                    case ConnectionState.Connected:
                         infoItem.Connected = true;
                         infoItem.ConnectionState = localize["Label.Connected.Text"];
                         break;
-                    case ConnectionState.DEVICE_SWITCHED_OFF:
+                    case ConnectionState.SwitchedOff:
                         infoItem.Connected = true;
                         infoItem.ConnectionState = localize["Label.SwitchedOff.Text"];
                         break;
-                    case ConnectionState.DEVICE_CONNECTED:
+                    case ConnectionState.PCConnectionNotAllowed:
                         infoItem.Connected = true;
                         infoItem.ConnectionState = localize["Label.PCConnectionNotAllowed.Text"];
                         break;
-                    case ConnectionState.DEVICE_NOT_SUPPORTED_FIRMWARE:
+                    case ConnectionState.NotSupported:
                         infoItem.Connected = false;
                         infoItem.ConnectionState = localize["Label.NotSupported.Text"];
                         break;

@@ -147,27 +147,27 @@ namespace Obbera.Modules.Instrument
                         case DeviceFamily.obbera556_560:
                             Connected = true;
                             InfoText = "Redirecting to obbera 556/560 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaTable556);
+                            OnLinkModul(ModulIndex.InstrumentConfigurationIxmevik);
                             break;
                         case DeviceFamily.alneza:
                             Connected = true;
                             InfoText = "Redirecting to obbera 570 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaTable570);
+                            OnLinkModul(ModulIndex.InstrumentConfigurationAlneza);
                             break;
                         case DeviceFamily.obsator:
                             Connected = true;
                             InfoText = "Redirecting to obbera 999 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaTable999);
+                            OnLinkModul(ModulIndex.InstrumentConfigurationObsator);
                             break;
                         case DeviceFamily.vellevia:
                             Connected = true;
                             InfoText = "Redirecting to obbera 480 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaTable480);
+                            OnLinkModul(ModulIndex.InstrumentConfigurationVellevia);
                             break;
                         case DeviceFamily.soldalin:
                             Connected = true;
                             InfoText = "Redirecting to obbera 835 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaTable835);
+                            OnLinkModul(ModulIndex.InstrumentConfigurationSoldalin);
                             break;
                         default:
                             Connected = false;
@@ -175,7 +175,7 @@ namespace Obbera.Modules.Instrument
                             break;
                     }
                     break;
-                case ConnectionState.PowerOff:
+                case ConnectionState.SwitchedOff:
                     InfoText = localize["Info.PowerOff.Text"];
                     break;
             }

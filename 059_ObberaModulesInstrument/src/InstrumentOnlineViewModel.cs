@@ -129,27 +129,27 @@ namespace Obbera.Modules.Instrument
                         case DeviceFamily.vellevia:
                             Connected = true;
                             InfoText = "Redirecting to vellevia online ...";
-                            OnLinkModul(ModulIndex.DeltaChart480);
+                            OnLinkModul(ModulIndex.InstrumentOnlineVellevia);
                             break;
                         case DeviceFamily.soldalin:
                             Connected = true;
                             InfoText = "Redirecting to soldalin online ...";
-                            OnLinkModul(ModulIndex.DeltaChart835);
+                            OnLinkModul(ModulIndex.InstrumentOnlineSoldalin);
                             break;
                         case DeviceFamily.obbera556_560:
                             Connected = true;
                             InfoText = "Redirecting to obbera 556/560 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaChart556);
+                            OnLinkModul(ModulIndex.InstrumentOnlineIxmevik);
                             break;
                         case DeviceFamily.alneza:
                             Connected = true;
                             InfoText = "Redirecting to obbera 570 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaChart570);
+                            OnLinkModul(ModulIndex.InstrumentOnlineAlneza);
                             break;
                         case DeviceFamily.obsator:
                             Connected = true;
                             InfoText = "Redirecting to obbera 999 configuration ...";
-                            OnLinkModul(ModulIndex.DeltaChart999);
+                            OnLinkModul(ModulIndex.InstrumentOnlineObsator);
                             break;
                         default:
                             Connected = false;
@@ -157,7 +157,7 @@ namespace Obbera.Modules.Instrument
                             break;
                     }
                     break;
-                case ConnectionState.PowerOff:
+                case ConnectionState.SwitchedOff:
                     InfoText = localize["Info.PowerOff.Text"];
                     break;
             }

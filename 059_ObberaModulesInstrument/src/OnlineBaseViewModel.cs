@@ -148,7 +148,7 @@ namespace Obbera.Modules.Instrument
             _protocolDisplay = new ProtocolDisplayController(progProvider);
             _programType = progProvider.ProgramType;
             _inTimer = false;
-            _state = InstrumentState.PoweredOff;
+            _state = InstrumentState.Off;
 
             _dateTimeIsAliveChecked = DateTime.Now;
             OnlineTabList = new ObservableCollection<ObberaTabItem>();
@@ -188,7 +188,7 @@ namespace Obbera.Modules.Instrument
             _protocolDisplay.Activate();
             _inTimer = false;
             _protocolManager.Protocol.Clear();
-            _state = InstrumentState.Invalid;
+            _state = InstrumentState.InvalidState;
             _database = database;
             Connected = true;
             _isActivated = false;
@@ -393,22 +393,22 @@ namespace Obbera.Modules.Instrument
             _logger.Info("OnlineBaseViewModel::OnConnectionChanged " + deviceDescription.DeviceFamily + " " + deviceDescription.SerialNumber);
             switch (deviceDescription.DeviceFamily)
             {
-                case DeviceFamily.Online:
+                case DeviceFamily.alneza:
                     Connected = true;
                     int iType = _device.OnlineType;
                     MeasureType = localize["Online." + iType.ToString() + ".Text"];
                     break;
-                case DeviceFamily.Val450:
-                case DeviceFamily.Val300:
-                case DeviceFamily.Val570:
-                case DeviceFamily.Val500:
+                case DeviceFamily.obbera556_560:
+                case DeviceFamily.obsator:
+                case DeviceFamily.vellevia:
+                case DeviceFamily.soldalin:
                     Connected = true;
                     break;
-                case DeviceFamily.None:
+                case DeviceFamily.unknown:
                     Connected = false;
                     _crashed = true;
                     InfoText = localize["Info.NoInstruments.Text"];
-                    _state = InstrumentState.Invalid;
+                    _state = InstrumentState.InvalidState;
                     break;
                 default:
                     Connected = false;
@@ -432,13 +432,13 @@ namespace Obbera.Modules.Instrument
 
             switch (_state)
             {
-                case InstrumentState.PoweredOff:
-                case InstrumentState.Invalid:
+                case InstrumentState.Off:
+                case InstrumentState.InvalidState:
                     try
                     {
                         Common.Logging.LogManager.GetCurrentClassLogger().Info("OnTimerTick: Instrument state off or Invalid, calling InitData");
                         _device.Connect();
-                        _state = InstrumentState.PoweredOn;
+                        _state = InstrumentState.Active;
                         InitData();
                     }
                     catch (DeviceException ex)
@@ -446,26 +446,26 @@ namespace Obbera.Modules.Instrument
                         _logger.Info("connection exception " + ex.Message);
                         if (ex.DeviceError == DeviceError.NoConnection)
                         {
-                            _state = InstrumentState.PoweredDown;
+                            _state = InstrumentState.PowerDown;
                             ClearData();
                         }
-                        else if (ex.DeviceError == DeviceError.UnknownDevice)
+                        else if (ex.DeviceError == DeviceError.OtherObberaDevice)
                         {
-                            _state = InstrumentState.Invalid;
+                            _state = InstrumentState.InvalidState;
                             ClearData();
                         }
                         else
                         {
-                            _state = InstrumentState.PoweredDown;
+                            _state = InstrumentState.PowerDown;
                             ClearData();
                         }
                     }
                     break;
-                case InstrumentState.PoweredDown:
+                case InstrumentState.PowerDown:
                     try
                     {
                         _device.IsAlive();
-                        _state = InstrumentState.PoweredOn;
+                        _state = InstrumentState.Active;
                         Common.Logging.LogManager.GetCurrentClassLogger().Info("OnTimerTick: Instrument state powerdown , calling InitData");
                         InitData();
                     }
@@ -473,18 +473,18 @@ namespace Obbera.Modules.Instrument
                     {
                         if (ex.DeviceError == DeviceError.NoConnection)
                         {
-                            _state = InstrumentState.PoweredDown;
+                            _state = InstrumentState.PowerDown;
                             ClearData();
                         }
                         else
                         {
-                            _state = InstrumentState.PoweredOff;
+                            _state = InstrumentState.Off;
                             _device.Disconnect();
                             ClearData();
                         }
                     }
                     break;
-                case InstrumentState.PoweredOn:
+                case InstrumentState.Active:
                     try
                     {
                         CheckIsAlive();
@@ -493,12 +493,12 @@ namespace Obbera.Modules.Instrument
                     {
                         if (ex.DeviceError == DeviceError.NoConnection)
                         {
-                            _state = InstrumentState.PoweredDown;
+                            _state = InstrumentState.PowerDown;
                             ClearData();
                         }
                         else
                         {
-                            _state = InstrumentState.PoweredOff;
+                            _state = InstrumentState.Off;
                             _device.Disconnect();
                             ClearData();
                         }
@@ -508,16 +508,16 @@ namespace Obbera.Modules.Instrument
 
             switch (_state)
             {
-                case InstrumentState.PoweredOff:
+                case InstrumentState.Off:
                     _timer.Interval = new TimeSpan(0, 0, 5);
                     break;
-                case InstrumentState.Invalid:
+                case InstrumentState.InvalidState:
                     _timer.Interval = new TimeSpan(0, 0, 5);
                     break;
-                case InstrumentState.PoweredDown:
+                case InstrumentState.PowerDown:
                     _timer.Interval = new TimeSpan(0, 0, 5);
                     break;
-                case InstrumentState.PoweredOn:
+                case InstrumentState.Active:
                     _timer.Interval = new TimeSpan(0, 0, 0, 0, 500);
                     break;
             }
@@ -531,7 +531,7 @@ namespace Obbera.Modules.Instrument
             {
                 _device.IsAlive();
                 _dateTimeIsAliveChecked = DateTime.Now;
-                _state = InstrumentState.PoweredOn;
+                _state = InstrumentState.Active;
             }
         }
 
@@ -542,11 +542,11 @@ namespace Obbera.Modules.Instrument
             if (deviceDescription == null)
             {
                 _logger.Info(m => m("OnlineBaseViewModel::ClearData deviceDescription is null"));
-				OnLinkModul(ModulIndex.Connectivity);
+				OnLinkModul(ModulIndex.ConnectionManager);
 			}
             _logger.Info(m => m("OnlineBaseViewModel::ClearData deviceDescription is set to SwitchedOff"));
             _connectionInformer.SwitchOffActiveInstrument();
-			OnLinkModul(ModulIndex.Connectivity);
+			OnLinkModul(ModulIndex.ConnectionManager);
         }
 
         void InitData()
@@ -853,7 +853,7 @@ namespace Obbera.Modules.Instrument
             {
                 return false;
             }
-            return !(_onlineManager.IsStarted) && _state == InstrumentState.PoweredOn && !_crashed;
+            return !(_onlineManager.IsStarted) && _state == InstrumentState.Active && !_crashed;
         }
 
         public ICommand StopCmd

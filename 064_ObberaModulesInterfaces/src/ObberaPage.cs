@@ -22,7 +22,7 @@ using System.Timers;
 
 namespace Obbera.Modules.Interfaces
 {
-    public abstract class ObberaPage : ILocalizeSupport, INotifyPropertyChanged, IDisposable, IObberaPage
+    public abstract class ObberaPage : ILocalizeSupport, INotifyPropertyChanged, IDisposable, ICoreObberaPage
     {
         /// <summary>
         /// Created once in the constructor and never replaced, so every read of localize returns

@@ -10,5 +10,10 @@ namespace Obbera.Modules.ProgramSettings
         {
             InitializeComponent();
         }
+
+        private void OnApplyClicked(object sender, RoutedEventArgs e)
+        {
+            ((ConfigurationViewModel)DataContext).OnApplyClicked();
+        }
     }
 }

@@ -25,6 +25,21 @@ namespace Obbera.Modules.ProgramSettings
             SetNewContent(DataContext);
         }
 
+        private void OnViewLoaded(object sender, RoutedEventArgs e)
+        {
+            ((FavoritesViewModel)DataContext).ViewLoaded(this, e);
+        }
+
+        private void OnButtonMouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            ((FavoritesViewModel.FavoriteButtonStruct)((FrameworkElement)sender).DataContext).OnMouseEnter(sender, e);
+        }
+
+        private void OnButtonMouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            ((FavoritesViewModel.FavoriteButtonStruct)((FrameworkElement)sender).DataContext).OnMouseLeave();
+        }
+
         public void TransitionToThisData(object dataContext)
         {
             SetNewContent(dataContext);

@@ -35,6 +35,8 @@ namespace Obbera.Report
             DoubleBuffered = true;
             BackColor = Color.Gray;
             EditEnabled = true;
+            AutoScroll = true;
+            SetStyle(ControlStyles.Selectable, true);
         }
 
         public IDatabase Database { get; set; }
@@ -94,6 +96,16 @@ namespace Obbera.Report
             get { return 3f * m_report.Zoom / 1000f; }
         }
 
+        /// <summary>
+        /// Scroll range from the zoomed page, offsets from the scroll position.
+        /// </summary>
+        private void UpdateScrolling()
+        {
+            AutoScrollMinSize = new Size((int)(m_report.PageWidth * ZoomFactor) + 2 * m_iBorderLeft, (int)(m_report.PageHeight * ZoomFactor) + 2 * m_iBorderTop);
+            m_iOffsetX = (int)(-AutoScrollPosition.X / ZoomFactor);
+            m_iOffsetY = (int)(-AutoScrollPosition.Y / ZoomFactor);
+        }
+
         private Point ToReport(Point screen)
         {
             return new Point(
@@ -124,6 +136,7 @@ namespace Obbera.Report
                 return;
             }
             Focus();
+            UpdateScrolling();
             m_dragStart = ToReport(e.Location);
             TReportField hit = null;
             foreach (TReportField field in m_report.ReportFields)
@@ -204,6 +217,7 @@ namespace Obbera.Report
             {
                 return;
             }
+            UpdateScrolling();
             Graphics g = e.Graphics;
             RectangleF page = ToScreen(new Rectangle(0, 0, m_report.PageWidth, m_report.PageHeight));
             g.FillRectangle(Brushes.White, page);

@@ -4,7 +4,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using Obbera.BusinessObjects.Measurement;
 
 namespace Obbera.Modules.EasyClimateSpecialParameterLists
 {

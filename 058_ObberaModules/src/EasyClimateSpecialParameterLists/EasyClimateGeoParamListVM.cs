@@ -25,11 +25,11 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             ConvertibleKFactor.Add(Unit.KFactorSquareBottom, UnitName.GetLocalizedName(Unit.KFactorSquareBottom) + kFactorBottomName);
             ConvertibleKFactor.Add(Unit.KFactorCircleBottom, UnitName.GetLocalizedName(Unit.KFactorCircleBottom) + kFactorBottomName);
 
-            ConvertibleHeight = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.MM, 8, -3);
+            ConvertibleHeight = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.Millimeter, 8, -3);
             AddLengthUnitsAndEventHandler(ConvertibleHeight);
-            ConvertibleDepth = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.MM, 8, -3);
+            ConvertibleDepth = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.Millimeter, 8, -3);
             AddLengthUnitsAndEventHandler(ConvertibleDepth);
-            ConvertibleDiameter = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.MM, 8, -3);
+            ConvertibleDiameter = new ConvertibleFloatParameterVm(parameterGroup, localizationDispatcher, resourceResolver, Unit.Millimeter, 8, -3);
             AddLengthUnitsAndEventHandler(ConvertibleDiameter);
 
             NoGeometry = localizationDispatcher.GetString("Enum.Archive.Klima.IntegerAttribute.NoGeometry");
@@ -71,10 +71,10 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
 
         private void AddLengthUnitsAndEventHandler(ConvertibleFloatParameterVm convFPVm)
         {
-            convFPVm.Add(Unit.MM, UnitName.GetLocalizedName(Unit.MM));
+            convFPVm.Add(Unit.Millimeter, UnitName.GetLocalizedName(Unit.Millimeter));
             convFPVm.Add(Unit.Zoll1_2, UnitName.GetLocalizedName(Unit.Zoll1_2));
-            convFPVm.Add(Unit.CM, UnitName.GetLocalizedName(Unit.CM));
-            convFPVm.Add(Unit.Inch, UnitName.GetLocalizedName(Unit.Inch));
+            convFPVm.Add(Unit.Zentimeter, UnitName.GetLocalizedName(Unit.Zentimeter));
+            convFPVm.Add(Unit.inch, UnitName.GetLocalizedName(Unit.inch));
             convFPVm.Add(Unit.Zoll3_2, UnitName.GetLocalizedName(Unit.Zoll3_2));
             convFPVm.PropertyChanged += new PropertyChangedEventHandler(SynchronizeUnitFields);
         }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Obbera.BusinessObjects.Instrument.DataModel;
 using Obbera.Base;
 using ElnoRex;
 using Obbera.Application;

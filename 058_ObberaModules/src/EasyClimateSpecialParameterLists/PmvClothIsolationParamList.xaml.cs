@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Obbera.BusinessObjects.Instrument.DataModel;
 using Obbera.Base;
 using ElnoRex;
 using Obbera.Application;

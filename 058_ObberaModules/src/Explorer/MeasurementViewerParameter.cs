@@ -52,7 +52,7 @@ namespace Obbera.Modules.Explorer
             _config = config;
             if (programType == ProgramType.Protocol)
             {
-                protocolFileNames.AddRange(explorer.ExplorerDescription.GetStringValuesFromFrameworkNodes(nodes, NodeType.Signal_Measurement, (StringAttributeType)DeviceSignal_MeasurementStringAttributeType.MeasurementFileName));
+                protocolFileNames.AddRange(explorer.ExplorerDescription.GetStringValuesFromFrameworkNodes(nodes, NodeType.Signal_Measurement, StringAttributeType.MeasurementFile));
                 return;
             }
             var checkString = DetermineProtocolFileNamesFromNodes();
@@ -68,7 +68,7 @@ namespace Obbera.Modules.Explorer
             var values = new List<String>(_protocolNodes.Count);
             foreach (var node in _protocolNodes)
             {
-                values.Add(_explorer.ExplorerDescription.GetStringValue(node.Data, (StringAttributeType) DeviceSignal_MeasurementStringAttributeType.MeasurementFileName));
+                values.Add(_explorer.ExplorerDescription.GetStringValue(node.Data, StringAttributeType.MeasurementFile));
             }
             return values.ToArray();
         }

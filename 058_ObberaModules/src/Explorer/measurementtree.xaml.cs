@@ -4,7 +4,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using Obbera.Base.Theme;
 using Obbera.Framework.Archive.VM.Interfaces;
 
 namespace Obbera.Modules.Explorer

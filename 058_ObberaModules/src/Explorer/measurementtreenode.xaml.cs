@@ -5,7 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Obbera.Base.Theme;
 using Obbera.Framework.Archive.VM.Interfaces;
 
 namespace Obbera.Modules.Explorer

@@ -9,8 +9,8 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using Obbera.Modules.Instrument.Interfaces;
-using ElnoRex;
-using Obbera.Modules.Instrument.TabPagesOnline;
+using ElnoRex.Interfaces;
+using Obbera.Modules.Interfaces;
 using System.Windows.Media;
 using System.Windows;
 using Obbera.DataAccess.Interfaces;
@@ -102,7 +102,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
         /// Unless overridden, the getter returns null and the setter discards its value, so callers
         /// must allow for a page that has no device.
         /// </summary>
-        public virtual Device Device { get { return null; } set { } }
+        public virtual IDevice Device { get { return null; } set { } }
         public virtual bool Connected { set { } }
         public virtual int SelectedIndex { set { } }
         public virtual IDatabase Database { set { } }
@@ -110,6 +110,8 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
         /// event for dataClasses which inherit from NotifyPropertyChanged
         /// </summary>
         public virtual event EventHandler ValuesChanged;
+
+        public virtual event EventHandler ValuesInvalid;
 
         /// <summary>
         /// method wich will be called  - the event "ValuesChanged" invoked

@@ -109,9 +109,9 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
         }
 
-        public override ElnoRex.Device Device
+        public override IDevice Device
         {
-            get { return (ElnoRex.Device) _refrigerants; }
+            get { return (IDevice) _refrigerants; }
             set { _refrigerants = (IRefrigerants) value; }
         }
 

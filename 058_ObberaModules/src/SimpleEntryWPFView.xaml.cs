@@ -1,0 +1,10 @@
+namespace Obbera.Modules
+{
+    public partial class SimpleEntryWPFView
+    {
+        public SimpleEntryWPFView()
+        {
+            InitializeComponent();
+        }
+    }
+}
