@@ -281,7 +281,7 @@ namespace wrapmmgr
 
 namespace wrapmmgr
 {
-    public unsafe class _WMEASPOINTDATA : IDisposable
+    public unsafe partial class _WMEASPOINTDATA : IDisposable
     {
         public void* _m_pData = null;
 
@@ -969,7 +969,7 @@ namespace wrapmmgr
 
 namespace wrapmmgr
 {
-    public unsafe class _WMEAS_PARAM : IDisposable
+    public unsafe partial class _WMEAS_PARAM : IDisposable
     {
         public void* _m_pData = null;
 

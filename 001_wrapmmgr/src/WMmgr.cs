@@ -406,7 +406,7 @@ namespace wrapmmgr
 
 namespace wrapmmgr
 {
-	public class Fw2009KlimalibFunctions
+	public partial class Fw2009KlimalibFunctions
 	{
 	}
 }

@@ -1,6 +1,6 @@
 using System;
 namespace wrapmmgr{
-public unsafe class _WEEPCALINFO_KPRO : IDisposable
+public unsafe partial class _WEEPCALINFO_KPRO : IDisposable
 {
 	public unsafe void* _m_pData;
 	public unsafe byte byChannels 

@@ -29,6 +29,7 @@ public unsafe class _WTCALINFO : IDisposable
 				return new string(it-> szCalNumber);
 			return "";
 		}
+		set { _TCALINFO* it = ( _TCALINFO*)this._m_pData; if(it != null) Module1.SetText((byte*)it->szCalNumber, value, 21, false); }
 	}
 	public unsafe ushort wCalYear 
 	{

@@ -490,6 +490,7 @@ namespace wrapmmgr
                 }
                 return "";
             }
+            set { Module1.SetText((byte*)_m_pData + 0, value, 21); }
         }        
 
         unsafe public String ucszPostalCode 
@@ -505,6 +506,7 @@ namespace wrapmmgr
                 }
                 return "";
             }
+            set { Module1.SetText((byte*)_m_pData + 42, value, 11); }
         }        
 
         unsafe public String ucszStreet 
@@ -520,6 +522,7 @@ namespace wrapmmgr
                 }
                 return "";
             }
+            set { Module1.SetText((byte*)_m_pData + 64, value, 21); }
         }        
 
         unsafe public String ucszOrderNumber 
@@ -535,6 +538,7 @@ namespace wrapmmgr
                 }
                 return "";
             }
+            set { Module1.SetText((byte*)_m_pData + 106, value, 21); }
         }        
 
         unsafe public String ucszContact 
@@ -550,6 +554,7 @@ namespace wrapmmgr
                 }
                 return "";
             }
+            set { Module1.SetText((byte*)_m_pData + 148, value, 21); }
         }        
 
         //Operations

@@ -192,14 +192,14 @@ _pBase->eMeasEndCriteria = value;
                 }
             }
 
-public unsafe DateTime tStartTime { set {
+public unsafe DateTime tStartTime { get { var p = (_MEASPROGDATA*)_m_pData; return p == null ? DateTime.MinValue : DateTime.FromFileTimeUtc(p->tStartTime); } set {
 _MEASPROGDATA* _pBase = (_MEASPROGDATA*)(_m_pData); 
 if (_pBase != null) {
 _pBase->tStartTime = value.ToFileTimeUtc();
 }
 }}
 
-public unsafe DateTime tEndTime { set {
+public unsafe DateTime tEndTime { get { var p = (_MEASPROGDATA*)_m_pData; return p == null ? DateTime.MinValue : DateTime.FromFileTimeUtc(p->tEndTime); } set {
 _MEASPROGDATA* _pBase = (_MEASPROGDATA*)(_m_pData); 
 if (_pBase != null) {
 _pBase->tEndTime = value.ToFileTimeUtc();
@@ -325,7 +325,7 @@ _pBase->dwNumParams = (Int32)value;
                 }
             }
 
-public unsafe DateTime tTimeStamp { set {
+public unsafe DateTime tTimeStamp { get { var p = (_MEASPROTOCOLHEADER*)_m_pData; return p == null ? DateTime.MinValue : DateTime.FromFileTimeUtc(p->tTimeStamp); } set {
 _MEASPROTOCOLHEADER* _pBase = (_MEASPROTOCOLHEADER*)(_m_pData); 
 if (_pBase != null) {
 _pBase->tTimeStamp = value.ToFileTimeUtc();
@@ -768,7 +768,7 @@ GC.SuppressFinalize(this); }
 }
 
 
-public unsafe class _WMEASPMVDATA : IDisposable
+public unsafe partial class _WMEASPMVDATA : IDisposable
 {
 public unsafe void* _m_pData;
 

@@ -1302,7 +1302,7 @@ namespace wrapmmgr
 			GC.SuppressFinalize(this);
 		}
 	}
-	public class _WEEPPRBPHYSVAL : IDisposable
+	public partial class _WEEPPRBPHYSVAL : IDisposable
 	{
 		public unsafe void* _m_pData;
 

@@ -59,13 +59,14 @@ namespace wrapmmgr
 
 	public unsafe partial class _WMEASNETWORKDATA
 	{
-		public _WHOLEPOSITIONDATA tHolePositionData { get { var p = (_MEASNETWORKDATA*)_m_pData; return new _WHOLEPOSITIONDATA { _m_pData = Module1.CopyOf(p == null ? null : &p->tHolePositionData) }; } }
+		public _WHOLEPOSITIONDATA tHolePositionData { get { var p = (_MEASNETWORKDATA*)_m_pData; return new _WHOLEPOSITIONDATA { _m_pData = Module1.CopyOf(p == null ? null : &p->tHolePositionData) }; } set { var p = (_MEASNETWORKDATA*)_m_pData; if (p != null) Module1.CopyInto(&p->tHolePositionData, value._m_pData); } }
+		public _WTCALINFO tCalInfoVelocity { get { var p = (_MEASNETWORKDATA*)_m_pData; return new _WTCALINFO { _m_pData = Module1.CopyOf(p == null ? null : &p->tCalInfoVelocity) }; } }
 		public _WTPROBE tProbe { get { var p = (_MEASNETWORKDATA*)_m_pData; return new _WTPROBE { _m_pData = Module1.CopyOf(p == null ? null : &p->tProbe) }; } }
 	}
 
 	public unsafe partial class _WHOLEPOSITIONDATA
 	{
-		public _WLAYOUTDATA tLayout { get { var p = (_HOLEPOSITIONDATA*)_m_pData; return new _WLAYOUTDATA { _m_pData = Module1.CopyOf(p == null ? null : &p->tLayout) }; } }
+		public _WLAYOUTDATA tLayout { get { var p = (_HOLEPOSITIONDATA*)_m_pData; return new _WLAYOUTDATA { _m_pData = Module1.CopyOf(p == null ? null : &p->tLayout) }; } set { var p = (_HOLEPOSITIONDATA*)_m_pData; if (p != null) Module1.CopyInto(&p->tLayout, value._m_pData); } }
 	}
 
 	public unsafe partial class _WTPROBE
@@ -76,7 +77,7 @@ namespace wrapmmgr
 	public unsafe class _WTARGETVALUEFLOWRATE : IDisposable
 	{
 		public void* _m_pData;
-		public _WTMEASVALUE tValueFlowRate { get { var p = (_TARGETVALUEFLOWRATE*)_m_pData; return new _WTMEASVALUE { _m_pData = Module1.CopyOf(p == null ? null : &p->tValueFlowRate) }; } }
+		public _WTMEASVALUE tValueFlowRate { get { var p = (_TARGETVALUEFLOWRATE*)_m_pData; return new _WTMEASVALUE { _m_pData = Module1.CopyOf(p == null ? null : &p->tValueFlowRate) }; } set { var p = (_TARGETVALUEFLOWRATE*)_m_pData; if (p != null) Module1.CopyInto(&p->tValueFlowRate, value._m_pData); } }
 		public ushort wViewUnit { get { var p = (_TARGETVALUEFLOWRATE*)_m_pData; return p == null ? (ushort)0 : p->wViewUnit; } }
 		public void Dispose() { Module1.delete(_m_pData); _m_pData = null; }
 	}
@@ -90,6 +91,12 @@ namespace wrapmmgr
 		public string tAliasSet2 { get { return P == null ? "" : new string(P->tAliasSet2); } }
 		public sbyte get_byTempExp(int i) { return P == null || (uint)i > 2 ? (sbyte)0 : P->byTempExp[i]; }
 		public sbyte get_byVelExp(int i) { return P == null || (uint)i > 2 ? (sbyte)0 : P->byVelExp[i]; }
+		public float get_fDraughtRating(int i) { return P == null || (uint)i > 1 ? float.NaN : P->fDraughtRating[i]; }
+		public float get_fMeanFlowVelocity(int i) { return P == null || (uint)i > 1 ? float.NaN : P->fMeanFlowVelocity[i]; }
+		public float get_fMeanTemperature(int i) { return P == null || (uint)i > 1 ? float.NaN : P->fMeanTemperature[i]; }
+		public float get_fTurbulence(int i) { return P == null || (uint)i > 1 ? float.NaN : P->fTurbulence[i]; }
+		public _WTCALINFO get_tTemperatureCalInfo(int i) { return new _WTCALINFO { _m_pData = Module1.CopyOf(P == null || (uint)i > 2 || P->pTemperatureCalInfo == null ? null : P->pTemperatureCalInfo + i) }; }
+		public _WTCALINFO get_tVelocityCalInfo(int i) { return new _WTCALINFO { _m_pData = Module1.CopyOf(P == null || (uint)i > 2 || P->pVelocityCalInfo == null ? null : P->pVelocityCalInfo + i) }; }
 		public uint get_dwSerNr(int i) { return P == null || (uint)i > 2 ? 0u : P->dwSerNr[i]; }
 		public ushort get_wTemperatureUnit(int i) { return P == null || (uint)i > 1 ? (ushort)0 : P->wTemperatureUnit[i]; }
 		public ushort get_wTemperatureISOUnit(int i) { return P == null || (uint)i > 1 ? (ushort)0 : P->wTemperatureISOUnit[i]; }

@@ -125,7 +125,7 @@ namespace wrapmmgr
 	/* point */
 	public class WMmPoint : WMmFolder
 	{
-		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA { _m_pData = _m_pData }; } }
+		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA { _m_pData = _m_pData }; } set { Module1.CopyInto((_MEASPOINTDATA*)_m_pData, value._m_pData); } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -141,7 +141,7 @@ namespace wrapmmgr
 	/* location */
 	public class WMmLocation : WMmFolder
 	{
-		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA { _m_pData = _m_pData }; } }
+		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA { _m_pData = _m_pData }; } set { Module1.CopyInto((_MEASLOCATIONDATA*)_m_pData, value._m_pData); } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -169,6 +169,7 @@ namespace wrapmmgr
 		public unsafe _WMEASPROGDATA ProgData 
 		{ 
 			get{ return new _WMEASPROGDATA { _m_pData = _m_pData }; }
+			set { Module1.CopyInto((_MEASPROGDATA*)_m_pData, value._m_pData); }
 		}
 
 		protected override unsafe void _Cleanup()
@@ -200,6 +201,7 @@ namespace wrapmmgr
 		public unsafe _WMEASNETWORKDATA RltData 
 		{ 
 			get { return new _WMEASNETWORKDATA { _m_pData = _m_pData }; }
+			set { Module1.CopyInto((_MEASNETWORKDATA*)_m_pData, value._m_pData); }
 		}
 
 		protected override unsafe void _Cleanup()
@@ -395,6 +397,7 @@ namespace wrapmmgr
 		public unsafe _WMEASWBGTDATA WbgtData 
 		{ 
 			get{ return new _WMEASWBGTDATA { _m_pData = _m_pData }; }
+			set { Module1.CopyInto((_MEASWBGTDATA*)_m_pData, value._m_pData); }
 		}
 
 		protected unsafe void* _m_pExtraData;
@@ -443,6 +446,7 @@ namespace wrapmmgr
 		public unsafe _WMEASPMVDATA PmvData 
 		{ 
 			get { return new _WMEASPMVDATA { _m_pData = _m_pData }; }
+			set { Module1.CopyInto((_MEASPMVDATA*)_m_pData, value._m_pData); }
 		}
 		 
 		protected override unsafe void _Cleanup()
@@ -462,6 +466,7 @@ namespace wrapmmgr
 		public unsafe _WMEASRLTDATA RltData 
 		{ 
 			get { return new _WMEASRLTDATA { _m_pData = _m_pData }; }
+			set { Module1.CopyInto((_MEASRLTDATA*)_m_pData, value._m_pData); }
 		}
 
 		protected override unsafe void _Cleanup()

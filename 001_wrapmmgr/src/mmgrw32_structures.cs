@@ -3,7 +3,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 namespace wrapmmgr   
 {
-	public class _WMEASWBGTDATA: IDisposable
+	public partial class _WMEASWBGTDATA: IDisposable
 	{
 		public unsafe void* _m_pData;
 		
@@ -335,7 +335,7 @@ namespace wrapmmgr
 		
 	}
 
-	public class _WMEASRLTDATA: IDisposable
+	public partial class _WMEASRLTDATA: IDisposable
 	{
 		public unsafe void* _m_pData;
 		

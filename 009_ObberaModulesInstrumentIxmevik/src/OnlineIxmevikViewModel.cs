@@ -2,7 +2,10 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
+using Obbera.BusinessObjects.Measurement.Interfaces;
+using Obbera.Modules.Interfaces;
 using Obbera.Modules.Instrument;
 
 namespace Obbera.Modules.Instrument.Ixmevik
@@ -14,8 +17,9 @@ namespace Obbera.Modules.Instrument.Ixmevik
    {
       #region Constructors
 
-      public OnlineIxmevikViewModel(IConnectionInformer connectionInformer)
-         : base(new OnlineControlPanelIxmevik(), connectionInformer)
+      public OnlineIxmevikViewModel(IConnectionInformer connectionInformer, IProgramTypeProvider progProvider,
+			IArchiveExplorer archiveExplorer, IProtocolManager protocolManager)
+         : base(new OnlineControlPanelIxmevik(), connectionInformer, progProvider, archiveExplorer, protocolManager)
       { }
       #endregion Constructors
 

@@ -146,7 +146,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 		public NodeType StringToNodeType(string strValue)
 		{
-			NodeType nodeType = NodeType.NotSet;
+			NodeType nodeType = NodeType.Unknown;
 
 			try
 			{
@@ -158,7 +158,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 			}
 			catch (ArgumentException)
 			{
-				nodeType = NodeType.NotSet;
+				nodeType = NodeType.Unknown;
 			}
 
 			return nodeType;

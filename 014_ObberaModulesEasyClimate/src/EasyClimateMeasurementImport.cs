@@ -113,8 +113,8 @@ namespace Obbera.Modules.EasyClimate
             IStringParameterDescription nodePersistencyPathParam = null;
             IStringParameterDescription measurementFileParam = null;
 
-            string measurementFileType = Converter.TypeToString(StringAttributeType.PersistencyPath);
-            string nodePersistencyPathType = Converter.TypeToString(StringAttributeType.Arg);
+            string measurementFileType = Converter.TypeToString(StringAttributeType.Arg);
+            string nodePersistencyPathType = Converter.TypeToString(StringAttributeType.PersistencyPath);
 
             if (childNodeDescription.StringParameters.ObberaFrameworkParameters.ContainsKey(nodePersistencyPathType))
                 nodePersistencyPathParam = childNodeDescription.StringParameters.ObberaFrameworkParameters[nodePersistencyPathType];

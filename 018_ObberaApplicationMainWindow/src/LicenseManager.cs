@@ -80,7 +80,7 @@ namespace Obbera.Application.MainWindow
                 {
                     switch (programTypeProvider.ProgramType)
                     {
-                        case Base.ProgramType.OBBERA_EASYKOOL:
+                        case Base.ProgramType.EasyKool:
                             if ((_iSet == 35) && (_iVersion == 85) && (_iCountry == 0))
                             {
                                 config.IsDemo = false;
@@ -91,7 +91,7 @@ namespace Obbera.Application.MainWindow
                             else
                                 bKeyValid = false;
                             break;
-                        case Base.ProgramType.OBBERA_EASYCLIMATE:
+                        case Base.ProgramType.EasyClimate:
                             if ((_iSet == 35) && (_iVersion == 95) && (_iCountry == 0))
                             {
                                 config.IsDemo = false;

@@ -182,10 +182,10 @@ namespace Obbera.Application.MainWindow
                     case LicenseType.Welcome:
                         switch (ProgramType)
                         {
-                            case ProgramType.OBBERA_EASYCLIMATE:
+                            case ProgramType.EasyClimate:
                                 InfoText = localize["WelcomeLicenseEasyClimate.Text"];
                                 break;
-                            case ProgramType.OBBERA_EASYKOOL:
+                            case ProgramType.EasyKool:
                                 InfoText = localize["WelcomeLicenseEasyKool.Text"];
                                 break;
                             default:

@@ -283,7 +283,7 @@ namespace Obbera.Application.MainWindow
 				appconfig.setValueMachine("DateLastCall", System.DateTime.Now.ToString("G", DateTimeFormatInfo.InvariantInfo));
 				_database.RemoveOldDeletedID();
 			    var checker = new BackupChecker(_database);
-				if (!checker.CheckIfNecessary())
+				if (!checker.DialogCompleted())
 				{
 					_pageManager.ShowHomePage();
 					return true;

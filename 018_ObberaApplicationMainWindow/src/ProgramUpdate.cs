@@ -53,7 +53,7 @@ namespace Obbera.Application.MainWindow
 
             switch (_programType)
             {
-                case ProgramType.EmonLine:
+                case ProgramType.EnergyMonitor:
                     _strVersion = "EMONVERSION";
                     _strUpdateLink = "UPDATELINK";
                     break;
@@ -73,7 +73,7 @@ namespace Obbera.Application.MainWindow
                     _strUpdateLink = "EASYHEATLINK";
                     break;
 
-                case ProgramType.EasyClima:
+                case ProgramType.EasyClimate:
 					_strVersion = "EASYCLIMATEVERSION";
 					_strUpdateLink = "EASYCLIMATELINK";
                     break;

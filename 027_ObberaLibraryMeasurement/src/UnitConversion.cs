@@ -140,7 +140,9 @@ namespace Obbera.Library.Measurement
     D_PercentRH = 20038,
     // used by 058's EasyClimate geometry list (k-factor bottoms, inch fractions)
     KFactorBottom = 20101, KFactorROvalBottom = 20102, KFactorSquarerBottom = 20103, KFactorSquareBottom = 20104,
-    KFactorCircleBottom = 20105, Zoll1_2 = 20106, Zoll3_2 = 20107
+    KFactorCircleBottom = 20105, Zoll1_2 = 20106, Zoll3_2 = 20107,
+    // used by 038's refrigerant stock (the amount unit of the preferred refrigerant)
+    RefrigerantR12 = 20108, RefrigerantR134a = 20109, RefrigerantR404a = 20110, RefrigerantR410a = 20111
   }
 
   public class UnitConversion

@@ -16,5 +16,11 @@ namespace Obbera.Base
             var handler = PropertyChanged;
             if (handler != null) handler(this, new PropertyChangedEventArgs(((MemberExpression)property.Body).Member.Name));
         }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            var handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
+        }
     }
 }

@@ -111,7 +111,7 @@ namespace Obbera.Base.StructureDescription
         [Description("Node Type undefined node type.")]
         Unknown,
         // used by 012, 017, 041, 052, 054, 056, 057, 058, 059, 068
-        ArchiveRoot, Archives, Array, ArrayElement, Atmosphere, CEBChillerMeasurement, Clathrane, ClimateEasySensors,
+        Archives, Array, ArrayElement, Atmosphere, CEBChillerMeasurement, Clathrane, ClimateEasySensors,
         ClimaVeriFyMeasurement, CompressionMeasurement, Compressor, Computer, DataLogger, DataNode, DataStorageRoot,
         DateTimeFormat, Delphin, Device, Device_Average, Device_AverageEnergy, Device_AveragePower,
         Device_EnergyCounter, Device_Instantaneously, Device_MinMax, Device_Statistic, Device_Threshold,
@@ -131,7 +131,7 @@ namespace Obbera.Base.StructureDescription
         MultiChannelMeasurement, MultiChannelMeasurementSeries, NetMeasurement, NetMeasurementFolder,
         NetMeasurementLimitsFolder, NetMeasurementProtocol, NetMeasurementProtocolArchive,
         NetMeasurementProtocolArchiveFolder, NetMeasurementProtocolFolder, NetParam, NextDaysRoot, Node,
-        NODETYPE_PROTOCOL, None, NotSet, Other, Oxygen, PartialMeasurementEntry, PartialProbeEntry, PC, Pc,
+        NODETYPE_PROTOCOL, None, Oxygen, PartialMeasurementEntry, PartialProbeEntry, PC, Pc,
         PFanSecurityLoggerMeasurement, Plant, PmdNode, Pmv, PmvMean, PmvMeasurement, PmvNetMeasurementFolders,
         PmvNetMeasurementProtocolFolders, PmvParam, PmvTaskFolders, Point, PresetValuesRoot, PressurePumpControl,
         Probe, ProbeEntry, ProductionController, Prog, ProgExternal, ProgExternal2, ProgMeas, ProgNet, ProgPmv,
@@ -149,7 +149,7 @@ namespace Obbera.Base.StructureDescription
         TMS_MSRPRT_TYPE_REPORT_INSTRUMENT, TrendDataGroup, TRltDefault, TRltDefaultMean, TRltDefaultMeasurement,
         TRPlusMeasurement, TURBProgram, TURBProtocol, Turbulence, TurbulenceAverage,
         TurbulenceIntensityMeasurementProgram, TurbulenceMeasurement, TurbulenceMeasuringProgram, TurbulenceParameter,
-        Undefined, UnknownFile, UserDefinedBoolProperty, UserProfile, ValuesFormat, ValuesNode, ValuesNode24h,
+        UnknownFile, UserDefinedBoolProperty, UserProfile, ValuesFormat, ValuesNode, ValuesNode24h,
         ValuesNode30min, ValuesNodeWithLimit, ValuesRecoNode, ValuesReducedNode, ValVerFormat,
         VirtPipeEstimateProtocol, VirtPipeEstimateProtocolPunctual, WBGT, WbgtMeasurement, WBGTMeasurementFolders,
         WBGTMeasurementProtocol, WbgtParam, WbgtProtocol, WbgtProtocolPunctual,

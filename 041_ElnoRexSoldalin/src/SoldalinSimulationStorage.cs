@@ -53,7 +53,7 @@ namespace ElnoRex.Soldalin
 					doc.XmlResolver = null;
 					doc.Load(XmlStoragePath);
 
-					var locationNodeDescriptionData = treeDescription.ObberaArchiveNodeDescriptions[Obbera.Base.StructureDescription.NodeType.Location].FrameworkNodeDescription.Data;
+					var locationNodeDescriptionData = treeDescription.ObberaArchiveNodeDescriptions[Obbera.Base.StructureDescription.NodeType.Folder].FrameworkNodeDescription.Data;
 
 					// load measurement points
 					device.MeasPoints = new T835MeasPoints();
@@ -69,7 +69,7 @@ namespace ElnoRex.Soldalin
 						// Load the protocol nodes
 						foreach (XmlNode protocolNode in node.ChildNodes.Cast<XmlNode>().Where(x => x.Name == "MeasProtocol"))
 						{
-							var measProtNodeDescriptionData = treeDescription.ObberaArchiveNodeDescriptions[Obbera.Base.StructureDescription.NodeType.MeasProt].FrameworkNodeDescription.Data;
+							var measProtNodeDescriptionData = treeDescription.ObberaArchiveNodeDescriptions[Obbera.Base.StructureDescription.NodeType.Measurement].FrameworkNodeDescription.Data;
 
 							// build device structure
 							T835MeasProtocol protocol = new T835MeasProtocol();

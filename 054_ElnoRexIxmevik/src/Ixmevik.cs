@@ -252,7 +252,7 @@ namespace ElnoRex.Ixmevik
                     // further in this method.
                     iMinus128[iChannel] = byData2[7];
 
-                    ViewIdent560 ident = (ViewIdent560)BitConverter.ToInt32(byData2, 1);
+                    MeasIdent ident = (MeasIdent)BitConverter.ToInt32(byData2, 1);
 
                     IChannel chan = protocol.CreateNewChannel();
 
@@ -309,8 +309,8 @@ namespace ElnoRex.Ixmevik
                         switch (me)
                         {
                             case MeasError.OutOfSpec:
-                            case MeasError.UnderRange:
-                            case MeasError.OverRange:
+                            case MeasError.underrange:
+                            case MeasError.overrange:
                             case MeasError.ZeroNotValid:
                             case MeasError.CampareCause:
                             case MeasError.AdjustCause:
@@ -321,7 +321,7 @@ namespace ElnoRex.Ixmevik
                             case MeasError.CalibInstable:
                             case MeasError.OtherError:
                             default:
-                                val.MeasError = MeasError.Ok;
+                                val.MeasError = MeasError.valid;
                                 val.ValueAsFloat = fValue;
                                 break;
                         }
@@ -431,7 +431,7 @@ namespace ElnoRex.Ixmevik
                             // the list before the port is opened.
                             for (int i = 0; i < 10; i++)
                             {
-                                asSerialNumbers = m_usb.GetSerialNumbers(9 /* SerialNumberLength */ , m_iBaudrate);
+                                asSerialNumbers = m_usb.GetSerialNumbers(9 /* SerialNumberLength */ , (int)m_iBaudrate);
                                 if (asSerialNumbers != null)
                                 {
                                     break;
@@ -580,27 +580,27 @@ namespace ElnoRex.Ixmevik
                         case 17:
                         case 18:
                             {
-                                return DeviceType.Inst560;
+                                return DeviceType.ixmevik_1;
                             }
                         case 33:
                             {
-                                return DeviceType.Inst523_1;
+                                return DeviceType.obbera523;
                             }
                         case 34:
                             {
-                                return DeviceType.Inst523_2;
+                                return DeviceType.obbera523;
                             }
                         case 49:
                             {
-                                return DeviceType.Inst556_1;
+                                return DeviceType.obbera556_1;
                             }
                         case 50:
                             {
-                                return DeviceType.Inst556_2;
+                                return DeviceType.obbera556_2;
                             }
                         default:
                             {
-                                return DeviceType.Generic; // unknown
+                                return DeviceType.unknown; // unknown
                             }
                     }
                 }
@@ -2054,7 +2054,7 @@ namespace ElnoRex.Ixmevik
 				}
 				Protocol560 pro = new Protocol560(location, dtStart, dtEnd);
 				// Every protocol found here is tagged Inst523_1, whatever model is connected.
-				pro.DeviceType = DeviceType.Inst523_1;
+				pro.DeviceType = DeviceType.obbera523;
 				pro.Type = iTimeout;
 				pro.CanID = 0;
 				pro.ID = byId;
@@ -2106,8 +2106,8 @@ namespace ElnoRex.Ixmevik
 			IMeasureDataRow iRow = _protocolManager.Protocol.MeasureDataRows[0];
 			foreach (IMeasureValue value in iRow.MeasureValues)
 			{
-				if ((int)value.Channel.Ident == (int)ViewIdent560.MMS_REFR_AMOUNT
-					&& value.MeasValueType == MeasValueType.Measured)
+				if ((int)value.Channel.Ident == (int)MeasIdent.MMS_REFR_AMOUNT
+					&& value.MeasValueType == MeasValueType.IsFloat)
 				{
 					return (float)(iSign * Obbera.Library.Measurement.UnitConversion.UserToISO((float)value.ValueAsFloat, value.Channel.Unit));
 				}
@@ -2586,14 +2586,14 @@ namespace ElnoRex.Ixmevik
                     int iError = BitConverter.ToInt32(byResponse, iLength * i + 5 + 5);
                     switch (iError)
                     {
-                        case (int)MeasError.UnderRange:
+                        case (int)MeasError.underrange:
                             {
-                                value.MeasError = MeasError.UnderRange;
+                                value.MeasError = MeasError.underrange;
                                 break;
                             }
-                        case (int)MeasError.OverRange:
+                        case (int)MeasError.overrange:
                             {
-                                value.MeasError = MeasError.OverRange;
+                                value.MeasError = MeasError.overrange;
                                 break;
                             }
                         case (int)MeasError.ZeroNotValid:
@@ -2630,9 +2630,9 @@ namespace ElnoRex.Ixmevik
                                     value.MeasError = MeasError.CampareCause;
                                     break;
                                 }
-                                value.MeasError = MeasError.Ok;
+                                value.MeasError = MeasError.valid;
                                 value.ValueAsFloat = fMeasValue;
-                                value.MeasValueType = MeasValueType.Measured;
+                                value.MeasValueType = MeasValueType.IsFloat;
                                 break;
                             }
                     }

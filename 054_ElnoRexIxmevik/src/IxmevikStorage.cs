@@ -33,7 +33,7 @@ namespace ElnoRex.Ixmevik
 		private Dictionary<System.Guid, Protocol560> _measurements;
         
 		private string _strDefaultMeasurementPrefix;
-		private Unit _unitRefrigerantAmount = Unit.kg;
+		private Unit _unitRefrigerantAmount = Unit.Kg;
 
 		private IProtocolManager _protocolManager;
 
@@ -148,22 +148,22 @@ namespace ElnoRex.Ixmevik
 		public void ReadFromDevice(IDeviceReadConfig config, IDeviceDescription deviceDescription)
 		{
 			// per default Ixmevik displays the unit as "kg"
-			_unitRefrigerantAmount = Unit.kg;
+			_unitRefrigerantAmount = Unit.Kg;
 			string strPrefRefr = config.PreferedRefrigerant;
 			// Any value other than "0" to "3" keeps the kg default.
 			switch (strPrefRefr)
 			{
 				case "0":
-					_unitRefrigerantAmount = Unit.kg;
+					_unitRefrigerantAmount = Unit.Kg;
 					break;
 				case "1":
-					_unitRefrigerantAmount = Unit.oz;
+					_unitRefrigerantAmount = Unit.Oz;
 					break;
 				case "2":
 					_unitRefrigerantAmount = Unit.cu_ft;
 					break;
 				case "3":
-					_unitRefrigerantAmount = Unit.lb;
+					_unitRefrigerantAmount = Unit.Lb;
 					break;
 			}
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Resources;
 using Common.Logging;
 using Obbera.Base;
@@ -38,6 +39,10 @@ namespace Obbera.Modules
         {
             IObberaArchiveTreeDescription description = ArchiveExplorer.PcExplorer.ExplorerDescription;
             IArchiveNodeDescription measurementDescription = description.ObberaArchiveNodeDescriptions[NodeType.Measurement].FrameworkNodeDescription;
+            if (!node.Description.AllowedChildren.Contains(measurementDescription))
+            {
+                return;
+            }
             foreach (string fileName in fileNames)
             {
                 string target = Path.ChangeExtension(Path.GetTempFileName(), Path.GetExtension(fileName));

@@ -29,6 +29,12 @@ namespace Obbera.Modules.Instrument
     /// </summary>
     public abstract class ConfigurationBaseViewModel : ObberaPage
     {
+        /// <summary>
+        /// Connection states of the page's 5 s connect/IsAlive cycle (the device's own ElnoRex.Interfaces.InstrumentState
+        /// has other values).
+        /// </summary>
+        private enum InstrumentState { DeviceDisconnected, DeviceConnected, DeviceConnectionDisturbed, DeviceActive }
+
         // used for logging...
         private static readonly ILog Log = LogManager.GetCurrentClassLogger();
 
@@ -106,7 +112,7 @@ namespace Obbera.Modules.Instrument
             ConfigurationTabList.Clear();
 
             // MEFs für die TabPages laden...
-            DirectoryCatalog catalog = new DirectoryCatalog(".", "Obbera.Modules.Instrument.*");
+            DirectoryCatalog catalog = new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory, "Obbera.Modules.Instrument.*");
             CompositionContainer container = new CompositionContainer(catalog);
             container.ComposeParts(this);
 

@@ -596,11 +596,11 @@ namespace Obbera.Modules.Instrument
                     PressureDescriptionText = localize["Label.PressureMode.Text"];
                 }
 
-                if (pressureMode == (int)PressureMode.PAbs)
+                if (pressureMode == (int)ElnoRex.Interfaces.PressureMode.Absolut)
                 {
                     PressureText = localize["Label.PressureModePAbs.Text"];
                 }
-                else if (pressureMode == (int)PressureMode.PRel)
+                else if (pressureMode == (int)ElnoRex.Interfaces.PressureMode.Relative)
                 {
                     PressureText = localize["Label.PressureModePRel.Text"];
                 }

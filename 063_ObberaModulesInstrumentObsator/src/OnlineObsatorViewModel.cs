@@ -6,7 +6,10 @@
 using System;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
+using Obbera.BusinessObjects.Measurement.Interfaces;
+using Obbera.Modules.Interfaces;
 
 
 namespace Obbera.Modules.Instrument.Obsator;
@@ -20,8 +23,9 @@ public class OnlineObsatorViewModel : OnlineBaseViewModel
 	/// Initializes a new instance of the <see cref="OnlineObsatorViewModel"/> class.
 	/// </summary>
 	/// <param name="connectionInformer">The connectionInformer<see cref="IConnectionInformer"/>.</param>
-	public OnlineObsatorViewModel(IConnectionInformer connectionInformer)
-				: base(new OnlineControlPanelObsator(), connectionInformer)
+	public OnlineObsatorViewModel(IConnectionInformer connectionInformer, IProgramTypeProvider progProvider,
+			IArchiveExplorer archiveExplorer, IProtocolManager protocolManager)
+				: base(new OnlineControlPanelObsator(), connectionInformer, progProvider, archiveExplorer, protocolManager)
 	{
 	}
 

@@ -83,7 +83,7 @@ namespace Obbera.Modules.ProgramSettings
                     _tabPages.Add(new TabPageAutoUpdateT480ViewModel(_database));
                     _tabPages.Add(new TabPageBackupViewModel(_database));
                     break;
-                case ProgramType.EasyRefrigerant:
+                case ProgramType.EasyKool:
                     _tabPages.Add(new TabPageAutoUpdateT480ViewModel(_database));
                     _tabPages.Add(new TabPageUnitRefrigerantViewModel (_database));
                     _tabPages.Add(new TabPageOwnerViewModel (_database));

@@ -20,6 +20,7 @@ using Obbera.Modules.Interfaces;
 namespace Obbera.Modules.Refrigerants
 {
     using System.Globalization;
+    using NodeType = Obbera.Base.StructureDescription.NodeType;
 
     public partial class RefrigerantConsumptionViewModel : ObberaPage 
     {  

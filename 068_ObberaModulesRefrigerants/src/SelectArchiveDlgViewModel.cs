@@ -17,6 +17,7 @@ namespace Obbera.Modules.Refrigerants
     using Obbera.Modules.Interfaces;
     using Obbera.Framework.Archive.VM;
     using Obbera.DataAccess.Interfaces;
+    using NodeType = Obbera.Base.StructureDescription.NodeType;
     /// <summary>
     /// Dialog that lets the user pick one folder node from the archive tree; after OK the pick is
     /// read from SelectedNode.

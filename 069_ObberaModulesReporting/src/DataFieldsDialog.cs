@@ -35,7 +35,7 @@ namespace Obbera.Modules.Reporting
     public Button m_buttonOK;
     public Button m_buttonCancel;
 
-      public DataFieldCategory[] m_dataFieldCategories =
+      public static DataFieldCategory[] m_dataFieldCategories =
       {
           new DataFieldCategory("CustomerCustomerID","Hide"),
           new DataFieldCategory("CustomerCustomerIDShown","Customer"),

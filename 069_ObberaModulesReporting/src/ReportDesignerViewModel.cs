@@ -462,9 +462,9 @@ namespace Obbera.Modules.Reporting
         TReportField actualField1 = _designControl.ActualField;
         if (actualField1 == null)
           return;
-        if (actualField1.Type != TReportFieldType.ReportFieldGraphics)
+        if (actualField1.Type != TReportFieldType.graphicsField)
         {
-          actualField1.Type = TReportFieldType.ReportFieldGraphics;
+          actualField1.Type = TReportFieldType.graphicsField;
           FillTabPageField();
           IsDirty = true;
           _designControl.Invalidate();
@@ -487,9 +487,9 @@ namespace Obbera.Modules.Reporting
         TReportField actualField1 = _designControl.ActualField;
         if (actualField1 == null)
           return;
-        if (actualField1.Type != TReportFieldType.ReportFieldChart || actualField1.Text != "LOGO")
+        if (actualField1.Type != TReportFieldType.chartField || actualField1.Text != "LOGO")
         {
-          actualField1.Type = TReportFieldType.ReportFieldChart;
+          actualField1.Type = TReportFieldType.chartField;
           actualField1.Text = "LOGO";
           FillTabPageField();
           IsDirty = true;
@@ -513,9 +513,9 @@ namespace Obbera.Modules.Reporting
         TReportField actualField1 = _designControl.ActualField;
         if (actualField1 == null)
           return;
-        if (actualField1.Type != TReportFieldType.ReportFieldChart || actualField1.Text == "LOGO")
+        if (actualField1.Type != TReportFieldType.chartField || actualField1.Text == "LOGO")
         {
-          actualField1.Type = TReportFieldType.ReportFieldChart;
+          actualField1.Type = TReportFieldType.chartField;
           actualField1.Text = string.Empty;
           FillTabPageField();
           IsDirty = true;
@@ -539,9 +539,9 @@ namespace Obbera.Modules.Reporting
         TReportField actualField1 = _designControl.ActualField;
         if (actualField1 == null)
           return;
-        if (actualField1.Type != TReportFieldType.ReportFieldTable)
+        if (actualField1.Type != TReportFieldType.tableField)
         {
-          actualField1.Type = TReportFieldType.ReportFieldTable;
+          actualField1.Type = TReportFieldType.tableField;
           FillTabPageField();
           IsDirty = true;
           _designControl.Invalidate();
@@ -742,9 +742,9 @@ namespace Obbera.Modules.Reporting
         _isRadioStandardFontChecked = value;
         OnPropertyChanged("IsRadioStandardFontChecked");
         TReportField actualField = _designControl.ActualField;
-        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.Standard))
+        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.standard))
           return;
-        actualField.FontType = TReportFieldFont.Standard;
+        actualField.FontType = TReportFieldFont.standard;
         FillTabPageField();
         _designControl.Invalidate();
         IsDirty = true;
@@ -762,9 +762,9 @@ namespace Obbera.Modules.Reporting
         _isRadioSpecialFontChecked = value;
         OnPropertyChanged("IsRadioSpecialFontChecked");
         TReportField actualField = _designControl.ActualField;
-        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.Special))
+        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.special))
           return;
-        actualField.FontType = TReportFieldFont.Special;
+        actualField.FontType = TReportFieldFont.special;
         FillTabPageField();
         _designControl.Invalidate();
         IsDirty = true;
@@ -782,9 +782,9 @@ namespace Obbera.Modules.Reporting
         _isRadioBarcodeFontChecked = value;
         OnPropertyChanged("IsRadioBarcodeFontChecked");
         TReportField actualField = _designControl.ActualField;
-        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.Barcode))
+        if (actualField == null || (!value || actualField.FontType == TReportFieldFont.barcode))
           return;
-        actualField.FontType = TReportFieldFont.Barcode;
+        actualField.FontType = TReportFieldFont.barcode;
         FillTabPageField();
         _designControl.Invalidate();
         IsDirty = true;
@@ -894,7 +894,7 @@ namespace Obbera.Modules.Reporting
       else
       {
         _report = new TReport(_database, _programtype);
-        if (!  _report.ReadTemplate( _strTemplate, ReportType.Designer))
+        if (!  _report.ReadTemplate( _strTemplate, ReportType.PrintReport))
         {
           Log.Debug(m => m("ReportDesignerViewModel::ActivateWPF: report template not found"));
         }
@@ -932,7 +932,7 @@ namespace Obbera.Modules.Reporting
             break;
           case WPFMessageBoxResult.Yes:
             Obbera.DB.Report report = new Obbera.DB.Report(_database);
-            if (_report.SaveTemplate(ReportType.Designer, report.GetDescription(_strTemplate)) == false)
+            if (_report.SaveTemplate(ReportType.PrintReport, report.GetDescription(_strTemplate)) == false)
             {
               ErrorBox.ShowInformation(localize.ResourceManager, 14004);
               return false;
@@ -982,21 +982,21 @@ namespace Obbera.Modules.Reporting
 
       switch (actualField.Type)
       {
-      case TReportFieldType.ReportFieldText:
+      case TReportFieldType.staticField:
          InfoText = localize["Info.Static.Text"];
          IsRadioTextChecked = true;
          StaticText = actualField.Text;
          break;
-      case TReportFieldType.ReportFieldTextblock:
+      case TReportFieldType.dataField:
          InfoText = localize["Info.Data.Text"];
          IsRadioFieldChecked = true;
          DatabaseFieldName = actualField.LocalizedText;
          break;
-      case TReportFieldType.ReportFieldGraphics:
+      case TReportFieldType.graphicsField:
          InfoText = localize["Info.Graphics.Text"];
          IsRadioGraphicsChecked = true;
          break;
-      case TReportFieldType.ReportFieldChart:
+      case TReportFieldType.chartField:
          if (actualField.Text == "LOGO")
          {
             InfoText = localize["Info.Logo.Text"];
@@ -1008,7 +1008,7 @@ namespace Obbera.Modules.Reporting
             IsRadioChartChecked = true;
          }
          break;
-      case TReportFieldType.ReportFieldTable:
+      case TReportFieldType.tableField:
          InfoText = localize["Info.Table.Text"];
          IsRadioTableChecked = true;
          TableArea = actualField.TableArea;
@@ -1021,13 +1021,13 @@ namespace Obbera.Modules.Reporting
       OnPropertyChanged("BackColor");
       switch (actualField.FontType)
       {
-      case TReportFieldFont.Standard:
+      case TReportFieldFont.standard:
          IsRadioStandardFontChecked = true;
          break;
-      case TReportFieldFont.Special:
+      case TReportFieldFont.special:
          IsRadioSpecialFontChecked = true;
          break;
-      case TReportFieldFont.Barcode:
+      case TReportFieldFont.barcode:
          IsRadioBarcodeFontChecked = true;
          actualField.BorderLeft = 0;
          actualField.BorderTop = 0;
@@ -1181,7 +1181,7 @@ namespace Obbera.Modules.Reporting
     private void Save()
     {
       Obbera.DB.Report report = new Obbera.DB.Report(_database);
-      _report.SaveTemplate(ReportType.Designer, report.GetDescription(_strTemplate));
+      _report.SaveTemplate(ReportType.PrintReport, report.GetDescription(_strTemplate));
       IsDirty = false;
     }
 
@@ -1227,11 +1227,8 @@ namespace Obbera.Modules.Reporting
                 continue;
             if (!overwrite)
                 tempMax++;
-            if (_report.SaveTemplateAs("Backup." + tempMax.ToString(), text, ReportType.Designer))
-                ErrorBox.ShowInformation(localize.ResourceManager, 14006, new object[1]
-                 {
-                     text
-                 });
+            if (_report.SaveTemplateAs("Backup." + tempMax.ToString(), text, ReportType.PrintReport))
+                ErrorBox.ShowInformation(localize.ResourceManager, 14006, text);
             return;
         }
     }
@@ -1256,7 +1253,7 @@ namespace Obbera.Modules.Reporting
         if (text == savedTemplates.GetField(index))
         {
           string fieldName = savedTemplates.GetFieldName(index);
-          _report.ReadTemplateFrom(fieldName, _strTemplate, ReportType.Designer);
+          _report.ReadTemplateFrom(fieldName, _strTemplate, ReportType.PrintReport);
           _designControl.FindTopLeftField();
           _designControl.Invalidate();
           IsDirty = true;
@@ -1497,14 +1494,14 @@ namespace Obbera.Modules.Reporting
                     break;
                 case "navtextfeld":
                     _designControl.ActualField = _report.ReportFields.Add(_report.ActualPage, point.X, point.Y, 300, 050);
-                    _designControl.ActualField.Type = TReportFieldType.ReportFieldText;
+                    _designControl.ActualField.Type = TReportFieldType.staticField;
                     _designControl.ActualField.Page = _report.ActualPage;
                     IsDirty = true;
                     FillTabPageField();
                     break;
                 case "navtextblock":
                     _designControl.ActualField = _report.ReportFields.Add(_report.ActualPage, point.X, point.Y, 300, 050);
-                    _designControl.ActualField.Type = TReportFieldType.ReportFieldTextblock;
+                    _designControl.ActualField.Type = TReportFieldType.dataField;
                     _designControl.ActualField.Page = _report.ActualPage;
                     DatabaseField();
                     IsDirty = true;
@@ -1512,7 +1509,7 @@ namespace Obbera.Modules.Reporting
                     break;
                 case "navgrafik":
                     _designControl.ActualField = _report.ReportFields.Add(_report.ActualPage, point.X, point.Y, 100, 100);
-                    _designControl.ActualField.Type = TReportFieldType.ReportFieldGraphics;
+                    _designControl.ActualField.Type = TReportFieldType.graphicsField;
                     _designControl.ActualField.Page = _report.ActualPage;
                     GraphicsFile();
                     IsDirty = true;
@@ -1520,14 +1517,14 @@ namespace Obbera.Modules.Reporting
                     break;
                 case "navgrid":
                     _designControl.ActualField = _report.ReportFields.Add(_report.ActualPage, point.X, point.Y, 300, 200);
-                    _designControl.ActualField.Type = TReportFieldType.ReportFieldTable;
+                    _designControl.ActualField.Type = TReportFieldType.tableField;
                     _designControl.ActualField.Page = _report.ActualPage;
                     IsDirty = true;
                     FillTabPageField();
                     break;
                 default:
                     _designControl.ActualField = _report.ReportFields.Add(_report.ActualPage, point.X, point.Y, 300, 050);
-                    _designControl.ActualField.Type = TReportFieldType.ReportFieldTextblock;
+                    _designControl.ActualField.Type = TReportFieldType.dataField;
                     _designControl.ActualField.Page = _report.ActualPage;
 
                     try

@@ -99,7 +99,7 @@ namespace Obbera.Modules.Reporting
             set
             {
                 _isPrintReport = value;
-                _reportType = ReportType.RT_PS;
+                _reportType = ReportType.PrintReport;
                 FillListWithAvailableTemplates();
                 OnPropertyChanged("IsPrintReport");
             }
@@ -114,7 +114,7 @@ namespace Obbera.Modules.Reporting
             set
             {
                 _okCmd = value;
-                OnPropertyChanged("OKCmd");
+                OnPropertyChanged("OkCmd");
             }
         }
 
@@ -190,7 +190,7 @@ namespace Obbera.Modules.Reporting
 
             var report = new Report(_database, _programType);
 
-            _reportType = ReportType.RT_PS;
+            _reportType = ReportType.PrintReport;
             var list = report.AvailableTemplates();
 
             _listReport = MeasureTypes.ChangeToString(list, new Config(_database), _programType, _database);
@@ -235,7 +235,7 @@ namespace Obbera.Modules.Reporting
 
             switch (_reportType)
             {
-                case ReportType.RT_PS:
+                case ReportType.PrintReport:
                     for (int i = 0; i < _listReport.Count; i++)
                         AvailableTemplates.Add(_listReport.GetField(i));
                     break;
@@ -266,7 +266,7 @@ namespace Obbera.Modules.Reporting
             }
 
             Report newReport = new Report(_database, _programType);
-            if (!newReport.ReadTemplateFrom(templateName, null, ReportType.RT_PS))
+            if (!newReport.ReadTemplateFrom(templateName, null, ReportType.PrintReport))
             {
                 return; // cancel by user
             }
@@ -375,7 +375,7 @@ namespace Obbera.Modules.Reporting
             if (ErrorBox.ShowYesNo(localize.ResourceManager, 14009, selectedTemplate) != WPFMessageBoxResult.Yes)
                 return;
 
-            Obbera.DB.Report reportTable = new Obbera.DB.Report(_database);
+            Obbera.DB.Report reportTable = _programType == ProgramType.EasyClimate ? new ReportClimate(_database) : new Obbera.DB.Report(_database);
             reportTable.Delete(templateName);
 
             _database.Delete("Config", "ConfigKey", "UserMeasType." + iNumber);
@@ -440,7 +440,7 @@ namespace Obbera.Modules.Reporting
 
             string newName = rename.TextEntry;
 
-            Obbera.DB.Report reportTable = new Obbera.DB.Report(_database);
+            Obbera.DB.Report reportTable = _programType == ProgramType.EasyClimate ? new ReportClimate(_database) : new Obbera.DB.Report(_database);
             reportTable.UpdateDescription(templateName,newName);
 
             Config config = new Config(_database);

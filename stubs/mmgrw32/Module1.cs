@@ -18,6 +18,7 @@ namespace wrapmmgr
 		internal static int MM_Open(string path, out _MM_FILE* file) { file = null; return E_FILE_NOT_FOUND; }
 		internal static int MM_Close(_MM_FILE* file) { return 0; }
 		internal static int MM_AttrIDFormat(_MM_FILE* file) { return E_FAIL; }
+		internal static int MM_GetFileInfo(_MM_FILE* file) { return E_FAIL; }
 		internal static int MM_Delete(string path) { return E_FILE_NOT_FOUND; }
 		internal static int MM_GetNumDirEntries(string path, out uint count) { count = 0; return E_FILE_NOT_FOUND; }
 		internal static int MM_GetDirListing(string path, System.Collections.Generic.List<WMmFileInfoEntry> entries) { return E_FILE_NOT_FOUND; }
@@ -37,6 +38,23 @@ namespace wrapmmgr
 			*copy = *p;
 			return copy;
 		}
+		internal static void CopyInto<T>(T* dst, void* src) where T : unmanaged
+		{
+			if (dst != null && src != null && dst != src) *dst = *(T*)src;
+		}
+		internal static void SetText(byte* dst, string value, int length, bool wide = true)
+		{
+			if (dst == null) return;
+			value = (value ?? string.Empty).Length < length ? value ?? string.Empty : value.Substring(0, length - 1);
+			for (int i = 0; i <= value.Length; i++)
+			{
+				char c = i < value.Length ? value[i] : '\0';
+				if (wide) ((char*)dst)[i] = c; else dst[i] = (byte)c;
+			}
+		}
+		internal static float KL_GetDensity(float pressure, float humidity, float temperature) { return float.NaN; }
+		internal static _EEPCALINFO_KPRO* DEV_GetCalInfo(_devnative* dev) { return null; }
+		internal static _EEPPRBPHYSVAL* DEV_GetPhysVals(_devnative* dev) { return null; }
 		internal static ushort lk(uint physVal) { return 0; }
 		internal static void lj(uint handle) { }
 		internal static void IDClose(uint id) { }

@@ -11,25 +11,17 @@ namespace wrapmmgr
 	internal struct _RLT2FileProtocolData { }
 	internal struct _TURBFileProtocolData { }
 	internal struct _PMVFileProtocolData { }
-	internal struct _EEPALIASSET { }
 	internal struct _EEPDEFVIEWLIST { }
 	internal struct _EEPDEVICEOWNER { }
 	internal struct _EEPENERGYMANGER { }
 	internal struct _EEPPRBDAMPING { }
-	internal struct _EEPPRBPHYSVAL { }
 	internal struct _LAYOUTDATA { }
 	internal struct _MEASAWWDATA { }
-	internal struct _MEASLOCATIONDATA { }
 	internal struct _MEASNETWORKPOINTDATA { }
-	internal struct _MEASPOINTDATA { }
-	internal struct _MEASRLTDATA { }
-	internal struct _MEASWBGTDATA { }
-	internal struct _MEAS_PARAM { }
 	internal struct _SYSTEMTIME { }
 	internal struct _TCHANNELINFO { }
 	internal struct _TDEFVIEWLIST { }
 	internal struct _TMEASVALUE { }
-	internal struct _TPRBPHYSVAL { }
 	internal struct _TPROBEACCURACY { }
 	internal struct _TPROCNORMDATA { }
 	internal struct _TPSENSITIVITY { }
@@ -39,7 +31,6 @@ namespace wrapmmgr
 	internal struct _TSDATE { public ushort wYear; public sbyte byMonth; public sbyte byDay; }
 
 	internal struct _EEPCALCVAL { public byte byNum; }
-	internal struct _EEPCALINFO_KPRO { public byte byChannels; }
 	internal unsafe struct _PRINTSETTINGS
 	{
 		public byte bPrintMeasPlace, bPrintMeasPoint, bPrintAdjData, bPrintGraphics, bPrintParam, bPrintScaling, bPrintProbeCnfg;
@@ -76,6 +67,8 @@ namespace wrapmmgr
 	{
 		public int dwNumRecords, dwNumParams;
 		public long tTimeStamp;
+		public _MEASLOCATIONDATA tMeasLocData;
+		public _MEASPOINTDATA tMeasPtData;
 		public _MEASPROGDATA tMeasProgData;
 		public _MEAS_PARAM* pMeasParams;
 		public fixed char ucszMeasLocName[17], ucszMeasPtName[17], ucszMeasProgName[17];
@@ -84,6 +77,7 @@ namespace wrapmmgr
 	{
 		public int dwNumMeasPoints;
 		public float fVelocityUncertaintyValue, fVolFlowUncertaintyValue;
+		public _MEASLOCATIONDATA tMeasLocData;
 		public _MEASNETWORKDATA tMeasNetworkData;
 		public _MEASPOINTDATA tMeasPtData;
 		public _TMEASVALUE tVelocity, tVolFlow;
@@ -95,6 +89,9 @@ namespace wrapmmgr
 	{
 		public float fDraughtRating, fMeanFlowVelocity, fMeanTemperature, fTurbulence;
 		public long tTimeStamp;
+		public _MEASLOCATIONDATA tMeasLocData;
+		public _MEASPOINTDATA tMeasPtData;
+		public _TCALINFO tTemperatureCalInfo, tVelocityCalInfo;
 		public byte bySecsMeasured;
 		public int dwSerNr;
 		public ushort wFlowVelocityUnit, wFlowVelocityISOUnit, wTemperatureUnit, wTemperatureISOUnit;
@@ -103,19 +100,37 @@ namespace wrapmmgr
 	internal unsafe struct _MEASPMVDATA
 	{
 		public ushort wUnitClothIsolation, wUnitActivity;
+		public _TMEASVALUE tActivity, tClothIsolation;
+		public _MEASPROGDATA tMeasProgData;
 		public fixed char ucszAliasProbe1[9], ucszAliasProbe2[9], ucszAliasProbe3[9], ucszAliasProbe4[9], ucszAliasProbe5[9], ucszAliasProbe6[9];
 		public fixed char ucszMeasLocName[17], ucszMeasPMVName[17], ucszMeasPtName[17];
 	}
+	internal struct _MEASLOCATIONDATA { }
+	internal struct _EEPALIASSET { }
+	internal struct _TPRBPHYSVAL { }
+	internal unsafe struct _EEPPRBPHYSVAL { public byte byNum; public _TPRBPHYSVAL* pPhysVals; }
+	internal unsafe struct _EEPCALINFO_KPRO { public byte byChannels; public _TCALINFO* pCalInfo; }
+	internal struct _MEAS_PARAM { public _EEPALIASSET tAliasSet; public _TCALINFO tCalInfo; }
+	internal struct _MEASPOINTDATA
+	{
+		public float fKFactorValue;
+		public ushort wkFactorISOUnit, wkFactorUnit;
+		public _TCALINFO tHumidityCalInfo, tPressureCalInfo, tTemperatureCalInfo;
+	}
+	internal struct _MEASWBGTDATA { public _MEASPROGDATA tMeasProgData; }
+	internal struct _MEASRLTDATA { public _MEASNETWORKDATA tMeasNetworkData; public _MEASPROGDATA tMeasProgData; public _TARGETVALUEFLOWRATE tTargetValueFlowRate; }
 	internal struct _MEASNETDATA { public _MEASPROGDATA tMeasProgData; }
 	internal struct _MEASPMVPROTOCOLDATA { public ushort wUnitClothIsolation, wUnitActivity; public _TMEASVALUE tActivity, tClothIsolation; }
 	internal struct _HOLEPOSITIONDATA { public _LAYOUTDATA tLayout; }
 	internal struct _TPROBE { public _TCHANNELINFO ChannelInfo; }
-	internal struct _MEASNETWORKDATA { public _HOLEPOSITIONDATA tHolePositionData; public _TPROBE tProbe; }
+	internal struct _MEASNETWORKDATA { public _HOLEPOSITIONDATA tHolePositionData; public _TPROBE tProbe; public _TCALINFO tCalInfoVelocity; }
 	internal struct _TARGETVALUEFLOWRATE { public _TMEASVALUE tValueFlowRate; public ushort wViewUnit; }
 	internal struct _MEASRLTPROTOCOLDATA { public _MEASPROTOCOLHEADER tMeasProtocolHeader; public _MEASNETWORKPROTOCOLDATA tMeasRLTProtocolData; public _TARGETVALUEFLOWRATE tTargetValueFlowRate; }
 	internal unsafe struct _MEASTURBADDDATA
 	{
 		public ushort wNumProbes;
+		public fixed float fDraughtRating[2], fMeanFlowVelocity[2], fMeanTemperature[2], fTurbulence[2];
+		public _TCALINFO* pTemperatureCalInfo, pVelocityCalInfo;
 		public fixed char tAliasSet1[9], tAliasSet2[9];
 		public fixed sbyte byTempExp[3], byVelExp[3];
 		public fixed uint dwSerNr[3];

@@ -14,5 +14,14 @@ namespace Obbera.Modules.Explorer
         {
             InitializeComponent();
         }
+
+        private void OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            var tree = DataContext as MeasurementTreeTreeVm;
+            if (tree != null)
+            {
+                tree.OnSelectedItemChanged(sender, e);
+            }
+        }
     }
 }

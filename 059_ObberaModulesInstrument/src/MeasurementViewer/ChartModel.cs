@@ -445,7 +445,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             IMeasureValue measureValue = new MeasureValue
             {
                 Channel = channel,
-                MeasError = MeasError.Ok,
+                MeasError = MeasError.valid,
                 MeasuredAt = measuredAt,
                 ValueAsFloat = value
             };
@@ -592,7 +592,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             foreach (var channel in channels)
             {
                 Unit unit = channel.Unit;
-                if (unit != Unit.NoneID && !lst.Contains(unit))
+                if (unit != Unit.NoUnit && !lst.Contains(unit))
                 {
                     lst.Add(unit);
                 }
@@ -613,12 +613,12 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             if (channels.Count >= 6)
             {
                 Unit unit = channels[4].Unit;
-                if (unit != Unit.NoneID && !lst.Contains(unit))
+                if (unit != Unit.NoUnit && !lst.Contains(unit))
                 {
                     lst.Add(unit);
                 }
                 Unit unit1 = channels[5].Unit;
-                if (unit1 != Unit.NoneID && !lst.Contains(unit1))
+                if (unit1 != Unit.NoUnit && !lst.Contains(unit1))
                 {
                     lst.Add(unit1);
                 }
@@ -627,7 +627,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             for (int i = 3; i >= 0; i--)
             {
                 Unit unit = channels[i].Unit;
-                if (unit != Unit.NoneID && !lst.Contains(unit))
+                if (unit != Unit.NoUnit && !lst.Contains(unit))
                 {
                     lst.Add(unit);
                 }

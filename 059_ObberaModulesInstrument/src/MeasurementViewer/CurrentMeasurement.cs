@@ -33,7 +33,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private string GetDisplayUnit(Unit unit)
         {
-            if (unit == Unit.None)
+            if (unit == Unit.NoUnit)
             {
                 return string.Empty;
             }

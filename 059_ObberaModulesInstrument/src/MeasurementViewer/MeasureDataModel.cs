@@ -13,8 +13,9 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         public MeasureDataModel(Config config, IMeasureDataRow row)
         {
+            // The row is shown as it is: the value text already has the channel's precision, and rounding
+            // the stored values here would change the protocol before it is saved or exported.
             _row = row;
-            ConvertMeasureValues(config);
         }
 
         public MeasureDataModel PrependValue(DateTime value)
@@ -23,29 +24,6 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             return this;
         }
         
-        private static void CorrectRounding(IMeasureValue mv)
-        {
-            int decimals = 0;
-            if (mv.Channel.Precision < 0)
-            {
-                decimals = -mv.Channel.Precision;
-            }
-
-            if (decimals >= 0)
-                mv.ValueAsFloat = (float)Math.Round(mv.ValueAsFloat, decimals);
-        }
-
-        private void ConvertMeasureValues(Config config)
-        {
-            foreach (var mv in _row.MeasureValues)
-            {
-                if (mv != null && mv.MeasError == MeasError.OK)
-                {
-                    CorrectRounding(mv);
-                }
-            }
-        }
-
         public MeasureValueViewModel this[int index]
         {
             get {

@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-using Obbera.Modules.Instrument.Constants;
 using System.Collections.Specialized;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using System.Windows.Input;

@@ -1,5 +1,8 @@
 namespace Obbera.Modules.Instrument.MeasurementViewer
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq.Expressions;
     using System.Resources;
 
     using Obbera.Base;
@@ -19,6 +22,23 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         }
 
         public virtual int SelectedIndex { set { } }
+
+        /// <summary>
+        /// Property values kept by name for the view models that read and write through Get and Set.
+        /// </summary>
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        protected T Get<T>(Expression<Func<T>> property, T defaultValue = default(T))
+        {
+            object value;
+            return _values.TryGetValue(((MemberExpression)property.Body).Member.Name, out value) ? (T)value : defaultValue;
+        }
+
+        protected void Set<T>(Expression<Func<T>> property, T value)
+        {
+            _values[((MemberExpression)property.Body).Member.Name] = value;
+            OnPropertyChanged(property);
+        }
 
         public virtual bool IsDirty
         {

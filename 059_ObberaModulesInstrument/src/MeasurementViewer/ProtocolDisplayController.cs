@@ -16,12 +16,12 @@ using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.BusinessObjects.Measurement;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Base.StructureDescription;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 using Obbera.DataAccess.Interfaces;
 using Obbera.Modules.Explorer;
 using Obbera.DB;
 using Obbera.Modules.Instrument.MeasurementViewer.Report;
-using Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate;
 using Obbera.Modules.Instrument.MeasurementViewer.Turbulence;
 
 using Obbera.Modules.Interfaces;
@@ -230,7 +230,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                     }
             }
 
-            _currentModels.Add(new ReportTemplateViewModel(this, Database, _programTypeProvider.ProgramType));
+            _currentModels.Add(new ReportTemplateViewModel(protocolManager.Protocol, Database));
             // The as-casts yield null for a model that does not implement IReportRequirements, and
             // that null is passed on unchanged.
             var reportRequirementsMeasurement = commonViewModel as IReportRequirements;
@@ -250,10 +250,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             }
 
             _currentModels.Add(reportViewModel);
-            _currentModels.Add(new ReportDesignerFrameViewModel(protocolManager.Protocol, Database, _programTypeProvider.ProgramType, ViewerParameter,
-                                                   commonViewModel as IReportRequirements, reportViewModel, null));
-            // Recorded after the designer is added, so SetIndexReportDesigener can switch straight
-            // to the designer tab.
+            // The report designer frame model exists in no part here: the report tab is the last one.
             _indexReportDesigener = _currentModels.Count - 1;
         }
 

@@ -3,7 +3,6 @@
  * assembly; the constructor only loads that markup.
  */
 using System.Windows.Controls;
-using Infragistics.Documents.Report.Report;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Library.Measurement;
 using Obbera.Modules.Interfaces;

@@ -109,14 +109,14 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             // The currently stored template ID, used below to preselect the matching entry.
             int activeTemplate = DBConfig.ReportTemplate;
 
-            Obbera.Report.TReport Report = new Obbera.Report.TReport(_database);
+            Obbera.Report.TReport Report = new Obbera.Report.TReport(_database, Obbera.Base.ProgramType.SmartViewer);
             Obbera.Base.FieldList tmpList = Report.AvailableTemplates();
             // These two templates are never offered for selection.
             tmpList.RemoveField("MeasureData.5998");
             tmpList.RemoveField("MeasureData.5999");
             // Converts the raw template list into display strings for the viewer program type;
             // this converted list is the one indexes refer to from now on.
-            _listReports = ElnoRex.MeasureTypes.ChangeToString(tmpList, _database, Obbera.Base.ProgramType.SmartViewer);
+            _listReports = ElnoRex.MeasureTypes.ChangeToString(tmpList, DBConfig, Obbera.Base.ProgramType.SmartViewer, _database);
 
             for (int i = 0; i < _listReports.Count; i++)
             {

@@ -6,7 +6,6 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 {
     using System.Windows;
     using System.Windows.Controls;
-    using Infragistics.Documents.Report.Document;
 
     /// <summary>
     /// Interaction logic for ReportView.xaml

@@ -220,7 +220,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
             foreach (IMeasureValue obj in e.NewItems)
             {
-                if (obj.MeasError != MeasError.None)
+                if (obj.MeasError != MeasError.valid)
                 {
                     continue;
                 }

@@ -145,7 +145,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 if (measureRow[columnIndex] != null)
                 {
                     string commentValue = ((ICommentable)measureRow[columnIndex]).Comment;
-                    string numericValue = measureRow[columnIndex].ConvertMeasureValueToString(NumberFormatInfo.CurrentInfo);
+                    string numericValue = MeasureHelpers.ConvertMeasureValueToString(measureRow[columnIndex], NumberFormatInfo.CurrentInfo);
 
                     // A comment follows a pipe, e.g. value "12.5" with comment "valve open" gives
                     // "12.5|valve open".

@@ -73,20 +73,20 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
             switch (isoUnit)
             {
-                case Unit.DegreeCelsius:
+                case Unit.GradC:
                     retVal = config.PreferedTemperature;
                     break;
 
-                case Unit.Pascal:
+                case Unit.Pa:
                     retVal = config.PreferedClimatePressure;
                     break;
 
                 case Unit.GramPerKilogram:
-                case Unit.GramPerCubicMeter:
+                case Unit.gperm3:
                     retVal = config.PreferedHumidity;
                     break;
 
-                case Unit.MeterPerSecond:
+                case Unit.Velocity:
                     retVal = config.PreferedFlow;
                     break;
 

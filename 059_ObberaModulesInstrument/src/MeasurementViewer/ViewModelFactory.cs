@@ -1,6 +1,6 @@
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 using Obbera.Base.StructureDescription;
 using Obbera.BusinessObjects.Measurement.Interfaces;
-using Obbera.BusinessObjects.DB;
 using Obbera.DataAccess.Interfaces;
 using Obbera.DB;
 using Obbera.Modules.Instrument.MeasurementViewer.PMVPPD;
@@ -28,9 +28,9 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             return viewModel;
         }
 
-        public OnlineViewModel CreateRltViewModel(MeasurementViewerParameter ViewerParameter)
+        public OnlineViewModel CreateRltViewModel(MeasurementViewerParameter ViewerParameter, IDatabase database)
         {
-            RltViewModel viewModel = new RltViewModel(ViewerParameter);
+            RltViewModel viewModel = new RltViewModel(ViewerParameter, new Obbera.DB.Config(database));
             return viewModel;
         }
 
@@ -53,7 +53,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             {
                 case NodeType.TMS_MSRPRT_TYPE_REPORT_INSTRUMENT:
                 case NodeType.TMS_MSRPRT_TYPE_PROTOCOLS_INDOOR_AIR_CLIMATE:
-                    viewModel = this.CreateRltViewModel(ViewerParameter);
+                    viewModel = this.CreateRltViewModel(ViewerParameter, database);
                     break;
                 case NodeType.TMS_MSRPRT_TYPE_PROTOCOLS_CHART:
                     viewModel = this.CreateChartViewModel(protocol, database);

@@ -12,6 +12,7 @@ using Obbera.Base;
 using ElnoRex.Interfaces;
 using Obbera.Modules.Instrument.Interfaces;
 using Obbera.DataAccess.Interfaces;
+using GalteDor;
 
 namespace Obbera.Modules.Instrument.TabPagesConfiguration
 {
@@ -252,7 +253,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                     return false;
                 }
 
-                return !((this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.DemoDevice) || (this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.DemoFileReader));
+                return !((this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.obsator) || (this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.soldalin_Simulation));
             }
         }
 
@@ -430,7 +431,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                     WPFMessageBox.Show(localize["Error.24032"],
                                       localize["Error.24032"] + " " + localize["Error.24032.Restart"],
                                       WPFMessageBoxButtons.OK,
-                                      WPFMessageBoxImage.None);
+                                      WPFMessageBoxImage.Default);
                     OnPropertyChanged("IsRealDevice");
                 }
             }
@@ -464,7 +465,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                WPFMessageBox.Show(localize["Error.24032.Restart"],
                                   localize["Error.24032.Restart"],
                                   WPFMessageBoxButtons.OK,
-                                  WPFMessageBoxImage.None);
+                                  WPFMessageBoxImage.Default);
              }
             catch (Exception ex)
             {

@@ -214,7 +214,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 
 			if (!_isBacklightTimeValid || !_isAutoOffTimeTimeValid)
 			{
-				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorBox.Errors.ValueOutOfRange);
+				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.ValueOutOfRange);
 				return false;
 			}
 
@@ -232,7 +232,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 
 		public string LabelMinute
 		{
-			get { return UnitName.GetLocalizedName(Unit.minute); }
+			get { return UnitName.GetLocalizedName(Unit.minutes); }
 		}
 
 		public bool IsRealDevice
@@ -240,7 +240,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 			get 
 			{
 				if (Device == null) return false;
-				return Device.DeviceType != DeviceType.SPECULATOR; 
+				return Device.DeviceType != DeviceType.obsator; 
 			}
 		}
 	}

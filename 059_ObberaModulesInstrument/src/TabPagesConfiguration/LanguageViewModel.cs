@@ -228,7 +228,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                     return false;
                 }
 
-                return Device.DeviceType != DeviceType.ElnoRex_Emulator;
+                return Device.DeviceType != DeviceType.obsator;
             }
         }
         #endregion

@@ -610,7 +610,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 
 		public bool IsRealDevice
 		{
-			get { return Device.DeviceType != DeviceType.SPECULATOR; }
+			get { return Device.DeviceType != DeviceType.obsator; }
 		}
 
 		public override bool Apply()
@@ -623,13 +623,13 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 			// Fehler: Fusszeile ungueltig
 			if (!_footerValid)
 			{
-				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorBox.Errors.NotPrintableCharacters);
+				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.NotPrintableCharacters);
 				return false;
 			}
 
 			if (!File.Exists(LogoFile))
 			{
-				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorBox.Errors.CannotLoadLogoFile);
+				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.CannotLoadLogoFile);
 				return false;
 			}
 
@@ -638,7 +638,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 				string extension = Path.GetExtension(LogoFile).ToLower();
 				if (extension != ".bin")
 				{ 
-					ErrorBox.ShowError(localize.ResourceManager, (int)ErrorBox.Errors.CannotLoadLogoFile);
+					ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.CannotLoadLogoFile);
 					return false;
 				}
 			}
@@ -671,7 +671,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 			catch (DeviceException err)
 			{
 				result = false;
-				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorBox.Errors.CannotWriteDataToDevice, err.Message);
+				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.CannotWriteDataToDevice, err.Message);
 			}
 
 			IsThisViewDirty = false;

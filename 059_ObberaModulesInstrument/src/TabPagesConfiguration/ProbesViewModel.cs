@@ -230,7 +230,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             {
                 if (Device == null)
                     return false;
-                return Device.DeviceType != DeviceType.Simulated;
+                return Device.DeviceType != DeviceType.obsator;
             }
         }
     }
@@ -527,7 +527,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             {
                 if(Device == null)
                     return false;
-                return Device.DeviceType != DeviceType.Simulated;
+                return Device.DeviceType != DeviceType.obsator;
             }
         }
     }

@@ -148,7 +148,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                     return false;
                 }
 
-                return !(this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.DemoDevice);
+                return !(this.Device.DeviceType == ElnoRex.Interfaces.DeviceType.obsator);
             }
         }
 

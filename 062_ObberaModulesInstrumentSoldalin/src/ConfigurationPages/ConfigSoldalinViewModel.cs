@@ -324,7 +324,7 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
         {
             get
             {
-                return Settings.TemperatureUnit == Obbera.Library.Measurement.Unit.DegreeCelsius ?
+                return Settings.TemperatureUnit == Obbera.Library.Measurement.Unit.GradC ?
                     localize["Unit.GradC.Text"]:
                     localize["Unit.GradF.Text"];
             }

@@ -217,8 +217,8 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
             {
                 if (Device == null)
                     return false;
-                return Device.DeviceType != ElnoRex.Interfaces.DeviceType.Simulator
-                    && Device.DeviceType != ElnoRex.Interfaces.DeviceType.Demo;
+                return Device.DeviceType != ElnoRex.Interfaces.DeviceType.soldalin_Simulation
+                    && Device.DeviceType != ElnoRex.Interfaces.DeviceType.obsator;
             }
         }
 
@@ -394,7 +394,7 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
             {
                 _t835Settings.DoFactoryReset();
                 // Restart needed by the user
-                WPFMessageBox.Show(localize["Error.24032.Restart"], localize["Error.24032.Restart"], WPFMessageBoxButtons.Ok, WPFMessageBoxImage.Information);
+                WPFMessageBox.Show(localize["Error.24032.Restart"], localize["Error.24032.Restart"], WPFMessageBoxButtons.OK, WPFMessageBoxImage.Information);
             }
             catch (Exception e)
             {

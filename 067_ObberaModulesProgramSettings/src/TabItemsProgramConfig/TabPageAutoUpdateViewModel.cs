@@ -71,7 +71,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             ShowOnlyIcons.Add(new ListRadioItem("Label.ShowIconsAndText.Text", "ShowIconsAndText", "ShowIconsAndText", _rm, _fields, true));
 
             // Language
-            int lcid = Localization.UILanguage.LCID;
+            int lcid = Obbera.Base.Localization.UILanguage.LCID;
             // An LCID of 0 stands for the operating-system language, so LanguageEnabled starts as
             // "False" and the LanguageOS radio starts checked; any other value checks LanguageUser
             // instead.
@@ -249,7 +249,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             };
             // The language choice is written separately through Localization.UILanguage, and the
             // method returns true without checking either write.
-            Localization.UILanguage.LCID = GetLCID();
+            Obbera.Base.Localization.UILanguage.LCID = GetLCID();
             return true;
         }
 

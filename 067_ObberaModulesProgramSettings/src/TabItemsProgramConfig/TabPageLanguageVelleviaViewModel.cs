@@ -78,7 +78,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             // Language
             _LanguageSelects = new ListItemList();
             {
-                var lcid = Localization.UILanguage.LCID;
+                var lcid = Obbera.Base.Localization.UILanguage.LCID;
 
                 if (lcid == 0)
                 {
@@ -149,30 +149,30 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             get
             {
                 return new[]
-                { DeviceLanguage.English_USA,
-                  DeviceLanguage.English_UK,
+                { DeviceLanguage.EnglishUS,
+                  DeviceLanguage.EnglishUK,
                   DeviceLanguage.German,
                   DeviceLanguage.Dutch,
-                  DeviceLanguage.Dutch_Belgium,
+                  DeviceLanguage.DutchBE,
                   DeviceLanguage.French,
                   DeviceLanguage.Italian,
                   DeviceLanguage.Spanish,
-                  DeviceLanguage.Portuguese_Portugal,
+                  DeviceLanguage.Portuguese,
                   DeviceLanguage.Swedish,
                   DeviceLanguage.Norwegian,
                   DeviceLanguage.Danish,
                   DeviceLanguage.Finnish,
                   DeviceLanguage.Japanese,
                   DeviceLanguage.Korean,
-                  DeviceLanguage.Chinese_Simplified,
+                  DeviceLanguage.Chinese,
                   DeviceLanguage.Polish,
                   DeviceLanguage.Czech,
-                  DeviceLanguage.Slovakian,
+                  DeviceLanguage.Slovak,
                   DeviceLanguage.Russian,
                   DeviceLanguage.Croatian,
                   DeviceLanguage.Hungarian,
                   DeviceLanguage.Slovenian,
-                  DeviceLanguage.Sorbian,
+                  DeviceLanguage.Serbian,
                   DeviceLanguage.Bulgarian,
                   DeviceLanguage.Romanian,
                   DeviceLanguage.Greek,
@@ -290,7 +290,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             };
             // Besides the Config built above, the language choice from GetLCID is written to
             // Localization.UILanguage, and success is always reported.
-            Localization.UILanguage.LCID = GetLCID();
+            Obbera.Base.Localization.UILanguage.LCID = GetLCID();
             return true;
         }
 

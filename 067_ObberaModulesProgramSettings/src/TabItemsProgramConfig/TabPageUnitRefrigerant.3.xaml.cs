@@ -68,28 +68,28 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             base(ResourceHandler.GetResourceManager())
         {
             this._Units = new ObservableCollection<string>();
-            this.Units.Add(UnitName.GetLocalizedName(Unit.KilogrammPerKilowattHour));
-            this.Units.Add(UnitName.GetLocalizedName(Unit.GramPerKilowattHour));
-            this.Units.Add(UnitName.GetLocalizedName(Unit.OunzePerPoundHour));
-            this.Units.Add(UnitName.GetLocalizedName(Unit.PoundPerHorsepowerHour));
+            this.Units.Add(UnitName.GetLocalizedName(Unit.Kg));
+            this.Units.Add(UnitName.GetLocalizedName(Unit.Gramm));
+            this.Units.Add(UnitName.GetLocalizedName(Unit.Oz));
+            this.Units.Add(UnitName.GetLocalizedName(Unit.Lb));
 
             this._Altitudes = new ObservableCollection<string>();
             this.Altitudes.Add(UnitName.GetLocalizedName(Unit.Meter));
-            this.Altitudes.Add(UnitName.GetLocalizedName(Unit.Yard));
+            this.Altitudes.Add(UnitName.GetLocalizedName(Unit.Foot));
 
             this._OilAmounts = new ObservableCollection<string>();
             this.OilAmounts.Add(UnitName.GetLocalizedName(Unit.Milliliter));
             this.OilAmounts.Add(UnitName.GetLocalizedName(Unit.FluidOunce));
 
             this._Pressures = new ObservableCollection<string>();
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.Bar));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.Kilopascal));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.MicronJg));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.MillimetersMercury));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.Psi));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.InchesMercury));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.InchesWaterColumn));
-            this.Pressures.Add(UnitName.GetLocalizedName(Unit.HectoPascal));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.bar));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.DruckKPa));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.micron));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.mmHg));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.psi));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.DruckInHG));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.DruckInW));
+            this.Pressures.Add(UnitName.GetLocalizedName(Unit.hPa));
 
             this._database = database;
             Config config = new Config(this._database);

@@ -1,9 +1,15 @@
 using System;
+using System.IO;
 using System.Linq;
 using ElnoRex;
 using ElnoRex.Interfaces;
 using ElnoRex.Soldalin;
+using Obbera.Base.StructureDescription;
+using Obbera.BusinessObjects.Archive;
+using Obbera.BusinessObjects.Instrument;
+using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces;
+using Obbera.Framework.Archive.DA;
 using Xunit;
 
 namespace Obbera.Tests.Instruments
@@ -50,6 +56,44 @@ namespace Obbera.Tests.Instruments
       Assert.False(soldalin.IsConnected);
       var error = Assert.Throws<DeviceException>(() => soldalin.ReadEmissivityTableFromDevice());
       Assert.Equal(DeviceError.NoConnection, error.DeviceError);
+    }
+
+    class Provider : IDeviceProvider
+    {
+      public IDevice GetDevice(string productID) { return new Soldalin_Simulation(); }
+    }
+
+    [Fact]
+    public void SimulationMemoryStoresAndLoadsLocations()
+    {
+      string temp = Environment.GetEnvironmentVariable("TEMP");
+      string folder = Path.Combine(Path.GetTempPath(), "soldalin-" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(folder);
+      Environment.SetEnvironmentVariable("TEMP", folder);
+      try
+      {
+        Converter.SetConverter(new DescriptionConverterDefault());
+        var structure = new SoldalinStorageStructure(null);
+        var tree = new ObberaArchiveTreeDescription(structure);
+        var rootDescription = tree.FrameworkArchiveTreeDescription.Data.RootNodeDescription;
+        using (var device = new DeviceDescription(new Provider(), ProductID.soldalin_Simulation, "", DeviceFamily.soldalin, DeviceType.unknown, ConnectionState.NotConnected, "12345678"))
+        {
+          device.StorageStructure = structure;
+          var root = new ArchiveNodeData("obbera 835", rootDescription);
+          root.Children.Add(new ArchiveNodeData("Hall A", tree.ObberaArchiveNodeDescriptions[NodeType.Folder].FrameworkNodeDescription.Data));
+          var storage = new SoldalinStorage(null);
+
+          storage.Store(root, device);
+          var loaded = storage.Load("obbera 835", tree, rootDescription, null, device);
+
+          Assert.Equal(new[] { "Hall A" }, loaded.Children.Select(c => c.Name));
+        }
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable("TEMP", temp);
+        Directory.Delete(folder, true);
+      }
     }
   }
 }

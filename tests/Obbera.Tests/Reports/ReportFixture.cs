@@ -10,11 +10,21 @@ using Obbera.Report;
 namespace Obbera.Tests.Reports
 {
     /// <summary>
+    /// The report tests switch message boxes off (smoke test mode), so they run apart from all others.
+    /// </summary>
+    [Xunit.CollectionDefinition("Reports", DisableParallelization = true)]
+    public class ReportsCollection
+    {
+    }
+
+    /// <summary>
     /// A database folder without a connection (entry templates are files there); message boxes are
-    /// suppressed as in a smoke test.
+    /// suppressed as in a smoke test while it exists.
     /// </summary>
     public sealed class ReportFolder : IDisposable
     {
+        private readonly bool m_smokeTest = UglyGlobals.IsSmokeTestRunning;
+
         public ReportFolder()
         {
             UglyGlobals.IsSmokeTestRunning = true;
@@ -34,6 +44,7 @@ namespace Obbera.Tests.Reports
 
         public void Dispose()
         {
+            UglyGlobals.IsSmokeTestRunning = m_smokeTest;
             // the templates are written as "<folder>\E<lcid><name>.xml", beside the folder on Linux
             foreach (string file in Directory.GetFiles(System.IO.Path.GetDirectoryName(Path), System.IO.Path.GetFileName(Path) + "*"))
                 File.Delete(file);

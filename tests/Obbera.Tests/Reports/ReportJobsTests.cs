@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Obbera.Tests.Reports
 {
+    [Collection("Reports")]
     public class ReportJobsTests
     {
         [Fact]

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Obbera.Tests.Reports
 {
+    [Collection("Reports")]
     public class ReportRulesTests
     {
         private static string EntryFile(ReportFolder folder, string name)

@@ -69,8 +69,8 @@ namespace Obbera.Tests.Structure
 
         [Theory]
         [InlineData("Enum.Archive.Klima.KlimaNode.T835", NodeType.T835)]
-        [InlineData("Enum.Archive.Klima.KlimaNode.NoSuchNode", NodeType.NotSet)]
-        [InlineData("T835", NodeType.NotSet)]
+        [InlineData("Enum.Archive.Klima.KlimaNode.NoSuchNode", NodeType.Unknown)]
+        [InlineData("T835", NodeType.Unknown)]
         public void EasyClimateConverterReadsNodeTypesAndRefusesUnknownNames(string text, NodeType expected)
         {
             Assert.Equal(expected, new DescriptionConverterEasyClimate().StringToNodeType(text));

@@ -7,7 +7,6 @@ using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces.PMV;
 using Obbera.DataAccess.Interfaces;
 using Obbera.Library.Measurement;
-using Obbera.Modules.Instrument.Presentation;
 using GalteDor;
 using GalteDor.Controls.LineChart;
 
@@ -146,7 +145,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.PMVPPD
 
         public string PpdUnit
         {
-            get { return Get(() => PpdUnit, UnitName.GetLocalizedName(Unit.None)); }
+            get { return Get(() => PpdUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => PpdUnit, value); }
         }
 
@@ -164,7 +163,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.PMVPPD
 
         public string PmvUnit
         {
-            get { return Get(() => PmvUnit, UnitName.GetLocalizedName(Unit.None)); }
+            get { return Get(() => PmvUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => PmvUnit, value); }
         }
 

@@ -2,12 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using Obbera.Modules.Instrument.Entities;
-using Obbera.Modules.Instrument.MeasurementViewer.RLT.ViewModels;
 using Obbera.BusinessObjects.Measurement;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using ElnoRex.Interfaces;
-using ElnoRex.Interfaces.CommandInterfaces;
 
 namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
 {

@@ -392,7 +392,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
                     HolesVertical.Add(hole);
                     break;
                 //Rectangle has holes in the middle of each column and row
-                case GeometryKind.Quadrant:
+                case GeometryKind.Square:
                 case GeometryKind.Rectangle:
                     for (int i = 0; i < _rltModel.PointsHorizontal; i++)
                     {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using Obbera.BusinessObjects.Measurement.Interfaces.RLT;
 using Obbera.BusinessObjects.Measurement.RLT;
+using Obbera.DataAccess.Interfaces;
 using Obbera.Library.Measurement;
 using Obbera.Modules.Explorer;
 using GalteDor;
@@ -49,7 +50,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
 
         #region Ctor
 
-        public RltViewModel(MeasurementViewerParameter viewerParameter)
+        public RltViewModel(MeasurementViewerParameter viewerParameter, IUnitConfig unitConfig)
             : base(ResourceHandler.GetResourceManager())
         {
             _viewerParameter = viewerParameter;
@@ -58,6 +59,10 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
 
             averageDataViewModel = new AverageDataGridViewModel(model, localize);
             crossSectionViewModel = new CrossSectionGeometryViewModel(model);
+            if (viewerParameter.ContainsSingleProtocol)
+            {
+                model.ReadData(unitConfig, viewerParameter.ProtocolFileNames[0]);
+            }
             
             ObberaTabItem = new ObberaTabItem() { Header = localize["Tab.Rlt.Text"] };
             var rltView = new RltView { DataContext = this };

@@ -18,7 +18,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
         {
             actualField.LocalizedText = string.Empty;
 
-            if (fieldList.Contains(actualField.Text))
+            if (fieldList.IsAvailable(actualField.Text))
             {
                 actualField.LocalizedText = fieldList[actualField.Text];
             }

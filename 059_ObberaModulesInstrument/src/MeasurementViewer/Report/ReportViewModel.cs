@@ -1,3 +1,4 @@
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,9 +12,6 @@ using Microsoft.Win32;
 using Obbera.Base;
 using Obbera.Base.StructureDescription;
 using Obbera.BusinessObjects.Archive.Interfaces;
-using Obbera.BusinessObjects.Archive.Interfaces.Measurements.Stt;
-using Obbera.BusinessObjects.Archive.Interfaces.Nodes;
-using Obbera.BusinessObjects.Archive.Interfaces.SpecialArchiveNodes;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.BusinessObjects.Measurement;
 using Obbera.BusinessObjects.Measurement.Interfaces;
@@ -21,12 +19,7 @@ using Obbera.DataAccess.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
 using Obbera.Library.Measurement;
-using Obbera.Modules.ModulesHelper;
-using Obbera.Modules.TableDescriptions;
-using Obbera.Modules.TableDescriptions.ConcreteTableDescriptions;
 using Obbera.Report;
-using Obbera.TableDescriptions;
-using Point = Obbera.Report.Point;
 using ProgramType=Obbera.Base.ProgramType;
 using System.Windows.Controls;
 using Obbera.Modules.Explorer;
@@ -159,7 +152,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             report.ChartNeeded += OnChartNeeded;
             report.PmvPpdChartNeeded += OnPmvPpdChartNeeded;
             report.TableNeeded += OnTableNeeded;
-            if (!report.ReadTemplate(templatePath))
+            if (!report.ReadTemplate(templatePath, ReportType.PrintReport))
             {
                 Log.Info("ReadTemplate returned false *******************************");
                 return;
@@ -739,12 +732,12 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             config.FillOwnerData(fieldPages);
             fieldPages.AddField("MeasurementRefrigerant", _protocol.OptionalInformations.Refrigerant);
 
-            Unit unit = Unit.TemperatureC;
+            Unit unit = Unit.GradC;
 
             switch (config.PreferedRefrigerant)
             {
                 case "0":
-                    unit = Unit.TemperatureC;
+                    unit = Unit.GradC;
                     break;
                 case "1":
                     unit = Unit.PressureBabs;
@@ -753,10 +746,10 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                     unit = Unit.PressureBgabri;
                     break;
                 case "3":
-                    unit = Unit.PressurePsi;
+                    unit = Unit.psi;
                     break;
                 default:
-                    unit = Unit.TemperatureC;
+                    unit = Unit.GradC;
                     break;
             }
 

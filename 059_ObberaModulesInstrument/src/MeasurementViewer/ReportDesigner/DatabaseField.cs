@@ -6,7 +6,7 @@ using Obbera.Modules.Instrument.Interfaces;
 
 namespace Obbera.Modules.Instrument.MeasurementViewer.ReportDesigner
 {
-    public class DatabaseField : IDatabaseField
+    public class DatabaseField : IDatabaseFieldViewModel
     {
         private static readonly ILog Log = LogManager.GetCurrentClassLogger();
 

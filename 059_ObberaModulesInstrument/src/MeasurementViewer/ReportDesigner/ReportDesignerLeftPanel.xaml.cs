@@ -2,8 +2,6 @@
  * Code-behind for the report designer's left panel, whose markup stacks five image elements
  * vertically; it adds no behaviour beyond loading that markup.
  */
-using Infragistics.Documents.Report.Report;
-using Infragistics.Documents.Report.Text;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using cResources.Properties;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,14 +7,9 @@ using Common.Logging;
 using Obbera.Base;
 using Obbera.DataAccess.Interfaces;
 using Obbera.DB;
-using Obbera.Framework.BO.Archive;
 using ElnoRex;
-using Obbera.Modules.Instrument.ProtocolDisplay.Report;
 using Obbera.Report;
 using GalteDor;
-using ObberaDialog;
-using ObberaFramework.Archive;
-using ObberaFramework.Helper;
 
 namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 {

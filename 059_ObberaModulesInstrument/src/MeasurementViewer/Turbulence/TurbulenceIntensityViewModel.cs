@@ -1,6 +1,5 @@
 using System.IO;
 using Obbera.BusinessObjects.Measurement.Interfaces;
-using Obbera.BusinessObjects.DB;
 using Obbera.DB;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using ElnoRex;

@@ -51,6 +51,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
             ObberaTabItem.Content = wbgtView;
 
             LocalizeLabelTexts();
+            ActivateNotification();
         }
 
         private void LocalizeLabelTexts()
@@ -157,7 +158,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         private dynamic TryGetExtraMeasurementUnitLocalized(string key)
         {
-            dynamic value = TryGetExtraMeasurementValue(key) ?? Unit.Undefined;
+            dynamic value = TryGetExtraMeasurementValue(key) ?? Unit.NoUnit;
             value = UnitName.GetLocalizedName(value);
 
             return value;
@@ -172,7 +173,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         private dynamic TryGetExtraMeasurementValueRounded(string key)
         {
-            dynamic value = TryGetExtraMeasurementValue(key) ?? 0;
+            dynamic value = Convert.ToDouble(TryGetExtraMeasurementValue(key) ?? 0);
             value = (float) Math.Round(value, 2, MidpointRounding.AwayFromZero);
             return value;
         }
@@ -191,7 +192,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         public string AmbientUnit
         {
-            get { return Get(() => AmbientUnit, UnitName.GetLocalizedName(Unit.Undefined)); }
+            get { return Get(() => AmbientUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => AmbientUnit, value); }
         }
 
@@ -209,7 +210,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         public string HumidityUnit
         {
-            get { return Get(() => HumidityUnit, UnitName.GetLocalizedName(Unit.Undefined)); }
+            get { return Get(() => HumidityUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => HumidityUnit, value); }
         }
 
@@ -227,7 +228,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         public string RadiationUnit
         {
-            get { return Get(() => RadiationUnit, UnitName.GetLocalizedName(Unit.Undefined)); }
+            get { return Get(() => RadiationUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => RadiationUnit, value); }
         }
 
@@ -245,7 +246,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         public string WbgtUnit
         {
-            get { return Get(() => WbgtUnit, UnitName.GetLocalizedName(Unit.Undefined)); }
+            get { return Get(() => WbgtUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => WbgtUnit, value); }
         }
 
@@ -263,7 +264,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.WBGT
 
         public string WbgtSUnit
         {
-            get { return Get(() => WbgtSUnit, UnitName.GetLocalizedName(Unit.Undefined)); }
+            get { return Get(() => WbgtSUnit, UnitName.GetLocalizedName(Unit.NoUnit)); }
             set { Set(() => WbgtSUnit, value); }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.ObjectModel;
 using Obbera.Base;
-using Obbera.Modules.InstrumentViewer.StartProtocol;
 using Obbera.BusinessObjects.Measurement.Interfaces.ComputedChannel;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.BusinessObjects.Measurement;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using Obbera.Base;
-using Obbera.Modules.InstrumentViewer.StartProtocol;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces.ComputedChannel;
 using Obbera.BusinessObjects.Measurement;
@@ -94,7 +93,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Table.ComputedChannel
             _unitDictionary.Clear();
             string unitName = string.Empty;
        
-            _unitDictionary.Add(DefaultUnitString, Unit.Empty);
+            _unitDictionary.Add(DefaultUnitString, Unit.NoUnit);
             Units.Add(DefaultUnitString);
             
             foreach (var item in Enum.GetValues(typeof(Unit)))
@@ -253,7 +252,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Table.ComputedChannel
 
         private void OkCommandCommandExecute(object param)
         {
-            var unit = Unit.Empty;
+            var unit = Unit.NoUnit;
             if (SelectedUnitItem != null && _unitDictionary.ContainsKey(SelectedUnitItem))
             {
                 unit = _unitDictionary[SelectedUnitItem];
