@@ -21,7 +21,6 @@ using System.Windows.Media.Effects;
 using Obbera.Framework.Archive.BL.Interfaces.Description;
 using Obbera.Framework.Archive.BL.Interfaces.Search;
 using Obbera.Framework.Archive.BL.Interfaces.Commands;
-using Obbera.Framework.Archive.BL.Search.Exporter;
 using Obbera.Framework.Archive.VM.Interfaces.Search;
 
 using Obbera.Modules.Explorer;
@@ -33,7 +32,6 @@ namespace Obbera.Modules.Archive
     using Obbera.Framework.Archive.VM;
     using Obbera.Framework.Archive.BL.Interfaces;
     using Obbera.Modules.Interfaces;
-    using Obbera.Framework.Archive.BL.Interfaces.Search.Query;
     using System.Windows;
 
     /// <summary>

@@ -598,7 +598,7 @@ namespace Obbera.Modules.Archive
                 if (tree.SearchDialog.Visibility == Visibility.Visible)
                 {
                     SearchWindow searchWindow = new SearchWindow(searchControlVm);
-                    searchWindow.Owner = Application.Current.MainWindow;
+                    searchWindow.Owner = System.Windows.Application.Current.MainWindow;
                     if (DeviceArchiveTreeViewModel != null)
                         DeviceArchiveTreeViewModel.BusinessTree.SearchResultDoubleClick += OnDeviceTreeSearchResultDoubleClick;
                     if (PcArchiveTreeViewModel != null)

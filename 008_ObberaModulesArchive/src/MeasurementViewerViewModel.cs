@@ -16,7 +16,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
 using Obbera.Base;
-using Obbera.Base.Setting;
 using Obbera.DataAccess.Interfaces;
 using Obbera.Modules.Interfaces;
 using Obbera.Modules.Explorer;
@@ -190,7 +189,7 @@ namespace Obbera.Modules.Archive
             {
                 if (tab != null)
                 {
-                    if (tab.GetType() == typeof(ReportDesignerFrameViewModel))
+                    if (tab.GetType() == typeof(Obbera.Modules.Instrument.MeasurementViewer.Report.ReportViewModel))
                     {
                         _indexReportDesignerViewModel = MeasurementViewerTabList.IndexOf(tab.ObberaTabItem);
                     }
@@ -226,7 +225,7 @@ namespace Obbera.Modules.Archive
                     }
 
                     // Select ReportViewer
-                    if (tab.GetType() == typeof(Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate.ReportTemplateViewModel))
+                    if (tab.GetType() == typeof(ReportTemplateViewModel))
                     {
                         // The index is read from the list as trimmed so far in this loop, because
                         // tabs later in the sequence have not been removed yet.

@@ -27,5 +27,12 @@ namespace Obbera.Modules.Archive
             // first set focus on simple search textbox
             Keyboard.Focus(tbSimpleSearch);
         }
+
+        // The view model's handlers take the events as they come.
+        EasySoftSearchControlVm Vm { get { return (EasySoftSearchControlVm)DataContext; } }
+        void tbSimpleSearch_PreviewKeyUp(object sender, KeyEventArgs e) { Vm.OnPreviewKeyUp(sender, e); }
+        void Expander_Expanded(object sender, RoutedEventArgs e) { Vm.ExtendedSearchExpanded(sender, e); }
+        void Expander_Collapsed(object sender, RoutedEventArgs e) { Vm.ExtendedSearchCollapsed(sender, e); }
+        void lvResults_SelectionChanged(object sender, SelectionChangedEventArgs e) { Vm.ResultListView_SelectionChanged(sender, e); }
     }
 }

@@ -209,13 +209,13 @@ namespace Obbera.Application.MainWindow
 		{
 			IDeviceDescription device = e.DeviceDescription;
 			UpdateUIForDevice(device);
-			OnInstrumentErrorStateChanged(this, new InstrumentErrorStateChangedEventArgs(InstrumentErrorState.Ok));
+			OnInstrumentErrorStateChanged(this, new InstrumentErrorStateChangedEventArgs(InstrumentErrorState.OK));
 		}
 
 		private void UpdateUIForDevice(IDeviceDescription device)
 		{
 			Log.Info("MainContentViewModel::UpdateUIForDevice " + device.ConnectionState);
-			if (device.ConnectionState == ConnectionState.Disconnected)
+			if (device.ConnectionState == ConnectionState.NotConnected)
 			{
 				InstrumentInformation = Localize.GetText(_rm, "Label.NotConnected.Text");
 				InstrumentImage = GetImageSource("MainTaskBarIconNoMeasuringDevice");
@@ -233,22 +233,22 @@ namespace Obbera.Application.MainWindow
 		{
 			switch (e.NewInstrumentErrorState)
 			{
-				case InstrumentErrorState.Ok:
+				case InstrumentErrorState.OK:
 					InstrumentStateText = string.Empty;
 					_playWarningSound = false;
 					ShowInstrumentState = false;
 					break;
-				case InstrumentErrorState.HpcopWarning:
+				case InstrumentErrorState.PressureWarning:
 					InstrumentStateText = Localize.GetText(_rm, "Warning.Pressure.Text");
 					_playWarningSound = true;
 					ShowInstrumentState = true;
 					break;
-				case InstrumentErrorState.HpcopSensorOverrange:
+				case InstrumentErrorState.PressureOverrange:
 					InstrumentStateText = Localize.GetText(_rm, "Warning.PressureOverrange.Text");
 					_playWarningSound = true;
 					ShowInstrumentState = true;
 					break;
-				case InstrumentErrorState.HpcopRefrigerantWarning:
+				case InstrumentErrorState.PressureRefrigerantWarning:
 					InstrumentStateText = Localize.GetText(_rm, "Warning.RefrigerantWarning.Text");
 					_playWarningSound = true;
 					ShowInstrumentState = true;
@@ -258,7 +258,7 @@ namespace Obbera.Application.MainWindow
 					_playWarningSound = false;
 					ShowInstrumentState = true;
 					break;
-				case InstrumentErrorState.UpdateNeeded:
+				case InstrumentErrorState.FirmwareUpdateNeeded:
 					InstrumentStateText = Localize.GetText(_rm, "Warning.FwUpdateNeeded.Text");
 					_playWarningSound = false;
 					ShowInstrumentState = true;

@@ -12,6 +12,7 @@ using Obbera.DB;
 using Obbera.Modules;
 using Obbera.Modules.AttachedCommandBehavior;
 using Obbera.Modules.Instrument;
+using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.Modules.Interfaces;
 using Obbera.Modules.Backup;
 

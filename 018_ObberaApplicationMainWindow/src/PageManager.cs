@@ -109,7 +109,7 @@ namespace Obbera.Application.MainWindow
             // Build list of all available categories
             foreach (var element in _pageList)
             {
-                if (element.Value.ModulIndex == ModulIndex.HomeModul)
+                if (element.Value.ModulIndex == ModulIndex.InitialPage)
                 {
                     continue;
                 }
@@ -141,7 +141,7 @@ namespace Obbera.Application.MainWindow
             // Add all tasks to list
             foreach (var element in _pageList)
             {
-                if (element.Value.Category != actualCategory || element.Value.IsChild || element.Value.ModulIndex == ModulIndex.HomeModul)
+                if (element.Value.Category != actualCategory || element.Value.IsChild || element.Value.ModulIndex == ModulIndex.InitialPage)
                 {
                     continue;
                 }
@@ -195,7 +195,7 @@ namespace Obbera.Application.MainWindow
                 {
                     return _actualPage.ModulIndex;
                 }
-                return ModulIndex.NoModule;
+                return ModulIndex.None;
             }
         }
 
@@ -327,7 +327,7 @@ namespace Obbera.Application.MainWindow
                 CategoryChanged(this, EventArgs.Empty);
             }
 
-            SetActualTask(ModulIndex.HomeModul);
+            SetActualTask(ModulIndex.InitialPage);
         }
 
         public void ActivatePreviousTask()

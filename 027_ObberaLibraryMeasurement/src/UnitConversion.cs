@@ -142,7 +142,11 @@ namespace Obbera.Library.Measurement
     KFactorBottom = 20101, KFactorROvalBottom = 20102, KFactorSquarerBottom = 20103, KFactorSquareBottom = 20104,
     KFactorCircleBottom = 20105, Zoll1_2 = 20106, Zoll3_2 = 20107,
     // used by 038's refrigerant stock (the amount unit of the preferred refrigerant)
-    RefrigerantR12 = 20108, RefrigerantR134a = 20109, RefrigerantR404a = 20110, RefrigerantR410a = 20111
+    RefrigerantR12 = 20108, RefrigerantR134a = 20109, RefrigerantR404a = 20110, RefrigerantR410a = 20111,
+    // used by 067's unit tabs: mercury columns at 60 °F (the 0 °C ones are DruckInHG and mmHg), oil amounts
+    HgFarenheit = 20112, MmFarenheit = 20113, Milliliter = 20114, FluidOunce = 20115,
+    // used by 054's refrigerant amount (cubic feet)
+    cu_ft = 20116
   }
 
   public class UnitConversion
@@ -190,6 +194,10 @@ namespace Obbera.Library.Measurement
           return fISOValue;
         case Unit.DruckInHG:
           return fISOValue/33.860428f;
+        case Unit.HgFarenheit:
+          return fISOValue/33.7685f;
+        case Unit.MmFarenheit:
+          return fISOValue/1.32947f;
         case Unit.DruckInW:
           return fISOValue/2.490889f;
         case Unit.DruckmmW:
@@ -219,6 +227,10 @@ namespace Obbera.Library.Measurement
           return fISOValue/0.09290304f;
         case Unit.Gallon:
           return fISOValue/3.785f;
+        case Unit.Milliliter:
+          return 1000.0f*fISOValue;
+        case Unit.FluidOunce:
+          return fISOValue/0.0295735f;
         case Unit.Kg:
           return fISOValue;
         case Unit.Lb:
@@ -334,6 +346,10 @@ namespace Obbera.Library.Measurement
           return fUserValue;
         case Unit.DruckInHG:
           return fUserValue*33.860428f;
+        case Unit.HgFarenheit:
+          return fUserValue*33.7685f;
+        case Unit.MmFarenheit:
+          return fUserValue*1.32947f;
         case Unit.DruckInW:
           return fUserValue*2.490889f;
         case Unit.DruckmmW:
@@ -364,6 +380,10 @@ namespace Obbera.Library.Measurement
           return fUserValue*0.09290304f;
         case Unit.Gallon:
           return fUserValue*3.785f;
+        case Unit.Milliliter:
+          return fUserValue/1000.0f;
+        case Unit.FluidOunce:
+          return fUserValue*0.0295735f;
         case Unit.Kg:
           return fUserValue;
         case Unit.Lb:

@@ -187,5 +187,7 @@ namespace Obbera.BusinessObjects.Measurement.Interfaces
     ComputedChannel,
     Temperature,
     Humidity,
+    // used by 054 (the refrigerant amount channel); its instrument code is not in the code
+    MMS_REFR_AMOUNT,
   }
 }

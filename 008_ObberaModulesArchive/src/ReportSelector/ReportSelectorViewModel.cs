@@ -17,7 +17,6 @@ using NValidate;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL;
 using Obbera.Modules;
-using ModulInterface;
 using Obbera.Application.MainWindow.Interfaces;
 
 namespace Obbera.Modules.Archive.ReportSelector
@@ -40,7 +39,7 @@ namespace Obbera.Modules.Archive.ReportSelector
 			_strSelectedType = string.Empty;
 
 			ReportTemplates = new ObservableCollection<string>();
-			m_translateType = MeasureTypes.TranslateNames(database, programType);
+			m_translateType = MeasureTypes.TranslateNames(new Obbera.DB.Config(database), programType, false, database);
 			m_translateType.RemoveField("5998");
 			m_translateType.RemoveField("5999");
 

@@ -21,28 +21,24 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             : base(ResourceHandler.GetResourceManager())
         {
             _Temperatures = new Dictionary<Unit, string>();
-            Temperatures.Add(Unit.TemperatureCelsius, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.TemperatureCelsius));
-            Temperatures.Add(Unit.TemperatureFahrenheit, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.TemperatureFahrenheit ));
+            Temperatures.Add(Unit.GradC, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.GradC));
+            Temperatures.Add(Unit.GradF, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.GradF ));
 
             _Pressures = new Dictionary<Unit, string>();
-            Pressures.Add(Unit.Mbar, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.Mbar));
-            Pressures.Add(Unit.HPa, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.HPa));
-            Pressures.Add(Unit.Hektopascal, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.Hektopascal));
-            Pressures.Add(Unit.HgCelsius, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.HgCelsius));
+            Pressures.Add(Unit.mbar, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.mbar));
+            Pressures.Add(Unit.hPa, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.hPa));
+            Pressures.Add(Unit.DruckInHG, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.DruckInHG));
             Pressures.Add(Unit.HgFarenheit, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.HgFarenheit));
-            Pressures.Add(Unit.InchesOfMercury, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.InchesOfMercury));       
-            Pressures.Add(Unit.MiliBar, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.MiliBar));
-            Pressures.Add(Unit.MmCelsius, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.MmCelsius));
+            Pressures.Add(Unit.mmHg, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.mmHg));
             Pressures.Add(Unit.MmFarenheit, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.MmFarenheit));
-            Pressures.Add(Unit.MmHg, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.MmHg));
 
             _Humidities = new Dictionary<Unit, string>();
-            Humidities.Add(Unit.RelativeHumidityPercent, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.RelativeHumidityPercent));
-            Humidities.Add(Unit.DewPointCelsius, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.DewPointCelsius));
+            Humidities.Add(Unit.RelFeuchte, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.RelFeuchte));
+            Humidities.Add(Unit.Taupunkt, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.Taupunkt));
 
             _Flows = new Dictionary<Unit, string>();
-            Flows.Add(Unit.FluidSpeedMeterPerSeconds, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.FluidSpeedMeterPerSeconds));
-            Flows.Add(Unit.FluidSpeedFeetProSecond, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.FluidSpeedFeetProSecond));
+            Flows.Add(Unit.Velocity, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.Velocity));
+            Flows.Add(Unit.VelocityE, Obbera.Library.Measurement.UnitName.GetLocalizedName(Unit.VelocityE));
 
             _database = database;
             Obbera.DB.Config cfg = new Obbera.DB.Config(_database);
@@ -71,14 +67,14 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
         /// <param name="parameter">The parameter.</param>
         private void OnIsoCmd(object parameter)
         {
-            Unit selected = Unit.Undefined;
+            Unit selected = Unit.Absolut;
            
 
             try
             {
                 selected = Temperatures.Keys.ElementAt(_TemperaturesId);
                 Unit selUnit = _isousTable.FirstOrDefault(x => x.Value == selected).Key;
-                 if(selUnit != Unit.Undefined)
+                 if(selUnit != Unit.Absolut)
                    TemperaturesId = getIndexOfKey(Temperatures, selUnit);
             }
             catch { }
@@ -86,7 +82,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             {
                 selected = Pressures.Keys.ElementAt(_PressuresId);
                 Unit selUnit = _isousTable.FirstOrDefault(x => x.Value == selected).Key;
-                if (selUnit != Unit.Undefined)
+                if (selUnit != Unit.Absolut)
                     PressuresId = getIndexOfKey(Pressures, selUnit);
             }
             catch { }
@@ -94,7 +90,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             {
                 selected = Humidities.Keys.ElementAt(_HumiditiesId);
                 Unit selUnit = _isousTable.FirstOrDefault(x => x.Value == selected).Key;
-                if (selUnit != Unit.Undefined)
+                if (selUnit != Unit.Absolut)
                     HumiditiesId = getIndexOfKey(Humidities, selUnit);
             }
             catch { }
@@ -102,7 +98,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             {
                 selected = Flows.Keys.ElementAt(_FlowsId);
                 Unit selUnit = _isousTable.FirstOrDefault(x => x.Value == selected).Key;
-                if(selUnit != Unit.Undefined)
+                if(selUnit != Unit.Absolut)
                     FlowsId = getIndexOfKey(Flows, selUnit);
             }
             catch { }
@@ -114,8 +110,8 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
         /// <param name="parameter">The parameter.</param>
         private void OnUsCmd(object parameter)
         {
-            Unit unit = Unit.Undefined;
-            Unit selected = Unit.Undefined;
+            Unit unit = Unit.Absolut;
+            Unit selected = Unit.Absolut;
 
             try
             {
@@ -346,20 +342,18 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             { (Unit)64, (Unit)26 },
             { (Unit)131, (Unit)131 },
             { (Unit)129, (Unit)114 },
-            { Unit.RelativeHumidityPercent, Unit.DewPointCelsius },
+            { Unit.RelFeuchte, Unit.Taupunkt },
             { (Unit)134, (Unit)159 },
             { (Unit)102, (Unit)103 },
-            { Unit.FluidSpeedMeterPerSeconds, Unit.FluidSpeedFeetProSecond },
-            { Unit.TemperatureCelsius, Unit.TemperatureFahrenheit },
+            { Unit.Velocity, Unit.VelocityE },
+            { Unit.GradC, Unit.GradF },
             { (Unit)90, (Unit)158 },
-            { Unit.Mbar, Unit.MiliBar },
-            { Unit.HPa, Unit.MiliBar },
-            { Unit.Hektopascal, Unit.MiliBar },
-            { Unit.HgCelsius, Unit.MiliBar },
-            { Unit.MmCelsius, Unit.MiliBar },
-            { Unit.MmFarenheit, Unit.MiliBar },
-            { (Unit)93, Unit.MiliBar },
-            { Unit.HgFarenheit, Unit.MiliBar },
+            { Unit.mbar, Unit.mbar },
+            { Unit.hPa, Unit.mbar },
+            { Unit.mmHg, Unit.mbar },
+            { Unit.MmFarenheit, Unit.mbar },
+            { (Unit)93, Unit.mbar },
+            { Unit.HgFarenheit, Unit.mbar },
             { (Unit)7, (Unit)8 },
             { (Unit)160, (Unit)161 },
             { (Unit)33, (Unit)34 }

@@ -72,6 +72,20 @@ namespace Obbera.Tests.InstrumentPages
     }
 
     [Fact]
+    public void CancelledFormulaAddsNoChannel()
+    {
+      var protocol = ProtocolJobsTests.Make(new[] { "T1" }, new[] { 20f });
+      var editor = new FormulaEditorViewModel(new ObservableCollection<IChannel>(protocol.Channels), protocol, null);
+      editor.SelectedChannel = protocol.Channels[0];
+      editor.DigitCommand.Execute("2");
+      editor.NameOfNewChannel = "X";
+      editor.CancelCommand.Execute(null);
+
+      Assert.Single(protocol.Channels);
+      Assert.False(editor.UserInputCompleted);
+    }
+
+    [Fact]
     public void RltDataReadIntoTheModelFillsTheAverageGrid()
     {
       var model = new FakeRltModel();

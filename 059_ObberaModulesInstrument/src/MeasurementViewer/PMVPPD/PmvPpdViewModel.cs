@@ -268,6 +268,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.PMVPPD
         {
             Stream stream = new MemoryStream();
             var encoder = new PngBitmapEncoder();
+            // the legend is drawn inside the chart image: a blank frame, as an encoder without frames cannot save
+            encoder.Frames.Add(BitmapFrame.Create(BitmapSource.Create(1, 1, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null, new byte[4], 4)));
             encoder.Save(stream);
             return null;
         }

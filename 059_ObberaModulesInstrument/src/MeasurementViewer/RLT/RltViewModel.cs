@@ -338,7 +338,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
         {
             var result = new MemoryStream();
             var bitSouce = new PngBitmapEncoder();
-
+            // the RLT tab draws no chart: a blank image, as an encoder without frames cannot save
+            bitSouce.Frames.Add(BitmapFrame.Create(BitmapSource.Create(1, 1, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null, new byte[4], 4)));
             bitSouce.Save(result);
             return result;            
         }
@@ -347,7 +348,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
         {
             var result = new MemoryStream();
             var bitSouce = new PngBitmapEncoder();
-
+            // the RLT tab draws no chart: a blank image, as an encoder without frames cannot save
+            bitSouce.Frames.Add(BitmapFrame.Create(BitmapSource.Create(1, 1, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null, new byte[4], 4)));
             bitSouce.Save(result);
             return result;
         }
