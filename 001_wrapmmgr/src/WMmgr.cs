@@ -69,6 +69,10 @@ namespace wrapmmgr
 		NET_CALC = 16908757,
 		CET = 470,
 		CET_CALC = 16908758,
+		// the probe's device-internal channels (052 T480Probe): ids not available here either
+		PH_DevHum = 471,
+		PH_DevPacDiff2 = 472,
+		PH_DevPacDiff3 = 473,
 		ZERO_ID = 0
 	}
 

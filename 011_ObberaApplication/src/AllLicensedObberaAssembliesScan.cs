@@ -60,7 +60,7 @@ namespace Obbera.Application
     {
       string fileName = Path.GetFileNameWithoutExtension( filePath );
 
-      return fileName != null && fileName.StartsWith( "Obbera" ) && !fileName.EndsWith( "Tests" );
+      return fileName != null && ( fileName.StartsWith( "Obbera" ) || fileName.StartsWith( "ElnoRex" ) ) && !fileName.EndsWith( "Tests" );
     }
   }
 }

@@ -146,7 +146,11 @@ namespace Obbera.Library.Measurement
     // used by 067's unit tabs: mercury columns at 60 °F (the 0 °C ones are DruckInHG and mmHg), oil amounts
     HgFarenheit = 20112, MmFarenheit = 20113, Milliliter = 20114, FluidOunce = 20115,
     // used by 054's refrigerant amount (cubic feet)
-    cu_ft = 20116
+    cu_ft = 20116,
+    // used by 052's Vellevia CO probe (gas fractions)
+    PartsPerThousand = 20117, PartsPerBillion = 20118,
+    // used by 061's Alneza vacuum units
+    MicronHg = 20121, VacuumPSIA = 20122
   }
 
   public class UnitConversion

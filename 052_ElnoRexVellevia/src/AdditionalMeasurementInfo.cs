@@ -50,7 +50,7 @@ namespace ElnoRex.Vellevia
         }
 
         public void Initialize(IProtocolManager protocolManager, IEnumerable<IArchiveNode> nodes, IObberaArchiveTreeDescription obberaArchiveTreeDescription,
-                               Library.Measurement.Unit preferedTemperature, Library.Measurement.Unit preferedClimatePressure, Library.Measurement.Unit preferedFlow)
+                               Unit preferedTemperature, Unit preferedClimatePressure, Unit preferedFlow)
         {
             IProtocol protocol = protocolManager.Protocol;
             var node = nodes.First();
@@ -429,10 +429,10 @@ namespace ElnoRex.Vellevia
                         AddISOAndUserValue(ref _protocolAttributes, "RltPro.ReferenceVolumeFlow", value.fValue, value.wUnit, value.byExp, valueFlow.wViewUnit, "RltPro.ReferenceVolumeFlowConverted", "RltPro.ReferenceVolumeFlowUnit");
                         _rltVolumeFlowUnitFromProtocol = (Unit)valueFlow.wViewUnit;
 
-                        if (_rltVelocityUnitFromSettings == Unit.MeterPerSecond
-                            && _rltVolumeFlowUnitFromProtocol == Unit.CubicMeterPerHour)
+                        if (_rltVelocityUnitFromSettings == Unit.Velocity
+                            && _rltVolumeFlowUnitFromProtocol == Unit.VolStrom)
                         {
-                            _rltVolumeFlowUnitFromProtocol = Unit.CubicMeterPerSecond;
+                            _rltVolumeFlowUnitFromProtocol = Unit.VolStromM3PerSec;
                         }
                     }
                 }
@@ -494,7 +494,7 @@ namespace ElnoRex.Vellevia
 
                 if (!float.IsNaN(_fAirDensity))
                 {
-                    AddISOAndUserValue(ref _protocolMeasuringPointAttributes, "P.AirDensity.Duplicate", _fAirDensity, Unit.KilogramPerCubicMeter, -1, (Unit)networkData.wUncertaintyDensityUnit, "P.AirDensityConverted", "P.AirDensityUnit");
+                    AddISOAndUserValue(ref _protocolMeasuringPointAttributes, "P.AirDensity.Duplicate", _fAirDensity, Unit.KgPerMeter3, -1, (Unit)networkData.wUncertaintyDensityUnit, "P.AirDensityConverted", "P.AirDensityUnit");
                 }
                 AddISOAndUserValue(ref _protocolMeasuringProgramAttributes, FloatAttributeType.EdgeSpacingRectangleHorizontal, networkData.fEdgeSpacingHorizontalValue, networkData.wEdgeSpacingRectangleISOUnit, -3, networkData.wEdgeSpacingRectangleUnit, "Rlt.HorizontalSpacingConverted", "Rlt.HorizontalSpacingUnit");
                 AddISOAndUserValue(ref _protocolMeasuringProgramAttributes, FloatAttributeType.EdgeSpacingRectangleVertical, networkData.fEdgeSpacingVerticalValue, networkData.wEdgeSpacingRectangleISOUnit, -3, networkData.wEdgeSpacingRectangleUnit, "Rlt.VerticalSpacingConverted", "Rlt.VerticalSpacingUnit");
@@ -588,22 +588,22 @@ namespace ElnoRex.Vellevia
             AddFloatAttribute(ref _protocolAttributes, "RltPro.VolFlowUncertaintyPercent", uncertaintyVFlowInPercent, 1);
             AddFloatAttribute(ref _protocolAttributes, "RltPro.VelocityUncertaintyPercent", uncertaintyVelocityInPercent, 1);
 
-            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.MeanVolFlow, protocolInfo.tVolFlow.fValue, Unit.CubicMeterPerHour, protocolInfo.tVolFlow.byExp, _rltVolumeFlowUnitFromProtocol, "RltPro.MeanVolFlowConverted", "RltPro.MeanVolFlowUnit");
-            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.MeanFlowVelocity, protocolInfo.tVelocity.fValue, Unit.MeterPerHour, protocolInfo.tVelocity.byExp, _rltVelocityUnitFromSettings, "RltPro.MeanFlowVelocityConverted", "RltPro.MeanFlowVelocityUnit");
+            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.MeanVolFlow, protocolInfo.tVolFlow.fValue, Unit.VolStrom, protocolInfo.tVolFlow.byExp, _rltVolumeFlowUnitFromProtocol, "RltPro.MeanVolFlowConverted", "RltPro.MeanVolFlowUnit");
+            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.MeanFlowVelocity, protocolInfo.tVelocity.fValue, Unit.Velocity, protocolInfo.tVelocity.byExp, _rltVelocityUnitFromSettings, "RltPro.MeanFlowVelocityConverted", "RltPro.MeanFlowVelocityUnit");
 
-            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.VolFlowUncertainty, vFlowUncValue, Unit.CubicMeterPerHour, protocolInfo.tVolFlow.byExp, _rltVolumeFlowUnitFromProtocol, "RltPro.VolFlowUncertaintyConverted", "RltPro.VolFlowUncertaintyUnit_UNUSED_because_of_RltPro.MeanVolFlowUnit");
-            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.VelocityUncertainty, velUncValue, Unit.MeterPerHour, protocolInfo.tVelocity.byExp, _rltVelocityUnitFromSettings, "RltPro.VelocityUncertaintyConverted", "RltPro.VelocityUncertaintyUnit_UNUSED_because_of_RltPro.MeanFlowVelocityUnit");
+            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.VolFlowUncertainty, vFlowUncValue, Unit.VolStrom, protocolInfo.tVolFlow.byExp, _rltVolumeFlowUnitFromProtocol, "RltPro.VolFlowUncertaintyConverted", "RltPro.VolFlowUncertaintyUnit_UNUSED_because_of_RltPro.MeanVolFlowUnit");
+            AddISOAndUserValue(ref _protocolAttributes, FloatAttributeType.VelocityUncertainty, velUncValue, Unit.Velocity, protocolInfo.tVelocity.byExp, _rltVelocityUnitFromSettings, "RltPro.VelocityUncertaintyConverted", "RltPro.VelocityUncertaintyUnit_UNUSED_because_of_RltPro.MeanFlowVelocityUnit");
         }
 
         private void ReadWMmFileProtocolNET(WMmFileProtocolNET wMmProt, IProtocol protocol)
         {
-            int colAirTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.AirTemp);
-            int colHumidity = GetColumnIndexForPhysval(wMmProt, T480Physval.Humidity);
-            int colVel = GetColumnIndexForPhysval(wMmProt, T480Physval.Velocity);
-            int colRadTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.RadTemp);
+            int colAirTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.TEMP);
+            int colHumidity = GetColumnIndexForPhysval(wMmProt, T480Physval.HUM);
+            int colVel = GetColumnIndexForPhysval(wMmProt, T480Physval.VELOCITY);
+            int colRadTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.TEMP_INT1);
             if (colRadTemp == -1)
             {
-                colRadTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.RadTemp2);
+                colRadTemp = GetColumnIndexForPhysval(wMmProt, T480Physval.TEMP_INT2);
             }
             int colNET = GetColumnIndexForPhysval(wMmProt, T480Physval.NET);
             int colCET = GetColumnIndexForPhysval(wMmProt, T480Physval.CET);
@@ -742,7 +742,7 @@ namespace ElnoRex.Vellevia
 
         private bool IsTemperatureUnit(Unit unit)
         {
-            return unit == Unit.DegreeCelcius || unit == Unit.DegreeFahrenheit || unit == Unit.Kelvin;
+            return unit == Unit.GradC || unit == Unit.GradF || unit == Unit.Kelvin;
         }
 
         private void ReadWMmProg(WMmFileProtocol wMmProt)
@@ -850,13 +850,13 @@ namespace ElnoRex.Vellevia
         {
             switch ((_WE_MEASPROGTYPE)progdata.eMeasProgType)
             {
-                case _WE_MEASPROGTYPE.WE_MEAS_CONTINOUS:
+                case _WE_MEASPROGTYPE.MPT_TIME:
                     _protocolMeasuringProgramAttributes.Add(IntegerAttributeType.MeasuringType.TypeToString(), "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContious");
                     break;
-                case _WE_MEASPROGTYPE.WE_MEAS_CONTINOUSPUNCTUAL:
+                case _WE_MEASPROGTYPE.MPT_TIME_TRIGGER:
                     _protocolMeasuringProgramAttributes.Add(IntegerAttributeType.MeasuringType.TypeToString(), "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContiousPunctual");
                     break;
-                case _WE_MEASPROGTYPE.WE_MEAS_PUNCTUAL:
+                case _WE_MEASPROGTYPE.MPT_TRIGGER:
                     _protocolMeasuringProgramAttributes.Add(IntegerAttributeType.MeasuringType.TypeToString(), "Enum.Archive.Klima.IntegerAttribute.MeasuringTypePunctual");
                     break;
                 default:
@@ -927,8 +927,8 @@ namespace ElnoRex.Vellevia
             try
             {
                 var powerISO = UnitConversion.UserToISO(pointdata.fPowerValue, (Unit)pointdata.wPowerISOUnit);
-                var kilojouleValue = UnitConversion.ISOToUser(powerISO, Unit.Kilojoule);
-                var btuValue = UnitConversion.ISOToUser(powerISO, Unit.BTU);
+                var kilojouleValue = UnitConversion.ISOToUser(powerISO, Unit.PowerW);
+                var btuValue = UnitConversion.ISOToUser(powerISO, Unit.BTUPerHour);
 
                 AddFloatAttribute(ref _protocolMeasuringPointAttributes, FloatAttributeType.ElectricPower, kilojouleValue, 0);
                 AddFloatAttribute(ref _protocolMeasuringPointAttributes, "Enum.Archive.Klima.FloatAttribute.ElectricPowerKW", powerISO, 3);
@@ -971,7 +971,7 @@ namespace ElnoRex.Vellevia
 
                 var squareUnit = UnitConversion.GetSquareUnit(userUnit);
                 var convertedArea = UnitConversion.ISOToUser(area, squareUnit);
-                var numberOfDecimalDigitsArea = (int)UnitConversion.GetDestinationNumberOfDecimalDigits(-4, Unit.CubicMeter, squareUnit);
+                var numberOfDecimalDigitsArea = (int)UnitConversion.GetDestinationNumberOfDecimalDigits(-4, Unit.SquareMeter, squareUnit);
                 AddFloatAttribute(ref _protocolMeasuringPointAttributes, "P.AreaConverted", convertedArea, numberOfDecimalDigitsArea); // 'Cross-sect. ft2/m2' in Details
                 _protocolMeasuringPointAttributes.Add("P.AreaConverted.Unit", UnitName.GetLocalizedName(squareUnit));
             }
@@ -996,7 +996,7 @@ namespace ElnoRex.Vellevia
 
                 var squareUnit = UnitConversion.GetSquareUnit(userUnit);
                 var convertedArea = UnitConversion.ISOToUser(area, squareUnit);
-                var numberOfDecimalDigitsArea = (int)UnitConversion.GetDestinationNumberOfDecimalDigits(-4, Unit.CubicMeter, squareUnit);
+                var numberOfDecimalDigitsArea = (int)UnitConversion.GetDestinationNumberOfDecimalDigits(-4, Unit.SquareMeter, squareUnit);
                 AddFloatAttribute(ref _protocolMeasuringPointAttributes, "P.AreaConverted", convertedArea, numberOfDecimalDigitsArea); // 'Cross-sect. ft2/m2' in Details
                 _protocolMeasuringPointAttributes.Add("P.AreaConverted.Unit", UnitName.GetLocalizedName(squareUnit));
             }

@@ -694,25 +694,25 @@ namespace ElnoRex.Vellevia
                 pointdata.fGeometryRectangleBValue = SetFileInfoFromArchiveNodeParam(nodeData, nodetype, FloatAttributeType.GeometryRectangleB, pointdata.fGeometryRectangleBValue);
 
                 float archivePowerValue = SetFileInfoFromArchiveNodeParam(nodeData, nodetype, FloatAttributeType.MaxOutputPower, pointdata.fPowerValue);
-                pointdata.fPowerValue = UnitConversion.UserToISO(archivePowerValue, Unit.Watt);
+                pointdata.fPowerValue = UnitConversion.UserToISO(archivePowerValue, Unit.PowerW);
                 pointdata.wPowerISOUnit = (ushort)117;
                 pointdata.wPowerUnit = (ushort)117;
 
                 pointdata.eGeometry = SetFileInfoFromArchiveNodeParam(nodeData, nodetype, IntegerAttributeType.Geometry, pointdata.eGeometry);
-                switch ((WMEASPOINTGEOMETRY)pointdata.eGeometry)
+                switch ((_WE_GEOMETRY)pointdata.eGeometry)
                 {
-                    case WMEASPOINTGEOMETRY.WMEASPOINTGEOMETRY_RECTANGLE:
+                    case _WE_GEOMETRY.WE_GEOMETRY_RECTANGLE:
                         pointdata.fGeometryDiameterValue = 0f;
                         pointdata.fKFactorValue = 0f;
                         pointdata.wGeometryRectangleUnit = SetFileInfoFromArchiveNodeParam(nodeData, nodetype, IntegerAttributeType.GeometryUnit, pointdata.wGeometryRectangleUnit);
                         break;
-                    case WMEASPOINTGEOMETRY.WMEASPOINTGEOMETRY_CYLINDRICAL:
+                    case _WE_GEOMETRY.WE_GEOMETRY_CIRCLE:
                         pointdata.fGeometryRectangleAValue = 0f;
                         pointdata.fGeometryRectangleBValue = 0f;
                         pointdata.fKFactorValue = 0f;
                         pointdata.wGeometryDiameterUnit = SetFileInfoFromArchiveNodeParam(nodeData, nodetype, IntegerAttributeType.GeometryUnit, pointdata.wGeometryDiameterUnit);
                         break;
-                    case WMEASPOINTGEOMETRY.WMEASPOINTGEOMETRY_K_FACTOR:
+                    case _WE_GEOMETRY.WE_GEOMETRY_KFAKTOR:
                         pointdata.fGeometryDiameterValue = 0f;
                         pointdata.fGeometryRectangleAValue = 0f;
                         pointdata.fGeometryRectangleBValue = 0f;

@@ -110,7 +110,7 @@ namespace ElnoRex.Vellevia
 
             if (node != null)
             {
-                node.Modification = ModificationData.Added;
+                node.Modification = ModificationData.New;
             }
 
             return node;
@@ -437,7 +437,7 @@ namespace ElnoRex.Vellevia
             {
                 _WE_MEASPROGTYPE progType = (_WE_MEASPROGTYPE)progData.eMeasProgType;
 
-                if (progType == _WE_MEASPROGTYPE.eMEAS_PROG_CONTINUOUS_PUNCTUAL)
+                if (progType == _WE_MEASPROGTYPE.MPT_TIME_TRIGGER)
                 {
                     return true;
                 }
@@ -506,7 +506,7 @@ namespace ElnoRex.Vellevia
                 try
                 {
                     float power = UnitConversion.UserToISO(data.fPowerValue, (Unit)(int)data.wPowerISOUnit);
-                    resultPower = UnitConversion.ISOToUser(power, Unit.Watt);
+                    resultPower = UnitConversion.ISOToUser(power, Unit.PowerW);
                 }
                 catch
                 {}

@@ -1,6 +1,6 @@
 namespace ElnoRex.Vellevia
 {
-    using obbera.generalChannel;
+    using ElnoRex;
 
        public class OnlineChannel480 : OnlineChannel
     {

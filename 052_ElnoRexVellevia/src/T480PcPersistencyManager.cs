@@ -64,7 +64,7 @@ namespace ElnoRex.Vellevia
             {
                 ArchiveTreeDescription.SetStringValueToNodeData(m_rootNodeData, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, BasePath + ".ARG");
                 ArchiveTreeDescription.SetStringValueToNodeData(m_rootNodeData, Obbera.Base.StructureDescription.StringAttributeType.DataPath, BasePath + ".ARG");
-                m_rootNodeData.Modification = ModificationData.NotModified;
+                m_rootNodeData.Modification = ModificationData.Unchanged;
 
                 StoreNodeFilesRecursive(m_rootNodeData);
 
@@ -98,7 +98,7 @@ namespace ElnoRex.Vellevia
                             StoreNew(currentNode, node);
                             break;
                         }
-                    case ModificationData.NotModified:
+                    case ModificationData.Unchanged:
                         {
                             StoreUnChanged(currentNode, node);
                             break;
@@ -126,8 +126,8 @@ namespace ElnoRex.Vellevia
                 nodePath = FileProtocolFromNodeConverter.CreateWMmFileFromArchiveNodeData(ArchiveTreeDescription, node, parentNode, parentNodePath);
                 CopyDataFilesOfSubNodes(node);
             }
-            ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
-            ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DataPath, nodePath);
+            ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
+            ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DataPath, nodePath);
         }
 
         private void CopyDataFilesOfSubNodes(ArchiveNodeData node)
@@ -155,14 +155,14 @@ namespace ElnoRex.Vellevia
 
                         Log.InfoFormat("T480PcPersistencyManager.CopyDataFilesOfSubNodes: File {0} copied to {1}.", filePath, newPath);
 
-                        ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Base.StructureDescription.StringAttributeType.DatabasePath, newPath);
-                        ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Base.StructureDescription.StringAttributeType.DataPath, newPath);
+                        ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, newPath);
+                        ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Obbera.Base.StructureDescription.StringAttributeType.DataPath, newPath);
                     }
                 }
                 catch (Exception ex)
                 {
-                    ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Base.StructureDescription.StringAttributeType.DatabasePath, filePath);
-                    ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Base.StructureDescription.StringAttributeType.DataPath, filePath);
+                    ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, filePath);
+                    ArchiveTreeDescription.SetStringValueToNodeData(dataNode, Obbera.Base.StructureDescription.StringAttributeType.DataPath, filePath);
 
                     Log.ErrorFormat("T480PcPersistencyManager.CopyDataFilesOfSubNodes: File {0} not copied to {1}: {2}", filePath, newPath, ex);
                 }
@@ -192,8 +192,8 @@ namespace ElnoRex.Vellevia
                 if (string.IsNullOrWhiteSpace(nodePath) || !nodePath.StartsWith(parentNodePath) || !File.Exists(nodePath))
                 {
                     nodePath = FileProtocolFromNodeConverter.CreateWMmFileFromArchiveNodeData(ArchiveTreeDescription, node, parentNode, parentNodePath);
-                    ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
-                    ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DataPath, nodePath);
+                    ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
+                    ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DataPath, nodePath);
 
                     if (node.Modification != ModificationData.New)
                     {
@@ -243,10 +243,10 @@ namespace ElnoRex.Vellevia
         {
             var parentNodePath = GetNodePath(parentNode);
             var nodePath = FileProtocolFromNodeConverter.CreateWMmFileFromArchiveNodeData(ArchiveTreeDescription, node, parentNode, parentNodePath);
-            if (nodePath.EndsWith(".ARG") || (string.IsNullOrWhiteSpace(nodePath) && ArchiveTreeDescription.GetNodeType(node) == Base.StructureDescription.NodeType.NODETYPE_PROTOCOL))
+            if (nodePath.EndsWith(".ARG") || (string.IsNullOrWhiteSpace(nodePath) && ArchiveTreeDescription.GetNodeType(node) == Obbera.Base.StructureDescription.NodeType.NODETYPE_PROTOCOL))
             {
-                ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
-                ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DataPath, nodePath);
+                ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, nodePath);
+                ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DataPath, nodePath);
             }
             else
             {
@@ -273,8 +273,8 @@ namespace ElnoRex.Vellevia
                     }
                     if (newFilePath != nodePath)
                     {
-                        ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DatabasePath, newFilePath);
-                        ArchiveTreeDescription.SetStringValueToNodeData(node, Base.StructureDescription.StringAttributeType.DataPath, newFilePath);
+                        ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath, newFilePath);
+                        ArchiveTreeDescription.SetStringValueToNodeData(node, Obbera.Base.StructureDescription.StringAttributeType.DataPath, newFilePath);
 
                         if (node.Modification != ModificationData.New)
                         {

@@ -26,25 +26,25 @@ namespace ElnoRex.Vellevia
     /// </summary>
     private static Dictionary<T480ProbeTypes, T480ProbeType> ListProbeTypes = new Dictionary<T480ProbeTypes, T480ProbeType>
     {
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_INVALID,    new T480ProbeType("Invalid"                                                                          , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_HANDHELD,    new T480ProbeType("Handheld"                                                                         , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_INTERNAL,    new T480ProbeType("Internal"                                                                         , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_16FAN,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_16FAN")                        , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_THERM,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THERM" )                      , ""                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_12HUM,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_12HUM" )                      , ""                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_IAQ,         new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_IAQ")                          , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_CO,          new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_CO")                           , ""                                , new List<Unit> { Unit.Volume_Fraction__PPM        , Unit.Percent
+      {T480ProbeTypes.EEPDEVIDENT_INVALID,    new T480ProbeType("Invalid"                                                                          , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO,    new T480ProbeType("Handheld"                                                                         , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_INT,    new T480ProbeType("Internal"                                                                         , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_16FAN,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_16FAN")                        , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_THERM,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THERM" )                      , ""                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_12HUM,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_12HUM" )                      , ""                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_IAQ,         new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_IAQ")                          , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_CO,          new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_CO")                           , ""                                , new List<Unit> { Unit.ppm        , Unit.Percent
                                                                                                                                                                                                     , Unit.PartsPerThousand , Unit.PartsPerBillion })},
 
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_13FLOW,      new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_13FLOW")                       , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_TURB,        new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_TURB")                         , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_GLOB,        new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_GLOB")                         , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_13FLOW,      new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_13FLOW")                       , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_TURB,        new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_TURB")                         , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_GLOB,        new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_GLOB")                         , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
 
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_PT100,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_PT100")                       , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_LUX,         new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_LUX")                          , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_TC,          new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_TC")                           , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_THANEMO,     new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THANEMO")                      , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
-      {T480ProbeTypes.EEPDEVIDENT_KPRO_THCOEFF,     new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THCOEFF")                      , ""                                , new List<Unit> { Unit.DegreesCelsius, Unit.FahrenheitDegrees })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_PT100,       new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_PT100")                       , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_LUX,         new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_LUX")                          , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_TC,          new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_TC")                           , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_THANEMO,     new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THANEMO")                      , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
+      {T480ProbeTypes.EEPDEVIDENT_KPRO_THCOEFF,     new T480ProbeType(Localize.GetText(_rm, "Label.Probe.EEPDEVIDENT_KPRO_THCOEFF")                      , ""                                , new List<Unit> { Unit.GradC, Unit.GradF })},
     };
     #endregion
 
@@ -322,7 +322,7 @@ namespace ElnoRex.Vellevia
 
         foreach (UInt32 physval in invalidAdjustedPhysvals)
         {
-          if ((this.ProbeType == T480ProbeTypes.EEPDEVIDENT_KPRO_INTERNAL) &&
+          if ((this.ProbeType == T480ProbeTypes.EEPDEVIDENT_KPRO_INT) &&
               ( (physval == 2164261120) || (physval == 2181038336) ) 
               )
           {
@@ -382,7 +382,7 @@ namespace ElnoRex.Vellevia
     /// </summary>
     public T480ProbeTypes ProbeType
     {
-      get { return DeviceProbe.ProbeType; }
+      get { return (T480ProbeTypes)DeviceProbe.ProbeType; }
     }
 
     /// <summary>
@@ -530,7 +530,7 @@ namespace ElnoRex.Vellevia
               //set all physvals of a single sensor
               KeyValuePair<T480Physval, bool> physv;
               physv = physvals.FirstOrDefault(p => (uint)p.Key == calinfo.dwPhysVal && p.Value == false);
-              if (physv.Key != T480Physval.PH_NONE)
+              if (physv.Key != T480Physval.ZERO_ID)
               {
                 // Remove from the free physvals list
                 physvals.Remove(physv.Key);
@@ -541,7 +541,7 @@ namespace ElnoRex.Vellevia
                 //This happens, when neither the RH nor the VP was connected once (and WTCalinfo contained the probeinternal calibration data of the RH or the VP.)
                 KeyValuePair<T480Physval, bool> pv;
                 pv = physvals.FirstOrDefault(p => p.Value == false);
-                if(pv.Key != T480Physval.PH_NONE)
+                if(pv.Key != T480Physval.ZERO_ID)
                 {
                   calinfo.dwPhysVal = (uint)pv.Key;
                   if (calinfo.wIsoUnit == 0)
@@ -573,7 +573,7 @@ namespace ElnoRex.Vellevia
       foreach (var calinfo in _calinfoData)
       {
         //Do not add PH_DevPacDiff2 and PH_DevPacDiff3
-        if ((ProbeType == T480ProbeTypes.EEPDEVIDENT_KPRO_INTERNAL) &&
+        if ((ProbeType == T480ProbeTypes.EEPDEVIDENT_KPRO_INT) &&
           (calinfo.dwPhysVal == (uint)T480Physval.PH_DevPacDiff2 || calinfo.dwPhysVal == (uint)T480Physval.PH_DevPacDiff3)
           )
         {

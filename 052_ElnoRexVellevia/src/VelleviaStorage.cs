@@ -20,6 +20,7 @@ namespace ElnoRex.Vellevia
     using Obbera.BusinessObjects.Archive;
     using Obbera.Base.StructureDescription.EasyClimate;
     using Obbera.DataAccess.Interfaces;
+    using NodeType = Obbera.Base.StructureDescription.NodeType;
 
     /// <summary>
     /// responsible for save and read binary data in the file system
@@ -123,7 +124,7 @@ namespace ElnoRex.Vellevia
  
                 }
 
-                f.Modification = ModificationData.Unmodified;
+                f.Modification = ModificationData.Unchanged;
                 
  
                
@@ -133,7 +134,7 @@ namespace ElnoRex.Vellevia
                 Log.ErrorFormat("Error in VelleviaStorage.Load: {0}, {1}\n{2}", e.GetType().ToString(), e.Message, e.StackTrace);
 
                 f.Children.Clear();
-                f.Modification = ModificationData.Unmodified;
+                f.Modification = ModificationData.Unchanged;
              }
 
             return f;
@@ -189,7 +190,7 @@ namespace ElnoRex.Vellevia
                                 rootData.Children.Add(newChild);
                                 LoadRecursive(e.Filepath, newChild, treeDescription);
 
-                                newChild.Modification = ModificationData.Unmodified;
+                                newChild.Modification = ModificationData.Unchanged;
                             }
 
                             wmm.Close();
@@ -306,7 +307,7 @@ namespace ElnoRex.Vellevia
                 {
                     switch (child.Modification)
                     {
-                        case ModificationData.Modified:
+                        case ModificationData.Changed:
 
                             bool b = false;
                             // bevor das node modifiziert wird muss die Datei wegegschrieben werden.
@@ -332,7 +333,7 @@ namespace ElnoRex.Vellevia
                             }
                             else
                             {
-                                child.Modification = ModificationData.Unmodified;
+                                child.Modification = ModificationData.Unchanged;
                                 WriteFrameworkNodeToDeviceStorage(child, strParentPath); 
                             }
  
@@ -359,7 +360,7 @@ namespace ElnoRex.Vellevia
 
                             break;
 
-                        case ModificationData.Unmodified:
+                        case ModificationData.Unchanged:
 
                             strParentPath = ObberaArchiveFrameworkExtensions.GetStringValue(_obberaArchiveTreeDescription, child, StringAttributeType.ObberaNodeDataName); 
                             WriteFrameworkNodeToDeviceStorage(child, strParentPath); 

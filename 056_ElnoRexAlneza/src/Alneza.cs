@@ -15,6 +15,7 @@ using ElnoRex.Interfaces;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Library.Measurement;
+using PressureMode = ElnoRex.Interfaces.PressureMode;
 
 namespace ElnoRex.Alneza
 {
@@ -324,8 +325,8 @@ namespace ElnoRex.Alneza
             get 
             {
                 return (new DeviceLanguage[] {
-                    DeviceLanguage.English_UnitedStates,
-                    DeviceLanguage.English_UnitedKingdom,
+                    DeviceLanguage.EnglishUS,
+                    DeviceLanguage.EnglishUK,
                     DeviceLanguage.German,
                     DeviceLanguage.Dutch,
                     DeviceLanguage.French,
@@ -337,7 +338,7 @@ namespace ElnoRex.Alneza
                     DeviceLanguage.Czech,
                     DeviceLanguage.Croatian,
                     DeviceLanguage.Hungarian,
-                    DeviceLanguage.Polnish,
+                    DeviceLanguage.Polish,
                     DeviceLanguage.Russian,
                     DeviceLanguage.Turkish,
                     DeviceLanguage.Japanese
@@ -747,7 +748,7 @@ namespace ElnoRex.Alneza
                 Log.Info("Unit      " + sunit);
                 // This flag stays set once any channel reports Fahrenheit. Only the channels named
                 // from that point on use the Fahrenheit resource names.
-                if (unit == Unit.Fahrenheit) isGradF = true;
+                if (unit == Unit.GradF) isGradF = true;
 
                 onlyIdent[iChannel] = this.GetOnlineViewIdent(str.byUIMode, str2.dwIdent, str2.byCon, iChannel);
                 if (onlyIdent[iChannel] != ViewIdent570.Invalid)
@@ -854,8 +855,8 @@ namespace ElnoRex.Alneza
                         switch (measError)
                         {
                             case MeasError.Fail:
-                            case MeasError.UnderMeasureRange:
-                            case MeasError.OverMeasureRange:
+                            case MeasError.underrange:
+                            case MeasError.overrange:
                             case MeasError.NotAvailable:
                             case MeasError.Overflow:
                             case MeasError.Underflow:
@@ -1046,7 +1047,7 @@ namespace ElnoRex.Alneza
                         IOnlineChannel onlineChannel = new OnlineChannel();
                         onlineChannel.Name = "p0";
                         onlineChannel.Precision = 0;
-                        onlineChannel.Unit = Unit.Bar;
+                        onlineChannel.Unit = Unit.bar;
                         channels.Add(onlineChannel);
                     }
 
@@ -1063,7 +1064,7 @@ namespace ElnoRex.Alneza
                         ushort unit = BitConverter.ToUInt16(byData, 1 + SizeViewVal * i + 9);
                         int precision = (int)byData[1 + SizeViewVal * i + 11];
                         int ids = byData[1 + SizeViewVal * i + 24] + 256 * byData[1 + SizeViewVal * i + 25];
-                        if (unit == (ushort)Unit.Fahrenheit) isGradF = true;
+                        if (unit == (ushort)Unit.GradF) isGradF = true;
 
                         ViewIdent570 ident = GetOnlineViewIdent(_actualUIMode, viewChannelID, connector, i);
                         Log.Info(string.Format("{0} Connector: {1} Ident: {2} Value: {3} Unit: {4} Precision: {5} IDS: {6}",
@@ -1285,7 +1286,7 @@ namespace ElnoRex.Alneza
                 {
                     IOnlineValue onlineValue = new OnlineValue();
                     onlineValue.MeasError = 0;
-                    onlineValue.MeasValueType = MeasValueType.Float;
+                    onlineValue.MeasValueType = MeasValueType.IsFloat;
                     onlineValue.ValueAsFloat = 47.11f;
                     list.Add(onlineValue);
                 }
@@ -1309,35 +1310,35 @@ namespace ElnoRex.Alneza
                         {
                             case 128:
                                 onlineValue.MeasError = MeasError.Fail;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 129:
-                                onlineValue.MeasError = MeasError.UnderMeasureRange;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasError = MeasError.underrange;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 130:
-                                onlineValue.MeasError = MeasError.OverMeasureRange;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasError = MeasError.overrange;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 131:
                                 onlineValue.MeasError = MeasError.NotAvailable;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 132:
                                 onlineValue.MeasError = MeasError.Overflow;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 133:
                                 onlineValue.MeasError = MeasError.Underflow;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             case 138:
                                 onlineValue.MeasError = MeasError.SensorBreakage;
-                                onlineValue.MeasValueType = MeasValueType.Error;
+                                onlineValue.MeasValueType = MeasValueType.Invalid;
                                 break;
                             default:
                                 onlineValue.MeasError = 0;
-                                onlineValue.MeasValueType = MeasValueType.Float;
+                                onlineValue.MeasValueType = MeasValueType.IsFloat;
                                 onlineValue.ValueAsFloat = value;
                                 break;
                         }
@@ -1976,7 +1977,7 @@ namespace ElnoRex.Alneza
                 for(int iCount = 0; iCount < 10; iCount++)
                 {
                      ser = _ftdiUsb.GetSerialNumbers(33,
-                         _baudrate);
+                         (int)_baudrate);
                      if (ser != null) break;
                      System.Threading.Thread.Sleep(50);
                 }
@@ -2107,7 +2108,7 @@ namespace ElnoRex.Alneza
 
         public override DeviceType DeviceType
         {
-            get { return DeviceType.Alneza; }
+            get { return DeviceType.alneza; }
         }
 
         #endregion

@@ -23,6 +23,7 @@ using Obbera.Framework.Archive.BL.Interfaces.Description.Parameters;
 using Obbera.Framework.Archive.DA;
 using Obbera.Framework.Archive.DA.Interfaces;
 using Obbera.Framework.Archive.DA.Interfaces.Description;
+using NodeType = Obbera.Base.StructureDescription.NodeType;
 
 
 namespace ElnoRex.Alneza
@@ -58,7 +59,7 @@ namespace ElnoRex.Alneza
             _installations = new Dictionary<Guid, Node570Descr>();
             _components = new Dictionary<Guid, Node570Descr>();
             _measurements = new Dictionary<Guid, Node570Descr>();
-            _unitRefrigerantAmount = Unit.KILOGRAM;
+            _unitRefrigerantAmount = Unit.Kg;
         }
 
         public bool StoredDataExists
@@ -354,16 +355,16 @@ namespace ElnoRex.Alneza
             {
                 case "0":
                 default:
-                    _unitRefrigerantAmount = Unit.KILOGRAM;
+                    _unitRefrigerantAmount = Unit.Kg;
                     break;
                 case "1":
-                    _unitRefrigerantAmount = Unit.POUND_MASS;
+                    _unitRefrigerantAmount = Unit.Lb;
                     break;
                 case "2":
-                    _unitRefrigerantAmount = Unit.OUNCES;
+                    _unitRefrigerantAmount = Unit.Oz;
                     break;
                 case "3":
-                    _unitRefrigerantAmount = Unit.GRAM;
+                    _unitRefrigerantAmount = Unit.Gramm;
                     break;
             }
 

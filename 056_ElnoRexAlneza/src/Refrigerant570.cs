@@ -1,6 +1,5 @@
 using System;
 using Obbera.BusinessObjects.Instrument.Interfaces;
-using Obbera.Library.Measurement.IO;
 
 using System.Resources;
 using ElnoRex.Interfaces;

@@ -269,7 +269,7 @@ namespace Obbera.Modules
                 var devicestorage =
                     from assemblyFile in
                         new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).GetFiles("*.dll")
-                            .Where(f => f.Name.StartsWith("ElnoRex.Obbera"))
+                            .Where(f => f.Name.StartsWith("ElnoRex."))
                     let assemblies = Assembly.LoadFrom(assemblyFile.FullName)
                     from type in assemblies.GetTypes()
                     let attribute = (DeviceStructureAttribute)type.GetCustomAttributes(typeof(DeviceStructureAttribute), false).FirstOrDefault()
@@ -479,7 +479,7 @@ namespace Obbera.Modules
                     deviceStorage =
                         from assemblyFile in
                             new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).GetFiles("*.dll")
-                                .Where(f => f.Name.StartsWith("ElnoRex.Obbera"))
+                                .Where(f => f.Name.StartsWith("ElnoRex."))
                         let assemblies = Assembly.LoadFrom(assemblyFile.FullName)
                         from type in assemblies.GetTypes()
                         let attribute =
@@ -496,7 +496,7 @@ namespace Obbera.Modules
                 }
                 catch (InvalidOperationException ex)
                 {
-                    throw new InvalidOperationException("Could not create instance of ElnoRex.Obbera"+strLowerCaseDeviceName+".dll", ex);
+                    throw new InvalidOperationException("Could not create instance of the ElnoRex storage for "+strLowerCaseDeviceName, ex);
                 }
             }
         }

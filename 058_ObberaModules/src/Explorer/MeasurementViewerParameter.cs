@@ -322,7 +322,7 @@ namespace Obbera.Modules.Explorer
                 {
                     //Find classes
                     string directory = AppDomain.CurrentDomain.BaseDirectory;
-                    var classes = from f in new DirectoryInfo(directory).GetFiles("*.dll") where f.Name.StartsWith("ElnoRex.Obbera") select new {file = f, assembly = Assembly.LoadFrom(f.FullName)}
+                    var classes = from f in new DirectoryInfo(directory).GetFiles("*.dll") where f.Name.StartsWith("ElnoRex.") select new {file = f, assembly = Assembly.LoadFrom(f.FullName)}
                                     into a from t in a.assembly.GetTypes() select new {a, t}
                                         into a select new {a, attribute = (AdditionalMeasurementInfoAttribute) a.t.GetCustomAttributes(typeof (AdditionalMeasurementInfoAttribute), false).FirstOrDefault()}
                                         into a where typeof(IAdditionalMeasurementInfo).IsAssignableFrom(a.a.t) && !a.a.t.IsAbstract && a.attribute != null select new { t = a.a.t, attribute = a.attribute};

@@ -128,10 +128,10 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			// again. Any other mode value leaves both flags unchanged.
 			switch (_measureMode.MeasureMode)
 			{
-				case MeasureMode.NormalMode:
+				case MeasureMode.Normal:
 					IsNormalMode = true;
 					break;
-				case MeasureMode.CombiMode:
+				case MeasureMode.Combi:
 					IsCombiMode = true;
 					break;
 			}
@@ -154,11 +154,11 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			// nothing is written, yet the view is still marked clean.
 			if (IsNormalMode)
 			{
-				_measureMode.MeasureMode = MeasureMode.NormalMode;
+				_measureMode.MeasureMode = MeasureMode.Normal;
 			}
 			else if (IsCombiMode)
 			{
-				_measureMode.MeasureMode = MeasureMode.CombiMode;
+				_measureMode.MeasureMode = MeasureMode.Combi;
 			}
 
 			_isThisViewDirty = false;

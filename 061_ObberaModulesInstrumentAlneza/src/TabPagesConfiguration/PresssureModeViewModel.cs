@@ -191,7 +191,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			ReadingData = true;
 
 			Log.Info("ReadingData true");
-			if (Device.PressureMode == PressureMode.Relative)
+			if (Device.PressureMode == (int)PressureMode.Relative)
 			{
 				IsNormalAbsolute = true;
 				IsNormalRelative = false;
@@ -202,7 +202,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 				IsNormalAbsolute = false;
 			}
 
-			if (Device.VacuumMode == PressureMode.Relative)
+			if (Device.VacuumMode == (int)PressureMode.Relative)
 			{
 				IsVacuumAbsolute = true;
 				IsVacuumRelative = false;
@@ -236,7 +236,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			// neither flag set is left unchanged on the device.
 			if (IsNormalAbsolute)
 			{
-				_pressureMode.NormalPressureMode = (PressureMode.Absolute);
+				_pressureMode.NormalPressureMode = (PressureMode.Absolut);
 			}
 			else if (IsNormalRelative)
 			{
@@ -245,7 +245,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 
 			if (IsVacuumAbsolute)
 			{
-				_pressureMode.VacuumPressureMode = (PressureMode.Absolute);
+				_pressureMode.VacuumPressureMode = (PressureMode.Absolut);
 			}
 			else if (IsVacuumRelative)
 			{

@@ -123,10 +123,10 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			// A Probe value other than these two leaves both flags as they were.
 			switch (_probeType.Probe)
 			{
-				case ProbeTypes.ImmersionProbe:
+				case ProbeTypes.Immersion:
 					IsImmersion = true;
 					break;
-				case ProbeTypes.SurfaceProbe:
+				case ProbeTypes.Surface:
 					IsSurface = true;
 					break;
 			}
@@ -149,11 +149,11 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			// is still marked clean.
 			if (IsImmersion)
 			{
-				_probeType.Probe = (ProbeTypes.ImmersionProbe);
+				_probeType.Probe = (ProbeTypes.Immersion);
 			}
 			else if (IsSurface)
 			{
-				_probeType.Probe = (ProbeTypes.SurfaceProbe);
+				_probeType.Probe = (ProbeTypes.Surface);
 			}
 
 			_isThisViewDirty = false;

@@ -55,39 +55,39 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             // updating both switches makes the page show one unit and write another.
             TemperatureUnits = new ObservableCollection<ComboBoxItem>()
                 {
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Celsius)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Fahrenheit)}
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.GradC)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.GradF)}
                 };
 
             // Positions 0 to 3 are Mbar, Hpa, PordInhg and PordPSI, the same order FillAllList and
             // Apply use.
             PressureUnits = new ObservableCollection<ComboBoxItem>()
                 {
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Mbar)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Hpa)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.PordInhg)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.PordPSI)}
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.mbar)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.hPa)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.DruckInHG)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.psi)}
                 };
 
             // Seven vacuum units at positions 0 to 6. VacuumPSIA is last, and it is index 6 in
             // both switches.
             VacuumUnits = new ObservableCollection<ComboBoxItem>()
                 {
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Microns)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.MilliTorr)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.micron)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.VacuumMilliTorr)},
                     new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.MicronHg)},
                     new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.mmHg)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Torr)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.InHg)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.DruckTorr)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.DruckInHG)},
                     new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.VacuumPSIA) }
                 };
 
             // Kilogram, Ounce and Pound take indexes 0, 1 and 2.
             WeightUnits = new ObservableCollection<ComboBoxItem>()
                 {
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Kilogram)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Ounce)},
-                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Pound)}
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Kg)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Oz)},
+                    new ComboBoxItem() { Content = UnitName.GetLocalizedName(Unit.Lb)}
                 };
 
             InfoText = localize["Info.Units.Text"];
@@ -168,34 +168,34 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             // temperature unit other than Celsius or Fahrenheit keeps the last selection shown.
             switch (_units.TemperatureUnit)
             {
-                case Unit.Celsius:
+                case Unit.GradC:
                     TemperatureUnitIndex = 0;
                     break;
-                case Unit.Fahrenheit:
+                case Unit.GradF:
                     TemperatureUnitIndex = 1;
                     break;
             }
             switch (_units.PressureUnit)
             {
-                case Unit.Mbar:
+                case Unit.mbar:
                     PressureUnitIndex = 0;
                     break;
-                case Unit.Hpa:
+                case Unit.hPa:
                     PressureUnitIndex = 1;
                     break;
-                case Unit.PordInhg:
+                case Unit.DruckInHG:
                     PressureUnitIndex = 2;
                     break;
-                case Unit.PordPSI:
+                case Unit.psi:
                     PressureUnitIndex = 3;
                     break;
             }
             switch (_units.VacuumUnit)
             {
-                case Unit.Microns:
+                case Unit.micron:
                     VacuumUnitIndex = 0;
                     break;
-                case Unit.MilliTorr:
+                case Unit.VacuumMilliTorr:
                     VacuumUnitIndex = 1;
                     break;
                 case Unit.MicronHg:
@@ -204,10 +204,10 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
                 case Unit.mmHg:
                     VacuumUnitIndex = 3;
                     break;
-                case Unit.Torr:
+                case Unit.DruckTorr:
                     VacuumUnitIndex = 4;
                     break;
-                case Unit.InHg:
+                case Unit.DruckInHG:
                     VacuumUnitIndex = 5;
                     break;
                 case Unit.VacuumPSIA:
@@ -216,13 +216,13 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             }
             switch (_units.WeightUnit)
             {
-                case Unit.Kilogram:
+                case Unit.Kg:
                     WeightUnitIndex = 0;
                     break;
-                case Unit.Ounce:
+                case Unit.Oz:
                     WeightUnitIndex = 1;
                     break;
-                case Unit.Pound:
+                case Unit.Lb:
                     WeightUnitIndex = 2;
                     break;
             }
@@ -435,34 +435,34 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             switch (TemperatureUnitIndex)
             {
                 case 0:
-                    _units.TemperatureUnit = Unit.Celsius;
+                    _units.TemperatureUnit = Unit.GradC;
                     break;
                 case 1:
-                    _units.TemperatureUnit = Unit.Fahrenheit;
+                    _units.TemperatureUnit = Unit.GradF;
                     break;
             }
             switch (PressureUnitIndex)
             {
                 case 0:
-                    _units.PressureUnit = Unit.Mbar;
+                    _units.PressureUnit = Unit.mbar;
                     break;
                 case 1:
-                    _units.PressureUnit = Unit.Hpa;
+                    _units.PressureUnit = Unit.hPa;
                     break;
                 case 2:
-                    _units.PressureUnit = Unit.PordInhg;
+                    _units.PressureUnit = Unit.DruckInHG;
                     break;
                 case 3:
-                    _units.PressureUnit = Unit.PordPSI;
+                    _units.PressureUnit = Unit.psi;
                     break;
             }
             switch (VacuumUnitIndex)
             {
                 case 0:
-                    _units.VacuumUnit = Unit.Microns;
+                    _units.VacuumUnit = Unit.micron;
                     break;
                 case 1:
-                    _units.VacuumUnit = Unit.MilliTorr;
+                    _units.VacuumUnit = Unit.VacuumMilliTorr;
                     break;
                 case 2:
                     _units.VacuumUnit = Unit.MicronHg;
@@ -471,10 +471,10 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
                     _units.VacuumUnit = Unit.mmHg;
                     break;
                 case 4:
-                    _units.VacuumUnit = Unit.Torr;
+                    _units.VacuumUnit = Unit.DruckTorr;
                     break;
                 case 5:
-                    _units.VacuumUnit = Unit.InHg;
+                    _units.VacuumUnit = Unit.DruckInHG;
                     break;
                 case 6:
                     _units.VacuumUnit = Unit.VacuumPSIA;
@@ -483,13 +483,13 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             switch (WeightUnitIndex)
             {
                 case 0:
-                    _units.WeightUnit = Unit.Kilogram;
+                    _units.WeightUnit = Unit.Kg;
                     break;
                 case 1:
-                    _units.WeightUnit = Unit.Ounce;
+                    _units.WeightUnit = Unit.Oz;
                     break;
                 case 2:
-                    _units.WeightUnit = Unit.Pound;
+                    _units.WeightUnit = Unit.Lb;
                     break;    
             }
 

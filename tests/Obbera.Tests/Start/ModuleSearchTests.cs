@@ -51,6 +51,8 @@ namespace Obbera.Tests.Start
                 Assert.Contains(typeof(CoreApplicationConfigDefaultModule), types);
 
                 Assert.Contains(typeof(CorePersistencyManagerDefaultModule), types);
+                // The drivers' modules (here the demo instrument's) sit in ElnoRex*.dll.
+                Assert.Contains(typeof(ElnoRex.Obsator.Module.CoreObsatorModule), types);
                 Assert.Equal(types.Length, types.Distinct().Count());
 
                 // CoreApplicationModule registers the WPF windows, which Mono cannot load.
