@@ -81,6 +81,10 @@ namespace ElnoRex.Interfaces
         /// <summary>
         /// 
         /// </summary>
-        Universal
+        Universal,
+        // used by the product profiles 030 and 024 (preferred families)
+        Obbera310,
+        Obbera175,
+        DeltaCalc
     }
 }

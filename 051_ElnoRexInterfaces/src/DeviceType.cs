@@ -113,5 +113,7 @@ namespace ElnoRex.Interfaces
         /// 
         /// </summary>
         obsator,
+        // used by 008's explorer
+        Obbera175,
     }
 }
