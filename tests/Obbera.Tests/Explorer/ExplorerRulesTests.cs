@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Obbera.Base;
 using Obbera.Base.StructureDescription;
 using Obbera.Framework.Archive.BL;
 using Obbera.Modules;
@@ -48,6 +50,47 @@ namespace Obbera.Tests.Explorer
                 Assert.Empty(customer.Children);
                 import.Import(f.Root, new[] { missing });
                 Assert.Equal(new[] { customer }, f.Root.Children.ToArray());
+            }
+        }
+
+        // The upgrade task turns each INSERT_ resource entry into an insert: "A_" tables are
+        // rejoined from the key, quotes inside a quoted value are doubled and REPLIKID gets a new id.
+        [Fact]
+        public void Upgrade_InsertResourceEntry_BuildsTheInsertStatement()
+        {
+            var split = (string[])typeof(UpgradeStartupTask).GetMethod("Split_A_Tables", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { "INSERT_A_MEASURESITE_NAME" });
+            Assert.Equal(new[] { "INSERT", "A_MEASURESITE", "NAME", "" }, split);
+            var task = new DbInsertTask(split[1]);
+            Assert.True(task.ParseOneFieldValue("NAME='O'Hara'"));
+            Assert.True(task.ParseOneFieldValue("REPLIKID=0"));
+            Assert.False(task.ParseOneFieldValue("=1"));
+            Assert.False(task.ParseOneFieldValue("CITY="));
+            Assert.Matches(@"^INSERT INTO A_MEASURESITE \(NAME,REPLIKID\) VALUES \('O''Hara','[0-9a-f]{32}'\)$", task.InsertStatement);
+        }
+
+        // Exported files are named after their node (invalid characters replaced) and counted
+        // when the name is taken in the chosen folder.
+        [Fact]
+        public void ExportMeasurements_TargetNamedAfterNodeAndCountedWhenTaken()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "export-" + System.Guid.NewGuid());
+            using (var f = new ArchiveFixture())
+            {
+                var measurement = f.Add(f.Add(f.Root, NodeType.Customer), NodeType.Measurement, "A/B");
+                var export = new CommandDescriptionExportMeasurements(Explorers.Over(f.Description).PcExplorer, dir, ProgramType.EasyKool);
+                MethodInfo target = typeof(CommandDescriptionExportMeasurements).GetMethod("GetUniqueFileName", BindingFlags.NonPublic | BindingFlags.Instance);
+                string first = (string)target.Invoke(export, new object[] { dir, "M00000007.XML", measurement });
+                Assert.Equal(dir + @"\A_B.XML", first);
+                File.WriteAllText(first, "");
+                try
+                {
+                    Assert.Equal(dir + @"\A_B(1).xml", target.Invoke(export, new object[] { dir, "M00000007.XML", measurement }));
+                }
+                finally
+                {
+                    File.Delete(first);
+                }
             }
         }
     }

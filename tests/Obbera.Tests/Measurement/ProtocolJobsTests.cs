@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Obbera.BusinessObjects.Measurement;
 using Obbera.BusinessObjects.Measurement.ComputedChannel;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces.ComputedChannel;
+using Obbera.BusinessObjects.Measurement.Interfaces.WBGT;
 using Obbera.Library.Measurement;
 using Xunit;
 
@@ -75,6 +77,28 @@ namespace Obbera.Tests.Measurement
       Assert.Equal(0f, protocol.ComputeMeanValue(1), 4);
       Assert.Equal(5f, protocol.ComputePPDValue(0f), 3);
       Assert.Equal(26.1f, protocol.ComputePPDValue(1f), 1);
+    }
+
+    // An .arg protocol of five temperature channels is a WBGT measurement: the reader stores each
+    // channel's mean (radiation, ambient, humidity, WBGT, WBGT-S) for the WBGT tab.
+    [Fact]
+    public void WbgtMeansOfFiveTemperatureChannels()
+    {
+      var names = new[] { "Rad", "Amb", "Hum", "Wbgt", "WbgtS" };
+      var protocol = Make(names, new[] { 40f, 30f, 20f, 25f, 28f }, new[] { 42f, 32f, 22f, 27f, 30f });
+      Type reader = typeof(Protocol).Assembly.GetType("Obbera.BusinessObjects.Measurement.ProtocolReaderArg");
+      object arg = Activator.CreateInstance(reader, protocol);
+      Func<string, object> step = name => reader.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(arg, null);
+
+      Assert.True((bool)step("IsWbgtMeasurement"));
+      step("DetermineWbgtExtraData");
+      Assert.Equal(41f, (float)protocol.ExtraMeasurementParameters[WbgtParameterKeys.RadiationValue], 4);
+      Assert.Equal(26f, (float)protocol.ExtraMeasurementParameters[WbgtParameterKeys.WbgtValue], 4);
+      Assert.Equal(29f, (float)protocol.ExtraMeasurementParameters[WbgtParameterKeys.WbgtSValue], 4);
+      Assert.Equal(Unit.GradC, protocol.ExtraMeasurementParameters[WbgtParameterKeys.HumidityUnit]);
+
+      protocol.Channels[2].Unit = Unit.Percent;
+      Assert.False((bool)step("IsWbgtMeasurement"));
     }
 
     [Fact]
