@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using ClosedXML.Excel;
 using Obbera.Base;
 using Obbera.Base.StructureDescription;
@@ -8,6 +11,7 @@ using Obbera.BusinessObjects.Archive;
 using Obbera.Framework.Archive.BL;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Modules;
+using Obbera.Modules.Archive;
 using Obbera.Tests.Archive;
 using Xunit;
 
@@ -147,6 +151,35 @@ namespace Obbera.Tests.Explorer
             finally
             {
                 File.Delete(book);
+            }
+        }
+
+        // The search window's query (EasySoftSearchCmnd without its WPF view model): a simple search
+        // ignoring case; when nodes but not the root are marked, only marked matches are kept.
+        [Fact]
+        public void SearchWindowQuery_FindsNamesAndKeepsMarkedMatchesWhenNodesAreMarked()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                var first = f.Add(f.Root, NodeType.Customer, "Miller A");
+                var second = f.Add(f.Root, NodeType.Customer, "Miller B");
+                f.Add(f.Root, NodeType.Customer, "Smith");
+                var cmnd = (EasySoftSearchCmnd)FormatterServices.GetUninitializedObject(typeof(EasySoftSearchCmnd));
+                cmnd.ArchiveTree = f.Tree;
+                Func<IEnumerable<IArchiveNode>> search = () =>
+                {
+                    f.Tree.Search.Results.Clear();
+                    var query = typeof(EasySoftSearchCmnd).GetMethod("CreateQuery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cmnd, null);
+                    typeof(EasySoftSearchCmnd).GetMethod("ExecuteAndCopyResults", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cmnd, new[] { query });
+                    return f.Tree.Search.Results.Select(r => r.ArchiveNode);
+                };
+
+                f.Tree.Search.Settings.SimpleSearchExpression = "miller";
+                Assert.Equal(new[] { first, second }, search());
+                second.IsMarked = true;
+                Assert.Equal(new[] { second }, search());
+                f.Root.IsMarked = true;
+                Assert.Equal(new[] { first, second }, search());
             }
         }
     }

@@ -54,6 +54,8 @@ namespace Obbera.Tests.Start
                 // The drivers' modules (here the demo instrument's) sit in ElnoRex*.dll.
                 Assert.Contains(typeof(ElnoRex.Obsator.Module.CoreObsatorModule), types);
                 Assert.Equal(types.Length, types.Distinct().Count());
+                // The product profiles lie in modules<exe name> and are loaded for their product only.
+                Assert.DoesNotContain(types, t => t.Name.Contains("Easy"));
 
                 // CoreApplicationModule registers the WPF windows, which Mono cannot load.
                 var builder = new ContainerBuilder();
