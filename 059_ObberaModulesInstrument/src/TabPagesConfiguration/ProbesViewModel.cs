@@ -102,7 +102,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             if (!_readingData) OnValuesChanged();
         } 
 
-        private ObservableCollection<ProbeViewModel> _Probes;
+        private ObservableCollection<ProbeViewModel> _Probes = new ObservableCollection<ProbeViewModel>();
         public ObservableCollection<ProbeViewModel> Probes
         {
             get { return _Probes; }

@@ -1030,6 +1030,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPageOfflineRefrigerantsBinExport
                 InstrumentRefrigerants.RemoveAt(iPos);
                 foreach (ListBoxItem li in AllRefrigerants) {
                     if ((string)li.Content == strremoveName){
+                        li.IsEnabled = true;
                         break;
                     }
                 }

@@ -1,6 +1,6 @@
 /*
- * User control code-behind that only loads its XAML content; unlike the tab pages, it sets no
- * style and no data context itself.
+ * User control code-behind that loads its XAML content and reports a changed unit choice to the
+ * climate units tab; unlike the tab pages, it sets no style and no data context itself.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -19,6 +19,11 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
         public ControlUnitsClimate()
         {
             InitializeComponent();
+        }
+
+        private void OnSelectionChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ((TabPageUnitClimateViewModel)DataContext).OnSelectionChanged();
         }
 
     }
