@@ -12,5 +12,10 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
         {
             InitializeComponent();
         }
+
+        private void OnCellUpdated(object sender, Infragistics.Windows.DataPresenter.Events.CellUpdatedEventArgs e)
+        {
+            ((AdjustmentDlgViewModel)DataContext).OnAdjustmentValuesChanged(sender, e);
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
         {
             InitializeComponent();
         }
+
+        private void OnPasswordGotFocus(object sender, RoutedEventArgs e)
+        {
+            ((PasswordViewModel)DataContext).PasswordGotFocus();
+        }
     }
 }
