@@ -9,6 +9,7 @@ using Microsoft.Practices.ServiceLocation;
 using Solrolin.Framework;
 using Obbera.Application;
 using Obbera.Application.Bootstrapping;
+using Obbera.Application.Interfaces;
 using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.DataAccess.Interfaces;
@@ -63,7 +64,7 @@ namespace Obbera.Application.Module
                     catch (Exception ex)
                     {
                         LogManager.GetLogger("DbInit").Error("database initialization error", ex);
-                        return null;
+                        throw new StartupException { ErrorNumber = 1011 };
                     }
                 })
                 .As<IDatabase>()
