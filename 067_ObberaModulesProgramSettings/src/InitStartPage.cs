@@ -16,6 +16,11 @@ namespace Obbera.Modules.ProgramSettings
         private static readonly int[] DefaultFavorites = { 1000, 2000, 9000 };
 
         /// <summary>
+        /// The most favourites stored (the settings tab reads and clears this many).
+        /// </summary>
+        private const int MaxFavorites = 32;
+
+        /// <summary>
         /// Stores the default favourites when none is stored yet.
         /// </summary>
         public static void SetDefault(ProgramType programType, IDatabase database, ResourceManager rm)
@@ -25,10 +30,22 @@ namespace Obbera.Modules.ProgramSettings
             {
                 return;
             }
-            for (int i = 0; i < DefaultFavorites.Length; i++)
+            Restore(config);
+        }
+
+        /// <summary>
+        /// Stores the default favourites in place of the stored ones.
+        /// </summary>
+        public static void Restore(IKeyValueStore config)
+        {
+            for (int i = 1; i <= MaxFavorites; i++)
             {
-                config.setValue("FavoriteIndex" + (i + 1), DefaultFavorites[i].ToString());
-                config.setValue("FavoriteDescription" + (i + 1), string.Empty);
+                bool isDefault = i <= DefaultFavorites.Length;
+                if (isDefault || config.getValue("FavoriteIndex" + i, "0") != "0")
+                {
+                    config.setValue("FavoriteIndex" + i, isDefault ? DefaultFavorites[i - 1].ToString() : "0");
+                    config.setValue("FavoriteDescription" + i, string.Empty);
+                }
             }
         }
     }

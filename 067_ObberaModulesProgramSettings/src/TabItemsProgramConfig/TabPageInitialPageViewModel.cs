@@ -212,7 +212,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 
         public void OnDefaultClicked()
         {
-            InitStartPage.SetDefault(_programType,_database, localize.ResourceManager);
+            InitStartPage.Restore(_config);
             FillFavorites();
             SetGrayAvailable();
             OnValuesChanged();
