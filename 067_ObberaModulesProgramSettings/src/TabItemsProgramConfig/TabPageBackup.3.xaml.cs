@@ -125,6 +125,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             {
                 this._strBackupDir = folderBrowserDialog.SelectedPath;
                 this.TextBackupDir = LocalizedFilename.Get(this._strBackupDir);
+                this.OnValuesChanged();
             }
         }
         #endregion
