@@ -40,7 +40,7 @@ namespace Obbera.Application.EasyKool3 {
 		}
 
 		public string[] AllowedCultures {
-			get { return new[] { "EN-GB", "DE", "IT", "FR", "ES", "PT", "NL", "DA", "SV", "CS", "HU", "HR", "RU", "JP" }; }
+			get { return new[] { "EN_GB", "DE", "IT", "FR", "ES", "PT", "NL", "DA", "SV", "CS", "HU", "HR", "RU", "JA" }; }
 		}
 
 		public DeviceFamily[] PreferredDeviceFamilies {
