@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Obbera.Tests.Base
 {
+    [Collection("Registry")]
     public class ProgramTypeTests
     {
         [Theory]
