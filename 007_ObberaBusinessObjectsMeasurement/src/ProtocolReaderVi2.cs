@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using NValidate.Framework;
 using Tcddka;
+using Obbera.BusinessObjects.Measurement.ComputedChannel;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Library.Measurement;
 using Obbera.BusinessObjects.Measurement;
@@ -52,6 +53,63 @@ namespace Obbera.BusinessObjects.Measurement
             _protocol = protocolToRead;
         }
 
+        /// <summary>
+        /// reads the channels and rows of the vi2 file into the protocol
+        /// </summary>
+        /// <returns>the protocol given to the constructor, filled</returns>
+        public Interfaces.IProtocol Read()
+        {
+            tcvi2fileClass vi2File;
+            if (!vi2Handles.TryGetValue(_file, out vi2File))
+            {
+                vi2File = new tcvi2fileClass();
+                vi2Handles.Add(_file, vi2File);
+            }
+
+            Tcddka.IProtocol tcddkaProt = vi2File.Open(_file);
+            try
+            {
+                ReadChannelsIntoProtocol(tcddkaProt);
+
+                var computedChannelReader = new ComputedChannelReader();
+                computedChannelReader.ReadChannelsIntoProtocol(_protocol, _file);
+
+                using (var recorder = _protocol.StartRecording(true))
+                {
+                    string instrument;
+                    _protocol.Instrument = _dictAuthors.TryGetValue(tcddkaProt.Author, out instrument) ? instrument : tcddkaProt.Author;
+                    _protocol.EndTime = DateTime.MinValue;
+                    _protocol.StartTime = DateTime.MaxValue;
+
+                    for (int row = 0; row < tcddkaProt.NumRows; row++)
+                    {
+                        var dataRow = recorder.GetNewMeasureDataRow();
+                        dataRow.DateTime = tcddkaProt.get_TimeStamp(row);
+                        if (_protocol.StartTime > dataRow.DateTime)
+                        {
+                            _protocol.StartTime = dataRow.DateTime;
+                        }
+                        if (_protocol.EndTime < dataRow.DateTime)
+                        {
+                            _protocol.EndTime = dataRow.DateTime;
+                        }
+
+                        for (short col = 0; col < tcddkaProt.NumCols; col++)
+                        {
+                            dataRow.AddMeasureValue(CreateMeasureValue(dataRow.DateTime, tcddkaProt.get_Val(row, col), _protocol.Channels[col]));
+                        }
+                        computedChannelReader.AddComputedValues(_protocol, dataRow);
+                        recorder.AddMeasureDataRow(dataRow);
+                    }
+                }
+            }
+            finally
+            {
+                ComCleanup(ref tcddkaProt);
+            }
+            return _protocol;
+        }
+
         private IMeasureValue CreateMeasureValue(DateTime measuredAt, float value, IChannel channel)
         {
             return new MeasureValue()
@@ -79,7 +137,7 @@ namespace Obbera.BusinessObjects.Measurement
 
         private static void ComCleanup<T>(ref T cleanMe) where T : class
         {
-            if (cleanMe != null) {
+            if (cleanMe != null && Marshal.IsComObject(cleanMe)) {
                 Marshal.ReleaseComObject(cleanMe);
                 cleanMe = null;
             }

@@ -18,6 +18,12 @@ namespace Obbera.BusinessObjects.Measurement.T480.Services
 
             switch (extension)
             {
+                case ".vi2":
+                    using (var vi2Reader = new ProtocolReaderVi2(protocol, fileToReadFrom))
+                    {
+                        protocol = vi2Reader.Read();
+                    }
+                    break;
                 case ".arg":
                 default:
                     IProtocolReaderService readerService = new ProtocolReaderService(protocolToReadInto, fileToReadFrom, config);
