@@ -51,7 +51,7 @@ namespace ElnoRex.Alneza
         private UIMode _actualUIMode;
         private byte _lastPressMode;
 
-        protected readonly EEPID570[] _refrigerantsIDs570 = new EEPID570[]
+        protected EEPID570[] _refrigerantsIDs570 = new EEPID570[]
         {
            EEPID570.Refrigerant1,
            EEPID570.Refrigerant2,
@@ -1712,7 +1712,7 @@ namespace ElnoRex.Alneza
         /// <summary>
         /// This is fixed at 42, matching the cap applied in both directions of Refrigerants.
         /// </summary>
-        public int NumberOfAllowedRefrigerants
+        public virtual int NumberOfAllowedRefrigerants
         {
             get
             {

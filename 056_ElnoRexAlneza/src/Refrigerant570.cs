@@ -149,7 +149,7 @@ namespace ElnoRex.Alneza
         /// <summary>
         /// Number of refrigerant
         /// </summary>
-        public int NumberOfRefrigerantsMemory
+        public virtual int NumberOfRefrigerantsMemory
         {
             get
             {
@@ -188,11 +188,11 @@ namespace ElnoRex.Alneza
                 ThrowError(DeviceError.RefrigerantsIllegalLength);
             }
 
-            // The count is capped at MaxNumberOfRefrigerants even when the device sent more
-            // records.
-            if (num > 42)
+            // The count is capped at NumberOfAllowedRefrigerants (42) even when the device sent
+            // more records.
+            if (num > NumberOfAllowedRefrigerants)
             {
-                num = 42;
+                num = NumberOfAllowedRefrigerants;
             }
 
             if (num == 0)

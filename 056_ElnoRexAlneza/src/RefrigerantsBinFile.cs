@@ -12,7 +12,7 @@ namespace ElnoRex.Alneza
     {
         // hardcoded file size
         //checksum on SingleRefrigerant was introduced
-        private const short FileSizeWithChecksum = 8512;
+        protected const short FileSizeWithChecksum = 8512;
         /// <summary>
         /// The file type decides which size is used. Export pads the file up to this total with
         /// FillListWithFF.
@@ -44,11 +44,7 @@ namespace ElnoRex.Alneza
                 // the offsets the device reads.
                 WriteFirstBytes(fileStream);
 
-                short fileSize = FileSizeWithoutChecksum;
-                if (type >= 560)
-                {
-                    fileSize = FileSizeWithChecksum;
-                }
+                short fileSize = FileSize(type);
 
                 WriteFileSizeBytes(fileStream, fileSize);
 
@@ -77,6 +73,15 @@ namespace ElnoRex.Alneza
                 fileStream.Close();
             }
             return true;
+        }
+
+        /// <summary>
+        /// Total size of the file for this type: the larger size (checksum on each refrigerant) from
+        /// the 560 on.
+        /// </summary>
+        protected virtual short FileSize(int type)
+        {
+            return type >= 560 ? FileSizeWithChecksum : FileSizeWithoutChecksum;
         }
 
         private static void WriteType(int type, Alneza refrigerant, FileStream fileStream)
