@@ -1,11 +1,9 @@
 /*
- * Registers the connection informer, message pump and device provider with Autofac as single
+ * Registers the connection informer and device provider with Autofac as single
  * shared instances, so the informer's constructor, which picks a device and connects it, runs once
  * per container.
  */
 using Autofac;
-using GalteDor;
-using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 
 namespace Obbera.BusinessObjects.Instrument
@@ -15,7 +13,6 @@ namespace Obbera.BusinessObjects.Instrument
         protected override void Load(ContainerBuilder builder)
         {
 			builder.RegisterType<ConnectionInformer>().As<IConnectionInformer>().SingleInstance();
-			builder.RegisterType<MessagePump>().As<IMessagePump>().SingleInstance();
             builder.RegisterType<DeviceProvider>().As<IDeviceProvider>().SingleInstance();
         }
     }

@@ -1,6 +1,4 @@
 using Autofac;
-using GalteDor;
-using Obbera.Base;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 
 namespace Obbera.BusinessObjects.Instrument
@@ -10,7 +8,6 @@ namespace Obbera.BusinessObjects.Instrument
         protected override void Load(ContainerBuilder builder)
         {
             builder.RegisterType<ConnectionInformer>().As<IConnectionInformer>().SingleInstance();
-            builder.RegisterType<MessagePump>().As<IMessagePump>().SingleInstance();
         }
     }
 }

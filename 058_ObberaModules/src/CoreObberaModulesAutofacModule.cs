@@ -1,7 +1,7 @@
 /*
  * Registers three services with Autofac as single instances, so each interface resolves to one
  * shared object per container: the archive explorer proxy, the connection informer and the message
- * pump.
+ * pump, built on the shown main window (the one registration of the pump).
  */
 using Autofac;
 using GalteDor;
@@ -16,7 +16,7 @@ namespace Obbera.Modules
             //ARCHIVE-PROXY
             builder.RegisterType<Obbera.Modules.ArchiveExplorerProxy>().As<IArchiveExplorer>().SingleInstance();
             builder.RegisterType<Obbera.BusinessObjects.Instrument.ConnectionInformer>().As<Obbera.BusinessObjects.Instrument.Interfaces.IConnectionInformer>().SingleInstance();
-            builder.RegisterType<Obbera.Base.MessagePump>().As<IMessagePump>().SingleInstance();
+            builder.Register(c => new Obbera.Base.MessagePump(c.ResolveNamed<System.Windows.Window>("Application.MainWindow"))).As<IMessagePump>().SingleInstance();
         }
     }
 }

@@ -20,7 +20,8 @@ namespace Obbera.Application.Module
                 .Where(t => additionalFilter(t))
                 .AssignableTo<T>()
                 .Named(t => t.Name.Replace(removalStringForNameDefinition, ""), typeof(T))
-                .As<T>();
+                .As<T>()
+                .SingleInstance();
         }
 
         public static void RegisterGroup<T>(this ContainerBuilder b)
