@@ -392,7 +392,7 @@ namespace Obbera.Modules
             {
                 foreach (var cmd in archiveNode.AddCommands)
                 {
-                    var allowed = IsAllowedNodeCommand(explorer, cmd);
+                    var allowed = AddChildCommandFilter.IsAllowedNodeCommand(explorer, cmd);
                     var isCommandAllowedForCurrentNode = IsAllowedCommandForCurrentNode(explorer, cmd);
                     if (isCommandAllowedForCurrentNode)
                     {
@@ -406,45 +406,6 @@ namespace Obbera.Modules
 		}
 
         /// <summary>
-        /// Rejects add commands that create any of the thirteen listed node types.
-        /// measurementNodeDes ends up holding the last listed type found in the dictionary, so it
-        /// is null only when none of them is known, and then every command is rejected. A type
-        /// missing from the dictionary yields a null description, which blocks a command only if
-        /// that command's own description is null.
-        /// </summary>
-        private static bool IsAllowedNodeCommand(IExplorer explorer, IAddCmnd command)
-        {
-            IObberaArchiveNodeDescription measurementNodeDes = null;
-
-            IArchiveNodeDescription valuesDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasFileNode);
-            IArchiveNodeDescription valFormDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.ValuesFormat);
-            IArchiveNodeDescription measPointValsDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasPointValFound);
-            IArchiveNodeDescription dateTimeDescr = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.DateTimeFormat);
-            IArchiveNodeDescription measResolutionDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.ResolutionValue);
-            IArchiveNodeDescription temperatureLimitDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.TemperatureLimit);
-            IArchiveNodeDescription valVerDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.ValVerFormat);
-            IArchiveNodeDescription measChannelsDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasChannelNode);
-            IArchiveNodeDescription measSettingsDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasSettings);
-            IArchiveNodeDescription measPointDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.Measpoint);
-            IArchiveNodeDescription sensorIndDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.SensorIndication);
-            IArchiveNodeDescription climateeasysensorsDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.ClimateEasySensors);
-            IArchiveNodeDescription internalSensorDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.InternalSensor);
-
-            if (measurementNodeDes == null || command.NodeDescription == valVerDesc || command.NodeDescription == valuesDesc || 
-                command.NodeDescription == valFormDesc || command.NodeDescription == measChannelsDesc ||
-                command.NodeDescription == measResolutionDesc || command.NodeDescription == measSettingsDesc ||
-                command.NodeDescription == measPointValsDesc || command.NodeDescription == climateeasysensorsDesc ||
-                command.NodeDescription == dateTimeDescr || command.NodeDescription == internalSensorDesc ||
-                command.NodeDescription == sensorIndDesc || command.NodeDescription == measPointDesc ||
-                command.NodeDescription == temperatureLimitDesc)
-            {
-                return false;
-            }
-
-            return true;
-        }
-
-        /// <summary>
         /// Only root wrappers are restricted: an SD card root may not add data or device SD card
         /// nodes, and any other root may not add measurement files. Non-root nodes accept every
         /// command.
@@ -454,10 +415,10 @@ namespace Obbera.Modules
             IObberaArchiveNodeDescription measurementNodeDes = null;
             if (_isRootNode)
             {
-                IArchiveNodeDescription dataDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.DataNode);
+                IArchiveNodeDescription dataDesc = AddChildCommandFilter.GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.DataNode);
 
-                IArchiveNodeDescription MeasurementSdCard = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.DeviceSdCard);
-                IArchiveNodeDescription MeasurementFileDesc = GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasurementFile);
+                IArchiveNodeDescription MeasurementSdCard = AddChildCommandFilter.GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.DeviceSdCard);
+                IArchiveNodeDescription MeasurementFileDesc = AddChildCommandFilter.GetFrameworkNodeDescription(ref measurementNodeDes, explorer, NodeType.MeasurementFile);
 
                 if (_isSdCard)
                 {
@@ -477,24 +438,6 @@ namespace Obbera.Modules
                 }
             }
             return true;
-        }
-
-        /// <summary>
-        /// Looks up the type in the explorer's description dictionary and returns its framework
-        /// description, or null. The ref argument is overwritten only on a hit, so across several
-        /// calls it keeps the last description found.
-        /// </summary>
-        private static IArchiveNodeDescription GetFrameworkNodeDescription(ref IObberaArchiveNodeDescription measurementNodeDes, IExplorer explorer, NodeType type)
-        {
-            IArchiveNodeDescription measurementNodeDescription = null;
-
-            if (explorer.ExplorerDescription.ObberaArchiveNodeDescriptions.ContainsKey(type))
-            {
-                measurementNodeDes = explorer.ExplorerDescription.ObberaArchiveNodeDescriptions[type];
-                measurementNodeDescription = measurementNodeDes.FrameworkNodeDescription;
-            }
-
-            return measurementNodeDescription;
         }
 
 		/// <summary>
