@@ -200,7 +200,7 @@ namespace Obbera.Modules
             {
                 switch (type)
                 {
-                    case NodeType.Measurements:
+                    case NodeType.Measurement:
                     case NodeType.MeasurementResult:
                     case NodeType.MeasurementView:
                     case NodeType.MeasurementSeries:

@@ -31,5 +31,23 @@ namespace Obbera.Tests.Explorer
                 Assert.Equal(new[] { f.NodeDescription(NodeType.MeasureSite), f.NodeDescription(NodeType.Measurement) }, offered(customer));
             }
         }
+
+        // The PC explorer as ArchiveExplorer.CreatePcExplorer builds it, over the default layout.
+        [Fact]
+        public void ImportMeasurements_IsOfferedOnNodesTakingMeasurements()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                var archiveExplorer = (ArchiveExplorer)FormatterServices.GetUninitializedObject(typeof(ArchiveExplorer));
+                var database = Fake<IDatabase>.With(new Dictionary<string, object> { { "DataFolder", Path.GetTempPath() } });
+                var pc = new PcExplorer(archiveExplorer, ProgramType.EasyKool, database, null, f.Archive, new DescriptionConverterDefault(), f.Structure,
+                    new MeasurementImportDefault(), new ArchiveNodeImportDefault(), null, null);
+                f.Description = (ObberaArchiveTreeDescription)pc.ExplorerDescription;
+                f.Open();
+                var customer = f.Add(f.Root, NodeType.Customer);
+                Assert.Contains(customer.CustomCommands, c => c.Description is CommandDescriptionImportMeasurement);
+                Assert.DoesNotContain(f.Root.CustomCommands, c => c.Description is CommandDescriptionImportMeasurement);
+            }
+        }
     }
 }
