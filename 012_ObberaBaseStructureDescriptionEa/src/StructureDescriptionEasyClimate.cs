@@ -34,7 +34,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate {
     public Node MeasurementNodeDescription { get; set; }
 
     private StructureRoot CreateTreeDescription () {
-      var measurementRootDescription = new StructureRoot (TreeMaxDepth, NodeType.RootNodeType);
+      var measurementRootDescription = new StructureRoot (TreeMaxDepth, NodeType.ArchivePc);
       var rootNodeDescription = new Node (measurementRootDescription, measurementRootDescription.RootNodeType, false);
       ParameterDescriptionHelper.CreateStandardGroup (rootNodeDescription, AttributeGroupType.Main);
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Obbera.DataAccess.Interfaces;
 using Obbera.Base;
 using System.Data;
+using System.Data.Common;
 using Obbera.DB;
 using System.Windows.Controls;
 using Obbera.Framework.Archive.DA.OleDb;
@@ -50,7 +51,7 @@ namespace Obbera.Modules
             // reset "New version available" flag
            ResetUpdateAvailableMessage();
            // Create Tables which are mandatory for the archive framework which are not defined by the application
-           CreateFrameworkTables(_structureDescription);
+           var pm = CreateFrameworkTables(_structureDescription);
            switch (_progType)
            {
 
@@ -62,7 +63,13 @@ namespace Obbera.Modules
                                                         cmd.CommandType = CommandType.Text;
                                                         cmd.CommandText =
                                                             "update A_MeasureSite set A_MeasureSitesYearOfManufacture = 1900 where  A_MeasureSitesYearOfManufacture is null";
-                                                        cmd.ExecuteNonQuery();
+                                                        // only measure sites of the default layout have this column
+                                                        try
+                                                        {
+                                                            cmd.ExecuteNonQuery();
+                                                        }
+                                                        catch (DbException)
+                                                        { }
                                                     }
                                                 });
                    break;
@@ -79,8 +86,11 @@ namespace Obbera.Modules
                    break;
                default: break;
            }
-           // insert the root node
-           InsertRootNode();
+           // insert the root node, unless its table holds one already
+           if (!pm.StoredDataExists)
+           {
+               InsertRootNode();
+           }
            // migrate V1/V2 data to the new customer structure
            if (archiveVersion.StartsWith("1.") || archiveVersion.StartsWith("2."))
           {
@@ -378,11 +388,12 @@ namespace Obbera.Modules
           _largestMeasurementId = customerMigrator.LargestMeasurementId;
        }
 
-       private void CreateFrameworkTables(IStructureDescription desc)
+       private PersistencyManager CreateFrameworkTables(IStructureDescription desc)
        {
           ObberaArchiveTreeDescription archiveTreeDescription = new ObberaArchiveTreeDescription(desc);
           var pm = new PersistencyManager(_db.ConnectionString, archiveTreeDescription.FrameworkArchiveTreeDescription.Data);
           pm.Initialize();
+          return pm;
        }
     }
 }

@@ -49,5 +49,18 @@ namespace Obbera.Tests.Explorer
                 Assert.DoesNotContain(f.Root.CustomCommands, c => c.Description is CommandDescriptionImportMeasurement);
             }
         }
+
+        // 025 keeps the root in its description's table; the upgrade task inserts the root row
+        // into A_ARCHIVEPC, and the EasyClimate explorer loads the root from that table.
+        [Fact]
+        public void EasyClimateRoot_LivesInTheTableTheUpgradeTaskFills()
+        {
+            Converter.SetConverter(new DescriptionConverterDefault());
+            var data = new ObberaArchiveTreeDescription(new StructureDescriptionEasyClimate(null)).FrameworkArchiveTreeDescription.Data;
+            var pm = new Framework.Archive.DA.OleDb.PersistencyManager("", data);
+            var create = (string)pm.GetType().GetMethod("GetCreateTableStatement", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(pm, new object[] { data.RootNodeDescription });
+            Assert.StartsWith("CREATE TABLE A_ArchivePc (", create);
+        }
     }
 }

@@ -44,7 +44,7 @@ namespace Obbera.Tests.Structure
             Same(point.InsertableChildren, NodeType.Program, NodeType.Turbulence, NodeType.Rlt, NodeType.WBGT, NodeType.Pmv, NodeType.TRltDefault);
 
             Same(description.MeasurementNodeTypes, NodeType.T480, NodeType.TurbulenceAverage, NodeType.T480Mv, NodeType.T835);
-            Assert.All(root.Nodes.Where(n => n.Type != NodeType.RootNodeType), n => Assert.Equal(16, n.MaxLength));
+            Assert.All(root.Nodes.Where(n => n.Type != NodeType.ArchivePc), n => Assert.Equal(16, n.MaxLength));
 
             // every named node carries a unique name of at most 40 characters
             StringAttribute name = folder.AttributeGroups[0].StringAttributes.Single(a => a.Type == StringAttributeType.NodeName);
