@@ -652,7 +652,7 @@ namespace Obbera.Framework.Archive.BL
         {
             get
             {
-                return m_data.IsRemoveSupported;
+                return m_data.IsRemoveSupported && m_description.IsRemoveSupported;
             }
             set
             {

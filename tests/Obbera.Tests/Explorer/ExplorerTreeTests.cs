@@ -62,5 +62,20 @@ namespace Obbera.Tests.Explorer
                 .Invoke(pm, new object[] { data.RootNodeDescription });
             Assert.StartsWith("CREATE TABLE A_ArchivePc (", create);
         }
+
+        [Fact]
+        public void Remove_LeavesTheRootThoughItsRowAllowsRemoval()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                var customer = f.Add(f.Root, NodeType.Customer, "Smith");
+                // 025 stores and loads removeSupported=1 on every row, the root's included
+                f.Root.Data.IsRemoveSupported = true;
+                Assert.False(f.Root.RemoveCommand.CanExecute(null));
+                Assert.True(customer.RemoveCommand.CanExecute(null));
+                f.Root.IsMarked = true;
+                Assert.False(new MarkedRemoveCmnd(f.Tree).CanExecute(null));
+            }
+        }
     }
 }
