@@ -1,9 +1,9 @@
 /*
- * Runs the archive's simple text search. Execute takes the expression from the search view model
- * and switches that view model to its extended-search state. It then clears the previous results
- * and builds a SimpleStringSearchQuery from the tree's search settings. The matches are copied
- * into ArchiveTree.Search.Results, limited to marked nodes when some nodes are marked and the root
- * is not.
+ * Runs the archive's search. Execute takes the expression and the search mode from the search view
+ * model. It then clears the previous results and builds a SimpleStringSearchQuery from the tree's
+ * search settings, or, while the extended search is open, the framework's extended query from the
+ * selected result type and the filters. The matches are copied into ArchiveTree.Search.Results,
+ * limited to marked nodes when some nodes are marked and the root is not.
  */
 using System;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ namespace Obbera.Modules.Archive
 {
     using Obbera.Framework.Archive.BL.Interfaces;
     using Obbera.Framework.Archive.BL.Search;
+    using Obbera.Framework.Archive.BL.Commands;
     using Obbera.Framework.Archive.BL.Interfaces.Search;
 
     public class EasySoftSearchCmnd : IStaticTextCmnd
@@ -45,21 +46,21 @@ namespace Obbera.Modules.Archive
         {
 
             string strSimpleSearchExpression = SearchControlVm.SimpleSearchExpression;
+            bool isExtendedSearch = SearchControlVm.IsExtendedSearchActive;
             
-            // A null or empty expression leaves the existing results and the search mode
+            // A simple search with a null or empty expression leaves the existing results
             // untouched.
-            if (string.IsNullOrEmpty(strSimpleSearchExpression))
+            if (!isExtendedSearch && string.IsNullOrEmpty(strSimpleSearchExpression))
             {
                 return;
             }
-            SearchControlVm.ExtendedSearchExpanded(null, null);
 
             StrPreviousSimpleSearch = strSimpleSearchExpression;
             ArchiveTree.Search.Results.Clear();
             // The query reads its text from ArchiveTree.Search.Settings, which
             // EasySoftSearchControlVm.SimpleSearchText writes whenever the text changes. The
             // assignment below then records the expression just used.
-            ISearchQuery query = CreateQuery();
+            ISearchQuery query = CreateQuery(isExtendedSearch);
             ExecuteAndCopyResults(query);
 
             // store last search terms
@@ -96,11 +97,13 @@ namespace Obbera.Modules.Archive
 
         #region Private methods
 
-        ISearchQuery CreateQuery()
+        ISearchQuery CreateQuery(bool isExtendedSearch)
         {
-            ISearchQuery query = null;
-            query = CreateSimpleStringSearchQuery();
-            return query;
+            if (isExtendedSearch)
+            {
+                return SearchCmnd.CreateExtendedSearchQuery(ArchiveTree);
+            }
+            return CreateSimpleStringSearchQuery();
         }
 
         /// <summary>

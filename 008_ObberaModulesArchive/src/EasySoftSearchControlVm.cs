@@ -2,7 +2,7 @@
  * View model behind the archive search panel, layered on SearchControlVm. Typed text becomes
  * SimpleSearchText, which clears old results and writes the expression into the archive tree's
  * search settings. The Return key or SearchCmnd then runs EasySoftSearchCmnd, which fills the
- * results. Choosing a result, from the list or by stepping with SelectNext, sets
+ * results from the simple query, or from the filters while the extended search is open. Choosing a result, from the list or by stepping with SelectNext, sets
  * SelectedArchiveNode, which opens it through HandleDoubleClick and raises SearchResultSelected.
  * Two flags keep the simple and extended search modes from being active together.
  */
@@ -244,8 +244,7 @@ namespace Obbera.Modules.Archive
 
         #region expand and collapse events
         /// <summary>
-        /// Both handlers match the routed-event signature; EasySoftSearchCmnd also calls
-        /// ExtendedSearchExpanded directly, with nulls.
+        /// Both handlers match the routed-event signature.
         /// </summary>
         public void ExtendedSearchExpanded(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -309,18 +308,10 @@ namespace Obbera.Modules.Archive
         }
         #region PropertyChangedEventHandler
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
+        // Raised through the base class's event, the one the view subscribes to.
         protected virtual void OnPropertyChanged(string propertyName)
         {
-            // The handler is copied to a local so it cannot become null between the check and the
-            // call.
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                var e = new PropertyChangedEventArgs(propertyName);
-                handler(this, e);
-            }
+            RaisePropertyChanged(propertyName);
         }
         #endregion PropertyChangedEventHandler
     }

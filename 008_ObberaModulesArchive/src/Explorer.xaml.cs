@@ -588,8 +588,7 @@ namespace Obbera.Modules.Archive
         /// <summary>
         /// Reacts only to Visibility changes of a tree's search dialog. Showing it opens a modeless
         /// SearchWindow owned by the main window and subscribes search-result double-clicks on both
-        /// trees. Hiding it unsubscribes them. Because the handlers are added on every show, shows
-        /// and hides must alternate to avoid duplicate handlers.
+        /// trees. Closing the window hides the tree's search dialog again, which unsubscribes them.
         /// </summary>
         private void OnSearchDialogPropertyChanged(object sender, PropertyChangedEventArgs e, MeasurementTreeTreeVm tree, EasySoftSearchControlVm searchControlVm)
         {
@@ -599,6 +598,7 @@ namespace Obbera.Modules.Archive
                 {
                     SearchWindow searchWindow = new SearchWindow(searchControlVm);
                     searchWindow.Owner = System.Windows.Application.Current.MainWindow;
+                    searchWindow.Closed += (s, a) => tree.SearchDialog.Visibility = Visibility.Hidden;
                     if (DeviceArchiveTreeViewModel != null)
                         DeviceArchiveTreeViewModel.BusinessTree.SearchResultDoubleClick += OnDeviceTreeSearchResultDoubleClick;
                     if (PcArchiveTreeViewModel != null)

@@ -82,7 +82,7 @@ namespace Obbera.Framework.Archive.VM.Interfaces.Search
         List<IParameterFilterVm> AllParameters { get; }
     }
 
-    public interface ISearchControlVm
+    public interface ISearchControlVm : INotifyPropertyChanged
     {
         IEnumerable<ICustomTreeCmndVm> CustomCmnds { get; }
         string LabelTextSimpleSearch { get; }
@@ -95,7 +95,6 @@ namespace Obbera.Framework.Archive.VM.Interfaces.Search
         ObservableCollection<INodeFilterVm> NodeFilters { get; }
         ObservableCollection<ISearchResultNodeVm> SearchResults { get; }
         Visibility Visibility { get; set; }
-        event PropertyChangedEventHandler PropertyChanged;
     }
 
     public interface ISearchResultNodeDescriptionVm

@@ -62,7 +62,7 @@ namespace Obbera.Framework.Archive.BL.Commands
             // selects the simple query, and the node filters are then ignored.
             if (string.IsNullOrEmpty(m_tree.Search.Settings.SimpleSearchExpression))
             {
-                query = CreateExtendedSearchQuery();
+                query = CreateExtendedSearchQuery(m_tree);
             }
             else
             {
@@ -72,13 +72,17 @@ namespace Obbera.Framework.Archive.BL.Commands
         }
         //---------------------------------------------------------------------
 
-        private IExtendedSearchQuery CreateExtendedSearchQuery()
+        /// <summary>
+        /// The extended query of a tree's search settings; the explorer's search window builds its
+        /// extended search with it too.
+        /// </summary>
+        public static IExtendedSearchQuery CreateExtendedSearchQuery(IArchiveTree tree)
         {
             // The query is built against the tree's description, and the result description chosen
             // in the settings is copied onto it.
-            IExtendedSearchQuery extendedSearchQueryQuery = new ExtendedSearchQuery(m_tree.Description);
-            extendedSearchQueryQuery.ResultDescription = m_tree.Search.Settings.SelectedResultDescription;
-            foreach (INodeFilter filter in m_tree.Search.Settings.ActiveNodeFilters)
+            IExtendedSearchQuery extendedSearchQueryQuery = new ExtendedSearchQuery(tree.Description);
+            extendedSearchQueryQuery.ResultDescription = tree.Search.Settings.SelectedResultDescription;
+            foreach (INodeFilter filter in tree.Search.Settings.ActiveNodeFilters)
             {
                 // Filters marked do-not-care are left out so they put no limit on the results; if
                 // all filters are, the query carries no filter.

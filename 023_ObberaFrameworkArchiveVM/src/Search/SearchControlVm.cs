@@ -349,7 +349,7 @@ namespace Obbera.Framework.Archive.VM.Search
         /// Raises the PropertyChanged event
         /// </summary>
         /// <param name="strPropertyName">The name of the filer that was changed.</param>
-        private void RaisePropertyChanged(string strPropertyName)
+        protected void RaisePropertyChanged(string strPropertyName)
         {
             // The null check skips raising when no handler is attached.
             if (PropertyChanged != null)

@@ -169,7 +169,7 @@ namespace Obbera.Tests.Explorer
                 Func<IEnumerable<IArchiveNode>> search = () =>
                 {
                     f.Tree.Search.Results.Clear();
-                    var query = typeof(EasySoftSearchCmnd).GetMethod("CreateQuery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cmnd, null);
+                    var query = typeof(EasySoftSearchCmnd).GetMethod("CreateQuery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cmnd, new object[] { false });
                     typeof(EasySoftSearchCmnd).GetMethod("ExecuteAndCopyResults", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cmnd, new[] { query });
                     return f.Tree.Search.Results.Select(r => r.ArchiveNode);
                 };
