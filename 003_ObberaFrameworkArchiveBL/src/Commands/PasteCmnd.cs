@@ -1,8 +1,10 @@
 /*
  * Pastes the archive's paste list under the clicked node: each node is copied with its marked
- * descendants, a before-paste handler may cancel it, pasted nodes raise the tree's after-paste
- * event, and after a cut the sources are removed.
+ * descendants (after a cut, with all its descendants, since the sources are removed), each copy
+ * takes new values for the unique parameters (the node's GUID), a before-paste handler may cancel
+ * it, and pasted nodes raise the tree's after-paste event.
  */
+using System;
 using System.Linq;
 using Obbera.Framework.Archive.BL.Interfaces;
 using Obbera.Framework.Archive.BL.Interfaces.Commands;
@@ -46,6 +48,10 @@ namespace Obbera.Framework.Archive.BL.Commands
 		private bool PasteSubTree(IArchiveNode parent, IArchiveNode source)
 		{
 			var copy = new ArchiveNode(m_archive, m_tree, parent, Modification.New, source.Data.CreateCopy(m_tree.PersistencyManager));
+			foreach (IStringParameter parameter in copy.ParameterGroups.SelectMany(group => group.StringParameters).Where(p => p.Description.IsUnique))
+			{
+				parameter.Value = Convert.ToString(Guid.NewGuid());
+			}
 			if (m_tree.Description.IsManualSort)
 			{
 				copy.ManualSortIndex = parent.GetNextManualSortIndex();
@@ -60,7 +66,7 @@ namespace Obbera.Framework.Archive.BL.Commands
 			m_tree.RaiseAfterPaste(copy);
 			foreach (IArchiveNode child in source.ChildrenWithoutDeletedOnes.ToList())
 			{
-				if (child.IsMarked)
+				if (child.IsMarked || m_archive.NodesToPasteAreCut)
 				{
 					PasteSubTree(copy, child);
 				}
