@@ -1,8 +1,9 @@
 /*
  * Toolbar command that copies the measurement files of the marked archive nodes into a folder the
- * user picks. CanExecute enables it when any marked node's ExportFile attribute names an existing
- * file. ExecuteExport asks for a folder, derives a free target name from each node's name,
- * resolves relative EasyCool paths against DataFolder, and copies each file. Missing source files
+ * user picks. CanExecute enables it when any marked node's MeasurementFile attribute names an
+ * existing file; a relative name stands in DataFolder, as the viewer and the remove handler read
+ * it. ExecuteExport asks for a folder, derives a free target name from each node's name,
+ * and copies each file. Missing source files
  * are logged and skipped. A failed copy shows error 30003 and the loop moves on to the next node.
  */
 using System;
@@ -28,7 +29,6 @@ namespace Obbera.Modules
 
         private readonly IExplorer _iExlorer;
         private readonly ILog _log;
-        private readonly ProgramType _programType;
 
         private string DataFolder { get; set; }
 
@@ -38,7 +38,6 @@ namespace Obbera.Modules
 
             _iExlorer = explorer;
             _log = LogManager.GetCurrentClassLogger();
-            _programType = programType;
 
             DataFolder = dataFolder;
 
@@ -52,15 +51,23 @@ namespace Obbera.Modules
             // nodes, the result stays false.
             foreach (IArchiveNode frameworkNode in tree.MarkedNodes)
             {
-                // The raw attribute value is checked here without combining it with DataFolder.
                 var measurementFile = _iExlorer.ExplorerDescription.GetStringValue(frameworkNode.Data, StringAttributeType.MeasurementFile);
-                if (!string.IsNullOrEmpty(measurementFile) && File.Exists(measurementFile))
+                if (!string.IsNullOrEmpty(measurementFile) && File.Exists(InDataFolder(measurementFile)))
                 {
                     returnValue = true;
                     break;
                 }
             }
             return returnValue;
+        }
+
+        /// <summary>
+        /// A relative file name, e.g. "m17.dat", is taken to be relative to the data folder; a
+        /// rooted path is kept unchanged.
+        /// </summary>
+        private string InDataFolder(string fileName)
+        {
+            return Path.IsPathRooted(fileName) ? fileName : Path.Combine(DataFolder, fileName);
         }
 
         private string GetNewFilename(string filename, string selectedPath)
@@ -117,12 +124,7 @@ namespace Obbera.Modules
                             // skip message can name both paths.
                             string uniqueFileName = GetUniqueFileName(dialog.SelectedPath, measurementFile, node);
 
-                            // EasyCool nodes may store only a file name, so a non-rooted path is
-                            // taken relative to DataFolder. Rooted paths are used unchanged.
-                            if (_programType == ProgramType.EasyKool && !Path.IsPathRooted(measurementFile))
-                            {
-                                measurementFile = Path.Combine(DataFolder, measurementFile);
-                            }
+                            measurementFile = InDataFolder(measurementFile);
 
                             if (!File.Exists(measurementFile))
                             {
