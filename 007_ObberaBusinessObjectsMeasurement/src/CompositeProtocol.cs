@@ -220,7 +220,7 @@ namespace Obbera.BusinessObjects.Measurement
 
 		public void RemoveChannelWithMeasurementData(IChannel channelToRemove)
 		{
-			Clear();
+			Protocol.RemoveColumn(_channels, _measureDataRows, channelToRemove);
 		}
 
 		private void StratifyProtocolRelativeToMerged(IProtocol protocol)
@@ -334,7 +334,10 @@ namespace Obbera.BusinessObjects.Measurement
 
 		public IChannel UpdateChannel(IChannel oldChannel, IChannel newChannel)
 		{
-			throw new NotImplementedException();
+			int index = _channels.IndexOf(oldChannel);
+			if (index < 0) return AddChannel(newChannel);
+			_channels[index] = newChannel;
+			return newChannel;
 		}
 	}
 }

@@ -11,16 +11,23 @@ namespace Obbera.BusinessObjects.Measurement
             switch (measureValue.MeasError)
             {
                 case MeasError.InvalidMeasuredValue:
+                case MeasError.outrange: case MeasError.defect: case MeasError.wakeup: case MeasError.NoData:
+                case MeasError.DeviceNoMeasuringValue: case MeasError.DeviceOutOfRange: case MeasError.DeviceNotCalibrated:
+                case MeasError.DeviceNotIdentified: case MeasError.MeasNoMeasureResult:
                     return "-";
                 case MeasError.SensorNotPresent:
+                case MeasError.empty: case MeasError.DeviceOff:
+                case MeasError.measNoReading | MeasError.measDisregarded | MeasError.measRejected:
                     return "      ";
                 case MeasError.LowerMeasureLimitHit:
                     return "-*-*-*";
                 case MeasError.UpperMeasureLimitHit:
                     return "+-+-+-";
                 case MeasError.LowerMeasuringRange:
+                case MeasError.underrange:
                     return "-++++-";
                 case MeasError.UpperMeasuringRange:
+                case MeasError.overrange: case MeasError.DeviceOverloaded:
                     return "+----+";
                 case MeasError.DispInvalidSensorUsed:
                     return "******";

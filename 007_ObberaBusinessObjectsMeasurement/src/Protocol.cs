@@ -21,6 +21,16 @@ namespace Obbera.BusinessObjects.Measurement
 			Comment = string.Empty;
 			StartTime = DateTime.MaxValue;
 			EndTime = DateTime.MinValue;
+			_channels.CollectionChanged += (s, e) =>
+			{
+				if (e.NewItems != null) foreach (IChannel channel in e.NewItems) channel.CommentChanged += OnValueCommented;
+			};
+		}
+
+		/// <summary>A value of one of the channels got a comment (the comment editor sets it).</summary>
+		private void OnValueCommented(object sender, EventArgs e)
+		{
+			AreCommentsDirty = true;
 		}
 
 		public IDictionary<string, object> ExtraMeasurementParameters { get { return _extraMeasurementParameters; } }
@@ -58,6 +68,8 @@ namespace Obbera.BusinessObjects.Measurement
 		{
 			_measureDataRows.Clear();
 			_observables.Clear();
+			StartTime = DateTime.MaxValue;
+			EndTime = DateTime.MinValue;
 		}
 
 		/// <summary>The values of one channel, kept up to date while rows are recorded.</summary>
@@ -133,14 +145,20 @@ namespace Obbera.BusinessObjects.Measurement
 
 		public void RemoveChannelWithMeasurementData(IChannel channelToRemove)
 		{
-			int index = _channels.IndexOf(channelToRemove);
-			if (index < 0) return;
-			foreach (var row in _measureDataRows)
+			if (RemoveColumn(_channels, _measureDataRows, channelToRemove)) _observables.Remove(channelToRemove);
+		}
+
+		/// <summary>Removes a channel and its value from each row, by the channel's index (the merged protocol does the same).</summary>
+		internal static bool RemoveColumn(IList<IChannel> channels, IEnumerable<IMeasureDataRow> rows, IChannel channelToRemove)
+		{
+			int index = channels.IndexOf(channelToRemove);
+			if (index < 0) return false;
+			foreach (var row in rows)
 			{
 				if (index < row.MeasureValues.Count) row.MeasureValues.Remove(row[index]);
 			}
-			_channels.RemoveAt(index);
-			_observables.Remove(channelToRemove);
+			channels.RemoveAt(index);
+			return true;
 		}
 
 		public IProtocolRecorder StartRecording(bool replayPersistedProtocol = false)
@@ -169,6 +187,8 @@ namespace Obbera.BusinessObjects.Measurement
 
 		private void Add(IMeasureDataRow row)
 		{
+			if (row.DateTime < StartTime) StartTime = row.DateTime;
+			if (row.DateTime > EndTime) EndTime = row.DateTime;
 			_measureDataRows.Add(row);
 			foreach (var observable in _observables)
 			{

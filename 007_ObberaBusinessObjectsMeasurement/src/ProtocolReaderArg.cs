@@ -355,18 +355,18 @@ namespace Obbera.BusinessObjects.Measurement
                     Log.Info("program type is not MPT_TIME_TRIGGER, calling ReadDataRowsWithSingleValues");
                     ReadDataRowsWithSingleValues(protocolFile, computedChannelReader, recorder);
                 }
-            }
 
-            // are there wbgt measurements in the protocol file
-            if (IsWbgtMeasurement())
-            {
-                Log.Info("WBGT measurement, reading additional information.");
-                DetermineWbgtExtraData();
-            }
-            else
-            {
-                // adding a neutral extra parameter
-                _protocol.ExtraMeasurementParameters.Add(WbgtParameterKeys.IsWbgtMeasurement, false);
+                // are there wbgt measurements in the protocol file (before the recorder ends: the WBGT tab reads them on Stopped)
+                if (IsWbgtMeasurement())
+                {
+                    Log.Info("WBGT measurement, reading additional information.");
+                    DetermineWbgtExtraData();
+                }
+                else
+                {
+                    // adding a neutral extra parameter
+                    _protocol.ExtraMeasurementParameters.Add(WbgtParameterKeys.IsWbgtMeasurement, false);
+                }
             }
         }
 
