@@ -165,7 +165,8 @@ namespace Obbera.Modules.Archive
             }
 
             // The captured comment and the reset dirty flag give Deactivate a baseline, so only
-            // edits made after this point lead to a save prompt.
+            // edits made after this point lead to a save prompt. A merged view has no file to save to.
+            _singleProtocolFilename = null;
             if (_viewerParameter.ContainsSingleProtocol)
             {
                 _originalSingleProtocolComment = _protocolManager.Protocol.Comment;
@@ -262,11 +263,11 @@ namespace Obbera.Modules.Archive
                 return false;
             }
 
-            // Prompts when comments or computed channels are flagged as changed, or when a single
-            // protocol's comment differs from its captured value.
-            if (_protocolManager.Protocol.AreCommentsDirty ||
+            // Prompts, for a single protocol, when comments or computed channels are flagged as
+            // changed, or when its comment differs from its captured value.
+            if (_singleProtocolFilename != null && (_protocolManager.Protocol.AreCommentsDirty ||
                 _protocolManager.Protocol.AreComputedChannelsChanged ||
-                CommentHasChangedForSingleProtocol())
+                CommentHasChangedForSingleProtocol()))
             {
                 var result = ErrorBox.ShowYesNoCancel(base.localize.ResourceManager, 24009);
 

@@ -233,7 +233,8 @@ namespace Obbera.Modules.Explorer
         {
             IArchiveNode ancestorNode = null;
             IArchiveNode firstNode = _protocolNodes[0];
-            IObberaArchiveNodeDescription nodeTypeDescription = _explorer.ExplorerDescription.ObberaArchiveNodeDescriptions[ancestorNodeType];
+            IObberaArchiveNodeDescription nodeTypeDescription;
+            _explorer.ExplorerDescription.ObberaArchiveNodeDescriptions.TryGetValue(ancestorNodeType, out nodeTypeDescription);
             if (firstNode == null || nodeTypeDescription == null)
             {
                 return ancestorNode;
@@ -295,6 +296,8 @@ namespace Obbera.Modules.Explorer
                             _explorer.ExplorerDescription.GetNodeType(node) == NodeType.Device_AverageEnergy ||
                             _explorer.ExplorerDescription.GetNodeType(node) == NodeType.Device_AveragePower ||
                             _explorer.ExplorerDescription.GetNodeType(node) == NodeType.Device_EnergyCounter ||
+                            _explorer.ExplorerDescription.GetNodeType(node) == NodeType.PmvMeasurement ||
+                            _explorer.ExplorerDescription.GetNodeType(node) == NodeType.T480Mv ||
                             _explorer.ExplorerDescription.GetNodeType(node) == NodeType.Robo_Atex_Smart_Q_Motor)
                 .Select(node => _explorer.ExplorerDescription.GetNodeType(node));
             var types = foundNodes.Distinct();

@@ -39,6 +39,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 model.HeadersData.CollectionChanged += OnHeadersDataChanged;
                 CreateColumns(model.HeadersData);
             }
+            // the New/Change/Delete computed channel buttons open these dialogs, before any right-click
+            OnMeasurementsGridMouseRightButtonUp(sender, null);
         }
 
         private void OnlineTableUnloaded(object sender, RoutedEventArgs e)

@@ -289,6 +289,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
                     MeasureData.Clear();
                     _headersDefined = false;
                     SetGridColumnHeaders();
@@ -372,15 +373,9 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private void ExportExcel(object parameter)
         {
+            // ProtocolManager.SaveAsExcel writes .xlsx (ClosedXML) and .csv, not the old .xls format.
             var fileDlg = new SaveFileDialog();
-            if (_protocol.MeasureDataRows.Count > 65536)
-            {
-                fileDlg.Filter = localize["ExcelFile2007"] + " (*.xlsx)|*.xlsx|CSV (*.csv)|*.csv";
-            }
-            else
-            {
-                fileDlg.Filter = localize["ExcelFile2000"] + " (*.xls)|*.xls|" + localize["ExcelFile2007"] + " (*.xlsx)|*.xlsx|CSV (*.csv)|*.csv";
-            }
+            fileDlg.Filter = localize["ExcelFile2007"] + " (*.xlsx)|*.xlsx|CSV (*.csv)|*.csv";
             if (fileDlg.ShowDialog() == false)
             {
                 return;
@@ -431,7 +426,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private bool CanSaveProtocol(object parameter)
         {
-            return (_protocolManager.Protocol.MeasureDataRows.Count > 0) && !_protocol.IsMeasuring;
+            return _archiveExplorer != null && (_protocolManager.Protocol.MeasureDataRows.Count > 0) && !_protocol.IsMeasuring;
         }
         #endregion
 

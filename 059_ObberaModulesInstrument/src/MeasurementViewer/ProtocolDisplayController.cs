@@ -197,6 +197,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 // information 0, PMV 1, common 2, table 3.
                 case NodeType.ProbeEntry://Sonde
                 case NodeType.PartialProbeEntry://Einzelmessung(Sonde)
+                case NodeType.PmvMeasurement:
                     {
                         _currentModels.Add(new MeasurementInformationViewModel(protocolManager.Protocol, _programTypeProvider.ProgramType));
                         var tmpFactory = new ViewModelFactory();

@@ -53,6 +53,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             {
                 case NodeType.TMS_MSRPRT_TYPE_REPORT_INSTRUMENT:
                 case NodeType.TMS_MSRPRT_TYPE_PROTOCOLS_INDOOR_AIR_CLIMATE:
+                case NodeType.T480Mv:
                     viewModel = this.CreateRltViewModel(ViewerParameter, database);
                     break;
                 case NodeType.TMS_MSRPRT_TYPE_PROTOCOLS_CHART:

@@ -204,7 +204,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             AddEasyClimateArchiveNodeFields(fieldPages);
 
             Dictionary<string, string> dic;
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasureSite"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasureSite") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.MeasureSite"];
                 AddDataField(ref fieldPages, "MProt.Name", dic, "Enum.Archive.KlimaNode.MeasureSite");
@@ -216,7 +216,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             }
 
             var setGeometries = false;
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasuringPoint"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasuringPoint") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.MeasuringPoint"];
                 AddDataField(ref fieldPages, "PProt.Name", dic, "Enum.Archive.KlimaNode.MeasuringPoint");
@@ -260,7 +260,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "P.AirDensityUnit", dic, "P.AirDensityUnit");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.NETMeasurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.NETMeasurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.NETMeasurement"];
                 AddDataField(ref fieldPages, "NET.NET", dic, "NET.NET");
@@ -297,7 +297,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "NET.VelocityUnit", dic, "NET.VelocityUnit");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.PMVMeasurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.PMVMeasurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.PMVMeasurement"];
                 AddDataField(ref fieldPages, "PMV.ActivityMet", dic, "PMV.ActivityMet");
@@ -313,7 +313,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddClothText(fieldPages, dic);
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.WBGTMeasurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.WBGTMeasurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.WBGTMeasurement"];
                 AddDataField(ref fieldPages, "WBGT.RadiationTemp", dic, "WBGT.RadiationTemp");
@@ -324,18 +324,18 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "WBGT.WBGTS", dic, "WBGT.WBGTS");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasuringProgram"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.MeasuringProgram") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.MeasuringProgram"];
                 fieldPages = AddDataFieldsMeasuringProgram(fieldPages, dic);
             }
-            else if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.TurbulenceIntensityMeasurementFolder"))
+            else if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.TurbulenceIntensityMeasurementFolder") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.TurbulenceIntensityMeasurementFolder"];
                 fieldPages = AddDataFieldsMeasuringProgram(fieldPages, dic);
 
             }
-            else if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.RltMeasurementFolder"))
+            else if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.RltMeasurementFolder") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.RltMeasurementFolder"];
                 fieldPages = AddDataFieldsMeasuringProgram(fieldPages, dic);
@@ -417,7 +417,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "Rlt.NumberOfAxis", dic, "Enum.Archive.Klima.LongAttribute.NumberOfAxis");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.Measurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.Measurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.Measurement"];
                 AddDataField(ref fieldPages, "ProProt.Name", dic, "Enum.Archive.KlimaNode.Measurement");
@@ -438,7 +438,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "CalInfo.Units", dic, "CalInfo.Units");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.RltMeasurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.RltMeasurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.RltMeasurement"];
                 AddDataField(ref fieldPages, "ProProt.Name", dic, "Enum.Archive.KlimaNode.RltMeasurement");
@@ -471,7 +471,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                 AddDataField(ref fieldPages, "CalInfo.Units", dic, "CalInfo.Units");
             }
 
-            if (_viewerParameter.AdditionalMeasurementInfo.Groups.ContainsKey("Enum.Archive.KlimaNode.TurbulenceIntensityMeasurement"))
+            if (_viewerParameter.AdditionalMeasurementInfo?.Groups.ContainsKey("Enum.Archive.KlimaNode.TurbulenceIntensityMeasurement") == true)
             {
                 dic = _viewerParameter.AdditionalMeasurementInfo.Groups["Enum.Archive.KlimaNode.TurbulenceIntensityMeasurement"];
                 AddDataField(ref fieldPages, "ProProt.Name", dic, "Enum.Archive.KlimaNode.Measurement");
