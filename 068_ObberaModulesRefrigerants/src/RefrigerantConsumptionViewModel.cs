@@ -474,29 +474,6 @@ namespace Obbera.Modules.Refrigerants
             return true;
         }
 
-        /// <summary>
-        /// Returns the value of the named string attribute, as described for nodeEnum, from
-        /// whichever group of node holds it, or "" when none does; the last matching group wins.
-        /// </summary>
-        private string GetFrameworkStringParameter(IArchiveNode node, NodeType nodeEnum, StringAttributeType attributeType)
-        {
-            string result = "";
-
-            var contextArchiveNodeDescription = _archiveExplorer.PcExplorer.ExplorerDescription.ObberaArchiveNodeDescriptions[nodeEnum];
-            string target = Converter.TypeToString(attributeType);
-
-            IStringParameterDescription addressGroupStreet = contextArchiveNodeDescription.StringParameters.ObberaFrameworkParameters[target];
-            foreach (IParameterGroup iParameterGroup in node.ParameterGroups)
-            {
-                if (iParameterGroup.ContainsParameter(addressGroupStreet))
-                {
-                    result = node.GetParameter(addressGroupStreet).Value;
-                }
-            }
-
-            return result;
-        }
-
         private void ExecuteLocation()
         {
             var archiveLocation = new SelectArchiveDlgViewModel(_archiveExplorer);
@@ -511,116 +488,13 @@ namespace Obbera.Modules.Refrigerants
             }
 
             var selectedNode = archiveLocation.SelectedNode.ArchiveNode;
-            var selectedNodeGuid = GetSelectedGuid(selectedNode);
-            var recipient = GetRecipient(selectedNode);
+            var selectedNodeGuid = StockChangeRecipient.GetSelectedGuid(_archiveExplorer.PcExplorer.ExplorerDescription, selectedNode);
+            var recipient = StockChangeRecipient.GetRecipient(_archiveExplorer.PcExplorer.ExplorerDescription, selectedNode);
 
             // Both are set only after a completed pick; on cancel the previous recipient and node
             // id stay.
             _selectedNodeGuid = selectedNodeGuid;
             Recipient = recipient;
-        }
-
-        /// <summary>
-        /// Tries every node type in enum order and returns the first non-empty GUID attribute, or
-        /// "" when no type yields one.
-        /// </summary>
-        private string GetSelectedGuid(IArchiveNode selectedNode)
-        {
-            var result = "";
-            bool found = false;
-
-            foreach (NodeType nodeType in Enum.GetValues(typeof(NodeType)))
-            {
-                var s = GetFrameworkStringParameter(selectedNode, nodeType, StringAttributeType.GUID);
-                if (s.Length > 0)
-                {
-                    result = s;
-                    found = true;
-                }
-                if (found)
-                {
-                    break;                       
-                }
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        /// Walks from the node up towards the root, excluding the root itself, appending "name;"
-        /// and any address parts per level. It stops after the first level that has any address
-        /// attribute.
-        /// </summary>
-        private string GetRecipient(IArchiveNode selectedNode)
-        {
-            var result = "";
-            var foundStreet = false;
-
-            // foundStreet is tested before each level, so the level that sets it is still
-            // finished, including its city part.
-            while (!foundStreet && selectedNode != null && selectedNode.Parent != null)
-            {
-                result += selectedNode.Name;
-                result += ";";
-
-                string _llvcorrstreet = string.Empty;
-                string _llvcorrplz = string.Empty;
-
-                var s = GetFrameworkStringParameter(selectedNode, NodeType.PC, StringAttributeType.StringPropFolder1);
-                if (s != null && s.Length > 0)
-                {
-                    result += s;
-                    result += ",";
-                    foundStreet = true;
-                }
-                s = GetFrameworkStringParameter(selectedNode, NodeType.PC, StringAttributeType.StringPropFolder2);
-                if (s != null && s.Length > 0)
-                {
-                    _llvcorrstreet = s;
-                    foundStreet = true;
-                }
-                s = GetFrameworkStringParameter(selectedNode, NodeType.PC, StringAttributeType.StringPropFolder3);
-                if (s != null && s.Length > 0)
-                {
-                    _llvcorrplz = s;
-                    foundStreet = true;
-                }
-
-                s = GetFrameworkStringParameter(selectedNode, NodeType.ProductionController, StringAttributeType.StringVar11);
-                if (s != null && s.Length > 0)
-                {
-                    result += s;
-                    result += ",";
-                    foundStreet = true;
-                }
-                s = GetFrameworkStringParameter(selectedNode, NodeType.ProductionController, StringAttributeType.StringVar12);
-                if (s != null && s.Length > 0)
-                {
-                    _llvcorrstreet = s;
-                    foundStreet = true;
-                }
-                s = GetFrameworkStringParameter(selectedNode, NodeType.ProductionController, StringAttributeType.StringVar13);
-                if (s != null && s.Length > 0)
-                {
-                    _llvcorrplz = s;
-                    foundStreet = true;
-                }
-
-                // Moves to the parent before the city is appended; the city still comes from the
-                // values gathered on this level.
-                selectedNode = selectedNode.Parent;
-
-                var city = Address.CompleteCity(_llvcorrstreet, _llvcorrplz);
-
-                if (city.Length > 0)
-                {
-                    result = result + city + ",";
-                }
-            }
-
-            // Drops the final separator, e.g. "Hall 2;Main St,Town," becomes "Hall 2;Main
-            // St,Town".
-            return result.Length > 0 ? result.Remove(result.Length - 1) : result;
         }
 
         private bool CanExecuteLocation()

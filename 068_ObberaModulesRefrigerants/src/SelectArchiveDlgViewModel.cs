@@ -44,9 +44,10 @@ namespace Obbera.Modules.Refrigerants
             this._ArchiveTreeVm = archiveExplorer.PcExplorer.FrameworkTreeViewModel;
             this._businessTree = archiveExplorer.PcExplorer.FrameworkTreeViewModel.BusinessTree;
 
-            // The browse tree is built from the Folder node description, so the nodes offered
-            // follow that description.
-            IObberaArchiveNodeDescription contextArchiveNodeDescription = archiveExplorer.PcExplorer.ExplorerDescription.ObberaArchiveNodeDescriptions[NodeType.Folder];
+            // The Folder node description is the tree's context where the layout has one
+            // (EasyClimate's); the default layout has none, and the tree then takes null.
+            IObberaArchiveNodeDescription contextArchiveNodeDescription;
+            archiveExplorer.PcExplorer.ExplorerDescription.ObberaArchiveNodeDescriptions.TryGetValue(NodeType.Folder, out contextArchiveNodeDescription);
            
 
             // A separate tree view model over the same business tree, so browsing here does not
