@@ -25,6 +25,14 @@ namespace Obbera.DB
             return "REPORT";
         }
 
+        /// <summary>
+        /// The report table of the product: EasyClimate keeps its templates in its own table.
+        /// </summary>
+        public static Report ForProduct(IDatabase database, ProgramType programType)
+        {
+            return programType == ProgramType.EasyClimate ? new ReportClimate(database) : new Report(database);
+        }
+
 		/// <summary>
 		/// avaible template names
 		/// </summary>

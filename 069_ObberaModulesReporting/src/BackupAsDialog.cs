@@ -16,7 +16,7 @@ namespace Obbera.Modules.Reporting
 
 		#region Private Components
 		ResourceManager		m_rm;
-		IDatabase			m_database;
+		Obbera.DB.Report	m_report;
 
 		Panel				m_panel;
 		ListView			m_listAvailable;
@@ -25,11 +25,11 @@ namespace Obbera.Modules.Reporting
 		TButtonX			m_buttonCancel;
 		#endregion
 
-		public BackupAsDialog(IDatabase database)
+		public BackupAsDialog(Obbera.DB.Report report)
 		{
 			SuspendLayout();
  
-			m_database = database;
+			m_report = report;
 			m_rm = new System.Resources.ResourceManager("Obbera.Modules.Reporting." + "Obbera.Modules.Reporting", GetType().Assembly);
 
 			Icon = (System.Drawing.Icon) m_rm.GetObject("ObberaIcon");
@@ -50,7 +50,6 @@ namespace Obbera.Modules.Reporting
 			m_panel.BackColor	= Color.Transparent;
 			Controls.Add(m_panel);
     		
-			Obbera.DB.Report	report = new Obbera.DB.Report(database);
 			FieldList list = report.SavedTemplates();
 
 			TLabel availableLabel = new TLabel();
@@ -157,7 +156,7 @@ namespace Obbera.Modules.Reporting
 			{
 				if ((m_listAvailable.SelectedItems.Count>0) && Error.showQuestion(m_rm,14010))
 				{
-					Obbera.DB.Report report = new Obbera.DB.Report(m_database);
+					Obbera.DB.Report report = m_report;
 					for (int i=0;i<m_listAvailable.SelectedItems.Count;i++)
 					{
 						report.DeleteSavedTemplate(m_listAvailable.SelectedItems[i].Text);

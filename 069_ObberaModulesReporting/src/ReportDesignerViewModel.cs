@@ -931,7 +931,7 @@ namespace Obbera.Modules.Reporting
           case WPFMessageBoxResult.No:
             break;
           case WPFMessageBoxResult.Yes:
-            Obbera.DB.Report report = new Obbera.DB.Report(_database);
+            Obbera.DB.Report report = Obbera.DB.Report.ForProduct(_database, _programtype);
             if (_report.SaveTemplate(ReportType.PrintReport, report.GetDescription(_strTemplate)) == false)
             {
               ErrorBox.ShowInformation(localize.ResourceManager, 14004);
@@ -1180,7 +1180,7 @@ namespace Obbera.Modules.Reporting
 
     private void Save()
     {
-      Obbera.DB.Report report = new Obbera.DB.Report(_database);
+      Obbera.DB.Report report = Obbera.DB.Report.ForProduct(_database, _programtype);
       _report.SaveTemplate(ReportType.PrintReport, report.GetDescription(_strTemplate));
       IsDirty = false;
     }
@@ -1192,7 +1192,7 @@ namespace Obbera.Modules.Reporting
 
     private void BackupAs()
     {
-      BackupAsDialog backupAsDialog = new BackupAsDialog(_database);
+      BackupAsDialog backupAsDialog = new BackupAsDialog(Obbera.DB.Report.ForProduct(_database, _programtype));
       while (backupAsDialog.ShowDialog() == DialogResult.OK)
         {
             string text = backupAsDialog.TemplateName;
@@ -1200,7 +1200,7 @@ namespace Obbera.Modules.Reporting
             int tempMax = 0;
             bool overwrite = false;
             bool askAgain = false;
-            Obbera.DB.Report report = new Obbera.DB.Report(_database);
+            Obbera.DB.Report report = Obbera.DB.Report.ForProduct(_database, _programtype);
             FieldList savedTemplates = report.SavedTemplates();
             for (int index = 0; index < savedTemplates.Count; ++index)
             {
@@ -1240,13 +1240,13 @@ namespace Obbera.Modules.Reporting
 
     private void RestoreFrom()
     {
-      RestoreFromDialog restoreFromDialog = new RestoreFromDialog(_database);
+      RestoreFromDialog restoreFromDialog = new RestoreFromDialog(Obbera.DB.Report.ForProduct(_database, _programtype));
       if (restoreFromDialog.ShowDialog() != DialogResult.OK)
         return;
       string text = restoreFromDialog.TemplateName;
       if (text == string.Empty)
         return;
-      Obbera.DB.Report report = new Obbera.DB.Report(_database);
+      Obbera.DB.Report report = Obbera.DB.Report.ForProduct(_database, _programtype);
       FieldList savedTemplates = report.SavedTemplates();
       for (int index = 0; index < savedTemplates.Count; ++index)
       {
@@ -1381,6 +1381,7 @@ namespace Obbera.Modules.Reporting
       actualField1.LocalizedText = dataFieldsDialog.LocalizedName;
       DatabaseFieldName = actualField1.LocalizedText;
       _designControl.Invalidate();
+      IsDirty = true;
     }
 
     private void trvDatenfelderInit()

@@ -375,7 +375,7 @@ namespace Obbera.Modules.Reporting
             if (ErrorBox.ShowYesNo(localize.ResourceManager, 14009, selectedTemplate) != WPFMessageBoxResult.Yes)
                 return;
 
-            Obbera.DB.Report reportTable = _programType == ProgramType.EasyClimate ? new ReportClimate(_database) : new Obbera.DB.Report(_database);
+            Obbera.DB.Report reportTable = Obbera.DB.Report.ForProduct(_database, _programType);
             reportTable.Delete(templateName);
 
             _database.Delete("Config", "ConfigKey", "UserMeasType." + iNumber);
@@ -440,7 +440,7 @@ namespace Obbera.Modules.Reporting
 
             string newName = rename.TextEntry;
 
-            Obbera.DB.Report reportTable = _programType == ProgramType.EasyClimate ? new ReportClimate(_database) : new Obbera.DB.Report(_database);
+            Obbera.DB.Report reportTable = Obbera.DB.Report.ForProduct(_database, _programType);
             reportTable.UpdateDescription(templateName,newName);
 
             Config config = new Config(_database);

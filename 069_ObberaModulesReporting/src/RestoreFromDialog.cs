@@ -18,7 +18,7 @@ namespace Obbera.Modules.Reporting
 	{
         #region Fields
 
-        private IDatabase m_database;
+        private Obbera.DB.Report m_report;
 		private ResourceManager m_rm;
 
 		private Panel m_panel;
@@ -33,9 +33,9 @@ namespace Obbera.Modules.Reporting
 
         #region Constructors
 
-        public RestoreFromDialog(IDatabase database)
+        public RestoreFromDialog(Obbera.DB.Report report)
 		{
-			m_database = database;
+			m_report = report;
 			m_strTemplateName = string.Empty;
 
 			SuspendLayout();
@@ -58,7 +58,6 @@ namespace Obbera.Modules.Reporting
 			m_panel.BackColor = Color.Transparent;
 			Controls.Add(m_panel);
 
-			Obbera.DB.Report report = new Obbera.DB.Report(database);
 			FieldList li = report.SavedTemplates();
 
 			TLabel label = new TLabel();
@@ -167,7 +166,7 @@ namespace Obbera.Modules.Reporting
 				{
 					if(Error.showQuestion(m_rm,14010))
 					{
-						Obbera.DB.Report report = new Obbera.DB.Report(m_database);
+						Obbera.DB.Report report = m_report;
 						
 						for(int i = 0;i < m_listAvailable.SelectedItems.Count;i++)
 							report.DeleteSavedTemplate(m_listAvailable.SelectedItems[i].Text);

@@ -285,15 +285,7 @@ namespace Obbera.Report
         /// </summary>
         public FieldList AvailableTemplates()
         {
-            Obbera.DB.Report report = null;
-            if (_programType == ProgramType.EasyClimate)
-            {
-                report = new ReportClimate(m_database);
-            }
-            else
-            {
-                report = new Obbera.DB.Report(m_database);
-            }
+            Obbera.DB.Report report = Obbera.DB.Report.ForProduct(m_database, _programType);
 
             return report.AvailableTemplates();
         }
@@ -1170,15 +1162,7 @@ namespace Obbera.Report
         /// </summary>
         public bool ReadTemplateFrom(string strFromTemplate, string strTemplate, ReportType reportType)
         {
-            Obbera.DB.Report report = null;
-            if (_programType == ProgramType.EasyClimate)
-            {
-                report = new ReportClimate(m_database);
-            }
-            else
-            {
-                report = new Obbera.DB.Report(m_database);
-            }
+            Obbera.DB.Report report = Obbera.DB.Report.ForProduct(m_database, _programType);
 
             string sTemplate = string.Empty;
             switch (reportType)
@@ -1920,15 +1904,7 @@ namespace Obbera.Report
             xmlWriter.Close();
 
             new Obbera.DB.Config(m_database);
-            Obbera.DB.Report report = null;
-            if (_programType == ProgramType.EasyClimate)
-            {
-                report = new ReportClimate(m_database);
-            }
-            else
-            {
-                report = new Obbera.DB.Report(m_database);
-            }
+            Obbera.DB.Report report = Obbera.DB.Report.ForProduct(m_database, _programType);
             FieldList newFields = new FieldList();
             newFields.AddField("TemplateName", strTemplate);
             newFields.AddField("Description", strDescription);
@@ -2023,15 +1999,7 @@ namespace Obbera.Report
                     return SaveTemplateAs(m_strTemplate, m_strTemplate, reportType);
 
                 case ReportType.PrintReport:
-                    Obbera.DB.Report report = null;
-                    if (_programType == ProgramType.EasyClimate)
-                    {
-                        report = new ReportClimate(m_database);
-                    }
-                    else
-                    {
-                        report = new Obbera.DB.Report(m_database);
-                    }
+                    Obbera.DB.Report report = Obbera.DB.Report.ForProduct(m_database, _programType);
                     // no description ? - try to get it from the database
                     String newDescription = strDescription;
                     if (newDescription == null)
@@ -2371,15 +2339,7 @@ namespace Obbera.Report
 
                 case ReportType.PrintReport:
                     new Obbera.DB.Config(m_database);
-                    Obbera.DB.Report report = null;
-                    if (_programType == ProgramType.EasyClimate)
-                    {
-                        report = new ReportClimate(m_database);
-                    }
-                    else
-                    {
-                        report = new Obbera.DB.Report(m_database);
-                    }
+                    Obbera.DB.Report report = Obbera.DB.Report.ForProduct(m_database, _programType);
                     FieldList newFields = new FieldList();
                     newFields.AddField("TemplateName", strTemplateName);
                     newFields.AddField("Description", strDescription);
