@@ -47,7 +47,9 @@ namespace Infragistics.Documents.Reports.Report
                     {
                         foreach (var element in section.Pages[i].Elements)
                             Draw(g, element);
-                        DrawPageNumber(g, section, i);
+                        Element number = section.PageNumber(i);
+                        if (number != null)
+                            Draw(g, number);
                     }
                 }
             }
@@ -72,9 +74,7 @@ namespace Infragistics.Documents.Reports.Report
 
         private static void Draw(XGraphics g, Element element)
         {
-            double x = element.X, y = element.Y;
-            double w = element.Width != null ? element.Width.Value : 0;
-            double h = element.Height != null ? element.Height.Value : 0;
+            double x = element.X, y = element.Y, w = element.W, h = element.H;
 
             if (element is CanvasElement canvas)
             {
@@ -86,15 +86,8 @@ namespace Infragistics.Documents.Reports.Report
                     double r = 2 * b.CornerRadius;
                     g.DrawRoundedRectangle(ToX(b.Pen), x, y, w, h, r, r);
                 }
-                else if (b != null)
-                {
-                    if (b.Top != null) g.DrawLine(ToX(b.Top.Pen), x, y, x + w, y);
-                    if (b.Right != null) g.DrawLine(ToX(b.Right.Pen), x + w, y, x + w, y + h);
-                    if (b.Bottom != null) g.DrawLine(ToX(b.Bottom.Pen), x, y + h, x + w, y + h);
-                    if (b.Left != null) g.DrawLine(ToX(b.Left.Pen), x, y, x, y + h);
-                }
-                foreach (var line in canvas.Lines)
-                    g.DrawLine(ToX(line.Item1), x + line.Item2, y + line.Item3, x + line.Item4, y + line.Item5);
+                foreach (var line in canvas.PageLines())
+                    g.DrawLine(ToX(line.Item1), line.Item2, line.Item3, line.Item4, line.Item5);
             }
             else if (element is TextElement text)
             {
@@ -135,30 +128,6 @@ namespace Infragistics.Documents.Reports.Report
             };
             for (int i = 0; i < lines.Length; i++)
                 g.DrawString(lines[i].TrimEnd('\r'), font, brush, new XRect(x, top + i * lineHeight, w, lineHeight), format);
-        }
-
-        private static void DrawPageNumber(XGraphics g, SectionImpl section, int pageIndex)
-        {
-            PageNumbering numbering = section.PageNumbering;
-            if (numbering == null || string.IsNullOrEmpty(numbering.Template) || (numbering.SkipFirst && pageIndex == 0))
-                return;
-            string text = numbering.Template.Replace("[Page #]", (pageIndex + 1).ToString())
-                .Replace("[TotalPages]", section.Pages.Count.ToString());
-            var style = numbering.Style ?? new Text.Style(new IgFont("Arial", 10), Graphics.Brushes.Black);
-            double lineHeight = ToX(style.Font).GetHeight();
-            double width = section.PageSize.Width, top = section.PageSize.Height + numbering.OffsetY - lineHeight;
-            switch (numbering.Alignment)
-            {
-                case PageNumberAlignment.Left:
-                    DrawLines(g, text, style, numbering.OffsetX, top, width - numbering.OffsetX, lineHeight, Alignment.Left, Alignment.Top);
-                    break;
-                case PageNumberAlignment.Right:
-                    DrawLines(g, text, style, 0, top, width - numbering.OffsetX, lineHeight, Alignment.Right, Alignment.Top);
-                    break;
-                default:
-                    DrawLines(g, text, style, 0, top, width, lineHeight, Alignment.Center, Alignment.Top);
-                    break;
-            }
         }
     }
 }

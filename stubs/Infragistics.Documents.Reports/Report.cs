@@ -1,6 +1,6 @@
 // Stand-in for Infragistics.Documents.Reports.Report (Infragistics' absolute-layout report model), which is
-// not available here. Only the members Obbera.Report calls. Publish writes the PDF through PDFsharp;
-// XPS needs WPF and is refused.
+// not available here. Only the members Obbera.Report calls. Publish writes the PDF through PDFsharp and
+// the XPS through WPF's fixed documents (System.Windows.Xps).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,9 +37,10 @@ namespace Infragistics.Documents.Reports.Report
 
         public void Publish(string fileName, FileFormat format)
         {
-            if (format != FileFormat.PDF)
-                throw new NotSupportedException("Only PDF can be published here; XPS needs WPF.");
-            PdfPublisher.Publish(this, fileName);
+            if (format == FileFormat.XPS)
+                XpsPublisher.Publish(this, fileName);
+            else
+                PdfPublisher.Publish(this, fileName);
         }
     }
 
@@ -107,6 +108,8 @@ namespace Infragistics.Documents.Reports.Report
         public float X, Y;
         public FixedWidth Width { get; set; }
         public FixedHeight Height { get; set; }
+        internal float W { get { return Width != null ? Width.Value : 0; } }
+        internal float H { get { return Height != null ? Height.Value : 0; } }
     }
 
     internal class CanvasElement : Element, ICanvas
@@ -116,6 +119,25 @@ namespace Infragistics.Documents.Reports.Report
         public Borders Borders { get; set; } = new Borders();
         public Pen Pen { get; set; } = new Pen(Colors.Black, 1);
         public void DrawLine(float x1, float y1, float x2, float y2) { Lines.Add(Tuple.Create(Pen, x1, y1, x2, y2)); }
+
+        /// <summary>
+        /// The lines to draw, in page coordinates: the single border sides (where no pen frames the
+        /// whole canvas), then the lines drawn on the canvas.
+        /// </summary>
+        internal IEnumerable<Tuple<Pen, float, float, float, float>> PageLines()
+        {
+            float x = X, y = Y, w = W, h = H;
+            Borders b = Borders;
+            if (b != null && b.Pen == null)
+            {
+                if (b.Top != null) yield return Tuple.Create(b.Top.Pen, x, y, x + w, y);
+                if (b.Right != null) yield return Tuple.Create(b.Right.Pen, x + w, y, x + w, y + h);
+                if (b.Bottom != null) yield return Tuple.Create(b.Bottom.Pen, x, y + h, x + w, y + h);
+                if (b.Left != null) yield return Tuple.Create(b.Left.Pen, x, y, x, y + h);
+            }
+            foreach (var line in Lines)
+                yield return Tuple.Create(line.Item1, x + line.Item2, y + line.Item3, x + line.Item4, y + line.Item5);
+        }
     }
 
     internal class TextElement : Element, IText
@@ -143,6 +165,33 @@ namespace Infragistics.Documents.Reports.Report
             var page = new SectionPageImpl(this);
             Pages.Add(page);
             return page;
+        }
+
+        /// <summary>
+        /// The page number of a page as a text element along the foot of the page (its box ends at
+        /// the numbering's offset from the bottom edge), or null where none is printed.
+        /// </summary>
+        internal TextElement PageNumber(int pageIndex)
+        {
+            PageNumbering numbering = PageNumbering;
+            if (numbering == null || string.IsNullOrEmpty(numbering.Template) || (numbering.SkipFirst && pageIndex == 0))
+                return null;
+            var text = new TextElement { Style = numbering.Style, Height = new FixedHeight(PageSize.Height + numbering.OffsetY) };
+            text.Alignment.Vertical = Alignment.Bottom;
+            text.Alignment.Horizontal = Alignment.Center;
+            text.Width = new FixedWidth(PageSize.Width - (numbering.Alignment == PageNumberAlignment.Center ? 0 : numbering.OffsetX));
+            if (numbering.Alignment == PageNumberAlignment.Left)
+            {
+                text.X = numbering.OffsetX;
+                text.Alignment.Horizontal = Alignment.Left;
+            }
+            else if (numbering.Alignment == PageNumberAlignment.Right)
+            {
+                text.Alignment.Horizontal = Alignment.Right;
+            }
+            text.AddContent(numbering.Template.Replace("[Page #]", (pageIndex + 1).ToString())
+                .Replace("[TotalPages]", Pages.Count.ToString()));
+            return text;
         }
     }
 

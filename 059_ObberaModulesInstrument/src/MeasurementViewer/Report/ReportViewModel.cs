@@ -185,6 +185,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             catch (Exception e)
             {
                 Log.Info("Generating reports failed " + e.Message + " " + e.StackTrace);
+                // not kept, so the next visit of the tab makes the report again
+                _reportDocument = null;
             }
         }
 
