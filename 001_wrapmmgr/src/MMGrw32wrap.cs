@@ -148,6 +148,7 @@ namespace wrapmmgr
                     return new string((char*)pData);
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 0, value, 21); }
         }
 
         public string ucszContact
@@ -159,6 +160,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 42));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 42, value, 21); }
         }
 
         public string ucszStreet
@@ -170,6 +172,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 84));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 84, value, 21); }
         }
 
         public string ucszCity
@@ -181,6 +184,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 126));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 126, value, 21); }
         }
 
         public string ucszPostalCode
@@ -192,6 +196,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 168));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 168, value, 11); }
         }
 
         public string ucszTelNumber
@@ -203,6 +208,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 190));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 190, value, 25); }
         }
 
         public string ucszFaxNumber
@@ -214,6 +220,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 240));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 240, value, 25); }
         }
 
         public string ucszMobileNumber
@@ -225,6 +232,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 290));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 290, value, 25); }
         }
 
         public string ucszEmailAdr
@@ -236,6 +244,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 340));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 340, value, 49); }
         }
 
         public string ucszHomepage
@@ -247,6 +256,7 @@ namespace wrapmmgr
                     return new string((char*)((byte*)pData + 438));
                 return "";
             }
+            set { if (_m_pData != null) Module1.SetText((byte*)_m_pData + 438, value, 49); }
         }
 
         protected unsafe void Cleanup()

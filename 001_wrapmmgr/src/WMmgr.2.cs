@@ -6,11 +6,23 @@ namespace wrapmmgr
 	// The other half of the wrapper: each member hands over to the native mmgrw32 layer (Module1).
 	public partial class WMmgr
 	{
+		/// <summary>Opens an element as the wrapper class of its kind (WMmFileInfoEntry.ManagedType) with its data.</summary>
 		public static unsafe int Open(out WMmFile f, string szFilePath)
 		{
 			_MM_FILE* h;
+			WMmFileInfoEntry entry;
+			f = null;
 			int hr = Module1.MM_Open(szFilePath, out h);
-			f = hr >= 0 ? new WMmFile(h) : null;
+			if (hr < 0) return hr;
+			hr = Module1.MM_GetFileInfo(h, out entry);
+			if (hr < 0)
+			{
+				Module1.MM_Close(h);
+				return hr;
+			}
+			f = (WMmFile)Activator.CreateInstance(entry.ManagedType, true);
+			f._Attach(h, Module1.MM_GetData(h));
+			f.LongName = entry.LongName;
 			return hr;
 		}
 
@@ -66,5 +78,29 @@ namespace wrapmmgr
 		protected WMmFile() { }
 
 		public string LongName { get; set; }
+
+		/// <summary>Takes an open element and its data block (a folder has none).</summary>
+		internal virtual unsafe void _Attach(void* hFile, void* data)
+		{
+			m_hFile = hFile;
+		}
+	}
+
+	public partial class WMmFolder
+	{
+		internal override unsafe void _Attach(void* hFile, void* data)
+		{
+			base._Attach(hFile, data);
+			_m_pData = data;
+		}
+	}
+
+	public partial class WMmFileProtocolBase
+	{
+		internal override unsafe void _Attach(void* hFile, void* data)
+		{
+			base._Attach(hFile, data);
+			_m_pData = data;
+		}
 	}
 }

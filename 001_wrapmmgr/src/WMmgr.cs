@@ -76,7 +76,7 @@ namespace wrapmmgr
 		ZERO_ID = 0
 	}
 
-	public class WMmFolder : WMmFile
+	public partial class WMmFolder : WMmFile
 	{
 
         protected unsafe void *_m_pData;

@@ -131,6 +131,7 @@ public unsafe class _WPRINTSETTINGS : IDisposable
 				return new string(it-> eszFreeText);
 			return "";
 		}
+		set { _PRINTSETTINGS* it = ( _PRINTSETTINGS*)this._m_pData; if(it != null) Module1.SetText((byte*)it->eszFreeText, value, 41, false); }
 	}
 	protected unsafe void Cleanup()
 	{

@@ -125,7 +125,7 @@ namespace wrapmmgr
 	/* point */
 	public class WMmPoint : WMmFolder
 	{
-		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA { _m_pData = _m_pData }; } set { Module1.CopyInto((_MEASPOINTDATA*)_m_pData, value._m_pData); } }
+		public unsafe _WMEASPOINTDATA PointData { get{ return new _WMEASPOINTDATA { _m_pData = Module1.CopyOf((_MEASPOINTDATA*)_m_pData) }; } set { Module1.CopyInto((_MEASPOINTDATA*)_m_pData, value._m_pData); } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -141,7 +141,7 @@ namespace wrapmmgr
 	/* location */
 	public class WMmLocation : WMmFolder
 	{
-		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA { _m_pData = _m_pData }; } set { Module1.CopyInto((_MEASLOCATIONDATA*)_m_pData, value._m_pData); } }
+		public unsafe _WMEASLOCATIONDATA LocationData { get { return new _WMEASLOCATIONDATA { _m_pData = Module1.CopyOf((_MEASLOCATIONDATA*)_m_pData) }; } set { Module1.CopyInto((_MEASLOCATIONDATA*)_m_pData, value._m_pData); } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -168,7 +168,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASPROGDATA ProgData 
 		{ 
-			get{ return new _WMEASPROGDATA { _m_pData = _m_pData }; }
+			get{ return new _WMEASPROGDATA { _m_pData = Module1.CopyOf((_MEASPROGDATA*)_m_pData) }; }
 			set { Module1.CopyInto((_MEASPROGDATA*)_m_pData, value._m_pData); }
 		}
 
@@ -200,7 +200,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASNETWORKDATA RltData 
 		{ 
-			get { return new _WMEASNETWORKDATA { _m_pData = _m_pData }; }
+			get { return new _WMEASNETWORKDATA { _m_pData = Module1.CopyOf((_MEASNETWORKDATA*)_m_pData) }; }
 			set { Module1.CopyInto((_MEASNETWORKDATA*)_m_pData, value._m_pData); }
 		}
 
@@ -217,7 +217,7 @@ namespace wrapmmgr
 
 
 	/* file protocol base */
-	public class WMmFileProtocolBase : WMmFile
+	public partial class WMmFileProtocolBase : WMmFile
 	{
 		protected unsafe void* _m_pData;
 
@@ -251,7 +251,7 @@ namespace wrapmmgr
 	{
 		public unsafe uint NumRows { get { int res = 0; _FileProtocolData* p = (_FileProtocolData*)_m_pData; if( null!=p ) res = *((int*)p); return (uint)res; } }
 		public unsafe uint NumCols { get { int res = 0; _FileProtocolData* p = (_FileProtocolData*)_m_pData; if( null!=p ) res = *((int*)p+1); return (uint)res; } }
-		public unsafe _WMEASPROTOCOLHEADER ProtocolInformation { get { return new _WMEASPROTOCOLHEADER { _m_pData = _m_pData }; } }
+		public unsafe _WMEASPROTOCOLHEADER ProtocolInformation { get { return new _WMEASPROTOCOLHEADER { _m_pData = Module1.CopyOf((_MEASPROTOCOLHEADER*)_m_pData) }; } }
 
 		unsafe public string get_AliasSet(int i)
 		{
@@ -333,7 +333,7 @@ namespace wrapmmgr
 			}
 		}
 
-		public unsafe _WMEASNETWORKPROTOCOLDATA ProtocolInformation { get { return new _WMEASNETWORKPROTOCOLDATA { _m_pData = _m_pData }; } }
+		public unsafe _WMEASNETWORKPROTOCOLDATA ProtocolInformation { get { return new _WMEASNETWORKPROTOCOLDATA { _m_pData = Module1.CopyOf((_MEASNETWORKPROTOCOLDATA*)_m_pData) }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -363,7 +363,7 @@ namespace wrapmmgr
 	/* file protocol tubulence */
 	public partial class WMmFileProtocolTURB : WMmFileProtocolBase
 	{
-		public unsafe _WMEASURINGTURBULENCEPROTOCOLDATA ProtocolInformation { get{ return new _WMEASURINGTURBULENCEPROTOCOLDATA { _m_pData = _m_pData }; } }
+		public unsafe _WMEASURINGTURBULENCEPROTOCOLDATA ProtocolInformation { get{ return new _WMEASURINGTURBULENCEPROTOCOLDATA { _m_pData = Module1.CopyOf((_MEASURINGTURBULENCEPROTOCOLDATA*)_m_pData) }; } }
 		public uint NumCols { get{ return 2; } }
 
 		protected override unsafe void _Cleanup()
@@ -396,7 +396,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASWBGTDATA WbgtData 
 		{ 
-			get{ return new _WMEASWBGTDATA { _m_pData = _m_pData }; }
+			get{ return new _WMEASWBGTDATA { _m_pData = Module1.CopyOf((_MEASWBGTDATA*)_m_pData) }; }
 			set { Module1.CopyInto((_MEASWBGTDATA*)_m_pData, value._m_pData); }
 		}
 
@@ -418,7 +418,7 @@ namespace wrapmmgr
 	{
 		protected unsafe void* _m_pPmvData;
 
-		public unsafe _WMEASPMVPROTOCOLDATA PMVProtocolInformation { get { return new _WMEASPMVPROTOCOLDATA { _m_pData = _m_pPmvData }; } }
+		public unsafe _WMEASPMVPROTOCOLDATA PMVProtocolInformation { get { return new _WMEASPMVPROTOCOLDATA { _m_pData = Module1.CopyOf((_MEASPMVPROTOCOLDATA*)_m_pPmvData) }; } }
 
 		protected override unsafe void _Cleanup()
 		{
@@ -445,7 +445,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASPMVDATA PmvData 
 		{ 
-			get { return new _WMEASPMVDATA { _m_pData = _m_pData }; }
+			get { return new _WMEASPMVDATA { _m_pData = Module1.CopyOf((_MEASPMVDATA*)_m_pData) }; }
 			set { Module1.CopyInto((_MEASPMVDATA*)_m_pData, value._m_pData); }
 		}
 		 
@@ -465,7 +465,7 @@ namespace wrapmmgr
 	{
 		public unsafe _WMEASRLTDATA RltData 
 		{ 
-			get { return new _WMEASRLTDATA { _m_pData = _m_pData }; }
+			get { return new _WMEASRLTDATA { _m_pData = Module1.CopyOf((_MEASRLTDATA*)_m_pData) }; }
 			set { Module1.CopyInto((_MEASRLTDATA*)_m_pData, value._m_pData); }
 		}
 
@@ -482,7 +482,7 @@ namespace wrapmmgr
 
 	public class WMmFileProtocolRLT2 : WMmFileProtocolBase
 	{
-		public unsafe _WMEASRLTPROTOCOLDATA ProtocolInformation { get { return new _WMEASRLTPROTOCOLDATA { _m_pData = _m_pData }; } }
+		public unsafe _WMEASRLTPROTOCOLDATA ProtocolInformation { get { return new _WMEASRLTPROTOCOLDATA { _m_pData = Module1.CopyOf((_MEASRLTPROTOCOLDATA*)_m_pData) }; } }
 
 		protected override unsafe void _Cleanup()
 		{

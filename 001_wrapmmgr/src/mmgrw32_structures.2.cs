@@ -69,8 +69,9 @@ namespace wrapmmgr
 
 	public unsafe partial class _WEEPCALINFO_KPRO
 	{
-		public _WTCALINFO get_tCalInfo(int index) { var p = (_EEPCALINFO_KPRO*)_m_pData; return new _WTCALINFO { _m_pData = Module1.CopyOf(p == null || index < 0 || index >= p->byChannels ? null : p->pCalInfo + index) }; }
-		public void set_tCalInfo(int index, _WTCALINFO value) { var p = (_EEPCALINFO_KPRO*)_m_pData; if (p != null && index >= 0 && index < p->byChannels) Module1.CopyInto(p->pCalInfo + index, value._m_pData); }
+		// every entry is reachable: T480Probe reads one per physical value and writes them all before it sets byChannels
+		public _WTCALINFO get_tCalInfo(int index) { var p = (_EEPCALINFO_KPRO*)_m_pData; return new _WTCALINFO { _m_pData = Module1.CopyOf(p == null || index < 0 || index >= p->byEntries ? null : p->pCalInfo + index) }; }
+		public void set_tCalInfo(int index, _WTCALINFO value) { var p = (_EEPCALINFO_KPRO*)_m_pData; if (p != null && index >= 0 && index < p->byEntries) Module1.CopyInto(p->pCalInfo + index, value._m_pData); }
 	}
 
 	public unsafe partial class _WEEPPRBPHYSVAL
@@ -99,8 +100,7 @@ namespace wrapmmgr
 	{
 		public unsafe int GetFileInfo(out WMmFileInfoEntry entry)
 		{
-			entry = null;
-			return Module1.MM_GetFileInfo((_MM_FILE*)m_hFile);
+			return Module1.MM_GetFileInfo((_MM_FILE*)m_hFile, out entry);
 		}
 	}
 }

@@ -122,6 +122,7 @@ namespace ElnoRex.Vellevia
                 s1.ucszCompanyName != s2.ucszCompanyName ||
                 s1.ucszContact != s2.ucszContact ||
                 s1.ucszEmailAdr != s2.ucszEmailAdr ||
+                s1.ucszFaxNumber != s2.ucszFaxNumber ||
                 s1.ucszHomepage != s2.ucszHomepage ||
                 s1.ucszMobileNumber != s2.ucszMobileNumber ||
                 s1.ucszPostalCode != s2.ucszPostalCode ||

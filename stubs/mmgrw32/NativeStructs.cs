@@ -1,21 +1,30 @@
 // Stand-in for the native structures of the mmgrw32 library that wrapmmgr links statically.
-// The real native library isn't available here: only the fields the wrapper reads by name are declared;
-// the layouts are not the real ones (no native data is ever produced by this stand-in).
+// The real native library isn't available here: only the fields the wrapper reads by name are declared,
+// and the layouts are the stand-in's own. Where the wrapper reads a block by hand at fixed offsets, the block
+// is sized (and its named fields placed) after those offsets, so both kinds of access meet the same bytes.
+using System.Runtime.InteropServices;
+
 namespace wrapmmgr
 {
-	internal struct _MM_FILE { }
-	internal struct _devnative { }
-	internal struct _eepimg { }
+	// an open element of the memory: the stand-in's handle of its text (Module1)
+	internal struct _MM_FILE { public uint hElement; }
+	// Wt480dev and Wt480Probe clear ints at 0, 4 and 8 and a byte at 28 of the block and of its image at 288
+	[StructLayout(LayoutKind.Sequential, Size = 320)] internal struct _devnative { }
+	// the device image: the stand-in keeps the handle of its text in the first four bytes
+	[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct _eepimg { }
 	internal struct _FileProtocolData { }
 	internal struct _RLTFileProtocolData { }
 	internal struct _RLT2FileProtocolData { }
 	internal struct _TURBFileProtocolData { }
 	internal struct _PMVFileProtocolData { }
 	internal struct _EEPDEFVIEWLIST { }
-	internal struct _EEPDEVICEOWNER { }
-	internal struct _EEPENERGYMANGER { }
+	// _WEEPDEVICEOWNER reads ten texts up to byte 536, _WEEPENERGYMANGER five fields up to byte 7
+	[StructLayout(LayoutKind.Sequential, Size = 536)] internal struct _EEPDEVICEOWNER { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _EEPENERGYMANGER { }
 	internal struct _EEPPRBDAMPING { }
 	internal struct _LAYOUTDATA { }
+	// _WMEASLOCATIONDATA reads five texts up to byte 190
+	[StructLayout(LayoutKind.Sequential, Size = 190)] internal struct _MEASLOCATIONDATA { }
 	internal struct _MEASAWWDATA { }
 	internal struct _MEASNETWORKPOINTDATA { }
 	internal struct _SYSTEMTIME { }
@@ -63,15 +72,22 @@ namespace wrapmmgr
 		public int dwMeasRate, dwDuration, dwNumRecords;
 		public long tStartTime, tEndTime;
 	}
+	// A protocol's data block (_FileProtocolData) begins with its header: WMmFileProtocol reads the counts at 0
+	// and 4 and the names at 16, 50 and 84, one column record of 111 bytes per channel from 702 (probe serial at
+	// +0, alias at +8, unit at +22) and the handle of the value table at 3781; the named fields lie between.
+	[StructLayout(LayoutKind.Explicit)]
 	internal unsafe struct _MEASPROTOCOLHEADER
 	{
-		public int dwNumRecords, dwNumParams;
-		public long tTimeStamp;
-		public _MEASLOCATIONDATA tMeasLocData;
-		public _MEASPOINTDATA tMeasPtData;
-		public _MEASPROGDATA tMeasProgData;
-		public _MEAS_PARAM* pMeasParams;
-		public fixed char ucszMeasLocName[17], ucszMeasPtName[17], ucszMeasProgName[17];
+		[FieldOffset(0)] public int dwNumRecords;
+		[FieldOffset(4)] public int dwNumParams;
+		[FieldOffset(8)] public long tTimeStamp;
+		[FieldOffset(16)] public fixed char ucszMeasLocName[17];
+		[FieldOffset(50)] public fixed char ucszMeasPtName[17];
+		[FieldOffset(84)] public fixed char ucszMeasProgName[17];
+		[FieldOffset(120)] public _MEASLOCATIONDATA tMeasLocData;
+		[FieldOffset(312)] public _MEASPROGDATA tMeasProgData;
+		[FieldOffset(360)] public _MEAS_PARAM* pMeasParams;
+		[FieldOffset(3792)] public _MEASPOINTDATA tMeasPtData;
 	}
 	internal unsafe struct _MEASNETWORKPROTOCOLDATA
 	{
@@ -105,14 +121,20 @@ namespace wrapmmgr
 		public fixed char ucszAliasProbe1[9], ucszAliasProbe2[9], ucszAliasProbe3[9], ucszAliasProbe4[9], ucszAliasProbe5[9], ucszAliasProbe6[9];
 		public fixed char ucszMeasLocName[17], ucszMeasPMVName[17], ucszMeasPtName[17];
 	}
-	internal struct _MEASLOCATIONDATA { }
-	internal struct _EEPALIASSET { }
-	internal struct _TPRBPHYSVAL { }
+	[StructLayout(LayoutKind.Sequential, Size = 14)] internal struct _EEPALIASSET { }
+	// _WTPRBPHYSVAL reads the id at 0 and the exponent at 4
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct _TPRBPHYSVAL { }
 	internal unsafe struct _EEPPRBPHYSVAL { public byte byNum; public _TPRBPHYSVAL* pPhysVals; }
-	internal unsafe struct _EEPCALINFO_KPRO { public byte byChannels; public _TCALINFO* pCalInfo; }
-	internal struct _MEAS_PARAM { public _EEPALIASSET tAliasSet; public _TCALINFO tCalInfo; }
+	// byChannels counts the adjusted channels; pCalInfo holds byEntries adjustments (the probe's physical values)
+	internal unsafe struct _EEPCALINFO_KPRO { public byte byChannels; public _TCALINFO* pCalInfo; public byte byEntries; }
+	// _WMEAS_PARAM reads the serial at 0, the physical value at 4, the units at 22 and 24, the exponent at 26
+	[StructLayout(LayoutKind.Explicit)]
+	internal struct _MEAS_PARAM { [FieldOffset(8)] public _EEPALIASSET tAliasSet; [FieldOffset(28)] public _TCALINFO tCalInfo; }
+	// _WMEASPOINTDATA reads its flags, values and units by hand up to byte 354
+	[StructLayout(LayoutKind.Sequential, Size = 356)] internal struct _MEASPOINTBYHAND { }
 	internal struct _MEASPOINTDATA
 	{
+		public _MEASPOINTBYHAND tByHand;
 		public float fKFactorValue;
 		public ushort wkFactorISOUnit, wkFactorUnit;
 		public _TCALINFO tHumidityCalInfo, tPressureCalInfo, tTemperatureCalInfo;
