@@ -142,7 +142,8 @@ namespace ElnoRex.Vellevia
             get { return "obbera 480"; }
         }
 
-        /// <summary>The serial number of the handheld, the instrument's own entry in its probe list.</summary>
+        /// <summary>The serial number of the handheld, the instrument's own entry in its probe list (before Connect,
+        /// the serial number to connect to).</summary>
         public override string SerialNumber
         {
             get { return WithHandheld(probe => probe.ProbeSerialNumber, base.SerialNumber); }
@@ -161,9 +162,9 @@ namespace ElnoRex.Vellevia
 
         private string WithHandheld(Func<T480Probe, string> read, string none)
         {
-            for (int i = 0; ; i++)
+            for (int i = 0; m_device != null; i++)
             {
-                Wt480Probe deviceProbe = Device480[i];
+                Wt480Probe deviceProbe = m_device[i];
                 if (deviceProbe == null)
                 {
                     return none;
@@ -176,6 +177,7 @@ namespace ElnoRex.Vellevia
                     }
                 }
             }
+            return none;
         }
 
         #endregion
