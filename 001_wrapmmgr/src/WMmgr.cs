@@ -336,7 +336,9 @@ namespace wrapmmgr
 				}
 			}
 			catch (Exception)
-			{	}
+			{
+				throw;
+			}
 			finally
 			{
 				writer.Close();
