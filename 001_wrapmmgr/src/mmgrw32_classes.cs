@@ -410,6 +410,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}	
 	};
 
