@@ -54,6 +54,10 @@ namespace Obbera.Framework.Archive.BL.Commands
         {
             foreach (var node in m_tree.MarkedNodes)
             {
+                if (!node.IsRemoveSupported)
+                {
+                    continue;
+                }
                 node.ModificationState = Modification.Deleted;
             }
         }
