@@ -444,13 +444,20 @@ namespace Obbera.Framework.Archive.BL.Description
     public bool IsAncestorOf(IArchiveNodeDescription descendant)
     {
       bool bIsAncestor = m_allowedChildren.Contains(descendant);
-      IEnumerator<IArchiveNodeDescription> iter = m_allowedChildren.GetEnumerator();
+      HashSet<IArchiveNodeDescription> visited = new HashSet<IArchiveNodeDescription>();
+      visited.Add(this);
+      Stack<IArchiveNodeDescription> pending = new Stack<IArchiveNodeDescription>(m_allowedChildren);
 
-      while (!bIsAncestor && iter.MoveNext())
+      while (!bIsAncestor && pending.Count > 0)
       {
-        if (iter.Current != this)
+        IArchiveNodeDescription current = pending.Pop();
+        if (visited.Add(current))
         {
-          bIsAncestor = iter.Current.IsAncestorOf(descendant);
+          bIsAncestor = current.AllowedChildren.Contains(descendant);
+          foreach (IArchiveNodeDescription child in current.AllowedChildren)
+          {
+            pending.Push(child);
+          }
         }
       }
 
