@@ -88,7 +88,7 @@ namespace Obbera.Modules.Backup
             bool res = false;
 
             if (dateLast.Year != today.Year)
-                return true;
+                return (today - dateLast).TotalDays >= 7 || StartOfWeek(dateLast) != StartOfWeek(today);
 
             Calendar cl = CultureInfo.CurrentCulture.Calendar;
             int weekLast = cl.GetWeekOfYear(dateLast, CultureInfo.CurrentCulture.DateTimeFormat.CalendarWeekRule,
@@ -98,6 +98,12 @@ namespace Obbera.Modules.Backup
             if (weekLast != weekToday)
                 res = true;
             return res;
+        }
+
+        private static DateTime StartOfWeek(DateTime date)
+        {
+            DayOfWeek first = CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
+            return date.Date.AddDays(-(((int)date.DayOfWeek - (int)first + 7) % 7));
         }
 
         private bool CheckMonthly(DateTime dateLast, DateTime today)
