@@ -27,6 +27,7 @@ namespace Obbera.DataAccess.ModelMDB
             }
 
             _databaseFile = (string) rkInfo.GetValue("Database");
+            rkInfo.Close();
             return OpenDatabasePath();
         }
 
@@ -135,6 +136,7 @@ namespace Obbera.DataAccess.ModelMDB
             }
 
             var pathDatabaseFile = (string)rkInfo.GetValue("Database");
+            rkInfo.Close();
 
             return Path.GetDirectoryName(pathDatabaseFile);
         }
