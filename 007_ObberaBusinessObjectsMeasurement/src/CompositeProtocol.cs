@@ -42,8 +42,13 @@ namespace Obbera.BusinessObjects.Measurement
 			if (greatesteEmissivectyPart != lowestEmissivetyPart && !float.IsNaN(greatesteEmissivectyPart)
 				&& !float.IsNaN(lowestEmissivetyPart))
 				_optionalInformations.EmissivityRange = string.Format("{0:F2} - {1:F2}", lowestEmissivetyPart, greatesteEmissivectyPart);
+			foreach (var row in protocols[0].MeasureDataRows) _measureDataRows.Add(row);
 			foreach (var protocol in protocols.Skip(1))
+			{
 				StratifyProtocolRelativeToMerged(protocol);
+				foreach (var row in protocol.MeasureDataRows) _measureDataRows.Add(row);
+			}
+			_measureDataRows.Clear();
 
 			foreach (var channel in _channels)
 			{
