@@ -17,6 +17,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
 
     internal sealed class ComputedChannelReader
     {
+        private static readonly Common.Logging.ILog Log = Common.Logging.LogManager.GetCurrentClassLogger();
         
         #region Methods
         #region Public Methods
@@ -141,8 +142,9 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                         channelsData = XElement.Load(reader);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Log.ErrorFormat("Computed channels file '{0}' could not be read: {1}", fileName, ex.Message);
                 }
             }
 
