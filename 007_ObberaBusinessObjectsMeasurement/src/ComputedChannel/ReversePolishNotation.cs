@@ -27,7 +27,7 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
             {
                 if (formula.StartsWith(OpMinus))
                 {
-                    formula = "0 " + formula;
+                    formula = "0 - " + formula.Substring(OpMinus.Length).TrimStart();
                 }
                 string[] words = Split(formula);
                 if (words.Length > 0)
@@ -61,6 +61,10 @@ namespace Obbera.BusinessObjects.Measurement.ComputedChannel
                 int lastIndex = substituteWordList.Count - 1;
                 if (substituteWordList[lastIndex].StartsWith(ChannelPrefix))
                 {
+                    if (words[i].Trim().Length == 0)
+                    {
+                        continue;
+                    }
                     string val = words[i].Trim().Substring(0, 1);
                     switch (val)
                     {
