@@ -62,6 +62,7 @@ namespace Obbera.BusinessObjects.Measurement
                                 DateTime = _dateTime
                             };
             clone._measureValues.AddRange(MeasureValues.Select(m => m == null ? null : m.Clone()));
+            clone.SecondsSinceStarted = _secondsSinceStarted;
             return clone;
         }
 
