@@ -95,6 +95,8 @@ namespace Obbera.BusinessObjects.Measurement
                                 Channel = _channel,
                                 Comment = _comment,
                                 MeasError = _measError,
+                                MeasuredAt = MeasuredAt,
+                                OffsetSinceStart = OffsetSinceStart,
                             };
             if (_measValueType == MeasValueType.IsString)
             {
