@@ -81,7 +81,7 @@ namespace Obbera.BusinessObjects.Measurement
 
             protected void push(IMeasureDataRow measureDataRow)
             {
-                foreach (var observer in _observers)
+                foreach (var observer in _observers.ToList())
                 {
                     observer.Push(measureDataRow);
                 }
@@ -130,6 +130,7 @@ namespace Obbera.BusinessObjects.Measurement
         {
             private IMeasureDataRow _median;
             private int _countedRows;
+            private int[] _validRows;
 
             public MedianMode(List<DisposableObserver> observers)
                 : base(observers)
@@ -142,11 +143,18 @@ namespace Obbera.BusinessObjects.Measurement
                 if (IsFirstItem())
                 {
                     _median = item;
+                    _validRows = item.MeasureValues.Select(v => v.IsInvalid() ? 0 : 1).ToArray();
                     return item;
                 }
 
                 for (var i = 0; i < item.MeasureValues.Count; i++)
                 {
+                    if (!item[i].IsInvalid())
+                    {
+                        _validRows[i]++;
+                    }
+
+                    _countedRows = Math.Max(_validRows[i], 1);
                     CalculateNewAverage(_median[i], item[i]);
                 }
 
@@ -338,7 +346,7 @@ namespace Obbera.BusinessObjects.Measurement
 
         private PushMode PickupMode<T>() where T : PushMode
         {
-            return _availableModes.Find(p => p is T);
+            return _availableModes.Find(p => p.GetType() == typeof(T));
         }
 
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
