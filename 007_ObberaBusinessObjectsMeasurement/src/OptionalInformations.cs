@@ -70,11 +70,14 @@ namespace Obbera.BusinessObjects.Measurement
                 _refrigerant = sValue;
             }
             optionalInfos.TryGetValue(RefrigerantFillingAmountAttribute, out sValue);
-            float.TryParse(sValue, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out _refrigerantFillingAmount);
+            if (!float.TryParse(sValue, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out _refrigerantFillingAmount))
+                _refrigerantFillingAmount = float.NaN;
             optionalInfos.TryGetValue(PressureModeAttribute, out sValue);
-            int.TryParse(sValue, out _pressureMode);
+            if (!int.TryParse(sValue, out _pressureMode))
+                _pressureMode = -1;
             optionalInfos.TryGetValue(AltitudeAttribute, out sValue);
-            float.TryParse(sValue, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out _altitude);
+            if (!float.TryParse(sValue, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out _altitude))
+                _altitude = float.MinValue;
 
             sValue = string.Empty;
             if (optionalInfos.TryGetValue(EmissivityAttribute, out sValue))
