@@ -20,7 +20,8 @@ namespace Obbera.BusinessObjects.Measurement
 
         public IEnumerable<XElement> ReadElements(System.Func<string, bool> yieldCondition)
         {
-            while (_reader.Read())
+            bool hasNode = _reader.Read();
+            while (hasNode)
             {
                 XmlNodeType nType = _reader.NodeType;
                 if (nType == XmlNodeType.Element && yieldCondition(_reader.Name))
@@ -28,7 +29,10 @@ namespace Obbera.BusinessObjects.Measurement
                     XElement el = XNode.ReadFrom(_reader) as XElement;
                     if (el != null)
                         yield return el;
+                    hasNode = !_reader.EOF && _reader.ReadState == ReadState.Interactive;
                 }
+                else
+                    hasNode = _reader.Read();
             }
         }
     }
