@@ -425,7 +425,10 @@ namespace Obbera.Modules.Archive
             };
             bw.RunWorkerCompleted += (s, e) =>
             {
-                FinalizeInitializationOfDevice(_archiveExplorer);
+                if (e.Error == null)
+                    FinalizeInitializationOfDevice(_archiveExplorer);
+                else
+                    IsDeviceConnected = false;
                 SetDeviceDisabled(false);
             };
             bw.RunWorkerAsync();
@@ -760,23 +763,30 @@ namespace Obbera.Modules.Archive
         /// </summary>
         private void ExecuteCopyFromDeviceToPC()
         {
+            var device = this._connectionInformer.CurrentDevice.Device;
             IsDataReading = true;
-            this._connectionInformer.CurrentDevice.Device.Progress += OnProgessChanged;
-            if (_pcArchiveTreeViewModel != null)
+            device.Progress += OnProgessChanged;
+            try
             {
-                using (new OverrideCursor(System.Windows.Input.Cursors.Wait))
+                if (_pcArchiveTreeViewModel != null)
                 {
-                    IArchiveExplorer archiveExplorer = _archiveExplorer;
-                    IExplorer currentDeviceExplorer = _archiveExplorer.CurrentDeviceExplorer; // source tree
-                    IExplorer destExplorer = _archiveExplorer.PcExplorer; // destination tree
-                    bool shouldCopyFromDeviceToPC = true;
-                    CopyUserInteraction copyUserInteraction = new CopyUserInteraction();
-                    copyUserInteraction.InsertNodesWithUserInteraction(archiveExplorer, destExplorer, currentDeviceExplorer, _pcArchiveTreeViewModel, shouldCopyFromDeviceToPC);
-                    _archiveExplorer.CurrentDeviceExplorer.AutoSave();
+                    using (new OverrideCursor(System.Windows.Input.Cursors.Wait))
+                    {
+                        IArchiveExplorer archiveExplorer = _archiveExplorer;
+                        IExplorer currentDeviceExplorer = _archiveExplorer.CurrentDeviceExplorer; // source tree
+                        IExplorer destExplorer = _archiveExplorer.PcExplorer; // destination tree
+                        bool shouldCopyFromDeviceToPC = true;
+                        CopyUserInteraction copyUserInteraction = new CopyUserInteraction();
+                        copyUserInteraction.InsertNodesWithUserInteraction(archiveExplorer, destExplorer, currentDeviceExplorer, _pcArchiveTreeViewModel, shouldCopyFromDeviceToPC);
+                        _archiveExplorer.CurrentDeviceExplorer.AutoSave();
+                    }
                 }
             }
-            this._connectionInformer.CurrentDevice.Device.Progress -= OnProgessChanged;
-            IsDataReading = false;
+            finally
+            {
+                device.Progress -= OnProgessChanged;
+                IsDataReading = false;
+            }
         }
 
         /// <summary>
