@@ -173,6 +173,10 @@ namespace Obbera.Modules.Archive
                 _singleProtocolFilename = _viewerParameter.ProtocolFileNames[0];
                 _protocolManager.Protocol.AreCommentsDirty = false;
             }
+            else
+            {
+                _originalSingleProtocolComment = null;
+            }
 
             // Runs after the removal above, so the stored designer index matches the trimmed list.
             SetIndexReportDesignerViewModel(tabs);
