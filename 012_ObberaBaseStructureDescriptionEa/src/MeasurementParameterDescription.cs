@@ -102,7 +102,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 			int groupId = CreateMeasurementParameterGroup(turbulenceIntensityMeasurementNodeDescription, AttributeGroupType.t480Attributes);
 
 			DateTimeAttribute dateTimeStamp = turbulenceIntensityMeasurementNodeDescription.AddDateTimeAttribute(groupId, 10, DateTimeAttributeType.MeasurementTimeStamp , DateTime.MinValue);
-			LongAttribute turbulenceTime = turbulenceIntensityMeasurementNodeDescription.AddLongAttribute(groupId, 0, LongAttributeType.ArithmeticMeanTemperatureDurationEasyClimate, 0, 0, long.MaxValue);
+			LongAttribute turbulenceTime = turbulenceIntensityMeasurementNodeDescription.AddLongAttribute(groupId, 20, LongAttributeType.ArithmeticMeanTemperatureDurationEasyClimate, 0, 0, long.MaxValue);
 			FloatAttribute airSpeed = turbulenceIntensityMeasurementNodeDescription.AddFloatAttribute(groupId, 30, FloatAttributeType.MeanAirVelocity, 0, float.MinValue, float.MaxValue, 2);
 			FloatAttribute temperature = turbulenceIntensityMeasurementNodeDescription.AddFloatAttribute(groupId, 40, FloatAttributeType.MeanTemperature, 0, float.MinValue, float.MaxValue, 2);
 			FloatAttribute standardDeviation = turbulenceIntensityMeasurementNodeDescription.AddFloatAttribute(groupId, 50, FloatAttributeType.StandardDeviation, 0, float.MinValue, float.MaxValue, 1);
