@@ -86,7 +86,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
@@ -100,7 +100,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
@@ -115,7 +115,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
@@ -130,7 +130,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
@@ -145,7 +145,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
@@ -159,7 +159,7 @@ namespace Obbera.BusinessObjects.Archive
             {
                 if (frameworkNodeData != null)
                 {
-                    return frameworkNodeData.GetParameter(paramDescription.Data).Value;
+                    return frameworkNodeData.GetParameter(paramDescription.Data)?.Value;
                 }
             }
 
