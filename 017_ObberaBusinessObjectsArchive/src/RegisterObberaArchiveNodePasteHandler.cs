@@ -48,12 +48,24 @@ namespace Obbera.BusinessObjects.Archive
         }
 
 
+        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
         protected void GetObberaArchiveNodePasteHandler()
         {
             PasteHandlers = new Dictionary<ObberaArchiveNodePasteHandlerAttribute, IObberaArchiveNodePasteHandler>();
             var obberaHandlers = from f in new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).GetFiles("*.dll").Where(f => f.Name.StartsWith("Obbera."))
                                 let assembly = Assembly.LoadFrom(f.FullName)
-                                from t in assembly.GetTypes() // filtering for all types
+                                from t in GetLoadableTypes(assembly) // filtering for all types
                                 let attribute = t.GetCustomAttributes(typeof(ObberaArchiveNodePasteHandlerAttribute), false).FirstOrDefault() as ObberaArchiveNodePasteHandlerAttribute
                                 where typeof(IObberaArchiveNodePasteHandler).IsAssignableFrom(t) && !t.IsAbstract && attribute != null
                                 select new         // select anonymous type
