@@ -40,6 +40,7 @@ namespace Obbera.Application.MainWindow
 		private ObservableCollection<TabButtonStruct> _taskButtons;
 
 		private bool _showInstrumentState;
+		private bool _isWarningSoundLooping;
 		private string _instrumentInformation;
 		private ImageSource _instrumentImage;
 		private ImageSource _backImg;
@@ -281,7 +282,7 @@ namespace Obbera.Application.MainWindow
 			get { return _showInstrumentState; }
 			set
 			{
-				if (value == _showInstrumentState)
+				if (value == _showInstrumentState && (value && _playWarningSound) == _isWarningSoundLooping)
 				{
 					return;
 				}
@@ -289,7 +290,8 @@ namespace Obbera.Application.MainWindow
 				_showInstrumentState = value;
 				NotifyPropertyChanged("ShowInstrumentState");
 
-				if (_showInstrumentState && _playWarningSound)
+				_isWarningSoundLooping = _showInstrumentState && _playWarningSound;
+				if (_isWarningSoundLooping)
 				{
 					_soundPlayer.PlayLooping();
 				}
