@@ -339,9 +339,13 @@ namespace Obbera.Application.MainWindow
                 return;
             }
             PageInfo info = _pageHistory[index];
-            _pageHistory.RemoveAt(index + 1);
-            _pageHistory.RemoveAt(index);
+            PageInfo previousPage = _actualPage;
             SetActualTask(info.ModulIndex);
+            if (_actualPage != previousPage)
+            {
+                _pageHistory.RemoveAt(index + 1);
+                _pageHistory.RemoveAt(index);
+            }
         }
 
         public void SmokeTestAllPages()
