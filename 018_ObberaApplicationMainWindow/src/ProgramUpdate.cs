@@ -141,6 +141,12 @@ namespace Obbera.Application.MainWindow
             catch
             {
             }
+            finally
+            {
+                _webBrowser.DocumentCompleted -= OnDocumentLoaded;
+                _webBrowser.Dispose();
+                _webBrowser = null;
+            }
         } // function OnDocumentLoaded
 
         private void OnLinkClicked(object sender, EventArgs e)
