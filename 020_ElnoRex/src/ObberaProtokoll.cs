@@ -266,6 +266,7 @@ namespace ElnoRex
                 return null;
             }
 
+            Int32 iTimeout = 0;
             while (true)
             {
 
@@ -274,7 +275,6 @@ namespace ElnoRex
 
                 Int32 cbBlockCount;
                 Int32 cbBlockSize;
-                Int32 iTimeout = 0;
                 Int32 iPercentNew = Int32.MinValue;
                 bool bRepeat = false;
 
@@ -459,7 +459,7 @@ namespace ElnoRex
                     // Auf Statuspaket überprüfen
                     if (abyReceiveBuffer.Length == 3)
                     {
-                        if (abyReceiveBuffer[0] == byIDInverse && abyReceiveBuffer[1] == 0x80 && abyReceiveBuffer[2] == 0xFF && cbBlockCount == 1)
+                        if (abyReceiveBuffer[0] == byIDInverse && abyReceiveBuffer[1] == 0x80 && abyReceiveBuffer[2] == 0xFF && cbBlockCount == 1 && ++iTimeout <= 3)
                         {
                             bRepeat = true;
                             break;
@@ -601,7 +601,7 @@ namespace ElnoRex
 
                     byte[] abyRequest;
                     abyRequest = new Byte[3];
-                    abyRequest[0] = 0x12;
+                    abyRequest[0] = m_byID;
                     abyRequest[1] = 0x80;
                     abyRequest[2] = 0x0f;
                     try
@@ -984,6 +984,11 @@ namespace ElnoRex
                         // Fehlerfall
                         return null;
                     }
+                }
+                if (receiveBuffer == null || receiveBuffer.Length < 4)
+                {
+                    // Fehlerfall
+                    return null;
                 }
                 Int32 iDataLength = receiveBuffer.Length - 4;
                 Byte[] abyData = new Byte[iDataLength];
