@@ -411,7 +411,9 @@ namespace Obbera.Framework.Archive.VM
         if (this.m_businessNode.Description.IsCopySupported) {
           commands.Add(m_copyCommand);
         }
-        commands.Add(m_pasteCommand);
+        if (m_pasteCommand != null) {
+          commands.Add(m_pasteCommand);
+        }
         if (this.m_businessNode.IsRemoveSupported) {
           commands.Add(m_removeCommand);
         }
@@ -650,14 +652,13 @@ namespace Obbera.Framework.Archive.VM
     }
 
     /// <summary>
-    /// New trees are wrapped directly with ArchiveTreeVm and do not go through the CreateTree
-    /// factory. Removed trees are looked up and dropped.
+    /// New trees are wrapped through the CreateTree factory. Removed trees are looked up and dropped.
     /// </summary>
     private void Trees_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
       if (e.Action == NotifyCollectionChangedAction.Add) {
         foreach (IArchiveTree tree in e.NewItems) {
           // tree is added.
-          m_trees.Add(new ArchiveTreeVm(tree, tree.Description.IsManualSort, m_businessArchive.LocalizationDispatcher));
+          m_trees.Add(CreateTree(tree));
         }
     }
       if (e.Action == NotifyCollectionChangedAction.Remove) {
