@@ -76,7 +76,11 @@ namespace Obbera.Framework.Archive.VM
                 // Invalid text is kept for display and for the error message, but the business
                 // value keeps its last valid content.
                 m_strValue = value;
-                if (HasDataTypeError(value) == false)
+                if (string.IsNullOrEmpty(value))
+                {
+                    m_businessParameter.UserValue = null;
+                }
+                else if (HasDataTypeError(value) == false)
                 {
                     m_businessParameter.UserValue = ParseFloatValue(value);
                 }
