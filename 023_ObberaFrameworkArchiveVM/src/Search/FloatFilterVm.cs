@@ -36,7 +36,7 @@ namespace Obbera.Framework.Archive.VM.Search
         {
             if (businessFilter.UpperBound.HasValue)
             {
-                m_strUpperBound = businessFilter.UpperBound.Value.ToString(Thread.CurrentThread.CurrentUICulture);
+                m_strUpperBound = businessFilter.UpperBound.Value.ToString(Thread.CurrentThread.CurrentCulture);
             }
             else
             {
@@ -49,7 +49,7 @@ namespace Obbera.Framework.Archive.VM.Search
         {
             if (businessFilter.LowerBound.HasValue)
             {
-                m_strLowerBound = businessFilter.LowerBound.Value.ToString(Thread.CurrentThread.CurrentUICulture);
+                m_strLowerBound = businessFilter.LowerBound.Value.ToString(Thread.CurrentThread.CurrentCulture);
             }
             else
             {
