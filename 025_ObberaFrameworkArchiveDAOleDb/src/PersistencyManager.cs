@@ -768,7 +768,10 @@ namespace Obbera.Framework.Archive.DA.OleDb
         /// <returns></returns>
         private bool RootNodeExists(DbConnection dbConnection)
         {
-            return this.GetRootNodeQueryResult(dbConnection).HasRows;
+            using (DbDataReader dbReader = this.GetRootNodeQueryResult(dbConnection))
+            {
+                return dbReader.HasRows;
+            }
         }
 
         /// <summary>
@@ -942,9 +945,11 @@ namespace Obbera.Framework.Archive.DA.OleDb
         /// <returns></returns>
         private ArchiveNodeData LoadRootNode(DbConnection dbConnection)
         {            
-            DbDataReader dbReader = GetRootNodeQueryResult(dbConnection);
-            dbReader.Read(); // EMPTY ROOT NODE TABLE IS NOT POSSIBLE!!!
-            return LoadNode(dbReader, this.TreeDescriptionData.RootNodeDescription, false);
+            using (DbDataReader dbReader = GetRootNodeQueryResult(dbConnection))
+            {
+                dbReader.Read(); // EMPTY ROOT NODE TABLE IS NOT POSSIBLE!!!
+                return LoadNode(dbReader, this.TreeDescriptionData.RootNodeDescription, false);
+            }
         }
 
         /// <summary>
@@ -1004,6 +1009,11 @@ namespace Obbera.Framework.Archive.DA.OleDb
         /// <returns></returns>
         private bool GetBool(object dbParameter)
         {
+            if (dbParameter == null || dbParameter == DBNull.Value)
+            {
+                return false;
+            }
+
             byte type = (byte)dbParameter;
 
             return (type == 0) ? false : true;
