@@ -38,20 +38,30 @@ namespace Obbera.Framework.Archive.DA.Serialization
         public void Store()
         {
             Stream fileDataStream = File.Open(m_strFilePath, FileMode.Create);
-
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
-            binaryFormatter.Serialize(fileDataStream, m_rootNodeData);
-
-            fileDataStream.Close();
+            try
+            {
+                BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Serialize(fileDataStream, m_rootNodeData);
+            }
+            finally
+            {
+                fileDataStream.Close();
+            }
         }
 
         public IArchiveNodeData Load()
         {
             Stream fileDataStream = File.Open(m_strFilePath, FileMode.Open);
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            try
+            {
+                BinaryFormatter binaryFormatter = new BinaryFormatter();
 
-            m_rootNodeData = (ArchiveNodeData)binaryFormatter.Deserialize(fileDataStream);
-            fileDataStream.Close();
+                m_rootNodeData = (ArchiveNodeData)binaryFormatter.Deserialize(fileDataStream);
+            }
+            finally
+            {
+                fileDataStream.Close();
+            }
 
             ReplaceDescriptionInstances(m_rootNodeData, m_treeDescriptionData);
 
