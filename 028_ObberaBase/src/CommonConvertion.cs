@@ -15,11 +15,16 @@ namespace Obbera.Base
 
             IntPtr ptr = Marshal.AllocHGlobal(len);
 
-            Marshal.StructureToPtr(obj, ptr, false);
+            try
+            {
+                Marshal.StructureToPtr(obj, ptr, false);
 
-            Marshal.Copy(ptr, arr, 0, len);
-
-            Marshal.FreeHGlobal(ptr);
+                Marshal.Copy(ptr, arr, 0, len);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ptr);
+            }
 
             return arr;
         }
@@ -30,11 +35,16 @@ namespace Obbera.Base
 
             IntPtr i = Marshal.AllocHGlobal(len);
 
-            Marshal.Copy (bytearray, startIndex, i, len);
+            try
+            {
+                Marshal.Copy (bytearray, startIndex, i, len);
 
-            obj = Marshal.PtrToStructure(i, obj.GetType());
-
-            Marshal.FreeHGlobal(i);
+                obj = Marshal.PtrToStructure(i, obj.GetType());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(i);
+            }
         }
     }
 }
