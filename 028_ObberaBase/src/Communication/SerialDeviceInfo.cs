@@ -75,12 +75,12 @@ namespace Obbera.Base.Communication
 
             // Step 2 :
             // build a device information set for this GUID, handle err;
-            if (result.ToInt32() == -1)
+            if (result.ToInt64() == -1)
             {
                 return false;
             }
             //Fill in structure size.
-                DeviceInfoData.cbSize = 28;
+                DeviceInfoData.cbSize = (IntPtr.Size == 8) ? 32 : 28;
                 DeviceInfoData.DevInst = 0;
                 
                 DeviceInfoData.ClassGuid = System.Guid.Empty;
