@@ -37,6 +37,7 @@ namespace Obbera.Base
                 Shell.ShellApi.SHBindToParent(pPidl, Shell.ShellGUIDs.IID_IShellFolder, out pPidlChild, ref pDummy);
                 var oType = Shell.ShellFunctions.GetShellFolderType();
                 var oShell = System.Runtime.InteropServices.Marshal.GetTypedObjectForIUnknown(pPidlChild, oType);
+                System.Runtime.InteropServices.Marshal.Release(pPidlChild);
                 Shell.IShellFolder ifold = (Shell.IShellFolder)oShell;
                 Shell.ShellApi.STRRET strr;
                 ifold.GetDisplayNameOf(pDummy, 0, out strr);
