@@ -22,7 +22,7 @@ namespace Obbera.Base
             for( int i = 0; i < values.Count(); i++ )
             {
                 bool key = System.Convert.ToBoolean( colorMappers[i].Key );
-                if( (bool)values[i] == key )
+                if( values[i] is bool && (bool)values[i] == key )
                 {
                     if( !( colorMappers[i].Value is string ) )
                         return colorMappers[i].Value;
