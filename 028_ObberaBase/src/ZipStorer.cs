@@ -74,6 +74,7 @@ namespace Obbera.Base
 
         public void Dispose()
         {
+            if (m_zipFile == null) return;
             Close();
             m_zipFile = null;
         }
