@@ -1915,7 +1915,8 @@ namespace Obbera.DB
                 }
                 try
                 {
-                    Unit adiabaticpressure = (Unit)Convert.ToUInt32(getValue("PreferedPressure", strDefault));
+                    // a unit stored before by this property is under the user's "PreferedPressure" key
+                    Unit adiabaticpressure = (Unit)Convert.ToUInt32(getValue("PreferedClimatePressure", getValue(_strUser + "PreferedPressure", strDefault)));
                     return adiabaticpressure;
                 }
                 catch
@@ -1927,7 +1928,7 @@ namespace Obbera.DB
             {
                 if (((uint)value) > 0)
                 {
-                    setValue("PreferedPressure", Convert.ToString((uint)value));
+                    setValue("PreferedClimatePressure", Convert.ToString((uint)value));
                 }
             }
         }
