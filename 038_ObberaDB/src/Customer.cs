@@ -30,11 +30,12 @@ namespace Obbera.DB
         public bool AllCustomerIDNumeric()
         {
             bool b = true;
+            DbDataReader dbread = null;
             try
             {
                 DbCommand dbcom = m_database.Connection.CreateCommand();
                 dbcom.CommandText = "SELECT CustomerIDShown FROM CUSTOMER";
-                DbDataReader dbread = dbcom.ExecuteReader();
+                dbread = dbcom.ExecuteReader();
                 while (b && dbread.Read())
                 {
                     string str = dbread.GetString(0);
@@ -56,6 +57,13 @@ namespace Obbera.DB
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show(e.Message);
+            }
+            finally
+            {
+                if (dbread != null)
+                {
+                    dbread.Close();
+                }
             }
             return b;
         }
@@ -176,6 +184,7 @@ namespace Obbera.DB
             }
             catch ( Exception )
             {
+                return true;
             }
             return (nCount > 0);
         }
@@ -468,8 +477,14 @@ namespace Obbera.DB
                 }
                 dbread.Close();
             }
+            catch (DbException ex)
+            {
+                m_database.ShowDBError(ex);
+                return;
+            }
             catch (Exception)
             {
+                return;
             }
             HeatingSystem heatingSystem = new HeatingSystem( m_database );
             for (int i = 0; i < fldSystems.Count; ++i)
