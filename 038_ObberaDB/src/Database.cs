@@ -171,6 +171,7 @@ namespace Obbera.DB
 			if (!System.IO.File.Exists(strJETFile))
 			{
 				System.Windows.Forms.MessageBox.Show("Database file does not exist");
+				return DatabaseError.CannotOpen;
 			}
 
 			FileAttributes attributes = System.IO.File.GetAttributes(strJETFile);
@@ -808,7 +809,10 @@ namespace Obbera.DB
 					}
 				}
 
-				connectJET(openConnection);
+				if (connectJET(openConnection) != DatabaseError.NoError)
+				{
+					bRetVal = false;
+				}
 
 				config.LastFullBackup	= time;
 			}
