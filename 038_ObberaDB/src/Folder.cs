@@ -129,8 +129,8 @@ namespace Obbera.DB
                             {
                                 if (reader[0] is string && reader[1] is string)
                                 {
-                                    returnValue.Add(
-                                        (reader[0] as string).ToLower(), reader[1] as string);
+                                    returnValue[
+                                        (reader[0] as string).ToLower()] = reader[1] as string;
                                 }
                             }
                         }
