@@ -45,7 +45,8 @@ namespace Obbera.DB
 
 			FieldList fieldsData = new FieldList();
 
-			WriteData(strFormularID, fieldsData);
+			if (strFormularID == null || !WriteData(strFormularID, fieldsData))
+				return null;
 
 			FieldList fields = new FieldList();
 			fields.AddField("FormularID", strFormularID);
@@ -177,6 +178,11 @@ namespace Obbera.DB
 
 					switch (xmlFile.NodeType)
 					{
+						case XmlNodeType.Element:
+							if (xmlFile.IsEmptyElement && xmlFile.Depth > 0)
+								fieldsData.AddField(xmlFile.Name, String.Empty);
+							break;
+
 						case XmlNodeType.Text:
 							strValue = xmlFile.Value;
 							break;
@@ -184,7 +190,8 @@ namespace Obbera.DB
 
 
 						case XmlNodeType.EndElement:
-							fieldsData.AddField(xmlFile.Name, strValue);
+							if (xmlFile.Depth > 0)
+								fieldsData.AddField(xmlFile.Name, strValue);
 							strValue = String.Empty;
 							break;
 					}
@@ -275,6 +282,7 @@ namespace Obbera.DB
 				
 			catch
 			{
+				return null;
 			}
 
 			try
