@@ -319,7 +319,7 @@ namespace Obbera.Crypt
 
 				if (uK % 100000 == 0)
 				{
-					m_iProgress = (int)(100 * uK) / (int)dwSize;
+					m_iProgress = (int)(100L * uK / dwSize);
 					OnProgress();
 				}
 
@@ -352,7 +352,8 @@ namespace Obbera.Crypt
 			// Komprimierung abschließen
 			else if (uCode == EOI)
 			{
-				WriteLZWCode(pLC.uCurrentPrefix, pLC.uCodeSize, ref pLC);
+				if (pLC.uCurrentPrefix != NO_LZW_CODE)
+					WriteLZWCode(pLC.uCurrentPrefix, pLC.uCodeSize, ref pLC);
 				WriteLZWCode(uCode, pLC.uCodeSize, ref pLC);
 
 				return;
@@ -442,7 +443,7 @@ namespace Obbera.Crypt
 				WriteLZWCode(CLEAR, pLC.uCodeSize, ref pLC);
 			
 				pLC.uCodeSize	= pLC.uDataSize + 1;
-				pLC.uCurrentPrefix		= uCode;
+				pLC.uCurrentPrefix		= pLC.cCurrentSuffix;
 				return;
 			}
 
