@@ -69,7 +69,8 @@ namespace Obbera.Crypt
 
                 // Datei verschlüsselt speichern
            
-                FileStream fileStream = new FileStream(strFileName, FileMode.OpenOrCreate, FileAccess.Write);
+                using (FileStream fileStream = new FileStream(strFileName, FileMode.OpenOrCreate, FileAccess.Write))
+                {
             
                 // Länge der Datei auf 0 setzen
                 fileStream.SetLength(0);
@@ -85,6 +86,7 @@ namespace Obbera.Crypt
 
                 cs.Close();
                 fileStream.Close();
+                }
 
             }
 
@@ -120,7 +122,8 @@ namespace Obbera.Crypt
             byte[] IV = new byte[8]{0x43, 0x9D, 0x41, 0x01, 0x85, 0x59, 0x3c, 0x63};
 
             // Datei öffnen
-            FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
+            using (FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+            {
 
             // Initialisieren
             DES des = new DESCryptoServiceProvider();
@@ -151,6 +154,7 @@ namespace Obbera.Crypt
             LZW lzw = new LZW();
 
             return enc.GetString(lzw.Decompress(lpLZWDest));
+            }
             
         }
 
@@ -186,10 +190,11 @@ namespace Obbera.Crypt
 			
 
                 // Datei komprimiert speichern
-                FileStream fileStreamZ = new FileStream(strDest, FileMode.Create);
-
+                using (FileStream fileStreamZ = new FileStream(strDest, FileMode.Create))
+                {
                 fileStreamZ.Write(lpLZWDest, 0, lpLZWDest.Length);
                 fileStreamZ.Close();
+                }
 
 			}
 
@@ -242,9 +247,11 @@ namespace Obbera.Crypt
 
 			
 				// Datensatz entkomprimiert speichern
-				FileStream fileStreamZ = new FileStream(strDest, FileMode.Create);
+				using (FileStream fileStreamZ = new FileStream(strDest, FileMode.Create))
+				{
 				fileStreamZ.Write(lpLZWDest, 0, lpLZWDest.Length);
 				fileStreamZ.Close();
+				}
 
 
 			}
