@@ -33,6 +33,14 @@ namespace Obbera.DB
             public string ShortName;
         }
 
+        private class DuplicateKeyComparer : IComparer<double>
+        {
+            public int Compare(double x, double y)
+            {
+                return x > y ? 1 : -1;
+            }
+        }
+
         /// <summary>
         /// Inits a new instance of the RefrigerantStock class.
         /// </summary>
@@ -197,7 +205,7 @@ namespace Obbera.DB
         public DataSet GetDataSet(DateTime dateStart, DateTime dateEnd, string selectedRefrigerantItem)
         {
             Log.Info(m => m("RefrigerantStock::GetDataSet"));
-            var listBookings = new SortedList<double, RefrigerantBooking>();
+            var listBookings = new SortedList<double, RefrigerantBooking>(new DuplicateKeyComparer());
 
             using (var refrigerantStockCommand = _database.Connection.CreateCommand()) {
                 if (refrigerantStockCommand.Connection == null) {
@@ -402,6 +410,7 @@ namespace Obbera.DB
                 strCityString = string.Empty;
                 byOwnerAddress = (byte)0;
                 parentid = 0;
+                bool bFound = false;
 
                 using (var command = _database.Connection.CreateCommand()) {
                     if (command.Connection == null) {
@@ -427,6 +436,7 @@ namespace Obbera.DB
                                 : (string) reader["A_MeasureSitesCity"];
                             byOwnerAddress = (byte) reader["A_MeasureSitesOwnerAddress"];
                             parentid = (int) reader["parentid"];
+                            bFound = true;
                         }
                     }
                 }
@@ -463,7 +473,7 @@ namespace Obbera.DB
                 if (strStreet.Length > 0) strRecipient += strStreet + ",";
                 strCityString = Address.CompleteCity(strZip, strCity);
                 if (strCityString.Length > 0) strRecipient += strCityString + ",";
-                return (strRecipient.Remove(strRecipient.Length - 1));
+                if (bFound) return (strRecipient.Remove(strRecipient.Length - 1));
             }
             catch { }
 
