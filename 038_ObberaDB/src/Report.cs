@@ -100,9 +100,10 @@ namespace Obbera.DB
                     }
                     catch
                     {
-                        return templates;
+                        continue;
                     }
-                    templates.AddField("MeasureData." + TemplateNumber.ToString(), TemplateNumber.ToString());
+                    if (!templates.IsAvailable("MeasureData." + TemplateNumber.ToString()))
+                        templates.AddField("MeasureData." + TemplateNumber.ToString(), TemplateNumber.ToString());
                 }
 			}
 
@@ -120,7 +121,7 @@ namespace Obbera.DB
                     }
                     catch
                     {
-                        return templates;
+                        continue;
                     }
 
                     string strMeasureDataTemplateName = "MeasureData." + TemplateNumber.ToString();
@@ -383,7 +384,7 @@ namespace Obbera.DB
             string returnVal = null;
             string strSelect = "SELECT Description FROM " + GetTableName()
                 + " WHERE TemplateName = '" + strTemplate.Replace("'", "''") + "' AND Culture = "
-                + Thread.CurrentThread.CurrentCulture.LCID.ToString();
+                + Thread.CurrentThread.CurrentUICulture.LCID.ToString();
             try
             {
                 DbCommand Cmd = m_database.Connection.CreateCommand();
