@@ -39,16 +39,25 @@ namespace Obbera.DB
                 DbCommand command = m_database.Connection.CreateCommand();
                 command.CommandText = strQuery;
 
-                DbDataReader reader = command.ExecuteReader();
-
-                if (reader.Read())
+                using (DbDataReader reader = command.ExecuteReader())
                 {
-                    strNextID = reader.GetString(0);
-                }
+                    if (reader.Read())
+                    {
+                        strNextID = Convert.ToString(reader.GetValue(0), CultureInfo.InvariantCulture);
+                    }
 
-                reader.Close();
+                    reader.Close();
+                }
             }
-            catch {}
+            catch (DbException dbe)
+            {
+                m_database.ShowDBError(dbe);
+                return null;
+            }
+            catch
+            {
+                return null;
+            }
 
             try
             {
@@ -67,6 +76,11 @@ namespace Obbera.DB
         public string Create(string strSystemID, DateTime date)
         {
             string strNextID = GetNextSystemDataID();
+            if (strNextID == null)
+            {
+                return null;
+            }
+
             FieldList fields = new FieldList();
             fields.AddField("SystemDataID", strNextID);
             fields.AddField("SystemID", strSystemID);
@@ -185,8 +199,18 @@ namespace Obbera.DB
                     case XmlNodeType.Text:
                         text = xmlReader.Value;
                         break;
+                    case XmlNodeType.Element:
+                        if (xmlReader.IsEmptyElement && xmlReader.Depth > 0)
+                        {
+                            fieldsData.AddField(xmlReader.Name, string.Empty);
+                            text = string.Empty;
+                        }
+                        break;
                     case XmlNodeType.EndElement:
-                        fieldsData.AddField(xmlReader.Name, text);
+                        if (xmlReader.Depth > 0)
+                        {
+                            fieldsData.AddField(xmlReader.Name, text);
+                        }
                         text = string.Empty;
                         break;
                     default:
@@ -241,6 +265,11 @@ namespace Obbera.DB
                 }
 
                 reader.Close();
+            }
+            catch (DbException dbe)
+            {
+                m_database.ShowDBError(dbe);
+                return;
             }
             catch
             {
