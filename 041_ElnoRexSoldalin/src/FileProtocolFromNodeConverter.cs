@@ -146,7 +146,8 @@ namespace ElnoRex.Soldalin
                 case NodeType.LocationNode:
                     WMmLocation tmpFile = null;
                     WMmgr.AddLocation(pathToFile, currentPath, nodeName, ref tmpFile);
-                    SetFileInfoInWMmLocation(treeDescription, archiveNodeData, nodetype, tmpFile);
+                    if (tmpFile != null)
+                        SetFileInfoInWMmLocation(treeDescription, archiveNodeData, nodetype, tmpFile);
                     fullName = GetPathFromFileInfo(tmpFile);
                     if (tmpFile != null)
                     {
@@ -164,7 +165,8 @@ namespace ElnoRex.Soldalin
                     {
                         WMmgr.AddPoint(pathToFile, currentPath, nodeName, ref point);
                     }
-                    SetFileInfoInWMmPoint(treeDescription, archiveNodeData, nodetype, point);
+                    if (point != null)
+                        SetFileInfoInWMmPoint(treeDescription, archiveNodeData, nodetype, point);
                     fullName = GetPathFromFileInfo(point);
                     if (point != null)
                     {
@@ -175,7 +177,8 @@ namespace ElnoRex.Soldalin
                 case NodeType.ProgramNode:
                     WMmProg prog = null;
                     WMmgr.AddProg(pathToFile, currentPath, nodeName, ref prog);
-                    SetFileInfoInWMmProg(archiveNodeData, treeDescription, nodetype, prog);
+                    if (prog != null)
+                        SetFileInfoInWMmProg(archiveNodeData, treeDescription, nodetype, prog);
                     fullName = GetPathFromFileInfo(prog);
                     if (prog != null)
                     {
