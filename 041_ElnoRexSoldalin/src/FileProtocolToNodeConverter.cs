@@ -157,7 +157,7 @@ namespace ElnoRex.Soldalin
 			NValidate.Framework.Demand.That(treeDescription, "treeDescription").IsNotNull();
 			NValidate.Framework.Demand.That(nodeData, "nodeData").IsNotNull();
 			NValidate.Framework.Demand.That(String.IsNullOrWhiteSpace(fileNameAndPath), "fileNameAndPath").IsFalse();
-			NValidate.Framework.Demand.That(Path.GetExtension(fileNameAndPath).ToLower(), "file name").Equals(".arg");
+			NValidate.Framework.Demand.That(Path.GetExtension(fileNameAndPath).ToLower() == ".arg", "file name").IsTrue();
 
 			WMmFile file;
 			WMmgr.Open(out file, fileNameAndPath);
