@@ -156,6 +156,7 @@ namespace ElnoRex.Soldalin
                 }
             }
 
+            object target = nativeDriverClass;
             foreach (IParameterGroupData group in data.ParameterGroups)
             {
                 IParameterGroupDescriptionData grpDesc = data.Description.ParameterGroups.ElementAt(group.DescriptionId);
@@ -164,7 +165,7 @@ namespace ElnoRex.Soldalin
                     string name = GetBoolParameterName(grpDesc, b);
                     if (boolValues.ContainsKey(name))
                     {
-                        boolValues[name].SetValue(nativeDriverClass, b.Value, null);
+                        boolValues[name].SetValue(target, b.Value, null);
                     }
                 }
 
@@ -173,7 +174,7 @@ namespace ElnoRex.Soldalin
                     string name = GetDateTimeParameterName(grpDesc, d);
                     if (dateValues.ContainsKey(name))
                     {
-                        dateValues[name].SetValue(nativeDriverClass, d.Value, null);
+                        dateValues[name].SetValue(target, d.Value, null);
                     }
                 }
 
@@ -182,7 +183,7 @@ namespace ElnoRex.Soldalin
                     string name = GetFloatParameterName(grpDesc, f);
                     if (floatValues.ContainsKey(name))
                     {
-                        floatValues[name].SetValue(nativeDriverClass, f.Value, null);
+                        floatValues[name].SetValue(target, f.Value, null);
                     }
                 }
 
@@ -191,7 +192,7 @@ namespace ElnoRex.Soldalin
                     string name = GetIntegerParameterName(grpDesc, i);
                     if (intValues.ContainsKey(name))
                     {
-                        intValues[name].SetValue(nativeDriverClass, i.Value, null);
+                        intValues[name].SetValue(target, i.Value, null);
                     }
                 }
 
@@ -200,7 +201,7 @@ namespace ElnoRex.Soldalin
                     string name = GetLongParameterName(grpDesc, l);
                     if (longValues.ContainsKey(name))
                     {
-                        longValues[name].SetValue(nativeDriverClass, l.Value, null);
+                        longValues[name].SetValue(target, l.Value, null);
                     }
                 }
 
@@ -209,10 +210,11 @@ namespace ElnoRex.Soldalin
                     string name = GetStringParameterName(grpDesc, s);
                     if (stringValues.ContainsKey(name))
                     {
-                        stringValues[name].SetValue(nativeDriverClass, s.Value, null);
+                        stringValues[name].SetValue(target, s.Value, null);
                     }
                 }
             }
+            nativeDriverClass = (TheDriverClass)target;
         }
 
         /// <summary>
@@ -226,11 +228,12 @@ namespace ElnoRex.Soldalin
             int i=0;
             foreach (string s in names)
             {
-                if (s.EndsWith(name))
+                if (s == name || (!ret && s.EndsWith(name)))
                 {
                     retval = (attribType) typeofenum.GetEnumValues().GetValue(i);
                     ret = true;
-                    break;
+                    if (s == name)
+                        break;
                 }
                 i++;               
             }
