@@ -83,9 +83,12 @@ namespace ElnoRex.Soldalin
                 {
                     // Kopiere das bereits vorhandene Protokoll unter dem Namen, das in Messwertdatei erwähnt wird.
                     CopyFileToNewNode(strprotocolPath, pathProtocoll);
-                    frameworkNodePc.GetParameter(fileMeasurementParamDescr).Value = pathProtocoll;
-                    frameworkNodePc.GetParameter(fileDeviceNodeParamDescr).Value = pathProtocoll;
-                    treeDescriptionPc.SetStringValueToNode(frameworkNodePc, StringAttributeType.Guid, Guid.NewGuid().ToString());
+                    if (File.Exists(pathProtocoll))
+                    {
+                        frameworkNodePc.GetParameter(fileMeasurementParamDescr).Value = pathProtocoll;
+                        frameworkNodePc.GetParameter(fileDeviceNodeParamDescr).Value = pathProtocoll;
+                        treeDescriptionPc.SetStringValueToNode(frameworkNodePc, StringAttributeType.Guid, Guid.NewGuid().ToString());
+                    }
                 }
                 else
                 {
