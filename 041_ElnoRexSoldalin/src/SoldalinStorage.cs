@@ -335,6 +335,7 @@ namespace ElnoRex.Soldalin
 			if (parFile != null && frameworkNodePc.ContainsParameter(parFile))
 			{
 				string measurementPath = Path.GetTempFileName();
+				File.Delete(measurementPath);
 				string guidExtensionExistingMeasurement = measurementPath
 				  = Path.ChangeExtension(measurementPath, "XML");
 
@@ -353,9 +354,12 @@ namespace ElnoRex.Soldalin
 				  && strGuidOrPath.ToUpperInvariant().StartsWith(databaseDataFolder.ToUpperInvariant()))
 				{
 					CopyFileToNewNode(strGuidOrPath, guidExtensionExistingMeasurement);
-					frameworkNodePc.GetParameter(parFile).Value = guidExtensionExistingMeasurement;
-					frameworkNodePc.GetParameter(parGuid).Value = guidExtensionExistingMeasurement;
-					treeDescriptionPc.SetStringValueToNode(frameworkNodePc, StringAttributeType.Guid, Guid.NewGuid().ToString());
+					if (File.Exists(guidExtensionExistingMeasurement))
+					{
+						frameworkNodePc.GetParameter(parFile).Value = guidExtensionExistingMeasurement;
+						frameworkNodePc.GetParameter(parGuid).Value = guidExtensionExistingMeasurement;
+						treeDescriptionPc.SetStringValueToNode(frameworkNodePc, StringAttributeType.Guid, Guid.NewGuid().ToString());
+					}
 				}
 				else if (device != null)
 				{
