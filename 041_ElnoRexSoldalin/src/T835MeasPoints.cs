@@ -18,7 +18,12 @@ namespace ElnoRex.Soldalin
         public override Boolean ReadFromDevice(T835Driver device)
         {
             Int32 _locCount = 0;
-            device.T835GetLogInfo(-1, 0, ref _locCount);
+            Int32 _dllresult = device.T835GetLogInfo(-1, 0, ref _locCount);
+            if (!T835CommunicationError.SUCCEEDED(_dllresult))
+            {
+                return false;
+            }
+            MeasurePoints.Clear();
 
             for (int _index = 0; _index < _locCount; _index++)
             {
