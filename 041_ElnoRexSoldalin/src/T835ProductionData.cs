@@ -76,7 +76,16 @@ namespace ElnoRex.Soldalin
         #region Public properties
         public DateTime ProductionDate
         {
-            get { return new DateTime(_settings._uwPD_YY, _settings._byPD_MM, _settings._byPD_DD); }
+            get {
+                try
+                {
+                    return new DateTime(_settings._uwPD_YY, _settings._byPD_MM, _settings._byPD_DD);
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    return DateTime.MinValue;
+                }
+            }
             private set {
                 _settings._byPD_DD = (byte)value.Day;
                 _settings._byPD_MM = (byte)value.Month;
