@@ -44,6 +44,8 @@ namespace ElnoRex.Soldalin
             Font deviceFont = GetDeviceFont(language);
             Bitmap theBitmap = ConvertStringToBitmap(unicodeString, deviceFont, new Rectangle(0, 0, maxWidth, maxHeight));
             byte[] theBytes = ConvertBitmapToDeviceArray(theBitmap);
+            theBitmap.Dispose();
+            deviceFont.Dispose();
             
             return theBytes;
         }
@@ -139,6 +141,8 @@ namespace ElnoRex.Soldalin
             // draw
             drawing.FillRectangle(Brushes.White, rect);
             drawing.DrawString(letterString, font, Brushes.Black, rect, stringFormat);
+            stringFormat.Dispose();
+            drawing.Dispose();
 
             return theBitmap;
         }
