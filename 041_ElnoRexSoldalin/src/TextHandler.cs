@@ -138,7 +138,7 @@ namespace ElnoRex.Soldalin
 
             for (int i = 0; i < s.Length; i++)
             {
-                long charVal = Convert.ToInt64((UInt32)(s[i]));
+                long charVal = char.IsSurrogatePair(s, i) ? char.ConvertToUtf32(s, i) : Convert.ToInt64((UInt32)(s[i]));
 
                 if (((charVal >= 0x4E00) && (charVal <= 0x9FAF))
                     || ((charVal >= 0x3400) && (charVal <= 0x4DBF))
