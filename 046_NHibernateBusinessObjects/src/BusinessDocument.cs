@@ -186,9 +186,11 @@ namespace NHibernate.BusinessObjects
             // Open throws when the document is already open, so Create works only on a closed
             // document; that failure also surfaces as a BusinessException with the original as
             // inner exception.
+            var opened = false;
             try
             {
               Open(server, database, user, password);
+              opened = true;
                // Runs only after Open has built Configuration. With these arguments SchemaExport
                // prints no script, executes against the database and drops before creating, so
                // existing tables of the mapped types are replaced.
@@ -196,6 +198,11 @@ namespace NHibernate.BusinessObjects
             }
             catch (Exception ex)
             {
+                if (opened)
+                {
+                    try { Close(); }
+                    catch (BusinessException) { }
+                }
                 throw new BusinessException(null, EBusinessError.Document, "Business document could not be created.", ex);
             }
         }
