@@ -93,16 +93,18 @@ namespace NHibernate.BusinessObjects
                 throw new BusinessException(Session(), EBusinessError.Session,
                                            "Business object cannot be moved. It is not a contained in the current child list.");
 
-            // Only this list's owner is lock-tested; the target list's owner is not checked before
-            // the object is added there.
+            // The cast through object succeeds only when target is a BusinessList with the same
+            // element type TBO; any other IBusinessList implementation throws InvalidCastException
+            // before this list is changed.
+            BusinessList<TBO> t = (BusinessList<TBO>)(object)target;
+
+            // Both this list's owner and the target list's owner are lock-tested before the object
+            // is moved.
             TestObjectLock();
+            BusinessObjectLocking.TestLock(t.Owner);
 
             InternalSet().Remove(bo);
             SetModified();
-            // The cast through object succeeds only when target is a BusinessList with the same
-            // element type TBO; any other IBusinessList implementation throws InvalidCastException
-            // after the object has already been removed from this list.
-            BusinessList<TBO> t = (BusinessList<TBO>)(object)target;
             t.InternalSet().Add(bo);
             // Both owners are marked modified, and then the moved object's Parent is switched to
             // the target list's owner.
