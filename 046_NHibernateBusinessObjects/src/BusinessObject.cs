@@ -319,7 +319,9 @@ namespace NHibernate.BusinessObjects
 
         private void SendPropertyChangedNotification(String propertyName)
         {
-            PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
 
            
         }
