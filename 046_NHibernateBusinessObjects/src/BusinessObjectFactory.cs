@@ -107,10 +107,15 @@ namespace NHibernate.BusinessObjects
             // auto-flush midway through the cleanup.
             session.FlushMode = FlushMode.Never;
 
-            CleanObject(bo);
-
-            //Restore old flush mode.
-            session.FlushMode = flushMode;
+            try
+            {
+                CleanObject(bo);
+            }
+            finally
+            {
+                //Restore old flush mode.
+                session.FlushMode = flushMode;
+            }
         }
 
         /// <summary>
@@ -461,10 +466,10 @@ namespace NHibernate.BusinessObjects
                         //but since we are targeting XML for now this is the most sensible format to serialize too.
                         return DateTime.Parse(value, CultureInfo.InvariantCulture);
                     case "Ticks":
-                        // The text is parsed as Int32 ticks of 100 nanoseconds, so "10000000"
-                        // gives one second after DateTime.MinValue; values beyond the Int32 range
+                        // The text is parsed as Int64 ticks of 100 nanoseconds, so "10000000"
+                        // gives one second after DateTime.MinValue; values beyond the Int64 range
                         // throw OverflowException.
-                        return new DateTime(int.Parse(value));
+                        return new DateTime(long.Parse(value, CultureInfo.InvariantCulture));
                     default:
                         // Any other mapping name for a DateTime field is a Schema error.
                         throw new BusinessException(SessionImpl, EBusinessError.Schema,
