@@ -1,7 +1,7 @@
 /*
  * Wraps an NHibernate LINQ queryable so that building queries stays inside the business layer.
- * Enumeration, Expression and ElementType pass straight to the wrapped query, while Provider is
- * replaced by a QueryProvider bound to the same business session. LINQ operators applied to this
+ * Expression and ElementType pass straight to the wrapped query, while Provider is replaced by a
+ * QueryProvider bound to the same business session, which also runs the enumeration. LINQ operators applied to this
  * object therefore create their next query through that provider, which wraps each typed result in
  * this class again.
  */
@@ -54,10 +54,9 @@ namespace NHibernate.BusinessObjects
         #region Implementation of IEnumerable<T>
 
         /// <summary>
-        /// Enumeration goes to the inner queryable, which runs the query through its own provider,
-        /// not through QueryProvider.Execute.
+        /// Enumeration runs the query through QueryProvider.Execute, so it stays bound to the session.
         /// </summary>
-        public IEnumerator<T> GetEnumerator() { return InternalQueryable.GetEnumerator(); }
+        public IEnumerator<T> GetEnumerator() { return Provider.Execute<IEnumerable<T>>(Expression).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return this.GetEnumerator(); }
 
         #endregion
