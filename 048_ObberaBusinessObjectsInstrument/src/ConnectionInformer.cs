@@ -54,6 +54,7 @@ namespace Obbera.BusinessObjects.Instrument
             ConnectAvailableDevice();
             // This subscribes to whichever description is current once startup selection has run,
             // which is either the chosen device or the empty placeholder.
+            _actualDeviceDescription.ConnectionStateChanged -= OnConnectionStateChanged;
             _actualDeviceDescription.ConnectionStateChanged += OnConnectionStateChanged;
         }
 
@@ -136,6 +137,8 @@ namespace Obbera.BusinessObjects.Instrument
 
             // The current device becomes empty even when the disconnected serial was not the
             // current one.
+            _actualDeviceDescription.InstrumentErrorStateChanged -= OnInstrumentErrorStateChanged;
+            _actualDeviceDescription.ConnectionStateChanged -= OnConnectionStateChanged;
             _actualDeviceDescription = DeviceDescription.Empty();
 
             OnConnectionChanged(_actualDeviceDescription);
@@ -247,6 +250,7 @@ namespace Obbera.BusinessObjects.Instrument
                 // Unsubscribing before the swap ensures that only the active device's errors are
                 // forwarded.
                 _actualDeviceDescription.InstrumentErrorStateChanged -= OnInstrumentErrorStateChanged;
+                _actualDeviceDescription.ConnectionStateChanged -= OnConnectionStateChanged;
             }
 
             if (deviceDescription == null)
@@ -256,6 +260,7 @@ namespace Obbera.BusinessObjects.Instrument
             _actualDeviceDescription = deviceDescription;
 
             _actualDeviceDescription.InstrumentErrorStateChanged += OnInstrumentErrorStateChanged;
+            _actualDeviceDescription.ConnectionStateChanged += OnConnectionStateChanged;
 
             OnConnectionChanged(_actualDeviceDescription);
         }
