@@ -240,10 +240,13 @@ namespace Obbera.BusinessObjects.Instrument
         {
             if (!_disposed)
             {
-                // Only requests cancellation; the worker leaves its loop after finishing its
-                // current pass and one-second sleep.
+                // Stops both timers and requests cancellation; the worker leaves its loop after
+                // finishing its current pass and one-second sleep.
                 if (disposing)
                 {
+                    _timer.Stop();
+                    _informationTimer.Stop();
+
                     // cancel the thread
                     if (_informationThread != null)
                         _informationThread.CancelAsync();
