@@ -34,6 +34,7 @@ namespace Obbera.BusinessObjects.Instrument
 		private List<IOnlineValue> _lastOnlineValues;
 		private DateTime _timeLost;
 		private bool _dataLostState;
+		private bool _configurationFailed;
 
 		public event EventHandler InstrumentError;
 		public event EventHandler DataLostStateChanged;
@@ -79,6 +80,7 @@ namespace Obbera.BusinessObjects.Instrument
 		public void GetOnlineConfiguration(bool clear)
 		{
             Log.Info(m => m("OnlineManager::GetOnlineConfiguration " + clear));
+			_configurationFailed = false;
 
 			try
 			{
@@ -135,6 +137,7 @@ namespace Obbera.BusinessObjects.Instrument
 			catch (DeviceException dex)
 			{
 				Log.Info(m => m("device exception " + dex.DeviceError));
+				_configurationFailed = true;
 			}
 		}
 
@@ -144,6 +147,14 @@ namespace Obbera.BusinessObjects.Instrument
 			_lastOnlineValues = null;
 			DataLostState = false;
 			GetOnlineConfiguration(clear);
+			if (_configurationFailed)
+			{
+				if (InstrumentError != null)
+				{
+					InstrumentError(this, EventArgs.Empty);
+				}
+				return;
+			}
 			OSPower.KeepWindowsAlive();
 			_online.StartOnline();
 			_timer.Start();
