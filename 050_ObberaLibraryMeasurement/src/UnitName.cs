@@ -41,7 +41,7 @@ namespace Obbera.Library.Measurement
 			{
 				// The fallback uses only the first two letters, so "DE_AT" tries the "DE." keys
 				// before the neutral entry.
-				strResultString = TryGetStringFromResourceManager(rm,strID,strCurCulture.Substring(0,2));
+				strResultString = TryGetStringFromResourceManager(rm,strID,strCurCulture.Substring(0,Math.Min(2,strCurCulture.Length)));
 				if(strResultString==null)
 				{
 					// A null culture means the key is read without a prefix, from the default
