@@ -40,10 +40,16 @@ namespace ElnoRex.Vellevia
             WMmFile wmmFile;
             if (archiveNodeData != null && WMmgr.Open(out wmmFile, currentPath) == 0 && wmmFile != null)
             {
-                ret = ModifyWMmFileInfo(treeDescription, archiveNodeData, parentNodeData, wmmFile, currentPath);
-                wmmFile.Close();
-                wmmFile.Dispose();
-                wmmFile = null;
+                try
+                {
+                    ret = ModifyWMmFileInfo(treeDescription, archiveNodeData, parentNodeData, wmmFile, currentPath);
+                }
+                finally
+                {
+                    wmmFile.Close();
+                    wmmFile.Dispose();
+                    wmmFile = null;
+                }
             }
 
             return ret;
@@ -179,7 +185,10 @@ namespace ElnoRex.Vellevia
                         WMmLocation wmmFileLocation = null;
                         WMmgr.AddLocation(metakNodePath, currentPath, name, ref wmmFileLocation);
 
-                        SetFileInfoInWMmLocation(archiveNodeData, nodetype, wmmFileLocation);
+                        if (wmmFileLocation != null)
+                        {
+                            SetFileInfoInWMmLocation(archiveNodeData, nodetype, wmmFileLocation);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileLocation);
                         if (wmmFileLocation != null)
@@ -205,7 +214,10 @@ namespace ElnoRex.Vellevia
                             WMmgr.AddPoint(metakNodePath, currentPath, name, ref wmmFilePoint);
                         }
 
-                        SetFileInfoInWMmPoint(archiveNodeData, nodetype, wmmFilePoint);
+                        if (wmmFilePoint != null)
+                        {
+                            SetFileInfoInWMmPoint(archiveNodeData, nodetype, wmmFilePoint);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFilePoint);
                         if (wmmFilePoint != null)
