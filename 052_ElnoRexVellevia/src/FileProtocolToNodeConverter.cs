@@ -615,7 +615,8 @@ namespace ElnoRex.Vellevia
                 treeDescription.SetLongValueToNodeData(nodeData, LongAttributeType.Method, holeposdata.eHolePosition, false);
             }
 
-            using (var layout = rltdata.tHolePositionData.tLayout)
+            using (var holePositionData = rltdata.tHolePositionData)
+            using (var layout = holePositionData.tLayout)
             {
                 treeDescription.SetLongValueToNodeData(nodeData, LongAttributeType.Cols, layout.wPointsHorizontal, false);
                 treeDescription.SetLongValueToNodeData(nodeData, LongAttributeType.Rows, layout.wPointsVertical, false);
@@ -738,7 +739,8 @@ namespace ElnoRex.Vellevia
         {
             Demand.That(nodeData, "nodeData").IsNotNull();
 
-            using (var measProgData = file.WbgtData.tMeasProgData)
+            using (var wbgtData = file.WbgtData)
+            using (var measProgData = wbgtData.tMeasProgData)
             {
                 SetMeasProgDataToNodeData(treeDescription, nodeData, measProgData);
             }
