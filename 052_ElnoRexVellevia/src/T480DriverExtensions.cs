@@ -171,9 +171,9 @@ namespace ElnoRex.Vellevia
                 wrapmmgr.WMmgr.ConvertValue(s1.wIsoUnit, s1.wCalUnit, s1.get_fTargetValues(i), ref soll);
                 wrapmmgr.WMmgr.ConvertValue(s1.wIsoUnit, s1.wCalUnit, s1.get_fMeteredValues(i), ref ist);
 
-                if(Math.Abs(soll - s2.AdjustmentValues[i].Ist) >= 0.01)
+                if(Math.Abs(soll - s2.AdjustmentValues[i].Soll) >= 0.01)
                     return false;
-                if (Math.Abs(ist - s2.AdjustmentValues[i].Soll) >= 0.01)
+                if (Math.Abs(ist - s2.AdjustmentValues[i].Ist) >= 0.01)
                     return false;
             }
 
