@@ -135,19 +135,22 @@ namespace ElnoRex.Vellevia
             foreach (ArchiveNodeData dataNode in node.Children)
             {
                 var filePath = ArchiveTreeDescription.GetStringValue(dataNode, Obbera.Base.StructureDescription.StringAttributeType.DatabasePath);
-                var newPath = Path.GetTempFileName();
+                var newPath = string.Empty;
 
                 try
                 {
                     if (!string.IsNullOrWhiteSpace(filePath))
                     {
+                        newPath = Path.GetTempFileName();
                         var ext = Path.GetExtension(filePath).ToUpperInvariant();
                         if (ext == ".ARG")
                         {
+                            File.Delete(newPath);
                             newPath = Path.ChangeExtension(newPath, "ARG");
                         }
                         else if (ext == ".XML")
                         {
+                            File.Delete(newPath);
                             newPath = Path.ChangeExtension(newPath, "XML");
                         }
 
