@@ -675,6 +675,10 @@ namespace ElnoRex.Vellevia
           }
         }
         _T480AdjustmentList.Clear();
+        foreach (var calinfo in _calinfoData)
+        {
+          calinfo.Dispose();
+        }
         _calinfoData.Clear();
         var adjList = T480AdjustmentList;
         if (adjList.Count <= 0)
