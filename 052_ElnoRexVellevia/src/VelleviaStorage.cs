@@ -355,6 +355,7 @@ namespace ElnoRex.Vellevia
                             strParentPath = FileProtocolFromNodeConverter.CreateWMmFileFromArchiveNodeData(_obberaArchiveTreeDescription, child, (ArchiveNodeData) node, path);
                             ObberaArchiveFrameworkExtensions.SetStringValueToNodeData(_obberaArchiveTreeDescription, child, StringAttributeType.ObberaNodeDataName, strParentPath);
                             ObberaArchiveFrameworkExtensions.SetStringValueToNodeData(_obberaArchiveTreeDescription, child, StringAttributeType.DisplayName, strParentPath);
+                            child.Modification = ModificationData.Unchanged;
 
                             WriteFrameworkNodeToDeviceStorage(child, strParentPath); 
 
