@@ -213,7 +213,7 @@ namespace ElnoRex.Vellevia
 
             ProgramParameterDescription.Net(folderNetNodeDescription);
             MeasurementParameterDescription.Net(measurementNetNodeDescription);
-            MeasurementParameterDescription.Pmv(meanMeasurementNetNodeDescription);
+            MeasurementParameterDescription.Net(meanMeasurementNetNodeDescription);
             defaultMeasuringPointNodeDescription.AddAllowedChild(folderNetNodeDescription);
             measuringPointNodeDescription.AddAllowedChild(folderNetNodeDescription);
 
