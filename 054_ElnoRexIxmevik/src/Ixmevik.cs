@@ -150,6 +150,8 @@ namespace ElnoRex.Ixmevik
                 m_cBlocks = (iLogCount + 15) / 16;
                 m_iBlock = 0;
 
+                try
+                {
                 while (iLeft > 0)
                 {
                     int iPercent = (100 * m_iBlock) / m_cBlocks;
@@ -208,10 +210,14 @@ namespace ElnoRex.Ixmevik
                     uStart += (uint)iBlockLen;
                     m_iBlock++;
                 }
+                }
+                finally
+                {
                 m_obberaProtokoll.Transactor.InitialTimeout = iTimeout;
-                m_bProgress = false;
                 m_iBlock = 0;
                 m_cBlocks = 1;
+                }
+                m_bProgress = false;
 
                 protocol.Instrument = this.Name;
                 protocol.SerialNumber = this.SerialNumber;
@@ -1010,7 +1016,7 @@ namespace ElnoRex.Ixmevik
                             {
                                 Thread.Sleep(500);
                                 byte[] byBusy = this.RPC(ProcID560.GET_REFRIGERANT_STATE, null);
-                                if (byBusy[0] == 0)
+                                if (byBusy != null && byBusy.Length > 0 && byBusy[0] == 0)
                                 {
                                     break;
                                 }
