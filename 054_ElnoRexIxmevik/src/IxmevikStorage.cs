@@ -631,6 +631,7 @@ namespace ElnoRex.Ixmevik
 					string fileOnPC = Path.ChangeExtension(strTmpPath, "XML");
 					Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviveDecription.DeviceFamily + " DevicePath: " + devicePath + " into file " + fileOnPC);
 					ReadProtocolFromDevice(deviveDecription, devicePath, fileOnPC);
+					File.Delete(strTmpPath);
 					frameworkNodePc.GetParameter(fileNameParamDescription).Value = fileOnPC;
 				}
 			}
