@@ -815,6 +815,7 @@ namespace ElnoRex.Alneza
                     Log.Info("devicePath: " + devicePath);
 
                     String filePath = Path.GetTempFileName();
+                    File.Delete(filePath);
                     String xmlFilePath = filePath = Path.ChangeExtension(filePath, "XML");
                     Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviveDecription.DeviceFamily + " DevicePath: " + devicePath + " into file " + xmlFilePath);
                     ReadProtocolFromDevice(deviveDecription, devicePath, Path.Combine(databaseDataFolder, xmlFilePath));
