@@ -174,10 +174,10 @@ namespace ElnoRex.Obsator
 
         LocationDescr locationDescr = SetLocation(nodePath);
 
-          if (nodePath.ContainsKey(NodeType.Measurement))
+          if (nodePath.ContainsKey(NodeType.Measurement) && !_measurements.ContainsKey(nodePath[NodeType.Measurement].Id))
           {
               Protocol protocol = new Protocol(locationDescr, DateTime.Now.AddMinutes(-60), DateTime.Now);      
-              // Dictionary.Add throws ArgumentException if this measurement Id is already stored.
+              // A measurement Id that is already stored keeps its existing protocol.
               _measurements.Add(nodePath[NodeType.Measurement].Id, protocol);
           }
         }
