@@ -118,6 +118,7 @@ namespace Obbera.Modules
                 }
 
                 Dictionary<string, IArchiveNode> createdNodes = new Dictionary<string, IArchiveNode>();
+                errorProbablyInTemplateCount = 0;
                 foreach (Worksheet worksheet in workbook.Worksheets)
                 {
                     int iRow;
@@ -135,7 +136,7 @@ namespace Obbera.Modules
                     {
                         worksheetName = "TurbulenceIntensityMeasurementFolder";
                     }
-                    isWorkSheetNameValid = Enum.TryParse(worksheetName, out nodeType);
+                    isWorkSheetNameValid = Enum.TryParse(worksheetName, out nodeType) && Enum.IsDefined(typeof(NodeType), nodeType);
 
                     if (isWorkSheetNameValid)
                     {
@@ -380,7 +381,17 @@ namespace Obbera.Modules
                                 {
                                     // The cell's double is read as an OLE Automation date, the
                                     // form Excel uses for date cells.
-                                    dateTimeParameter.Value = DateTime.FromOADate((double)ws.Rows[iRow].Cells[iCol].Value);
+                                    DateTime dateValue;
+                                    try
+                                    {
+                                        dateValue = DateTime.FromOADate((double)ws.Rows[iRow].Cells[iCol].Value);
+                                    }
+                                    catch (ArgumentException)
+                                    {
+                                        AddError(24019, AddressToString(ws, iRow, iCol) + ws.Rows[iRow].Cells[iCol].Value);
+                                        break;
+                                    }
+                                    dateTimeParameter.Value = dateValue;
                                 }
                                 else
                                 {
