@@ -521,8 +521,8 @@ namespace Obbera.Modules
             #region item 55
             FullPalette.Add(new ColorItem
             {
-                Color = Colors.Magenta,
-                Name = "magenta"
+                Color = Colors.Pink,
+                Name = "pink"
             });
             #endregion
 
@@ -762,7 +762,7 @@ namespace Obbera.Modules
             FullPalette.Add(new ColorItem
             {
                 Color = Colors.DeepSkyBlue,
-                Name = "dark sky blue"
+                Name = "deep sky blue"
             });
             #endregion
 
@@ -808,7 +808,7 @@ namespace Obbera.Modules
             FullPalette.Add(new ColorItem
             {
                 Color = Colors.LightSteelBlue,
-                Name = "light stelle blue"
+                Name = "light steel blue"
             });
             #endregion
 
@@ -890,7 +890,7 @@ namespace Obbera.Modules
             FullPalette.Add(new ColorItem
             {
                 Color = Colors.MintCream,
-                Name = "mint cram"
+                Name = "mint cream"
             });
             #endregion
 
@@ -1136,7 +1136,7 @@ namespace Obbera.Modules
             FullPalette.Add(new ColorItem
             {
                 Color = Colors.BurlyWood,
-                Name = "birly wood"
+                Name = "burly wood"
             });
             #endregion
 
