@@ -118,7 +118,7 @@ namespace Obbera.Modules
             
             // using copy in ApplicationData
             var path2 = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbera");
-            path2 = System.IO.Path.Combine(path2, System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetTempFileName()) + System.IO.Path.GetExtension(dialog.FileName));
+            path2 = System.IO.Path.Combine(path2, System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetRandomFileName()) + System.IO.Path.GetExtension(dialog.FileName));
 
             ExecuteExportExcel(tree, dialog.FileName, path2);
         }
@@ -236,6 +236,7 @@ namespace Obbera.Modules
                     catch (Exception einner)
                     {
                         _log.ErrorFormat("Error in copying excel file {0} to {1}: {2}", outputFile, dialog.FileName, einner);
+                        Obbera.Modules.ErrorBox.ShowError(ResMan, 30003);
                     }
                 }
             }
@@ -314,7 +315,7 @@ namespace Obbera.Modules
                     worksheetNameFirstAttempt = worksheetNameFirstAttempt.Substring(0, maxLength);
                 }
                 var worksheetName = worksheetNameFirstAttempt;
-                while (worksheetNames.Contains(worksheetName))
+                while (worksheetNames.Contains(worksheetName, StringComparer.OrdinalIgnoreCase))
                 {
                     worksheetName = string.Format("{0} ({1})", worksheetNameFirstAttempt, measurementStarts++);
                 }
