@@ -26,15 +26,24 @@ namespace Obbera.Modules
                                                     var newC = y.NewValue as ICommand;
                                                     if (oldC != null)
                                                     {
-                                                        oldC.CanExecuteChanged -= c.CanExecuteChanged;
+                                                        oldC.CanExecuteChanged -= c.OnCommandCanExecuteChanged;
                                                     }
                                                     if (newC != null)
                                                     {
-                                                        newC.CanExecuteChanged += c.CanExecuteChanged;
+                                                        newC.CanExecuteChanged += c.OnCommandCanExecuteChanged;
                                                     }
                                                 }));
 
         public event EventHandler CanExecuteChanged;
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            EventHandler handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
 
         public ICommand Command
         {
