@@ -217,7 +217,9 @@ namespace Obbera.Modules
                 if (File.Exists(strFileName))
                 {
                     // Copy to a different file
-                    string newTempFile = Path.ChangeExtension(Path.GetTempFileName(), Path.GetExtension(strFileName));
+                    string reservedTempFile = Path.GetTempFileName();
+                    string newTempFile = Path.ChangeExtension(reservedTempFile, Path.GetExtension(strFileName));
+                    File.Delete(reservedTempFile);
                     Log.InfoFormat("AfterPasteCmnd: Node \"{0}\" copy {1} to {2} to have it still available if it's original is deleted.", e.Name, strFileName, newTempFile);
                     File.Copy(strFileName, newTempFile);
 
@@ -466,7 +468,7 @@ namespace Obbera.Modules
 
 
             {
-                string strLowerCaseDeviceName= _strDriverName.ToLowerInvariant(); ;
+                string strLowerCaseDeviceName= _strDriverName == null ? null : _strDriverName.ToLowerInvariant();
 
 
                 if (strLowerCaseDeviceName == null)
