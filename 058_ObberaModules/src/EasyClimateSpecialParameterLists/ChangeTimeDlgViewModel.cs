@@ -35,7 +35,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             _date = dateTime.Date;
             _useAMPM = false;
 
-            if (CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator.Length > 0)
+            if (CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator.Length > 0 &&
+                CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern.Contains("h"))
             {
                 InitializeAmPm(dateTime.Hour);
             }
