@@ -117,7 +117,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-                SetGeometryValue("0");
+                if (value)
+                    SetGeometryValue("0");
             }
         }
 
@@ -140,7 +141,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-                SetGeometryValue("1");
+                if (value)
+                    SetGeometryValue("1");
             }
         }
 
@@ -152,7 +154,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-               SetGeometryValue("2");
+               if (value)
+                   SetGeometryValue("2");
             }
         }
 
@@ -164,7 +167,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-                SetGeometryValue("3");
+                if (value)
+                    SetGeometryValue("3");
             }
         }
 
@@ -176,7 +180,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-                SetGeometryValue("4");
+                if (value)
+                    SetGeometryValue("4");
             }
         }
 
@@ -188,7 +193,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
-                SetGeometryValue("5");
+                if (value)
+                    SetGeometryValue("5");
             }
         }
     }
