@@ -65,6 +65,7 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 this.measuringTypeContiousPunctualIndex = index;
                 index++;
             }
+            Array.Resize( ref _measuringTypeList, index );
         }
 
         public DateTimeParameterVm StartDate { get; set; }
@@ -133,6 +134,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 EndCriteria.Value = "0";
                 RaisePropertyChanged( "IsEndCriteriaManual" );
                 RaisePropertyChanged( "IsEndCriteriaDateTime" );
@@ -149,6 +152,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 EndCriteria.Value = "1";
                 RaisePropertyChanged( "IsEndCriteriaManual" );
                 RaisePropertyChanged( "IsEndCriteriaDateTime" );
@@ -165,6 +170,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 EndCriteria.Value = "2";
                 RaisePropertyChanged( "IsEndCriteriaManual" );
                 RaisePropertyChanged( "IsEndCriteriaDateTime" );
@@ -181,6 +188,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 EndCriteria.Value = "3";
                 RaisePropertyChanged( "IsEndCriteriaManual" );
                 RaisePropertyChanged( "IsEndCriteriaDateTime" );
@@ -197,6 +206,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 StartCriteria.Value = "0";
                 RaisePropertyChanged( "IsStartCriteriaManual" );
                 RaisePropertyChanged( "IsStartCriteriaDateTime" );
@@ -211,6 +222,8 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
             set
             {
+                if( !value )
+                    return;
                 StartCriteria.Value = "1";
                 RaisePropertyChanged( "IsStartCriteriaManual" );
                 RaisePropertyChanged( "IsStartCriteriaDateTime" );
