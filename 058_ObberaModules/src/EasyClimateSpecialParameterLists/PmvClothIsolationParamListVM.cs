@@ -179,7 +179,9 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
 
         public void OnKeyDownCalculatedValue( object sender, System.Windows.Input.KeyEventArgs e )
         {
-            if( IsAllowedKey( ((System.Windows.Controls.TextBox) sender).Text, e.Key, 5 ) )
+            System.Windows.Controls.TextBox textBox = (System.Windows.Controls.TextBox) sender;
+            // Typed text replaces the selection, so selected characters do not count.
+            if( IsAllowedKey( textBox.Text, e.Key, 5 + textBox.SelectionLength ) )
             {
                 e.Handled = false;
             }
@@ -191,7 +193,9 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
 
         public void OnKeyDownCloValue( object sender, System.Windows.Input.KeyEventArgs e )
         {
-            if( IsAllowedKey( ((System.Windows.Controls.TextBox) sender).Text, e.Key, 4 ) )
+            System.Windows.Controls.TextBox textBox = (System.Windows.Controls.TextBox) sender;
+            // Typed text replaces the selection, so selected characters do not count.
+            if( IsAllowedKey( textBox.Text, e.Key, 4 + textBox.SelectionLength ) )
             {
                 e.Handled = false;
             }
@@ -229,7 +233,7 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 case System.Windows.Input.Key.Decimal:
                 case System.Windows.Input.Key.OemComma:
                 case System.Windows.Input.Key.OemPeriod:
-                    if( text.IndexOf( System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator ) >= 0 )
+                    if( text.IndexOf( System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator ) >= 0 || text.Length >= maxChar )
                     {
                         return false;
                     }
@@ -239,6 +243,12 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 default:
                     if( (int) currentKey >= (int) System.Windows.Input.Key.A &&
                         (int) currentKey <= (int) System.Windows.Input.Key.Z )
+                    {
+                        return false;
+                    }
+                    if( text.Length >= maxChar &&
+                        ( ( currentKey >= System.Windows.Input.Key.D0 && currentKey <= System.Windows.Input.Key.D9 ) ||
+                          ( currentKey >= System.Windows.Input.Key.NumPad0 && currentKey <= System.Windows.Input.Key.NumPad9 ) ) )
                     {
                         return false;
                     }
