@@ -118,7 +118,7 @@ namespace Obbera.Modules
         {
             bool result = true;
 
-            switch (newRefrigerant.ToUpperInvariant())
+            switch ((newRefrigerant ?? string.Empty).ToUpperInvariant())
             {
                 case "H2O":
                 case "CO2":
@@ -134,10 +134,14 @@ namespace Obbera.Modules
             if (node != null && param != null && newRefrigerant != null && param.Value != newRefrigerant)
             {
                 //Problem
-                if (ShowRefrigerantMessage() == WPFMessageBoxResult.Ok)//user will trotzdem setzen
+                if (ShowRefrigerantMessage() == WPFMessageBoxResult.Yes)//user will trotzdem setzen
                 {
                     _log.Info((m)=>m("Measure Site '" + node.Name + "' Refrigerant from '" + param.Value + "' to '" + newRefrigerant + "'"));
                     _explorer.PcExplorer.ExplorerDescription.SetStringValueToNode(node, StringAttributeType.Refrigerant, newRefrigerant);
+                }
+                else
+                {
+                    result = false;
                 }
             }
             return result;
