@@ -52,13 +52,13 @@ namespace Obbera.Modules.Explorer
             _config = config;
             if (programType == ProgramType.Protocol)
             {
-                protocolFileNames.AddRange(explorer.ExplorerDescription.GetStringValuesFromFrameworkNodes(nodes, NodeType.Signal_Measurement, StringAttributeType.MeasurementFile));
+                protocolFileNames.AddRange(explorer.ExplorerDescription.GetStringValuesFromFrameworkNodes(nodes, NodeType.Signal_Measurement, StringAttributeType.MeasurementFile).Where(name => name != null));
                 return;
             }
             var checkString = DetermineProtocolFileNamesFromNodes();
             if (!IsEmptyStringArray(checkString))
             {
-				protocolFileNames.AddRange(checkString);
+				protocolFileNames.AddRange(checkString.Where(name => name != null));
 
             }
         }
