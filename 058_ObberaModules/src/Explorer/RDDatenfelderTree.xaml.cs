@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 
 
 namespace Obbera.Modules.Explorer   
@@ -89,14 +90,16 @@ namespace Obbera.Modules.Explorer
             TreeView tObjective = (TreeView)sender;
 
             // This handler runs on the tunnelling preview event, so SelectedItem still holds the
-            // item that was selected before this press. With nothing selected, no drag starts.
-            if (tObjective.SelectedItem != null)
+            // item that was selected before this press; the pressed item is found from the event
+            // source instead. When no item is under the mouse, no drag starts.
+            object pressedItem = GetPressedItem(e.OriginalSource as DependencyObject);
+            if (pressedItem != null)
             {
                 // Matches the runtime type by its full name as text, so renaming trvRDFDetails or
                 // its namespace sends every selection to the else branch.
-                if (tObjective.SelectedItem.GetType().ToString() == "Obbera.Modules.Explorer.trvRDFDetails")
+                if (pressedItem.GetType().ToString() == "Obbera.Modules.Explorer.trvRDFDetails")
                 {
-                    trvRDFDetails TRVDetails = (trvRDFDetails)tObjective.SelectedItem;
+                    trvRDFDetails TRVDetails = (trvRDFDetails)pressedItem;
                     // DoDragDrop blocks until the drop completes or is cancelled. The dragged data
                     // is the field's Name, not its Key or its localised name.
                     DragDrop.DoDragDrop((TreeView)sender, TRVDetails.Name, DragDropEffects.Copy);
@@ -106,6 +109,27 @@ namespace Obbera.Modules.Explorer
                     DragDrop.DoDragDrop((TreeView)sender, "", DragDropEffects.None);
                 }
             }
+        }
+
+        //Ermittelt das Element unter der Maus
+        private static object GetPressedItem(DependencyObject source)
+        {
+            while (source != null && !(source is TreeViewItem))
+            {
+                source = (source is Visual) ? VisualTreeHelper.GetParent(source) : LogicalTreeHelper.GetParent(source);
+            }
+            TreeViewItem container = source as TreeViewItem;
+            if (container == null)
+            {
+                return null;
+            }
+            ItemsControl owner = ItemsControl.ItemsControlFromItemContainer(container);
+            if (owner == null)
+            {
+                return null;
+            }
+            object item = owner.ItemContainerGenerator.ItemFromContainer(container);
+            return item == DependencyProperty.UnsetValue ? null : item;
         }
 
         //ReportingdatenFelder werden zugewiesen
