@@ -112,6 +112,9 @@ namespace Obbera.Modules
             // The node selected in the dialog's tree becomes the parent of the new measurement
             // node.
             var archiveNodeParent = _explorerArchiveTreeVm.ArchiveNodeVm;
+            // The EasyCool duration rule is checked before any node is created.
+            if (_programType != ProgramType.WinControl && _protocolManager.Protocol.EndTime <= _protocolManager.Protocol.StartTime)
+                throw new InvalidDataException("Measurement duration error");
             // Each OK takes a fresh file name, so saves never share a file name and counter values
             // are not reused.
             string measurementfile = GetNextFile();
