@@ -20,14 +20,15 @@ namespace Obbera.Modules
                 // unboxing cast fails.
                 float number = (float)value;
 
-                // With 3.14159 and parameter "3": the fraction 0.14159 times 1000 rounds to 142.
-                // The loop divides to 14 and then 1, giving 2 digits, so "3.14" results.
+                // With 3.14159 and parameter "3": the fraction 0.14159 times 1000 rounds to 142,
+                // giving 3 digits, so "3.142" results. Trailing zeros are dropped: 3.5 gives 500 and
+                // 1 digit, and 3.05 with parameter "2" gives 5 and 2 digits.
                 int numberOfDigits = Math.Abs(System.Convert.ToInt32((number - System.Convert.ToInt32(number)) * Math.Pow(10, System.Convert.ToInt32(parameter))));
-                int digitsToShow = 0;
-                while (numberOfDigits > 10)
+                int digitsToShow = numberOfDigits > 0 ? System.Convert.ToInt32(parameter) : 0;
+                while (numberOfDigits > 0 && numberOfDigits % 10 == 0)
                 {
                     numberOfDigits /= 10;
-                    digitsToShow++;
+                    digitsToShow--;
                 }
 
                 if (digitsToShow > System.Convert.ToInt32(parameter))
@@ -36,7 +37,7 @@ namespace Obbera.Modules
                 }
 
                 string toString = "{0:F" + digitsToShow + "}";
-                string s = string.Format(toString, value);
+                string s = string.Format(culture, toString, value);
                 return s;
             }
 
