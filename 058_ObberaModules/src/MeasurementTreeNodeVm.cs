@@ -345,7 +345,7 @@ namespace Obbera.Modules
 		/// </summary>
 		private void InitializeRemoveCommand(IArchiveNode archiveNode, IExplorer explorer)
 		{
-			if (archiveNode.RemoveCommand != null)
+			if (archiveNode.RemoveCommand != null && explorer != null)
 			{
                 if (RemoveCmnd == null)
                 {
