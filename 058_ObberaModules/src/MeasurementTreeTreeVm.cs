@@ -163,7 +163,10 @@ namespace Obbera.Modules
         /// </summary>
         private void AddMarkedItem(MeasurementTreeNodeVm node)
         {
-            MarkedItems.Add(node);
+            if (!MarkedItems.Contains(node))
+            {
+                MarkedItems.Add(node);
+            }
         }
 
         /// <summary> Removes a marked item from the internal list.
