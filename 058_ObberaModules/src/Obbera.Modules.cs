@@ -335,7 +335,9 @@ namespace Obbera.Modules
                     // The copy gets a fresh temporary name with the source's extension, e.g. a
                     // temp name ending .tmp and a source ending .dat give a copy ending .dat, so
                     // the pasted node keeps a file even if the original is later deleted.
-                    string tempFileName = Path.ChangeExtension(Path.GetTempFileName(), Path.GetExtension(dataFileName));
+                    string tempBaseFileName = Path.GetTempFileName();
+                    string tempFileName = Path.ChangeExtension(tempBaseFileName, Path.GetExtension(dataFileName));
+                    File.Delete(tempBaseFileName);
                     Log.InfoFormat("AfterPasteCmnd: Node \"{0}\" copy {1} to {2} to have it still available if it's original is deleted.",
                                                                                       e.Name, dataFileName, tempFileName);
                     File.Copy(dataFileName, tempFileName);
