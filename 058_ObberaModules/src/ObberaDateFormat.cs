@@ -25,7 +25,7 @@ namespace Obbera.Modules
             get
             {
                 ObberaDateFormat[] myDateFormats = {new ObberaDateFormat (1, "dd.mm.yyyy", "DD.MM.YYYY"), 
-                                                  new ObberaDateFormat (1, "mm.dd.yyyy", "MM.DD.YYYY") };
+                                                  new ObberaDateFormat (2, "mm.dd.yyyy", "MM.DD.YYYY") };
 
                 return myDateFormats;
             }
