@@ -292,6 +292,7 @@ namespace Obbera.Modules
                 if (item != null)
                 {
                     item.IsExpanded = true;
+                    item.UpdateLayout();
                 }
                 else
                 {
