@@ -316,7 +316,7 @@ namespace Obbera.Modules
                         cmd.ExecuteNonQuery();
                     }
                     catch (Exception)
-                    { }
+                    { throw; }
                 }
             }
         }
