@@ -344,19 +344,40 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             unit = CompatibleChannels[0].Channel.Unit;
          }
 
+         ColorItem lowerColor = SelectedColorForLimits;
+         ColorItem upperColor = SelectedColorForLimits;
+         if (lowerLimitChannelModel != null)
+         {
+            lowerColor = lowerLimitChannelModel.SelectedColor;
+            lowerLimitChannelModel.IsChannelActive = false;
+            lowerLimitChannelModel.LimitChannelSetUpForDataDisplay -= OnLowerLimitChannelReadyForDataDisplay;
+            lowerLimitChannelModel.LimitChannelDeactivated -= OnLimitChannelDeactivated;
+            lowerLimitChannelModel.PropertyChanged -= OnChannelModelPropertyChanged;
+         }
+         if (upperLimitChannelModel != null)
+         {
+            upperColor = upperLimitChannelModel.SelectedColor;
+            upperLimitChannelModel.IsChannelActive = false;
+            upperLimitChannelModel.LimitChannelSetUpForDataDisplay -= OnUpperLimitChannelReadyForDataDisplay;
+            upperLimitChannelModel.LimitChannelDeactivated -= OnLimitChannelDeactivated;
+            upperLimitChannelModel.PropertyChanged -= OnChannelModelPropertyChanged;
+         }
+
          var myChannelLower = new Channel { Name = "LowerLimit", Precision = 2, Unit = unit };
-         // The new models start from the current LowerLimit and UpperLimit values, so limits
-         // survive a unit change. Both get precision 2 whatever the data channels use.
-         lowerLimitChannelModel = new LimitChannelModel(myChannelLower, LowerLimit);
+         // The new models start from the current LowerLimit and UpperLimit values and the old
+         // models' colours, so limits survive a unit change. Both get precision 2 whatever the
+         // data channels use.
+         lowerLimitChannelModel = new LimitChannelModel(myChannelLower, LowerLimit) { SelectedColor = lowerColor };
          lowerLimitChannelModel.LimitChannelSetUpForDataDisplay += OnLowerLimitChannelReadyForDataDisplay;
          lowerLimitChannelModel.LimitChannelDeactivated += OnLimitChannelDeactivated;
          lowerLimitChannelModel.PropertyChanged += OnChannelModelPropertyChanged;
 
          var myChannelUpper = new Channel { Name = "UpperLimit", Precision = 2, Unit = unit };
-         upperLimitChannelModel = new LimitChannelModel(myChannelUpper, UpperLimit);
+         upperLimitChannelModel = new LimitChannelModel(myChannelUpper, UpperLimit) { SelectedColor = upperColor };
          upperLimitChannelModel.LimitChannelSetUpForDataDisplay += OnUpperLimitChannelReadyForDataDisplay;
          upperLimitChannelModel.LimitChannelDeactivated += OnLimitChannelDeactivated;
          upperLimitChannelModel.PropertyChanged += OnChannelModelPropertyChanged;
+         RaiseLimitVisibilityChanged();
       }
 
       /// <summary>
@@ -770,7 +791,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
       /// <summary>
       /// Sets both limit models' activity to match ShowLimits. Models not yet created are skipped,
-      /// and the new models built on the next unit change start without this flag.
+      /// and the new models built on the next unit change receive this flag when they are created.
       /// </summary>
       private void RaiseLimitVisibilityChanged()
       {
