@@ -624,7 +624,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 }
             }
 
-            for (int i = 3; i >= 0; i--)
+            for (int i = Math.Min(3, channels.Count - 1); i >= 0; i--)
             {
                 Unit unit = channels[i].Unit;
                 if (unit != Unit.NoUnit && !lst.Contains(unit))
