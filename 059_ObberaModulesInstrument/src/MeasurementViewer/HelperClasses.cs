@@ -91,7 +91,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 if (IsChannelActive)
                 {
 
-                    if (!SelectedColor.Equals(default(Color)) && handle != null)
+                    if (!SelectedColor.Equals(default(ColorItem)) && handle != null)
                     {
                         var eventArgs = new ChannelEventArgs
                                             {
@@ -258,7 +258,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 var handle = LimitChannelSetUpForDataDisplay;
                 if (IsChannelActive)
                 {
-                    if (!SelectedColor.Equals(default(Color)) && handle != null)
+                    if (!SelectedColor.Equals(default(ColorItem)) && handle != null)
                     {
                         var eventArgs = new LimitChannelEventArgs
                                             {
