@@ -57,8 +57,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         private static Size DrawingSizeFromSeries(IEnumerable<Tuple<string, Brush>> series)
         {
 
-            int height = HeightPerLine * series.Count();
-            int width = series.Max(tpl => tpl.Item1.Length) * FontSize + HeightPerLine;
+            int height = HeightPerLine * Math.Max(1, series.Count());
+            int width = series.Select(tpl => tpl.Item1.Length).DefaultIfEmpty(0).Max() * FontSize + HeightPerLine;
             return new Size(width, height);
         }
 
