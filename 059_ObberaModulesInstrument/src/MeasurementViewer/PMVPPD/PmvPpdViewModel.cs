@@ -70,6 +70,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.PMVPPD
             {
                 ProcessExtraMeasurementParameters();
                 DataAcquisitionFinished?.Invoke(this, EventArgs.Empty);
+                _chartBitmapBeforeResizing = null;
                 FetchBitmapFrameFromElement(lineChart);
             }
         }
