@@ -278,6 +278,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         private IEnumerable<ITabAssociated> SetupTabs(IProtocolManager protocolManager, bool onlineViewing)
         {
             _currentModels.Clear();
+            _indexTableViewModel = null;
+            _indexOnlineChartViewModel = null;
 
             var tableViewModel = new OnlineTableViewModel(protocolManager, _archiveExplorer, Database, !onlineViewing,
                                                           ViewerParameter, _programTypeProvider);
