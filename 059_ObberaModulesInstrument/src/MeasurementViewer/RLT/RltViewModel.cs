@@ -112,6 +112,10 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
                 ReferenceVolumeFlow = string.Empty;
                 ReferenceVolumeFlowUnit = string.Empty;
             }
+            OnPropertyChanged(() => MeasuringType);
+            OnPropertyChanged(() => MeasuringTypeVisibility);
+            OnPropertyChanged(() => MeasuringRate);
+            OnPropertyChanged(() => MeasuringRateVisibility);
         }
         #endregion
 
@@ -242,6 +246,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.RLT
                 {
                     referenceVolumeFlow = value;
                     OnPropertyChanged(() => ReferenceVolumeFlow);
+                    OnPropertyChanged(() => ReferenceVolumeFlowVisibility);
                 }
             }
         }
