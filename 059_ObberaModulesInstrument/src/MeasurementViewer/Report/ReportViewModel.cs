@@ -44,6 +44,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
         private readonly MeasurementViewerParameter _viewerParameter;
         private IDocumentPaginatorSource _document;
         private Infragistics.Documents.Reports.Report.Report _reportDocument;
+        private System.Windows.Xps.Packaging.XpsDocument _xpsDocument;
+        private string _xpsFilename;
         private System.Windows.Input.ICommand _saveCmd;
         private  ProgramType _programType;
         #endregion Fields
@@ -106,7 +108,11 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
 
         private static Bitmap BitmapFromStream(Stream stream)
         {
-            var image = new Bitmap(stream);
+            Bitmap image;
+            using (var source = new Bitmap(stream))
+            {
+                image = new Bitmap(source);
+            }
             stream.Close();
             stream.Dispose();
             return image;
@@ -172,14 +178,24 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                     catch (OutOfMemoryException)
                     {
                         ErrorBox.ShowError(localize.ResourceManager, 24035);
+                        return;
                     }
 
 
                     var filename = TFile.GetTempFileName("Report#.xps");
                     _reportDocument.Publish(filename, FileFormat.XPS);
                     var xpsd = new System.Windows.Xps.Packaging.XpsDocument(filename, FileAccess.Read);
+                    var previousXps = _xpsDocument;
+                    var previousFile = _xpsFilename;
+                    _xpsDocument = xpsd;
+                    _xpsFilename = filename;
 
                     Document = xpsd.GetFixedDocumentSequence();
+                    if (previousXps != null)
+                    {
+                        previousXps.Close();
+                        File.Delete(previousFile);
+                    }
                 }
             }
             catch (Exception e)
@@ -1040,6 +1056,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
                             }
                             val = string.Format("{0}\n{1}", a, b);
                             dataFieldPages.AddField("P.Dimension.Converted", val);
+                            val = "-";
                             if (dic.ContainsKey("P.Length.Unit"))
                             {
                                 val = dic["P.Length.Unit"];
