@@ -316,7 +316,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
             if (bOK)
             {
                 newDescription = dlgNewFormula.TextEntry;
-                if (ReportTemplates.Contains(newDescription))
+                if (ReportTemplates.Contains(newDescription) && newDescription != defaultVal)
                 {
                     newDescription = GetNewDescription(newDescription);
                 }
@@ -387,6 +387,9 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
         public void OnClickedDuplicate()
         {
+            if (SelectedReportIndex < 0)
+                return; // no report selected
+
             int id = -1;
             string reportname;
             GetReportInfoByDescription(ReportTemplates[SelectedReportIndex], out id, out reportname);
@@ -464,7 +467,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
                         Log.Error(ex);
                     }
                     // only local reporttemplates may be changed
-                    if (id >= 1000)
+                    if (id >= 10000)
                     {
                         string newName = GetNewDescription(desc);
                         ChangeReportDescription(id, reportname, newName);
