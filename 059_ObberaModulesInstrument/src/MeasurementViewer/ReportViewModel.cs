@@ -66,6 +66,13 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         /// </summary>
         private IDocumentPaginatorSource _document;
 
+        /// <summary>
+        /// The XPS package behind Document and its temporary file; kept open while shown.
+        /// </summary>
+        private XpsDocument _xpsDocument;
+
+        private string _xpsFileName;
+
         public ReportViewModel(IProtocol protocol, IDatabase database, MeasurementViewerParameter viewerParameter, IReportRequirements reportRequirements)
             : base(ResourceHandler.GetResourceManager())
         {
@@ -143,6 +150,9 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 // Opened read-only; Document is replaced only after this succeeds.
                 xpsDocument = new XpsDocument(name, FileAccess.Read);
                 Document = xpsDocument.GetFixedDocumentSequence();
+                CloseXpsDocument();
+                _xpsDocument = xpsDocument;
+                _xpsFileName = name;
             }
             catch (Exception err)
             {
@@ -151,6 +161,18 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 // saving stays possible.
                 Log.Info("Generating reports failed " + err.Message);
             }
+        }
+
+        private void CloseXpsDocument()
+        {
+            if (_xpsDocument == null)
+            {
+                return;
+            }
+
+            _xpsDocument.Close();
+            _xpsDocument = null;
+            File.Delete(_xpsFileName);
         }
 
         private void OnTableNeeded(object sender, Obbera.Report.TTableEventArgs e)
@@ -212,7 +234,11 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         {
             // Takes over the stream: it is closed and disposed once the Bitmap is created, so
             // callers must not use it afterwards.
-            var result = new Bitmap(stream);
+            Bitmap result;
+            using (var source = new Bitmap(stream))
+            {
+                result = new Bitmap(source);
+            }
             stream.Close();
             stream.Dispose();
             return result;
