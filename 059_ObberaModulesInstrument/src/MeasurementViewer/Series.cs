@@ -120,7 +120,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private void AddCommentUiElements()
         {
-            _commentUiChildren.Clear();
+            RemoveCommentUiElements();
 
             var values = (IList<IMeasureValue>)ChartData.ItemsSource;
             for (var i = 0; i < values.Count; ++i)
@@ -286,7 +286,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private void RaiseStartStopMeasureDateChanged(DateTime minStartOld, DateTime maxStopOld)
         {
-            if (minStartOld >= maxStopOld || (minStartOld == _currentMinStart && maxStopOld == _currentMaxStop))
+            if (_currentMinStart >= _currentMaxStop || (minStartOld == _currentMinStart && maxStopOld == _currentMaxStop))
             {
                 return;
             }
@@ -389,6 +389,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
             if (sp.HasComment)
             {
+                RemoveCommentUiElement(sp);
                 CreateCommentUi(sp);
             }
 
