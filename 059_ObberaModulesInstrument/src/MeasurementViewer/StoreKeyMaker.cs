@@ -32,8 +32,11 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         private static string GetMd5Hash(string input)
         {
-            MD5 md5Hash = MD5.Create();
-            var data = md5Hash.ComputeHash(Encoding.Default.GetBytes(input));
+            byte[] data;
+            using (MD5 md5Hash = MD5.Create())
+            {
+                data = md5Hash.ComputeHash(Encoding.Default.GetBytes(input));
+            }
 
             StringBuilder sBuilder = new StringBuilder();
 
