@@ -78,6 +78,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Table.ComputedChannel
 
         private void CreateComputedChannelsCollection()
         {
+            ComputedChannels.Clear();
             var computedChannels = Channels.Where((IChannel channel) => channel is IComputedChannel);
             foreach (var channel in computedChannels)
             {
@@ -260,8 +261,11 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Table.ComputedChannel
 
             if (ModeRedefineComputedChannels)
             {
-                NameOfNewChannel = SelectedComputedChannel.Name;
-                model.UpdateComputedChannelInProtocol(SelectedComputedChannel, NameOfNewChannel, Formula, unit, protocol);
+                if (SelectedComputedChannel != null)
+                {
+                    NameOfNewChannel = SelectedComputedChannel.Name;
+                    model.UpdateComputedChannelInProtocol(SelectedComputedChannel, NameOfNewChannel, Formula, unit, protocol);
+                }
             }
             else
             {
