@@ -81,6 +81,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         internal bool SaveColumnChanges { get; set; }
         private string ProtocolName { get; set; }
+        private bool hasDateTimeColumn;
 
         /// <summary>
         /// Writes one entry per TableField in list order, e.g. three fields with the second
@@ -114,6 +115,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             // When added, this column is index 0, which BuildTableData fills with each row's time
             // stamp.
             if (automaticAddDateTimeColumn) dt.Columns.Add(localize["Label.DateTime.Text"], typeof(string)); //Zeit
+            this.hasDateTimeColumn = automaticAddDateTimeColumn;
             this.BuildTableSchema(dt, protocol);
             this.BuildTableData(dt, protocol);
             DataTable = dt;
@@ -131,7 +133,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                 // equal to MeasureDataRows.Count.
                 if (measureRow != null)
                 {
-                    dataRow[0] = measureRow.DateTime.ToString("G", DateTimeFormatInfo.CurrentInfo);
+                    if (this.hasDateTimeColumn) dataRow[0] = measureRow.DateTime.ToString("G", DateTimeFormatInfo.CurrentInfo);
                     BuildTableDataRow(protocol, columnNames, dataRow, measureRow);
                 }
                 dataTable.Rows.Add(dataRow);
@@ -213,7 +215,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             {
 
                 string columnName = this.GetColumnNameForChannel(protocol.Channels[columnIndex], columnIndex);
-                if (!dataTable.Columns.Contains(columnName))
+                if (!dataTable.Columns.Contains(columnName) && !this.TableFields.Any(field => field.Caption == columnName))
                 {
                     this.TableFields.Add(new TableField(this, columnName));
                     int currentIndex = this.TableFields.Count - 1;
