@@ -83,7 +83,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 counter++;
             }
 
-            PhysvalIndex = ProbeVm.LastUnitIndex;
+            PhysvalIndex = ProbeVm.LastUnitIndex < counter ? ProbeVm.LastUnitIndex : 0;
         }
 
         private Dictionary<int, AdjPhysval> Physvals
@@ -109,7 +109,8 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             {
                 _PhysvalIndex = value;
 
-                ProbeVm.LastUnitIndex = Physvals.ElementAt(_PhysvalIndex).Key;
+                if (_PhysvalIndex >= 0 && _PhysvalIndex < Physvals.Count)
+                    ProbeVm.LastUnitIndex = Physvals.ElementAt(_PhysvalIndex).Key;
 
                 OnPropertyChanged("PhysvalIndex");
             }
