@@ -407,7 +407,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             catch (Exception ex)
             {
-                ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.UserAlreadyExist, ex.Message);
+                ErrorBox.ShowError(localize.ResourceManager, 24010, ex.Message);
             }
         }
 
@@ -513,7 +513,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             catch (Exception ex)
             {
-                ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.FailureWriteUnits, ex.Message);
+                ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.FailureFirmwareUpdate, ex.Message);
             }
         }
 
