@@ -234,9 +234,10 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 ErrorBox.ShowError(localize.ResourceManager, 24017, devEx.Message);
             }
 
-            // Cleared even after a failed write, so a repeated Apply returns true without
-            // resending until another field changes.
-            _isThisViewDirty = false;
+            // Cleared only after a successful write, so a repeated Apply after a failure resends
+            // the factors.
+            if (result)
+                _isThisViewDirty = false;
             return result;
         }
     }
