@@ -138,9 +138,11 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration.MeasureMode
             {
                 case ElnoRex.Interfaces.MeasureMode.Normal:
                     IsNormalMode = true;
+                    IsCombiMode = false;
                     break;
                 case ElnoRex.Interfaces.MeasureMode.Combi:
                     IsCombiMode = true;
+                    IsNormalMode = false;
                     break;
             }
 
