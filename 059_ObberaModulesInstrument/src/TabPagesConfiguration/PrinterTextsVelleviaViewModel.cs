@@ -157,12 +157,11 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 						try
 						{
 							FooterText = _printerTexts.GetPrintText(0);
+							_footerValid = true;
 						}
-						catch {}
-						_footerValid = true;	
+						catch { _footerValid = false; }
 
 						MaxLengthPrintLine = _printerTexts.MaxPrintTextLength;
-						IsThisViewDirty = false;
 
 						MeasurePointInfo = _printerTexts.MeasurePointInfo;
 						MeasureSiteInfo = _printerTexts.MeasureSiteInfo;
@@ -181,6 +180,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 						OwnerPhone = BasicInfos.OwnerPhone;
 						OwnerPlz = BasicInfos.OwnerPlz;
 						OwnerStreet = BasicInfos.OwnerStreet;
+						IsThisViewDirty = false;
 					}
 				}
 				catch (Exception err)
@@ -627,7 +627,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 				return false;
 			}
 
-			if (!File.Exists(LogoFile))
+			if (!String.IsNullOrEmpty(LogoFile) && !File.Exists(LogoFile))
 			{
 				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.CannotLoadLogoFile);
 				return false;
@@ -674,7 +674,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 				ErrorBox.ShowError(localize.ResourceManager, (int)ErrorNumbers.CannotWriteDataToDevice, err.Message);
 			}
 
-			IsThisViewDirty = false;
+			if (result) IsThisViewDirty = false;
 			return result;
 		}
 
