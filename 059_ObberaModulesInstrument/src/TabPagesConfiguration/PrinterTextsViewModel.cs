@@ -104,30 +104,31 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             {
                 if (_printerTexts.GetPrintTextNumber() != 4)                // Line1, Line2, Line3 , Footer
                 {
+                    ReadingData = false;
                     return;
                 }
+                _line1Valid = _line2Valid = _line3Valid = _footerValid = true;
+
                 try
                 {
                     Line1 = _printerTexts.GetPrintText(0);
                 }
-                catch { }
+                catch { _line1Valid = false; }
                 try
                 {
                     Line2 = _printerTexts.GetPrintText(1);
                 }
-                catch { }
+                catch { _line2Valid = false; }
                 try
                 {
                     Line3 = _printerTexts.GetPrintText(2);
                 }
-                catch { }
+                catch { _line3Valid = false; }
                 try
                 {
                     Footer = _printerTexts.GetPrintText(3);
                 }
-                catch { }
-
-                _line1Valid = _line2Valid = _line3Valid = _footerValid = true;
+                catch { _footerValid = false; }
 
                 MaxLengthPrintLine = _printerTexts.MaxPrintTextLength;
 
@@ -135,6 +136,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             catch
             {
+                ReadingData = false;
                 return;
             }
 
@@ -336,7 +338,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 success = false;
                 ErrorBox.ShowError(localize.ResourceManager, 24017, e.Message);
             }
-            _isThisViewDirty = false;
+            _isThisViewDirty = !success;
             return success;
         }
         #endregion
