@@ -136,9 +136,11 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration.ProbeType
             {
                 case ProbeTypes.Immersion:
                     IsImmersion = true;
+                    IsSurface = false;
                     break;
                 case ProbeTypes.Surface:
                     IsSurface = true;
+                    IsImmersion = false;
                     break;
             }
 
