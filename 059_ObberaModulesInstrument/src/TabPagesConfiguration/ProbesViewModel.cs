@@ -141,7 +141,11 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             probeViewModel.DataRead = true;
             var dlg = new AdjustmentUnitsDlgViewModel(probeViewModel);
-            if (!dlg.ShowDialog()) return;
+            if (!dlg.ShowDialog())
+            {
+                probeViewModel.DataRead = false;
+                return;
+            }
 
             int listIndex = dlg.ListIndex;
             probeViewModel.Index = listIndex;
