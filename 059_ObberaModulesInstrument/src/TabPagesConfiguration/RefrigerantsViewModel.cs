@@ -153,7 +153,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
 
         // The catalogue must be complete before the read finishes, because the completion handler
         // looks each device entry up in it. RunWorkerAsync throws if the worker is still busy, so
-        // this must not be called while a read is running.
+        // a new read is started only when none is running.
         private void FillAllList()
         {
             AllRefrigerants.Clear();
@@ -174,7 +174,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             catch
             {
-                _maxCapacityDevice = 20;
+                _maxCapacityDevice = 19;
             }
 
             if (_refrigerants.IsH2OUsed())
@@ -216,7 +216,10 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 FillBlock(refrigerants2, 1000);
             }
 
-            _workerReadRefrigerants.RunWorkerAsync();
+            if (!_workerReadRefrigerants.IsBusy)
+            {
+                _workerReadRefrigerants.RunWorkerAsync();
+            }
         }
 
         // Runs on a worker thread and only fetches the raw buffer. Parsing happens in the
@@ -229,12 +232,15 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
             catch (Exception)
             {
+                _refrigerantsData = null;
                 ErrorBox.ShowError(localize.ResourceManager, 24013);
             }
         }
 
         private void WorkerReadRefrigerantsCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            ReadingData = false;
+
             // A missing buffer, or one too short to hold the 4-byte header, is ignored.
             if (_refrigerantsData == null)
             {
@@ -245,8 +251,6 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             {
                 return;
             }
-
-            ReadingData = false;
 
             // BitConverter reads in host byte order; on the usual little-endian host this matches
             // the low-byte-first header that Apply writes.
@@ -409,9 +413,8 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 var item = new ListBoxItem();
                 string strName = strSubstance;
 
-                // This check tests only a trailing T, while the completion handler also accepts a
-                // leading T.
-                if (strSubstance != strRefName && !(strRefName.EndsWith("T")))
+                // This check matches the completion handler and accepts a leading or a trailing T.
+                if (strSubstance != strRefName && !(strRefName.StartsWith("T") || strRefName.EndsWith("T")))
                 {
                     strName = strRefName + " (" + strName + ")";
                 }
@@ -879,8 +882,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             _updateRefrigerantsCmd = new RelayCommand(UpdateRefrigerants, b => CanUpdateRefrigerants());
         }
 
-        // Set at the start of FillAllList and cleared in the completion handler once the buffer
-        // has passed the header-length checks.
+        // Set at the start of FillAllList and cleared at the start of the completion handler.
         public bool ReadingData
         {
             get { return _readingData; }
