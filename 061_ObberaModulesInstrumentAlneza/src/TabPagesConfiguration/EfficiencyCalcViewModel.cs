@@ -37,7 +37,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
         private bool _densityValid = false;
         private bool _flowValid = false;
         private bool _heatCapacityValid = false;
-        // Set by any accepted entry and cleared after a load or an Apply attempt; Apply does no
+        // Set by any accepted entry and cleared after a load or a successful Apply; Apply does no
         // work while it is false.
         private bool _isThisViewDirty;
 
@@ -147,10 +147,10 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
                 float fPowConsumption = float.MinValue;
                 // Parses with the current culture, so the decimal separator must match the system
                 // setting.
-                float.TryParse(value, out fPowConsumption);
+                bool parsed = float.TryParse(value, out fPowConsumption);
                 // Accepted range is 0 up to but not including 10: 9.999 passes, while 10 and -0.1
                 // throw.
-                if (fPowConsumption < 0.0f || fPowConsumption >= 10.0f)
+                if (!parsed || fPowConsumption < 0.0f || fPowConsumption >= 10.0f)
                 {
                     _powerConsumptionValid = false;
                     // The stored factor keeps its previous value, and the cleared flag makes Apply
@@ -181,9 +181,9 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             set
             {
                 float fDensity = float.MinValue;
-                float.TryParse(value, out fDensity);
+                bool parsed = float.TryParse(value, out fDensity);
                 // Range is 0 to below 10000: 998.2 passes, 10000 throws.
-                if (fDensity < 0.0f || fDensity >= 10000.0f)
+                if (!parsed || fDensity < 0.0f || fDensity >= 10000.0f)
                 {
                     _densityValid = false;
                     throw new Exception(localize["Label.InvalidNumber.Text"]);
@@ -211,9 +211,9 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             set
             {
                 float fVolumeFlow = float.MinValue;
-                float.TryParse(value, out fVolumeFlow);
+                bool parsed = float.TryParse(value, out fVolumeFlow);
                 // Range is 0 to below 100; rejection follows the same path as PowerConsumption.
-                if (fVolumeFlow < 0.0f || fVolumeFlow >= 100.0f)
+                if (!parsed || fVolumeFlow < 0.0f || fVolumeFlow >= 100.0f)
                 {
                     _flowValid = false;
                     throw new Exception(localize["Label.InvalidNumber.Text"]);
@@ -241,9 +241,9 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
             set
             {
                 float fSpecificHeat = float.MinValue;
-                float.TryParse(value, out fSpecificHeat);
+                bool parsed = float.TryParse(value, out fSpecificHeat);
                 // Same 0 to below 10 range as PowerConsumption.
-                if (fSpecificHeat < 0.0f || fSpecificHeat >= 10.0f)
+                if (!parsed || fSpecificHeat < 0.0f || fSpecificHeat >= 10.0f)
                 {
                     _heatCapacityValid = false;
                     throw new Exception(localize["Label.InvalidNumber.Text"]);
@@ -291,8 +291,8 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
                 succeed = false;
                 ErrorBox.ShowError(localize.ResourceManager, 24017, ex.Message);
             }
-            // Dirty is cleared whether the write succeeded or failed.
-            _isThisViewDirty = false;
+            // Dirty is cleared only when the write succeeded, so a failed write can be retried.
+            _isThisViewDirty = !succeed;
 
             return succeed;
         }
