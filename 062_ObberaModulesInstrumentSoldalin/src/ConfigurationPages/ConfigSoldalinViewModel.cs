@@ -367,6 +367,7 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
                     OnPropertyChanged(() => TcAlarmHigh);
                     OnPropertyChanged(() => TcAlarmLow);
                     OnPropertyChanged(() => DdAlarm);
+                    OnPropertyChanged(() => SmAlarm);
                     OnPropertyChanged(() => TemperatureUnit);
                 }
             }
