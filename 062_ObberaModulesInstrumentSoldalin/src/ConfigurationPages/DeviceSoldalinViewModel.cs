@@ -519,7 +519,7 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
         {
             get
             {
-                return new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,images/Warning24.png", UriKind.RelativeOrAbsolute));
+                return new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/images/Warning24.png", UriKind.RelativeOrAbsolute));
             }
         }
 
