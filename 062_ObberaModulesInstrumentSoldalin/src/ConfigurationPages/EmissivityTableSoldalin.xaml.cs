@@ -84,6 +84,8 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
             for (int i = 0; i < emissivityGrid.Items.Count; i++)
             {
                 DataGridRow itm = GetDataGridRowItem(i);
+                if (itm == null)
+                    continue;
                 if (IsTheMouseOnTargetRow(itm, dragDropPosition))
                 {
                     curIndex = i;
