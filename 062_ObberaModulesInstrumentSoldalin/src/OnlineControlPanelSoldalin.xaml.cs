@@ -34,7 +34,7 @@ namespace Obbera.Modules.Instrument.Soldalin
         private void OnEmissivityError(object sender, System.Windows.Controls.ValidationErrorEventArgs e)
         {
             OnlineSoldalinViewModel viewModel = this.DataContext as OnlineSoldalinViewModel;
-            if (viewModel != null)
+            if (viewModel != null && e.Action == ValidationErrorEventAction.Added)
             {
                 viewModel.EmissivityInputError = true;
             }
