@@ -164,9 +164,11 @@ namespace Obbera.Modules.ProgramSettings
         {
             Demand.That(parameter, "parameter").IsNotNull();
             
-            Process myProcess = new Process();
-            myProcess.StartInfo.FileName = (string)parameter;
-            myProcess.Start();
+            using (Process myProcess = new Process())
+            {
+                myProcess.StartInfo.FileName = (string)parameter;
+                myProcess.Start();
+            }
         }
 
         public ICommand EmailCmd
