@@ -162,6 +162,7 @@ namespace Obbera.Modules.ProgramSettings
                             _previewImageBitmap = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.ProgramSettings;component/images/survey.png", UriKind.RelativeOrAbsolute));
                             break;
                         default:
+							_previewImageBitmap = _applicationConfig.PreviewImage;
 							break;
 					}
 
