@@ -86,6 +86,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             else
             {
                 // on XP and below:
+                this.TextBoxBackupDirEnable = true;
                 this.TextBackupDir = this._strBackupDir;
             }
 
