@@ -72,7 +72,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 _Image = img;
                 _Description = description;
                 _Index = index;
-                _Visibility = 1;
+                _Visibility = visiblity;
             }
 
         }
