@@ -100,7 +100,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 
         public override bool Apply()
         {
-            int connection = 0;
+            int connection = Convert.ToInt32(_config.getValue("Ixmevik.Connection", "0"));
 
             if (_fields.GetField("USB") == "True")
             {
