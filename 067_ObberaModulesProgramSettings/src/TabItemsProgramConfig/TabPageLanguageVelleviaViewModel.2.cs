@@ -110,6 +110,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             }
 
             _fields = new FieldList();
+            _fields.AddField("AutoUpdate", db.AutoUpdateCheck ? "True" : "False");
             // Unlike on the general page, the handler is subscribed before the language fields are
             // added, so any notification from seeding them reaches it.
             _fields.PropertyChanged += Fields_PropertyChanged;
@@ -125,10 +126,12 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                     // ListViewEnabled starts as "True" only when a user language (a non-zero LCID)
                     // is stored.
                     ListViewEnabled = "False";
+                    LanguageEnabled = "False";
                 }
                 else
                 {
                     ListViewEnabled = "True";
+                    LanguageEnabled = "True";
                 }
                 // The two radios share the group name LanguageOS and are seeded as opposites from
                 // the stored LCID.
