@@ -84,10 +84,12 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 {
                     // Current Operating System locale
                     ListViewEnabled = "False";
+                    LanguageEnabled = "False";
                 }
                 else
                 {
                     ListViewEnabled = "True";
+                    LanguageEnabled = "True";
                 }
 
                 // The two fields are complements: a stored LCID of 0 gives LanguageOS="True" and
