@@ -67,7 +67,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             
             _rm = localize.ResourceManager;
             _database = database;
-            new Config(_database);
+            Config config = new Config(_database);
 
             _DateFormat = new ObservableCollection<string>();
 
@@ -77,6 +77,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             }
 
             _fields = new FieldList();
+            _fields.AddField("AutoUpdate", config.AutoUpdateCheck ? "True" : "False");
             _fields.PropertyChanged += Fields_PropertyChanged;
 
             _LanguageSelects = new ListItemList();
@@ -88,6 +89,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 ListViewEnabled = "False";
             else
                 ListViewEnabled = "True";
+            LanguageEnabled = ListViewEnabled;
 
             _fields.AddField("LanguageOS", userLCID == 0 ? "True" : "False");
             LanguageSelects.Add(new ListRadioItem("Label.LanguageOS.Text", "LanguageOS", "LanguageOS", _rm, _fields, true));
