@@ -142,6 +142,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                     {
                         g.DrawImage(_bitmapLogo, 0, 0, w, h);
                     }
+                    _bitmapLogo.Dispose();
                     _bitmapLogo = b;
                 }
 
@@ -149,7 +150,10 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 _isBitmapChanged = true;
                 OnValuesChanged();
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                System.Windows.MessageBox.Show(ex.Message);
+            }
         }
 
         public override bool Apply()
