@@ -134,10 +134,17 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 		{
 			Config config = new Config(this._database);
 			config.HasFolder = this._fields.GetField("HasFolder") == "True";
-			config.IsTaskManagement = this._fields.GetField("TaskManagement") == "True";
-			config.IsPDA = this._fields.GetField("PDA") == "True";
-			config.IsDataSheet = this._fields.GetField("UseDataSheet") == "True";
-			config.IsObbera350Rinse = this._fields.GetField("Online350FreshAir") == "True";
+			switch (this._programType)
+			{
+				case ProgramType.Net:
+					config.IsTaskManagement = this._fields.GetField("TaskManagement") == "True";
+					config.IsPDA = this._fields.GetField("PDA") == "True";
+					break;
+				case ProgramType.Instruments:
+					config.IsDataSheet = this._fields.GetField("UseDataSheet") == "True";
+					config.IsObbera350Rinse = this._fields.GetField("Online350FreshAir") == "True";
+					break;
+			}
 			return true;
 		}
 
