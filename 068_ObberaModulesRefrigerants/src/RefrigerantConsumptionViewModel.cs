@@ -79,6 +79,10 @@ namespace Obbera.Modules.Refrigerants
         {
             frame.Navigate(Page);
 
+            if (!ReferenceEquals(_database, database))
+            {
+                _refrigerants = null;
+            }
             _database = database;
 
             var config = new RefrigerantsConfig(database);
