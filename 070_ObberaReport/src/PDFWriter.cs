@@ -247,7 +247,7 @@ namespace Obbera.Report
                 }
                 catch (Exception ex)
                 {
-                  Console.WriteLine(ex.Message);
+                  Log.Error("PDFWriter::MakeReport chart " + reportField.Text + " : " + Obbera.Base.Format.Exception(ex));
                 }
                 break;
               case TReportFieldType.tableField:
@@ -261,7 +261,10 @@ namespace Obbera.Report
                 {
                   case TableArea.AutomaticResize:
                     if (table == null)
+                    {
+                      bTableProcessed = true;
                       break;
+                    }
                     WrapHeaderLinesAtBracket(ref table);
                     var tablePrinter = new DataTablePrinter(table, bOptimizeOneRow, reportField.FontName);
                     tableField = reportField;
