@@ -236,10 +236,11 @@ namespace Obbera.Report.Printing
             set
             {
                 m_fHeightFont = value;
+                string fontName = m_font.Name;
                 m_font.Dispose();
                 m_fontItalics.Dispose();
-                m_font = new Font(FontFamily.GenericSansSerif, m_fHeightFont);
-                m_fontItalics = new Font(FontFamily.GenericSansSerif, m_fHeightFont, FontStyle.Italic);
+                m_font = new Font(fontName, m_fHeightFont);
+                m_fontItalics = new Font(fontName, m_fHeightFont, FontStyle.Italic);
             }
         }
         public int FlexColumn
@@ -348,6 +349,10 @@ namespace Obbera.Report.Printing
                 {
                     if (m_yPos + fRowHeight + 2 * m_fLineWidth >= m_iVertRes)
                     {
+                        if (m_iTableArea != TableArea.AutomaticResize)
+                        {
+                            break;
+                        }
                         if (imCurrentRow >= 0 && imFirstColumn >= 0)
                         {
                             m_iCurrentRow = imCurrentRow;
@@ -499,7 +504,7 @@ namespace Obbera.Report.Printing
                 for (int c = 0; c < m_iPrintColumnsOnCurrentPage; c++)
                 {
                     RectangleF rt = new RectangleF(xPos, m_yPos + m_fLineWidth,
-                        xPos + m_fColumnWidths[m_iFirstColumn + c],
+                        m_fColumnWidths[m_iFirstColumn + c],
                         m_yPos + m_fLineWidth + rh);
                     if (m_iTableType <= 3 || c > 0)
                     {
@@ -591,6 +596,10 @@ namespace Obbera.Report.Printing
             for (int c = 0; c < m_iPrintColumnsOnCurrentPage; c++)
             {
                 string s = row[m_iFirstColumn + c] as string;
+                if (s == null)
+                {
+                    s = string.Empty;
+                }
                 RectangleF rt = new RectangleF(fXStart, m_yPos + m_fLineWidth,
                     m_fColumnWidths[m_iFirstColumn + c],
                     m_yPos + m_fLineWidth + rh);
@@ -643,11 +652,11 @@ namespace Obbera.Report.Printing
             {
                 if (m_scPrinter != null)
                 {
-                    if (m_sectionColumnIndex > 0)
+                    if (m_sectionColumnIndex > 0 && m_dataTable.Columns.Contains(Obbera.Base.SectionChannelLabels.UniqueSectionLabel))
                     {
                         m_dataTable.Columns.Remove(Obbera.Base.SectionChannelLabels.UniqueSectionLabel);
                     }
-                    if (m_pointColumnIndex > 0)
+                    if (m_pointColumnIndex > 0 && m_dataTable.Columns.Contains(Obbera.Base.SectionChannelLabels.UniquePointLabel))
                     {
                         m_dataTable.Columns.Remove(Obbera.Base.SectionChannelLabels.UniquePointLabel);
                     }
@@ -916,6 +925,10 @@ namespace Obbera.Report.Printing
             {
                 m_fColumnWidths[c] += m_fLineWidth + 2 * m_fBorder;
             }
+
+            font.Dispose();
+            g.Dispose();
+            b.Dispose();
         }
 
         private void AddLinePDF(ISectionPage pdfPage, float fX1, float fY1, float fX2, float fY2)
@@ -1079,7 +1092,7 @@ namespace Obbera.Report.Printing
                     pdfText.Width = new Infragistics.Documents.Reports.Report.FixedWidth(m_fColumnWidths[m_iFirstColumn + c]);
                     pdfText.Height = new Infragistics.Documents.Reports.Report.FixedHeight(m_fHeightFont + 2);
                     pdfText.Style = new Infragistics.Documents.Reports.Report.Text.Style(m_fontPDFItalic, Infragistics.Documents.Reports.Graphics.Brushes.Black);
-                    pdfText.AddContent(s);
+                    pdfText.AddContent(s.Substring(1));
                 }
                 else
                 {
