@@ -501,6 +501,7 @@ namespace Obbera.Report
             ppd.StartPosition = FormStartPosition.CenterParent;
             ppd.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             ppd.ShowDialog();
+            ppd.Dispose();
         }
 
         /// <summary>
@@ -708,7 +709,7 @@ namespace Obbera.Report
                                 field.Rectangle.X * g.DpiX / 254f - physicalOffsetX
                                 , field.Rectangle.Y * g.DpiY / 254f - physicalOffsetY
                                 , field.Rectangle.Width * g.DpiX / 254f
-                                , field.Rectangle.Height * g.DpiX / 254f);
+                                , field.Rectangle.Height * g.DpiY / 254f);
 
                             if (field.RoundedRectangle == true)
                             {
@@ -1020,6 +1021,11 @@ namespace Obbera.Report
                             PrintBorder(g, field.Color, field.BorderRight, fieldRect.X + fieldRect.Width, fieldRect.Y, fieldRect.X + fieldRect.Width, fieldRect.Y + fieldRect.Height);
                             PrintBorder(g, field.Color, field.BorderTop, fieldRect.X, fieldRect.Y, fieldRect.X + fieldRect.Width, fieldRect.Y);
                             PrintBorder(g, field.Color, field.BorderBottom, fieldRect.X, fieldRect.Y + fieldRect.Height, fieldRect.X + fieldRect.Width, fieldRect.Y + fieldRect.Height);
+                            stringFormat.Dispose();
+                            if (font != stdFont)
+                            {
+                                font.Dispose();
+                            }
                         } // if (field.Page==m_iFirstPage+1)
                     } // foreach (TReportField field in m_reportFields)
                 }
@@ -1232,6 +1238,7 @@ namespace Obbera.Report
                                 {
                                     return false;
                                 }
+                                strFromTemplate = strTemplate;
                             }
                         } // else
                     } // while
@@ -2295,9 +2302,11 @@ namespace Obbera.Report
                         + strTemplateName + ".xml";
                     try
                     {
-                        StreamWriter writer = new StreamWriter(s);
-                        writer.Write(stringWriter.ToString());
-                        writer.Close();
+                        using (StreamWriter writer = new StreamWriter(s))
+                        {
+                            writer.Write(stringWriter.ToString());
+                            writer.Close();
+                        }
                     }
                     catch
                     {
