@@ -684,6 +684,7 @@ namespace Obbera.Report
                 if( m_iTableType != value )
                 {
                     m_iTableType = value;
+                    OnValueChanged();
                 }
             }
         }
@@ -814,6 +815,14 @@ namespace Obbera.Report
                 TableArea = TableArea,
                 TableRange = TableRange,
                 TableType = TableType,
+                LastPageOfTable = LastPageOfTable,
+                DescType = DescType,
+                DescParameter = DescParameter,
+                ShowTableMinValues = ShowTableMinValues,
+                ShowTableMaxValues = ShowTableMaxValues,
+                ShowTableAverageValues = ShowTableAverageValues,
+                ShowTableMeasureValues = ShowTableMeasureValues,
+                HasNewTableProps = HasNewTableProps,
             };
         }
         #endregion
