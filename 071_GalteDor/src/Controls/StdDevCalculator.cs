@@ -104,7 +104,7 @@ namespace GalteDor.Controls
                 // Sample variance is (Σx² - Σx·mean)/(n - 1). For 1, 2 and 3, the sums are 6 and
                 // 14 and the mean is 2, so (14 - 12)/2 = 1 and the result is 1.
                 double num2= (this._squaredSum- this._sum* num)/(double)(this._count- 1);
-                return Math.Sqrt(num2);
+                return Math.Sqrt(Math.Max(0.0, num2));
             }
             this._formatString="{1} = -";
             return "-";
