@@ -26,6 +26,11 @@ namespace GalteDor
 
             button.Selected = false;
 
+            if (m_buttonSelected != null)
+            {
+                m_buttonSelected.Selected = false;
+            }
+
             m_buttonSelected = null;
 
             StackPanelBar.Children.Add(button);
