@@ -210,6 +210,7 @@ namespace Obbera.DB
             }
             catch ( Exception )
             {
+                return true;
             }
             return ( nCount > 0 );
         }
