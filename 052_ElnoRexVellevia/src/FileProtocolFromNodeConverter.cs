@@ -235,7 +235,10 @@ namespace ElnoRex.Vellevia
                         WMmProg wmmFileProg = null;
                         WMmgr.AddProg(metakNodePath, currentPath, name, ref wmmFileProg);
 
-                        SetFileInfoInWMmProg(archiveNodeData, nodetype, wmmFileProg);
+                        if (wmmFileProg != null)
+                        {
+                            SetFileInfoInWMmProg(archiveNodeData, nodetype, wmmFileProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileProg);
                         if (wmmFileProg != null)
@@ -253,7 +256,10 @@ namespace ElnoRex.Vellevia
                         WMmProgPmv wmmFilePmvProg = null;
                         WMmgr.AddProgPmv(metakNodePath, currentPath, name, ref wmmFilePmvProg);
 
-                        SetFileInfoInWMmProgPmv(archiveNodeData, nodetype, wmmFilePmvProg);
+                        if (wmmFilePmvProg != null)
+                        {
+                            SetFileInfoInWMmProgPmv(archiveNodeData, nodetype, wmmFilePmvProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFilePmvProg);
                         if (wmmFilePmvProg != null)
@@ -271,7 +277,10 @@ namespace ElnoRex.Vellevia
                         WMmProgNET wmmFileProgNET = null;
                         WMmgr.AddProgNet(metakNodePath, currentPath, name, ref wmmFileProgNET);
 
-                        SetFileInfoInWMmProgNET(archiveNodeData, nodetype, wmmFileProgNET);
+                        if (wmmFileProgNET != null)
+                        {
+                            SetFileInfoInWMmProgNET(archiveNodeData, nodetype, wmmFileProgNET);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileProgNET);
                         if (wmmFileProgNET != null)
@@ -289,7 +298,10 @@ namespace ElnoRex.Vellevia
                         WMmProgWbgt wmmFileWbgtProg = null;
                         WMmgr.AddProgWbgt(metakNodePath, currentPath, name, ref wmmFileWbgtProg);
 
-                        SetFileInfoInWMmProgWbgt(archiveNodeData, nodetype, wmmFileWbgtProg);
+                        if (wmmFileWbgtProg != null)
+                        {
+                            SetFileInfoInWMmProgWbgt(archiveNodeData, nodetype, wmmFileWbgtProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileWbgtProg);
                         if (wmmFileWbgtProg != null)
@@ -461,7 +473,10 @@ namespace ElnoRex.Vellevia
             WMmProgRlt wmmFileRltProg = null;
 
             WMmgr.AddProgRlt(tempNodePath, currentPath, name, ref wmmFileRltProg);
-            SetFileInfoInWMmProgRlt(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRltProg);
+            if (wmmFileRltProg != null)
+            {
+                SetFileInfoInWMmProgRlt(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRltProg);
+            }
             resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileRltProg);
             if (wmmFileRltProg != null)
             {
@@ -478,7 +493,10 @@ namespace ElnoRex.Vellevia
             WMmProgRlt2 wmmFileRlt2Prog = null;
 
             WMmgr.AddProgRlt2(tempNodePath, currentPath, name, ref wmmFileRlt2Prog);
-            SetFileInfoInWMmProgRlt2(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRlt2Prog);
+            if (wmmFileRlt2Prog != null)
+            {
+                SetFileInfoInWMmProgRlt2(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRlt2Prog);
+            }
             resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileRlt2Prog);
             if (wmmFileRlt2Prog != null)
             {
