@@ -52,6 +52,12 @@ namespace Obbera.Tests.GalteDor
         }
 
         [Fact]
+        public void EqualValuesGiveZeroNotNaN()
+        {
+            Assert.Equal("StdDeviation = 0.00", Summarize(new StdDevCalculator(), "0.1", "0.1", "0.1"));
+        }
+
+        [Fact]
         public void NoNumbersGiveADashAndARestartForgetsEarlierValues()
         {
             var average = new AverageCalculator();
