@@ -135,6 +135,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}
 	};
 
@@ -151,6 +153,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}
 	};
 
@@ -180,6 +184,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}	
 	};
 
@@ -192,6 +198,7 @@ namespace wrapmmgr
 
 		protected override void _Cleanup()
 		{
+			base._Cleanup();
 		}
 	};
 
@@ -212,6 +219,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}	
 	};
 
@@ -459,6 +468,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}	
 	};
 
@@ -479,6 +490,8 @@ namespace wrapmmgr
 				Module1.delete( a );
 				_m_pData = null;
 			}
+
+			base._Cleanup();
 		}	
 	};
 
