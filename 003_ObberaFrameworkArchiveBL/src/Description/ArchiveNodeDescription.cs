@@ -423,17 +423,25 @@ namespace Obbera.Framework.Archive.BL.Description
     /// </summary>
     public void AddAncestorNodes(IArchiveNodeDescription descendant, List<IArchiveNodeDescription> ancestors)
     {
-      if (!ancestors.Contains(this) &&
-        IsAncestorOf(descendant))
-      {
-        ancestors.Add(this);
-      }
+      HashSet<IArchiveNodeDescription> visited = new HashSet<IArchiveNodeDescription>();
+      Stack<IArchiveNodeDescription> pending = new Stack<IArchiveNodeDescription>();
+      pending.Push(this);
 
-      foreach (IArchiveNodeDescription archiveDescription in m_allowedChildren)
+      while (pending.Count > 0)
       {
-        if (archiveDescription != this)
+        IArchiveNodeDescription current = pending.Pop();
+        if (visited.Add(current))
         {
-          archiveDescription.AddAncestorNodes(descendant, ancestors);
+          if (!ancestors.Contains(current) &&
+            current.IsAncestorOf(descendant))
+          {
+            ancestors.Add(current);
+          }
+
+          foreach (IArchiveNodeDescription archiveDescription in current.AllowedChildren.Reverse())
+          {
+            pending.Push(archiveDescription);
+          }
         }
       }
     }
