@@ -185,6 +185,7 @@ namespace Obbera.Modules
                 // "Data" becomes the base path, e.g. a database at C:\App\db\main.mdb gives
                 // C:\App\db\Data.
                 var baseDataDir = Path.GetDirectoryName(pcMoniSoftkey.GetValue("Database").ToString());
+                pcMoniSoftkey.Close();
                 var basePath = Path.Combine(baseDataDir, "Data");
                 IPersistencyManagerFileBased pm = (IPersistencyManagerFileBased)persistencyManager;
                 pm.ConnectionString = connectionString;
