@@ -70,6 +70,14 @@ namespace Obbera.Tests.Measurement
     }
 
     [Fact]
+    public void ComputedChannelWithLeadingMinus()
+    {
+      var protocol = Make(new[] { "T1" }, new[] { 20f });
+      new ComputedChannelModel().CreateComputedChannelAndAddToProtocol("Diff", "-5 + #T1GradC", Unit.GradC, protocol);
+      Assert.Equal(15f, protocol.MeasureDataRows[0][1].ValueAsFloat);
+    }
+
+    [Fact]
     public void ColumnMeanAndPpd()
     {
       var protocol = Make(new[] { "T", "PMV" }, new[] { 20f, -1f }, new[] { 22f, 1f }, new[] { 27f, 0f });
@@ -165,6 +173,32 @@ namespace Obbera.Tests.Measurement
       observable.Averages();
 
       Assert.Equal(new[] { 5f, 2f, 5f, 9f, 1f, 17f / 4 }, seen);
+    }
+
+    [Fact]
+    public void LiveAverageLeavesOutRowsWithoutValue()
+    {
+      var protocol = new Protocol();
+      protocol.AddChannel(new Channel { Name = "T", Unit = Unit.GradC, Precision = -1 });
+      var observable = new ObservableProtocol(protocol);
+      var seen = new List<float>();
+      observable.Subscribe(new Observer(r => seen.Add(r[0].ValueAsFloat)));
+      observable.Averages();
+
+      using (var recorder = protocol.StartRecording())
+      {
+        foreach (var v in new[] { 4f, float.NaN, 8f })
+        {
+          var row = recorder.GetNewMeasureDataRow();
+          var value = recorder.GetNewMeasureValue();
+          value.Channel = protocol.Channels[0];
+          if (!float.IsNaN(v)) value.ValueAsFloat = v;
+          row.AddMeasureValue(value);
+          recorder.AddMeasureDataRow(row);
+        }
+      }
+
+      Assert.Equal(6f, seen.Last());
     }
 
     internal static void Record(IProtocol protocol, params float[] values)
