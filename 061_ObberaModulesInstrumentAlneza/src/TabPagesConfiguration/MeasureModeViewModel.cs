@@ -130,9 +130,11 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			{
 				case MeasureMode.Normal:
 					IsNormalMode = true;
+					IsCombiMode = false;
 					break;
 				case MeasureMode.Combi:
 					IsCombiMode = true;
+					IsNormalMode = false;
 					break;
 			}
 
