@@ -125,9 +125,11 @@ namespace Obbera.Modules.Instrument.Alneza.TabPagesConfiguration
 			{
 				case ProbeTypes.Immersion:
 					IsImmersion = true;
+					IsSurface = false;
 					break;
 				case ProbeTypes.Surface:
 					IsSurface = true;
+					IsImmersion = false;
 					break;
 			}
 
