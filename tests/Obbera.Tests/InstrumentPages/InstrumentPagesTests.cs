@@ -72,6 +72,32 @@ namespace Obbera.Tests.InstrumentPages
     }
 
     [Fact]
+    public void RedefineModeListsEachComputedChannelOnce()
+    {
+      var protocol = ProtocolJobsTests.Make(new[] { "T1", "T2" }, new[] { 20f, 5f });
+      var editor = new FormulaEditorViewModel(new ObservableCollection<IChannel>(protocol.Channels), protocol, null);
+      editor.SelectedChannel = protocol.Channels[0];
+      editor.NameOfNewChannel = "Copy";
+      editor.OkCommand.Execute(null);
+
+      var redefine = new FormulaEditorViewModel(new ObservableCollection<IChannel>(protocol.Channels), protocol, null);
+      redefine.ModeRedefineComputedChannels = true;
+      redefine.ModeRedefineComputedChannels = true;
+      Assert.Single(redefine.ComputedChannels);
+    }
+
+    [Fact]
+    public void RedefiningWithNoComputedChannelChangesNothing()
+    {
+      var protocol = ProtocolJobsTests.Make(new[] { "T1" }, new[] { 20f });
+      var editor = new FormulaEditorViewModel(new ObservableCollection<IChannel>(protocol.Channels), protocol, null);
+      editor.ModeRedefineComputedChannels = true;
+      editor.OkCommand.Execute(null);
+
+      Assert.Single(protocol.Channels);
+    }
+
+    [Fact]
     public void CancelledFormulaAddsNoChannel()
     {
       var protocol = ProtocolJobsTests.Make(new[] { "T1" }, new[] { 20f });
