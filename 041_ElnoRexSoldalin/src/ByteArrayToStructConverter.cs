@@ -10,9 +10,15 @@ namespace ElnoRex.Soldalin
             int len = Marshal.SizeOf(obj);
             byte[] arr = new byte[len];
             IntPtr ptr = Marshal.AllocHGlobal(len);
-            Marshal.StructureToPtr(obj, ptr, true);
-            Marshal.Copy(ptr, arr, 0, len);
-            Marshal.FreeHGlobal(ptr);
+            try
+            {
+                Marshal.StructureToPtr(obj, ptr, true);
+                Marshal.Copy(ptr, arr, 0, len);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ptr);
+            }
             return arr;
         }
 
@@ -20,9 +26,15 @@ namespace ElnoRex.Soldalin
         {
             int len = Marshal.SizeOf(obj);
             IntPtr i = Marshal.AllocHGlobal(len);
-            Marshal.Copy(bytearray, 0, i, len);
-            obj = Marshal.PtrToStructure(i, obj.GetType());
-            Marshal.FreeHGlobal(i);
+            try
+            {
+                Marshal.Copy(bytearray, 0, i, len);
+                obj = Marshal.PtrToStructure(i, obj.GetType());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(i);
+            }
         }
     }
 }
