@@ -107,6 +107,17 @@ namespace Obbera.Tests.Instruments
     }
 
     [Fact]
+    public void ShortRequestNakedEveryTimeIsSentFourTimesThenGivesNull()
+    {
+      var instrument = new Instrument();
+      for (int i = 0; i < 10; i++) instrument.Reply(0x21, 0x80, 0xFF);
+      var protocol = new ObberaProtokoll { Transactor = instrument };
+
+      Assert.Null(protocol.TransceiveData(new byte[] { 0x42 }, 1));
+      Assert.Equal(4, instrument.Sent.Count);
+    }
+
+    [Fact]
     public void ReplyWithErrorTypeIdIsRejected()
     {
       var protocol = new ObberaProtokoll();
