@@ -300,7 +300,7 @@ namespace ElnoRex.Vellevia
         {
             Demand.That(treeDescription, "treeDescription").IsNotNull();
             Demand.That(nodeData, "nodeData").IsNotNull();
-            Demand.That(Path.GetExtension(fileNameAndPath).ToLower(), "file name").Equals(".arg");
+            Demand.That(Path.GetExtension(fileNameAndPath).ToLower() == ".arg", "file name").IsTrue();
             
             WMmFile file = null;
             WMmgr.Open(out file, fileNameAndPath);
