@@ -837,7 +837,7 @@ namespace Obbera.Modules.Instrument
                 // wants Online Table to be displayed?
                 _onlineManager.Start(showRecordTable);
                 _protocolManager.Protocol.Name = (string)AllMeasureTypes[_selectedMeasureType].Content;
-                IsStarted = true;
+                IsStarted = _onlineManager.IsStarted;
                 ChartSelectionAllowed = true;
             }
         }
