@@ -67,5 +67,24 @@ namespace Obbera.Tests.Instruments
       Assert.Equal(new[] { "Messort0", "Messort1", "Messort2" }, locations.Select(l => l.Name));
       Assert.Equal(2, storage.GetChildren(NodeType.MeasurementPoint, locations[0]).Count);
     }
+
+    [Fact]
+    public void MeasurementAddedTwiceIsKeptOnce()
+    {
+      Converter.SetConverter(new DescriptionConverterDefault());
+      var storage = new ObsatorStorage(null);
+      var path = new System.Collections.Generic.Dictionary<NodeType, NodeData>
+      {
+        { NodeType.Customer, new NodeData(Converter.TypeToString(NodeType.Customer), "Kunde9") { Id = Guid.NewGuid() } },
+        { NodeType.MeasurementPoint, new NodeData(Converter.TypeToString(NodeType.MeasurementPoint), "Messort9") { Id = Guid.NewGuid() } },
+        { NodeType.Measurement, new NodeData(Converter.TypeToString(NodeType.Measurement), "M") { Id = Guid.NewGuid() } },
+      };
+      path[NodeType.MeasurementPoint].ParentId = path[NodeType.Customer].Id;
+
+      storage.AddNodePath(path);
+      storage.AddNodePath(path);
+
+      Assert.Single(storage.GetChildren(NodeType.MeasurementPoint, path[NodeType.MeasurementPoint]));
+    }
   }
 }
