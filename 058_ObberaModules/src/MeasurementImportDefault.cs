@@ -45,7 +45,9 @@ namespace Obbera.Modules
             }
             foreach (string fileName in fileNames)
             {
-                string target = Path.ChangeExtension(Path.GetTempFileName(), Path.GetExtension(fileName));
+                string reservedTempFile = Path.GetTempFileName();
+                string target = Path.ChangeExtension(reservedTempFile, Path.GetExtension(fileName));
+                File.Delete(reservedTempFile);
                 File.Copy(fileName, target, true);
                 Log.InfoFormat("MeasurementImportDefault.Import: copied file {0} to {1}.", fileName, target);
                 IArchiveNode measurement = node.CreateChild(measurementDescription);
