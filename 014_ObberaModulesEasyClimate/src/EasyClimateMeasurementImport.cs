@@ -132,6 +132,7 @@ namespace Obbera.Modules.EasyClimate
             IStringParameterDescription nodePersistencyPathParam, IStringParameterDescription measurementFileParam)
         {
             string target = System.IO.Path.GetTempFileName();
+            File.Delete(target);
             target = System.IO.Path.ChangeExtension(target, System.IO.Path.GetExtension(source).ToLower());
             string targetDir;
             try
