@@ -626,6 +626,7 @@ namespace ElnoRex.Ixmevik
 					devicePath = frameworkNodePc.GetParameter(deviceParamDescriptionPath).Value;
 					Log.Info("devicePath: " + devicePath);
 					string strTmpPath = Path.GetTempFileName();
+					File.Delete(strTmpPath);
 					// GetTempFileName creates an empty .tmp file; the XML goes to the same name
 					// with its extension changed.
 					string fileOnPC = Path.ChangeExtension(strTmpPath, "XML");
