@@ -119,6 +119,31 @@ namespace Obbera.Tests.Explorer
             }
         }
 
+        // Opening the viewer on a marked measurement and a marked customer (a node that holds no
+        // file) passes on the measurement's file alone.
+        [Fact]
+        public void ViewerParameter_MarkedNodeWithoutFile_IsLeftOut()
+        {
+            string file = TempFile(".xml");
+            try
+            {
+                using (var f = new ArchiveFixture())
+                {
+                    var customer = f.Add(f.Root, NodeType.Customer);
+                    var run = f.Add(customer, NodeType.Measurement, "Run");
+                    f.Description.SetStringValueToNode(run, StringAttributeType.MeasurementFile, file);
+                    var parameter = new Obbera.Modules.Explorer.MeasurementViewerParameter(Explorers.Over(f.Description).PcExplorer,
+                        new List<IArchiveNode> { run, customer }, ProgramType.EasyClimate, null);
+                    Assert.Equal(new[] { file }, parameter.ProtocolFileNames);
+                    Assert.False(parameter.IsEmpty);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void ImportArchiveNodes_FromSheets_CreatesNamedNodesUnderTheirParents()
         {
