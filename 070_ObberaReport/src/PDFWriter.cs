@@ -286,6 +286,7 @@ namespace Obbera.Report
 
                   default:
                     tableField = reportField;
+                    bTableProcessed = true;
                     break;
                 }
                 break;
