@@ -719,7 +719,7 @@ namespace Obbera.Report
                                         field.Rectangle.X * g.DpiX / 254f - physicalOffsetX
                                         , field.Rectangle.Y * g.DpiY / 254f - physicalOffsetY
                                         , field.Rectangle.Width * g.DpiX / 254f
-                                        , 120.0f * g.DpiX / 254f);
+                                        , 120.0f * g.DpiY / 254f);
                                     using (Brush brush = new SolidBrush(field.BackColor))
                                     {
                                         g.FillRectangle(brush, rect);
@@ -998,7 +998,7 @@ namespace Obbera.Report
                                                 (field.Rectangle.X + 5) * g.DpiX / 254f - physicalOffsetX
                                                 , (field.Rectangle.Y + 5) * g.DpiY / 254f - physicalOffsetY
                                                 , (field.Rectangle.Width - 10) * g.DpiX / 254f
-                                                , (field.Rectangle.Height - 10) * g.DpiX / 254f);
+                                                , (field.Rectangle.Height - 10) * g.DpiY / 254f);
 
                                         if (sValue == "1")
                                         {
