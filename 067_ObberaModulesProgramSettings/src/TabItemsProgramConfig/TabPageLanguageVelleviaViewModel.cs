@@ -59,7 +59,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             _rm = localize.ResourceManager;
             _database = database;
 
-            new Config(_database);
+            var config = new Config(_database);
 
             _DateFormat = new ObservableCollection<string>();
             // Formats are added in the order PossibleDateFormats yields them, using each entry's
@@ -71,6 +71,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             }
 
             _fields = new FieldList();
+            _fields.AddField("AutoUpdate", config.AutoUpdateCheck ? "True" : "False");
             // Attached before the radio fields below are added, so any change event those
             // additions raise reaches the handler.
             _fields.PropertyChanged += Fields_PropertyChanged;
