@@ -323,7 +323,7 @@ namespace Obbera.Modules.ProgramSettings
 		private static void UpdateUrl(object parameter)
 		{
 			Log.Info("UpdateUrl " + (string)parameter);
-			Process.Start((string)parameter);
+			Process.Start((string)parameter)?.Dispose();
 		}
 
 		private void CreateCommandProperties()
