@@ -151,7 +151,7 @@ namespace Obbera.Application.MainWindow
 
         private void OnLinkClicked(object sender, EventArgs e)
         {
-            Process.Start(_strDownloadLink);
+            Process.Start(_strDownloadLink)?.Dispose();
         }
     }
 }
