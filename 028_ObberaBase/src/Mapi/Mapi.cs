@@ -15,7 +15,7 @@ namespace Obbera.Base.Mapi
         {
             try
             {
-                Process.Start("mailto:" + address);
+                Process.Start("mailto:" + address)?.Dispose();
                 return true;
             }
             catch (Exception)
