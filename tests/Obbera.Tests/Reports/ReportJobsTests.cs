@@ -140,5 +140,29 @@ namespace Obbera.Tests.Reports
                 Assert.Contains("/Count 3", pdf);
             }
         }
+
+        [Fact]
+        public void LastPageFields_ArePrintedWhenTheTableIsMissing()
+        {
+            using (var folder = new ReportFolder())
+            {
+                TReport report = folder.NewReport();
+                TReportField table = report.ReportFields.Add(1, 100, 400, 1900, 1000);
+                table.Type = TReportFieldType.tableField;
+                table.Text = "Values";
+                TReportField signature = report.ReportFields.Add(1, 100, 1600, 1000, 80);
+                signature.Text = "Signature";
+                signature.LastPageOfTable = true;
+                report.TableNeeded += (s, e) => e.Table = null;
+
+                var fields = new FieldList();
+                fields.AddField("Print.MeasureType", "Temperature");
+                Infragistics.Documents.Reports.Report.Report document = new PDFWriter(report).MakeReport(fields, true);
+
+                string file = Path.Combine(folder.Path, "report.pdf");
+                document.Publish(file, FileFormat.PDF);
+                Assert.Contains("Signature", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
+            }
+        }
     }
 }
