@@ -164,5 +164,21 @@ namespace Obbera.Tests.Reports
                 Assert.Contains("Signature", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
             }
         }
+
+        [Fact]
+        public void ClonedField_KeepsItsTableSettings()
+        {
+            // the designer's undo list holds clones of the fields
+            var field = new TReportField(100, 400, 1900, 1000)
+            {
+                Type = TReportFieldType.tableField,
+                LastPageOfTable = true,
+                ShowTableMinValues = true,
+                ShowTableAverageValues = true,
+            };
+            var clone = (TReportField)field.Clone();
+            Assert.Equal((true, true, false, true, false, true),
+                (clone.LastPageOfTable, clone.ShowTableMinValues, clone.ShowTableMaxValues, clone.ShowTableAverageValues, clone.ShowTableMeasureValues, clone.HasNewTableProps));
+        }
     }
 }
