@@ -141,11 +141,17 @@ namespace Obbera.Application.MainWindow
             catch
             {
             }
+            finally
+            {
+                _webBrowser.DocumentCompleted -= OnDocumentLoaded;
+                _webBrowser.Dispose();
+                _webBrowser = null;
+            }
         } // function OnDocumentLoaded
 
         private void OnLinkClicked(object sender, EventArgs e)
         {
-            Process.Start(_strDownloadLink);
+            Process.Start(_strDownloadLink)?.Dispose();
         }
     }
 }

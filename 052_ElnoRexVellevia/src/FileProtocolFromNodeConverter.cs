@@ -40,10 +40,16 @@ namespace ElnoRex.Vellevia
             WMmFile wmmFile;
             if (archiveNodeData != null && WMmgr.Open(out wmmFile, currentPath) == 0 && wmmFile != null)
             {
-                ret = ModifyWMmFileInfo(treeDescription, archiveNodeData, parentNodeData, wmmFile, currentPath);
-                wmmFile.Close();
-                wmmFile.Dispose();
-                wmmFile = null;
+                try
+                {
+                    ret = ModifyWMmFileInfo(treeDescription, archiveNodeData, parentNodeData, wmmFile, currentPath);
+                }
+                finally
+                {
+                    wmmFile.Close();
+                    wmmFile.Dispose();
+                    wmmFile = null;
+                }
             }
 
             return ret;
@@ -179,7 +185,10 @@ namespace ElnoRex.Vellevia
                         WMmLocation wmmFileLocation = null;
                         WMmgr.AddLocation(metakNodePath, currentPath, name, ref wmmFileLocation);
 
-                        SetFileInfoInWMmLocation(archiveNodeData, nodetype, wmmFileLocation);
+                        if (wmmFileLocation != null)
+                        {
+                            SetFileInfoInWMmLocation(archiveNodeData, nodetype, wmmFileLocation);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileLocation);
                         if (wmmFileLocation != null)
@@ -205,7 +214,10 @@ namespace ElnoRex.Vellevia
                             WMmgr.AddPoint(metakNodePath, currentPath, name, ref wmmFilePoint);
                         }
 
-                        SetFileInfoInWMmPoint(archiveNodeData, nodetype, wmmFilePoint);
+                        if (wmmFilePoint != null)
+                        {
+                            SetFileInfoInWMmPoint(archiveNodeData, nodetype, wmmFilePoint);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFilePoint);
                         if (wmmFilePoint != null)
@@ -223,7 +235,10 @@ namespace ElnoRex.Vellevia
                         WMmProg wmmFileProg = null;
                         WMmgr.AddProg(metakNodePath, currentPath, name, ref wmmFileProg);
 
-                        SetFileInfoInWMmProg(archiveNodeData, nodetype, wmmFileProg);
+                        if (wmmFileProg != null)
+                        {
+                            SetFileInfoInWMmProg(archiveNodeData, nodetype, wmmFileProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileProg);
                         if (wmmFileProg != null)
@@ -241,7 +256,10 @@ namespace ElnoRex.Vellevia
                         WMmProgPmv wmmFilePmvProg = null;
                         WMmgr.AddProgPmv(metakNodePath, currentPath, name, ref wmmFilePmvProg);
 
-                        SetFileInfoInWMmProgPmv(archiveNodeData, nodetype, wmmFilePmvProg);
+                        if (wmmFilePmvProg != null)
+                        {
+                            SetFileInfoInWMmProgPmv(archiveNodeData, nodetype, wmmFilePmvProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFilePmvProg);
                         if (wmmFilePmvProg != null)
@@ -259,7 +277,10 @@ namespace ElnoRex.Vellevia
                         WMmProgNET wmmFileProgNET = null;
                         WMmgr.AddProgNet(metakNodePath, currentPath, name, ref wmmFileProgNET);
 
-                        SetFileInfoInWMmProgNET(archiveNodeData, nodetype, wmmFileProgNET);
+                        if (wmmFileProgNET != null)
+                        {
+                            SetFileInfoInWMmProgNET(archiveNodeData, nodetype, wmmFileProgNET);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileProgNET);
                         if (wmmFileProgNET != null)
@@ -277,7 +298,10 @@ namespace ElnoRex.Vellevia
                         WMmProgWbgt wmmFileWbgtProg = null;
                         WMmgr.AddProgWbgt(metakNodePath, currentPath, name, ref wmmFileWbgtProg);
 
-                        SetFileInfoInWMmProgWbgt(archiveNodeData, nodetype, wmmFileWbgtProg);
+                        if (wmmFileWbgtProg != null)
+                        {
+                            SetFileInfoInWMmProgWbgt(archiveNodeData, nodetype, wmmFileWbgtProg);
+                        }
 
                         resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileWbgtProg);
                         if (wmmFileWbgtProg != null)
@@ -449,7 +473,10 @@ namespace ElnoRex.Vellevia
             WMmProgRlt wmmFileRltProg = null;
 
             WMmgr.AddProgRlt(tempNodePath, currentPath, name, ref wmmFileRltProg);
-            SetFileInfoInWMmProgRlt(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRltProg);
+            if (wmmFileRltProg != null)
+            {
+                SetFileInfoInWMmProgRlt(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRltProg);
+            }
             resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileRltProg);
             if (wmmFileRltProg != null)
             {
@@ -466,7 +493,10 @@ namespace ElnoRex.Vellevia
             WMmProgRlt2 wmmFileRlt2Prog = null;
 
             WMmgr.AddProgRlt2(tempNodePath, currentPath, name, ref wmmFileRlt2Prog);
-            SetFileInfoInWMmProgRlt2(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRlt2Prog);
+            if (wmmFileRlt2Prog != null)
+            {
+                SetFileInfoInWMmProgRlt2(parentNodeData, archiveNodeData, NodeType.ProgMeas, wmmFileRlt2Prog);
+            }
             resultNodePath = GetPathFromFileInfo(resultNodePath, wmmFileRlt2Prog);
             if (wmmFileRlt2Prog != null)
             {

@@ -626,11 +626,13 @@ namespace ElnoRex.Ixmevik
 					devicePath = frameworkNodePc.GetParameter(deviceParamDescriptionPath).Value;
 					Log.Info("devicePath: " + devicePath);
 					string strTmpPath = Path.GetTempFileName();
+					File.Delete(strTmpPath);
 					// GetTempFileName creates an empty .tmp file; the XML goes to the same name
 					// with its extension changed.
 					string fileOnPC = Path.ChangeExtension(strTmpPath, "XML");
 					Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviveDecription.DeviceFamily + " DevicePath: " + devicePath + " into file " + fileOnPC);
 					ReadProtocolFromDevice(deviveDecription, devicePath, fileOnPC);
+					File.Delete(strTmpPath);
 					frameworkNodePc.GetParameter(fileNameParamDescription).Value = fileOnPC;
 				}
 			}

@@ -423,17 +423,25 @@ namespace Obbera.Framework.Archive.BL.Description
     /// </summary>
     public void AddAncestorNodes(IArchiveNodeDescription descendant, List<IArchiveNodeDescription> ancestors)
     {
-      if (!ancestors.Contains(this) &&
-        IsAncestorOf(descendant))
-      {
-        ancestors.Add(this);
-      }
+      HashSet<IArchiveNodeDescription> visited = new HashSet<IArchiveNodeDescription>();
+      Stack<IArchiveNodeDescription> pending = new Stack<IArchiveNodeDescription>();
+      pending.Push(this);
 
-      foreach (IArchiveNodeDescription archiveDescription in m_allowedChildren)
+      while (pending.Count > 0)
       {
-        if (archiveDescription != this)
+        IArchiveNodeDescription current = pending.Pop();
+        if (visited.Add(current))
         {
-          archiveDescription.AddAncestorNodes(descendant, ancestors);
+          if (!ancestors.Contains(current) &&
+            current.IsAncestorOf(descendant))
+          {
+            ancestors.Add(current);
+          }
+
+          foreach (IArchiveNodeDescription archiveDescription in current.AllowedChildren.Reverse())
+          {
+            pending.Push(archiveDescription);
+          }
         }
       }
     }
@@ -444,13 +452,20 @@ namespace Obbera.Framework.Archive.BL.Description
     public bool IsAncestorOf(IArchiveNodeDescription descendant)
     {
       bool bIsAncestor = m_allowedChildren.Contains(descendant);
-      IEnumerator<IArchiveNodeDescription> iter = m_allowedChildren.GetEnumerator();
+      HashSet<IArchiveNodeDescription> visited = new HashSet<IArchiveNodeDescription>();
+      visited.Add(this);
+      Stack<IArchiveNodeDescription> pending = new Stack<IArchiveNodeDescription>(m_allowedChildren);
 
-      while (!bIsAncestor && iter.MoveNext())
+      while (!bIsAncestor && pending.Count > 0)
       {
-        if (iter.Current != this)
+        IArchiveNodeDescription current = pending.Pop();
+        if (visited.Add(current))
         {
-          bIsAncestor = iter.Current.IsAncestorOf(descendant);
+          bIsAncestor = current.AllowedChildren.Contains(descendant);
+          foreach (IArchiveNodeDescription child in current.AllowedChildren)
+          {
+            pending.Push(child);
+          }
         }
       }
 
