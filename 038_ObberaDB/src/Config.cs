@@ -1916,8 +1916,8 @@ namespace Obbera.DB
                 try
                 {
                     // a unit stored before by this property is under the user's "PreferedPressure" key
-                    Unit adiabaticpressure = (Unit)Convert.ToUInt32(getValue("PreferedClimatePressure", getValue(_strUser + "PreferedPressure", strDefault)));
-                    return adiabaticpressure;
+                    Unit pressure = (Unit)Convert.ToUInt32(getValue("PreferedClimatePressure", getValue(_strUser + "PreferedPressure", strDefault)));
+                    return pressure;
                 }
                 catch
                 {

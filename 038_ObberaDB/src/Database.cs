@@ -774,7 +774,7 @@ namespace Obbera.DB
 			Config	config			= new Config(this);
 
 			string	targetDir		= config.BackupDirectory;
-			string	filePD0			= Path.Combine(targetDir, string.Format("FullBackup{0}", DateTime.Now.ToString(@"yyyyMMddHHmmss")));
+			string	backupFile		= Path.Combine(targetDir, string.Format("FullBackup{0}", DateTime.Now.ToString(@"yyyyMMddHHmmss")));
 			string	sourceDir		= DataFolder;
 			string	openConnection	= m_dbConnection.DataSource;
 			DateTime time			= System.DateTime.Now;
@@ -793,7 +793,7 @@ namespace Obbera.DB
 					info.Create();
 				}
 
-				using (var zipper = new ZipStorer(File.Create(filePD0 + ".zip")))
+				using (var zipper = new ZipStorer(File.Create(backupFile + ".zip")))
 				{
 					foreach (string sFile in System.IO.Directory.GetFiles(sourceDir, "*", SearchOption.TopDirectoryOnly))
 					{

@@ -39,13 +39,13 @@ namespace Obbera.DB
         {
             _DataDirectoryInDataDirectoryToUpper = Path.Combine(db.DataFolder, "DATA").ToUpperInvariant();
             Dictionary<string,string> usedFiles = GetUsedFileNames(db);
-            string[] allArgInBackupDirs = Directory.GetFiles(db.DataFolder, "*.arg", SearchOption.AllDirectories);
+            string[] allArgFiles = Directory.GetFiles(db.DataFolder, "*.arg", SearchOption.AllDirectories);
             bool canModifyFiles = CheckDataBasePaths(usedFiles,db.DataFolder);
             if (canModifyFiles)
             {
-                List<string> noUsedFiles = new List<string>();
+                List<string> unusedFiles = new List<string>();
                 string backupPathInLower = (@"EasyClimate\Backup\").ToLower();
-                foreach (string arg in allArgInBackupDirs)
+                foreach (string arg in allArgFiles)
                 {
                     if (arg.ToLower().Contains(backupPathInLower))
                     {
@@ -53,14 +53,14 @@ namespace Obbera.DB
                     }
                     if (!usedFiles.Keys.Contains(arg.ToLower()))
                     {
-                        noUsedFiles.Add(arg);
+                        unusedFiles.Add(arg);
                         continue;
                     }
-                    long oSize = new FileInfo(arg).Length;
-                    Console.WriteLine(arg + " => " + usedFiles[arg.ToLower()]+" ("+oSize+" bytes)");
+                    long size = new FileInfo(arg).Length;
+                    Console.WriteLine(arg + " => " + usedFiles[arg.ToLower()]+" ("+size+" bytes)");
                     usedFiles.Remove(arg.ToLower());
                 }
-                foreach (string arg in noUsedFiles)
+                foreach (string arg in unusedFiles)
                 {
                     try
                     {
@@ -163,11 +163,11 @@ namespace Obbera.DB
             {
                 if (!File.Exists(strDirName + ".arg"))
                 {
-                    string[] ss = Directory.GetFiles(strDirName, "*", SearchOption.AllDirectories);
+                    string[] files = Directory.GetFiles(strDirName, "*", SearchOption.AllDirectories);
 
                     string[] ending = { ".comment", ".computedchannels" };
           
-                    foreach (string s in ss)
+                    foreach (string s in files)
                     {
                         foreach (string e in ending)
                         {
@@ -188,9 +188,9 @@ namespace Obbera.DB
                         }
                     }
 
-                    ss = Directory.GetFiles(strDirName, "*", SearchOption.AllDirectories);
+                    files = Directory.GetFiles(strDirName, "*", SearchOption.AllDirectories);
                     string dirName = strDirName.ToUpperInvariant();
-                    if (ss.Length==0 && dirName != _DataDirectoryInDataDirectoryToUpper)
+                    if (files.Length==0 && dirName != _DataDirectoryInDataDirectoryToUpper)
                     {
                         
                         Console.WriteLine("trying to delete " + dirName);

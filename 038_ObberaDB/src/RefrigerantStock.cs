@@ -246,20 +246,20 @@ namespace Obbera.DB
                 }
                 measurementCommand.CommandText = "SELECT A_MeasurementStart, A_RefrigerantAmount, A_MeasurementDeviceType, parentid FROM A_Measurement WHERE A_Refrigerant = @p1";
                 var cfg = new Config(_database);
-                Unit tmpUnit;
+                Unit refrigerantUnit;
                 switch (cfg.PreferedRefrigerant) {
                     case "1":
-                        tmpUnit = Unit.RefrigerantR134a;
+                        refrigerantUnit = Unit.RefrigerantR134a;
                         break;
                     case "2":
-                        tmpUnit = Unit.RefrigerantR404a;
+                        refrigerantUnit = Unit.RefrigerantR404a;
                         break;
                     case "3":
-                        tmpUnit = Unit.RefrigerantR410a;
+                        refrigerantUnit = Unit.RefrigerantR410a;
                         break;
                     case "0":
                     default:
-                        tmpUnit = Unit.RefrigerantR12;
+                        refrigerantUnit = Unit.RefrigerantR12;
                         break;
                 }
 
@@ -271,7 +271,7 @@ namespace Obbera.DB
 
                     while (readerMeasurement.Read()) {
                         var amount = (double)readerMeasurement["A_RefrigerantAmount"];
-                        amount = UnitConversion.ISOToUser((float)amount, tmpUnit);
+                        amount = UnitConversion.ISOToUser((float)amount, refrigerantUnit);
                         var booking = new RefrigerantBooking();
                         booking.ExecutionDate = (DateTime)readerMeasurement["A_MeasurementStart"];
                         booking.Amount = amount;
