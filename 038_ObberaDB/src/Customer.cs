@@ -29,14 +29,14 @@ namespace Obbera.DB
         /// <returns></returns>
         public bool AllCustomerIDNumeric()
         {
-            bool b = true;
+            bool allNumeric = true;
             DbDataReader dbread = null;
             try
             {
                 DbCommand dbcom = m_database.Connection.CreateCommand();
                 dbcom.CommandText = "SELECT CustomerIDShown FROM CUSTOMER";
                 dbread = dbcom.ExecuteReader();
-                while (b && dbread.Read())
+                while (allNumeric && dbread.Read())
                 {
                     string str = dbread.GetString(0);
                     try
@@ -45,7 +45,7 @@ namespace Obbera.DB
                     }
                     catch (Exception)
                     {
-                        b = false;
+                        allNumeric = false;
                     }
                 }
                 dbread.Close();
@@ -65,7 +65,7 @@ namespace Obbera.DB
                     dbread.Close();
                 }
             }
-            return b;
+            return allNumeric;
         }
 
 

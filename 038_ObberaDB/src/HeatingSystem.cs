@@ -21,7 +21,7 @@ namespace Obbera.DB
         /// </summary>
         public bool AllSystemIDNumeric()
         {
-            bool b = true;
+            bool allNumeric = true;
             try
             {
                 DbCommand dbcom = m_database.Connection.CreateCommand();
@@ -29,9 +29,9 @@ namespace Obbera.DB
                 using (DbDataReader dbread = dbcom.ExecuteReader())
                 {
                     int value;
-                    while (b && dbread.Read())
+                    while (allNumeric && dbread.Read())
                     {
-                        b = int.TryParse(dbread.GetString(0), out value);
+                        allNumeric = int.TryParse(dbread.GetString(0), out value);
                     }
                 }
             }
@@ -39,7 +39,7 @@ namespace Obbera.DB
             {
                 m_database.ShowDBError(ex);
             }
-            return b;
+            return allNumeric;
         }
 
         /// <summary>
