@@ -184,8 +184,6 @@ namespace Obbera.DB
 		/// </summary>
 		public FieldList SavedTemplates()
 		{
-            Config cf = new Config(m_database);
-
 			FieldList templates = new FieldList(); // we return 2 fields: name and description
 			
 			string sqlStr = "SELECT TemplateName, Description FROM "
