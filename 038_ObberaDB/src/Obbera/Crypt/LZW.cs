@@ -66,8 +66,7 @@ namespace Obbera.Crypt
 			uint uSize = CompressLZW(lpSource, lpDest, lpSource.Length);
 			if (uSize == 0)
 			{
-				Exception ex = new Exception("LZW compression error");
-				throw ex;
+				throw new Exception("LZW compression error");
 			}
 
 			byte[] result = new byte[uSize];
@@ -97,8 +96,7 @@ namespace Obbera.Crypt
 				}
 			}
 
-			Exception ex = new Exception("LZW decompression error");
-			throw ex;
+			throw new Exception("LZW decompression error");
 		}
 
 		int DecompressLZW(byte[] lpSource, byte[] lpDest, ulong dwSizeSource, uint dwSizeDestMax)
