@@ -96,20 +96,20 @@ namespace NHibernate.BusinessObjects
             // The cast through object succeeds only when target is a BusinessList with the same
             // element type TBO; any other IBusinessList implementation throws InvalidCastException
             // before this list is changed.
-            BusinessList<TBO> t = (BusinessList<TBO>)(object)target;
+            BusinessList<TBO> targetList = (BusinessList<TBO>)(object)target;
 
             // Both this list's owner and the target list's owner are lock-tested before the object
             // is moved.
             TestObjectLock();
-            BusinessObjectLocking.TestLock(t.Owner);
+            BusinessObjectLocking.TestLock(targetList.Owner);
 
             InternalSet().Remove(bo);
             SetModified();
-            t.InternalSet().Add(bo);
+            targetList.InternalSet().Add(bo);
             // Both owners are marked modified, and then the moved object's Parent is switched to
             // the target list's owner.
-            t.SetModified();
-            ((BusinessObject)(object)bo).Parent = t.Owner;
+            targetList.SetModified();
+            ((BusinessObject)(object)bo).Parent = targetList.Owner;
         }
 
         protected BusinessObject Owner { get; private set; }

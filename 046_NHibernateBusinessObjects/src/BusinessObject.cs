@@ -338,12 +338,12 @@ namespace NHibernate.BusinessObjects
             SessionImpl.ChangeHandler.Unlocked -= OnUnlock;
             _isLocked = false;
 
-            var p = (from String propertyName in _notificationCache select propertyName).Distinct().ToList();
+            var propertyNames = _notificationCache.Distinct().ToList();
       
             _notificationCache.Clear();
 
 
-            foreach (var propertyName in p)
+            foreach (var propertyName in propertyNames)
                 SendPropertyChangedNotification(propertyName);
         }
 
