@@ -33,11 +33,11 @@ namespace Obbera.DB
             }
         }
 
-        private string _DataDirectoryInDataDirectoryToUpper;
+        private string _dataDirectoryToUpper;
         
         public void CleanArgFiles(IDatabase db)
         {
-            _DataDirectoryInDataDirectoryToUpper = Path.Combine(db.DataFolder, "DATA").ToUpperInvariant();
+            _dataDirectoryToUpper = Path.Combine(db.DataFolder, "DATA").ToUpperInvariant();
             Dictionary<string,string> usedFiles = GetUsedFileNames(db);
             string[] allArgFiles = Directory.GetFiles(db.DataFolder, "*.arg", SearchOption.AllDirectories);
             bool canModifyFiles = CheckDataBasePaths(usedFiles,db.DataFolder);
@@ -190,7 +190,7 @@ namespace Obbera.DB
 
                     files = Directory.GetFiles(strDirName, "*", SearchOption.AllDirectories);
                     string dirName = strDirName.ToUpperInvariant();
-                    if (files.Length==0 && dirName != _DataDirectoryInDataDirectoryToUpper)
+                    if (files.Length==0 && dirName != _dataDirectoryToUpper)
                     {
                         
                         Console.WriteLine("trying to delete " + dirName);

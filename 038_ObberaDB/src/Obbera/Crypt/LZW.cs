@@ -103,7 +103,7 @@ namespace Obbera.Crypt
 		{
 			uint i;
 			ulong x, y;
-			uint uMerker;
+			uint uBitCount;
 
 			LD LD = new LD();
 
@@ -143,18 +143,18 @@ namespace Obbera.Crypt
 
 	
 			x	= 0;
-			uMerker = 0;
+			uBitCount = 0;
 
 			for(y = 0; y < dwSizeSource; y++)
 			{
-				x += (ulong)lpSource[y] << (24 -  (byte)uMerker);
-				uMerker += 8;
+				x += (ulong)lpSource[y] << (24 -  (byte)uBitCount);
+				uBitCount += 8;
 
-				while(uMerker >= LD.uCodeSize)
+				while(uBitCount >= LD.uCodeSize)
 				{
 					i = (uint)(x & (uint.MaxValue - LD.uCodeMask)) >> (32 - (byte)LD.uCodeSize);
 					x = x << (byte)LD.uCodeSize;
-					uMerker -= LD.uCodeSize;
+					uBitCount -= LD.uCodeSize;
 
 					if(i == EOI)
 						return iErrorCode;
