@@ -21,7 +21,7 @@ namespace GalteDor.Controls
         /// Holds the most digits seen after the decimal separator in any parsed value. It sets the
         /// Fn precision of the displayed result.
         /// </summary>
-        private int _stringLength;
+        private int _decimals;
 
         private double _sum;
 
@@ -62,7 +62,7 @@ namespace GalteDor.Controls
         {
             this._count=0;
             this._sum=0.0;
-            this._stringLength=0;
+            this._decimals=0;
         }
 
         public override bool CanProcessDataType(Type dataType)
@@ -72,22 +72,22 @@ namespace GalteDor.Controls
 
         public override void Aggregate(object dataValue, SummaryResult summaryResult, Record record)
         {
-            double num= double.NaN;
-            if(double.TryParse(dataValue.ToString(), out num))
+            double value= double.NaN;
+            if(double.TryParse(dataValue.ToString(), out value))
             {
-                this._sum+=num;
+                this._sum+=value;
                 this._count++;
                 string text= dataValue.ToString();
                 // Decimals are counted on the value's text in the current culture. For "12.345"
                 // with a '.' separator, the index is 2, and 6 - 2 - 1 gives 3. A separator that is
                 // absent or at index 0 leaves the count unchanged.
-                int num2= text.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                if(num2> 0)
+                int separatorIndex= text.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                if(separatorIndex> 0)
                 {
-                    int num3= text.Length- num2- 1;
-                    if(num3> this._stringLength)
+                    int decimals= text.Length- separatorIndex- 1;
+                    if(decimals> this._decimals)
                     {
-                        this._stringLength=num3;
+                        this._decimals=decimals;
                     }
                 }
             }
@@ -99,7 +99,7 @@ namespace GalteDor.Controls
             {
                 // Values 1.25 and 2.75 give a sum of 4.0 and a count of 2, so the result is 2.0
                 // with two decimals.
-                this._formatString="{1} = {0:F"+ this._stringLength+ "}";
+                this._formatString="{1} = {0:F"+ this._decimals+ "}";
                 return this._sum/(double)this._count;
             }
             this._formatString="{1} = -";

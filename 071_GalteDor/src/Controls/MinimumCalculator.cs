@@ -12,7 +12,7 @@ namespace GalteDor.Controls
 {
     public class MinimumCalculator : SummaryCalculator
     {
-        private int _stringLength;
+        private int _decimals;
 
         private double _minValue;
 
@@ -52,7 +52,7 @@ namespace GalteDor.Controls
             // double.MaxValue marks that no value has been seen yet. EndCalculation tests for it
             // to choose the dash.
             this._minValue=double.MaxValue;
-            this._stringLength=0;
+            this._decimals=0;
         }
 
         public override bool CanProcessDataType(Type dataType)
@@ -62,24 +62,24 @@ namespace GalteDor.Controls
 
         public override void Aggregate(object dataValue, SummaryResult summaryResult, Record record)
         {
-            double num= double.NaN;
-            if(double.TryParse(dataValue.ToString(), out num))
+            double value= double.NaN;
+            if(double.TryParse(dataValue.ToString(), out value))
             {
-                if(num< this._minValue)
+                if(value< this._minValue)
                 {
-                    this._minValue=num;
+                    this._minValue=value;
                 }
                 string text= dataValue.ToString();
                 // Counts the digits after the current culture's decimal separator; "0.75" gives 4
                 // - 1 - 1 = 2. The widest count across all values sets the display precision, even
                 // when the minimum itself has fewer decimals.
-                int num2= text.IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                if(num2> 0)
+                int separatorIndex= text.IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                if(separatorIndex> 0)
                 {
-                    int num3= text.Length- num2- 1;
-                    if(num3> this._stringLength)
+                    int decimals= text.Length- separatorIndex- 1;
+                    if(decimals> this._decimals)
                     {
-                        this._stringLength=num3;
+                        this._decimals=decimals;
                     }
                 }
             }
@@ -90,7 +90,7 @@ namespace GalteDor.Controls
             if(this._minValue!=double.MaxValue)
             {
                 // Values 4 and 1.25 give 1.25 with F2, shown as "Minimum = 1.25".
-                this._formatString="{1} = {0:F"+ this._stringLength+ "}";
+                this._formatString="{1} = {0:F"+ this._decimals+ "}";
                 return this._minValue;
             }
             this._formatString="{1} = -";

@@ -14,7 +14,7 @@ namespace GalteDor.Controls
     {
         private int _count;
 
-        private int _stringLength;
+        private int _decimals;
 
         private double _sum;
 
@@ -60,7 +60,7 @@ namespace GalteDor.Controls
             this._count = 0;
             this._sum=0.0;
             this._squaredSum=0.0;
-            this._stringLength=0;
+            this._decimals=0;
         }
 
         public override bool CanProcessDataType(Type dataType)
@@ -70,22 +70,22 @@ namespace GalteDor.Controls
 
         public override void Aggregate(object dataValue, SummaryResult summaryResult, Record record)
         {
-            double num= double.NaN;
-            if(double.TryParse(dataValue.ToString(), out num))
+            double value= double.NaN;
+            if(double.TryParse(dataValue.ToString(), out value))
             {
-                this._sum+=num;
-                this._squaredSum+=num* num;
+                this._sum+=value;
+                this._squaredSum+=value* value;
                 this._count++;
                 string text= dataValue.ToString();
                 // Counts the digits after the current culture's decimal separator. The widest
                 // count across all values drives the precision chosen in EndCalculation.
-                int num2= text.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
-                if(num2> 0)
+                int separatorIndex= text.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                if(separatorIndex> 0)
                 {
-                    int num3= text.Length- num2- 1;
-                    if(num3> this._stringLength)
+                    int decimals= text.Length- separatorIndex- 1;
+                    if(decimals> this._decimals)
                     {
-                        this._stringLength=num3;
+                        this._decimals=decimals;
                     }
                 }
             }
@@ -99,12 +99,12 @@ namespace GalteDor.Controls
             {
                 // The precision is twice the widest decimal count, because squaring doubles the
                 // decimals. Inputs with two decimals give F4.
-                this._formatString="{1} = {0:F"+ (2* this._stringLength).ToString()+ "}";
-                double num= this._sum/(double)this._count;
+                this._formatString="{1} = {0:F"+ (2* this._decimals).ToString()+ "}";
+                double mean= this._sum/(double)this._count;
                 // Sample variance is (Σx² - Σx·mean)/(n - 1). For 1, 2 and 3, the sums are 6 and
                 // 14 and the mean is 2, so (14 - 12)/2 = 1 and the result is 1.
-                double num2= (this._squaredSum- this._sum* num)/(double)(this._count- 1);
-                return Math.Sqrt(Math.Max(0.0, num2));
+                double variance= (this._squaredSum- this._sum* mean)/(double)(this._count- 1);
+                return Math.Sqrt(Math.Max(0.0, variance));
             }
             this._formatString="{1} = -";
             return "-";
