@@ -100,7 +100,7 @@ namespace GalteDor.Controls
                 // Values 1.25 and 2.75 give a sum of 4.0 and a count of 2, so the result is 2.0
                 // with two decimals.
                 this._formatString="{1} = {0:F"+ this._decimals+ "}";
-                return this._sum/(double)this._count;
+                return this._sum/this._count;
             }
             this._formatString="{1} = -";
             return "-";

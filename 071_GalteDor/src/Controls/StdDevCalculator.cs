@@ -100,10 +100,10 @@ namespace GalteDor.Controls
                 // The precision is twice the widest decimal count, because squaring doubles the
                 // decimals. Inputs with two decimals give F4.
                 this._formatString="{1} = {0:F"+ (2* this._decimals).ToString()+ "}";
-                double mean= this._sum/(double)this._count;
+                double mean= this._sum/this._count;
                 // Sample variance is (Σx² - Σx·mean)/(n - 1). For 1, 2 and 3, the sums are 6 and
                 // 14 and the mean is 2, so (14 - 12)/2 = 1 and the result is 1.
-                double variance= (this._squaredSum- this._sum* mean)/(double)(this._count- 1);
+                double variance= (this._squaredSum- this._sum* mean)/(this._count- 1);
                 return Math.Sqrt(Math.Max(0.0, variance));
             }
             this._formatString="{1} = -";
