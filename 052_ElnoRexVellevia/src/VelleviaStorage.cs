@@ -86,23 +86,23 @@ namespace ElnoRex.Vellevia
 
         public IArchiveNodeData Load(string strDeviceName, IObberaArchiveTreeDescription treeDescription, IArchiveNodeDescriptionData rootNodeDescription, IDeviceReadConfig config, IDeviceDescription deviceDescription)
         {
-            var f = new ArchiveNodeData(strDeviceName, rootNodeDescription);
+            var rootNode = new ArchiveNodeData(strDeviceName, rootNodeDescription);
             this._obberaArchiveTreeDescription = treeDescription;
 
             try
             {
-                var tst = new Vellevia();
-                tst.DevicePath = deviceDescription.Path;
-                tst.Connect();
+                var device = new Vellevia();
+                device.DevicePath = deviceDescription.Path;
+                device.Connect();
 
                 //This calculation will identify the root of any existing ACR data on the T480.
                 //this calculation could be moved into T480Device.
 
                 string strRootNodeFile = Path.Combine(
-                        Path.GetFullPath(tst.DataPath), ".ARG");
+                        Path.GetFullPath(device.DataPath), ".ARG");
  
                 // bei T480 gibt der Name der Datei das Root wieder.                              
-                ObberaArchiveFrameworkExtensions.SetStringValueToNodeData(treeDescription, f, StringAttributeType.ObberaNodeDataName, strRootNodeFile);
+                ObberaArchiveFrameworkExtensions.SetStringValueToNodeData(treeDescription, rootNode, StringAttributeType.ObberaNodeDataName, strRootNodeFile);
 
                 uint uiPos = 0;
 
@@ -120,11 +120,11 @@ namespace ElnoRex.Vellevia
                     // es wird die Root WMM file übergeben, und in dem
                     // Ordner welcher durch die Root WMM-file repräsentiert
                     // wird, werden alle Worksheets eingelesen.
-                    LoadRecursive(fname, f, treeDescription);
+                    LoadRecursive(fname, rootNode, treeDescription);
  
                 }
 
-                f.Modification = ModificationData.Unchanged;
+                rootNode.Modification = ModificationData.Unchanged;
                 
  
                
@@ -133,11 +133,11 @@ namespace ElnoRex.Vellevia
             {
                 Log.ErrorFormat("Error in VelleviaStorage.Load: {0}, {1}\n{2}", e.GetType().ToString(), e.Message, e.StackTrace);
 
-                f.Children.Clear();
-                f.Modification = ModificationData.Unchanged;
+                rootNode.Children.Clear();
+                rootNode.Modification = ModificationData.Unchanged;
              }
 
-            return f;
+            return rootNode;
             
         }
 
@@ -232,19 +232,19 @@ namespace ElnoRex.Vellevia
  
             try
             {
-                var tst = new Vellevia();
-                tst.DevicePath = deviceDescription.Path;
+                var device = new Vellevia();
+                device.DevicePath = deviceDescription.Path;
 
                 //This calculation will identify the root of any existing ACR data on the T480.
                 //this calculation could be moved into T480Device.
 
                 string strRootNodeFile = Path.Combine(
-                        Path.GetFullPath(tst.DataPath), "ROOT.ARG");
+                        Path.GetFullPath(device.DataPath), "ROOT.ARG");
 
                 if (!File.Exists(strRootNodeFile))
                 {
                     strRootNodeFile = Path.Combine(
-                        Path.GetFullPath(tst.DataPath), "SYNC.ARG");
+                        Path.GetFullPath(device.DataPath), "SYNC.ARG");
 
                     string foldername = Path.Combine(Path.GetDirectoryName(strRootNodeFile), 
                                                     Path.GetFileNameWithoutExtension(strRootNodeFile));
@@ -309,14 +309,14 @@ namespace ElnoRex.Vellevia
                     {
                         case ModificationData.Changed:
 
-                            bool b = false;
+                            bool modified = false;
                             // bevor das node modifiziert wird muss die Datei wegegschrieben werden.
                             strParentPath = ObberaArchiveFrameworkExtensions.GetStringValue(_obberaArchiveTreeDescription, child, StringAttributeType.ObberaNodeDataName); 
                              
-                            b = FileProtocolFromNodeConverter.ModifyWMmFile(_obberaArchiveTreeDescription, child, (ArchiveNodeData) node,
+                            modified = FileProtocolFromNodeConverter.ModifyWMmFile(_obberaArchiveTreeDescription, child, (ArchiveNodeData) node,
                                                                     strParentPath);
 
-                            if (!b)
+                            if (!modified)
                             {
                                 // something went wrong, so we will try and write a new file out.
                                 string strOldFile = strParentPath; 
