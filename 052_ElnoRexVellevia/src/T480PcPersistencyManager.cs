@@ -295,11 +295,11 @@ namespace ElnoRex.Vellevia
         private string GetNewXmlFilename()
         {
             var existingFiles = Directory.GetFiles(BasePath, "MC*.xml", SearchOption.TopDirectoryOnly);
-            long num = 1;
+            long fileNumber = 1;
             var fileName = string.Empty;
             do
             {
-                fileName = Path.Combine(BasePath, string.Format("MC{0:D10}.XML", num++));
+                fileName = Path.Combine(BasePath, string.Format("MC{0:D10}.XML", fileNumber++));
             } while (existingFiles.Where(f => f.Equals(fileName, StringComparison.InvariantCultureIgnoreCase)).Count() > 0);
 
             return fileName;
