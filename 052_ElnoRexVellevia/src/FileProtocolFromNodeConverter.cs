@@ -966,100 +966,100 @@ namespace ElnoRex.Vellevia
 
         #region magic settings var > setting var
 
-        private static uint SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, LongAttributeType atributeType, uint val)
+        private static uint SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, LongAttributeType attributeType, uint val)
         {
-            long? var = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (var.HasValue && var >= 0 && var <= uint.MaxValue)
+            long? archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue && archiveValue >= 0 && archiveValue <= uint.MaxValue)
             {
-                return Convert.ToUInt32(var.Value);
+                return Convert.ToUInt32(archiveValue.Value);
             }
 
             InvalidValue();
             return val;
         }
 
-        private static ushort SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, IntegerAttributeType atributeType, ushort val)
+        private static ushort SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, IntegerAttributeType attributeType, ushort val)
         {
-            var mm = (long?)_treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm.HasValue && mm >= 0 && mm <= ushort.MaxValue)
+            var archiveValue = (long?)_treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue && archiveValue >= 0 && archiveValue <= ushort.MaxValue)
             {
-                return Convert.ToUInt16(mm.Value);
+                return Convert.ToUInt16(archiveValue.Value);
             }
 
             InvalidValue();
             return val;
         }
 
-        private static ushort SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, LongAttributeType atributeType, ushort val)
+        private static ushort SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, LongAttributeType attributeType, ushort val)
         {
-            var mm = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm.HasValue && mm >= 0 && mm <= ushort.MaxValue)
+            var archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue && archiveValue >= 0 && archiveValue <= ushort.MaxValue)
             {
-                return Convert.ToUInt16(mm.Value);
+                return Convert.ToUInt16(archiveValue.Value);
             }
 
             InvalidValue();
             return val;
         }
 
-        private static uint SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, IntegerAttributeType atributeType, uint val)
+        private static uint SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, IntegerAttributeType attributeType, uint val)
         {
-            var mm = (long?)_treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm.HasValue && mm >= 0 && mm <= uint.MaxValue)
+            var archiveValue = (long?)_treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue && archiveValue >= 0 && archiveValue <= uint.MaxValue)
             {
-                return Convert.ToUInt32(mm.Value);
+                return Convert.ToUInt32(archiveValue.Value);
             }
 
             InvalidValue();
             return val;
         }
 
-        private static string SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, StringAttributeType atributeType, string val)
+        private static string SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, StringAttributeType attributeType, string val)
         {
-            string mm = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm != null)
+            string archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue != null)
             {
-                return mm;
+                return archiveValue;
             }
 
             InvalidValue();
             return val;
         }
 
-        private static DateTime SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, DateTimeAttributeType atributeType, DateTime val)
+        private static DateTime SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, DateTimeAttributeType attributeType, DateTime val)
         {
-            var mm = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm.HasValue)
+            var archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue)
             {
-                return mm.Value;
+                return archiveValue.Value;
             }
 
             InvalidValue();
             return val;
         }
 
-        private static float SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, FloatAttributeType atributeType, float val)
+        private static float SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, FloatAttributeType attributeType, float val)
         {
-            var mm = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (mm.HasValue)
+            var archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (archiveValue.HasValue)
             {
-                return mm.Value;
+                return archiveValue.Value;
             }
 
             InvalidValue();
             return val;
         }
 
-        private static byte SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, BoolAttributeType atributeType, byte val)
+        private static byte SetFileInfoFromArchiveNodeParam(ArchiveNodeData nodeData, NodeType nodetype, BoolAttributeType attributeType, byte val)
         {
-            bool? mm = _treeDescription.GetValue(nodeData, nodetype, atributeType);
-            if (!mm.HasValue)
+            bool? archiveValue = _treeDescription.GetValue(nodeData, nodetype, attributeType);
+            if (!archiveValue.HasValue)
             {
                 InvalidValue();
                 return val;
             }
 
-            if (mm.Value)
+            if (archiveValue.Value)
             {
                 return 1;
             }
