@@ -62,7 +62,7 @@ namespace Obbera.Modules.Instrument.Soldalin.ViewModels
                     // The culture decides the decimal separator, so "0,95" parses to 0.95 under
                     // de-DE. Text that cannot be parsed or is too large throws and is caught
                     // below.
-                    content = float.Parse((string)value, NumberStyles.Float, cultureInfo);
+                    content = float.Parse(valueAsString, NumberStyles.Float, cultureInfo);
                 }
             }
             catch
