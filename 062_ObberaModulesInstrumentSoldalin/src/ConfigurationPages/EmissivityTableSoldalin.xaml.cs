@@ -36,10 +36,10 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
           }
           EmissivityTableSoldalinViewModel vm = this.DataContext as EmissivityTableSoldalinViewModel;
           
-          EmissivityObservableCollection col = vm.EmissivityTableDataContext.Emissivities;
-          Emissivity em = col[previousRowIndex];
-          col.RemoveAt(previousRowIndex);
-          col.Insert(index, em);
+          EmissivityObservableCollection emissivities = vm.EmissivityTableDataContext.Emissivities;
+          Emissivity emissivity = emissivities[previousRowIndex];
+          emissivities.RemoveAt(previousRowIndex);
+          emissivities.Insert(index, emissivity);
       }
         private void OnEmissivityGridPreviewMouseLeftButtonDown(object sender,  MouseButtonEventArgs e)
         {        
@@ -83,10 +83,10 @@ namespace Obbera.Modules.Instrument.Soldalin.ConfigurationPages
             int curIndex = -1;
             for (int i = 0; i < emissivityGrid.Items.Count; i++)
             {
-                DataGridRow itm = GetDataGridRowItem(i);
-                if (itm == null)
+                DataGridRow row = GetDataGridRowItem(i);
+                if (row == null)
                     continue;
-                if (IsTheMouseOnTargetRow(itm, dragDropPosition))
+                if (IsTheMouseOnTargetRow(row, dragDropPosition))
                 {
                     curIndex = i;
                     break;
