@@ -69,10 +69,10 @@ namespace Obbera.Modules.Refrigerants
 
             foreach (NodeType nodeType in Enum.GetValues(typeof(NodeType)))
             {
-                var s = GetFrameworkStringParameter(description, selectedNode, nodeType, StringAttributeType.Guid);
-                if (s.Length > 0)
+                var guid = GetFrameworkStringParameter(description, selectedNode, nodeType, StringAttributeType.Guid);
+                if (guid.Length > 0)
                 {
-                    result = s;
+                    result = guid;
                     found = true;
                 }
                 if (found)
@@ -106,23 +106,23 @@ namespace Obbera.Modules.Refrigerants
 
                 for (int i = 0; i < AddressAttributes.Length; i++)
                 {
-                    var s = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][0]);
-                    if (s != null && s.Length > 0)
+                    var addressPart = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][0]);
+                    if (addressPart != null && addressPart.Length > 0)
                     {
-                        result += s;
+                        result += addressPart;
                         result += ",";
                         foundStreet = true;
                     }
-                    s = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][1]);
-                    if (s != null && s.Length > 0)
+                    addressPart = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][1]);
+                    if (addressPart != null && addressPart.Length > 0)
                     {
-                        zip = s;
+                        zip = addressPart;
                         foundStreet = true;
                     }
-                    s = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][2]);
-                    if (s != null && s.Length > 0)
+                    addressPart = GetFrameworkStringParameter(description, selectedNode, AddressNodeTypes[i], AddressAttributes[i][2]);
+                    if (addressPart != null && addressPart.Length > 0)
                     {
-                        town = s;
+                        town = addressPart;
                         foundStreet = true;
                     }
                 }
