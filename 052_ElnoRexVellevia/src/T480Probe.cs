@@ -366,9 +366,9 @@ namespace ElnoRex.Vellevia
     /// </summary>
     public void Dispose()
     {
-      foreach (_WTCALINFO _calinfo in _calinfoData)
+      foreach (_WTCALINFO calinfo in _calinfoData)
       {
-        _calinfo.Dispose();
+        calinfo.Dispose();
       }
 
       if (DeviceProbe != null)
@@ -632,13 +632,13 @@ namespace ElnoRex.Vellevia
 
       if (hasChanged)
       {
-        List<_WTCALINFO> listWithVaidCalinfo = new List<_WTCALINFO>();
+        List<_WTCALINFO> listWithValidCalinfo = new List<_WTCALINFO>();
         List<_WTCALINFO> listWithNonValidCalinfo = new List<_WTCALINFO>();
         foreach (var calinfo in _calinfoData)
         {
           if (calinfo.byUsedPoints > 0)
           {
-            listWithVaidCalinfo.Add(calinfo);
+            listWithValidCalinfo.Add(calinfo);
           }
           else
           {
@@ -646,10 +646,10 @@ namespace ElnoRex.Vellevia
           }
         }
         _calinfoData.Clear();
-        _calinfoData.AddRange(listWithVaidCalinfo);
+        _calinfoData.AddRange(listWithValidCalinfo);
         _calinfoData.AddRange(listWithNonValidCalinfo);
 
-        byte countChangedCal = (byte)listWithVaidCalinfo.Count;
+        byte countChangedCal = (byte)listWithValidCalinfo.Count;
 
         var calinfoStruct = DeviceProbe.CalInfo;
         int i = 0;
