@@ -348,16 +348,16 @@ namespace wrapmmgr
 
 		private static int AddElement(string szFilePath, string longName, string fnamePrefix, byte[] fileContent, out WMmFile f)
 		{
-			string strPath7; WMmFile file;
+			string strFolderPath; WMmFile file;
 			string strFileName, strLongName;
-			string strFullPathName = null;
+			string strNewFileName = null;
 
-			strPath7 = szFilePath.ToUpper();
-			if (strPath7.EndsWith(".ARG")) strPath7=strPath7.Substring(0,strPath7.Length-4);
-			GenFileName(strPath7, out strFullPathName, fnamePrefix);
+			strFolderPath = szFilePath.ToUpper();
+			if (strFolderPath.EndsWith(".ARG")) strFolderPath=strFolderPath.Substring(0,strFolderPath.Length-4);
+			GenFileName(strFolderPath, out strNewFileName, fnamePrefix);
 
-			strFileName = System.IO.Path.Combine(strPath7, strFullPathName);
-            System.IO.Directory.CreateDirectory( System.IO.Path.Combine(strPath7, System.IO.Path.GetFileNameWithoutExtension(strFullPathName) ) );
+			strFileName = System.IO.Path.Combine(strFolderPath, strNewFileName);
+            System.IO.Directory.CreateDirectory( System.IO.Path.Combine(strFolderPath, System.IO.Path.GetFileNameWithoutExtension(strNewFileName) ) );
             WriteBytesToFile(fileContent, strFileName);
 			file = null;
 			int result = Open( out file, strFileName);
@@ -373,25 +373,25 @@ namespace wrapmmgr
 
 		private static int CopyElement(string origFile, string szFilePath, string longName, string fnamePrefix, out WMmFile f)
 		{
-			string strPath9;
+			string strFolderPath;
 			WMmFile file;
 			int hr;
-			string strFileName2, strLongName;
-			string strFullPathName2 = null;
+			string strFileName, strLongName;
+			string strNewFileName = null;
 
-			strPath9 = szFilePath.ToUpper();
-			if (strPath9.EndsWith(".ARG")) strPath9 = strPath9.Substring(0, strPath9.Length - 4);
-			System.IO.Directory.CreateDirectory(strPath9);
+			strFolderPath = szFilePath.ToUpper();
+			if (strFolderPath.EndsWith(".ARG")) strFolderPath = strFolderPath.Substring(0, strFolderPath.Length - 4);
+			System.IO.Directory.CreateDirectory(strFolderPath);
 
-			hr = GenFileName(strPath9, out strFullPathName2, fnamePrefix);
+			hr = GenFileName(strFolderPath, out strNewFileName, fnamePrefix);
 
 			if (hr >= 0)
 			{ 
 
-			strFileName2 = System.IO.Path.Combine(strPath9, strFullPathName2);
-			System.IO.File.Copy(origFile, strFileName2);
+			strFileName = System.IO.Path.Combine(strFolderPath, strNewFileName);
+			System.IO.File.Copy(origFile, strFileName);
 			file = null;
-			hr=Open(out file, strFileName2);
+			hr=Open(out file, strFileName);
 			if (file != null && longName!=null)
 			{
 				strLongName = longName;
