@@ -489,45 +489,45 @@ namespace wrapmmgr
 
         protected unsafe void _Exit()
         {
-            _devnative *ptr = (_devnative *)this.m_hData;
-            if (ptr != null)
+            _devnative *device = (_devnative *)this.m_hData;
+            if (device != null)
             {
-                _eepimg *ptr1;
-                uint num;
-                uint num1;
-                uint num2;
-                if ((*(int *)ptr) != 0)
+                _eepimg *image;
+                uint imageId;
+                uint imageHandle;
+                uint deviceId;
+                if ((*(int *)device) != 0)
                 {
-                    Module1.lj((uint)(*(int *)ptr));
-                    *(int *)ptr = 0;
+                    Module1.lj((uint)(*(int *)device));
+                    *(int *)device = 0;
                 }
-                num2 = (uint)(*(int *)((sbyte *)ptr + 8));
-                if (num2 != 0)
+                deviceId = (uint)(*(int *)((sbyte *)device + 8));
+                if (deviceId != 0)
                 {
-                    Module1.IDClose(num2);
-                    *(int *)((sbyte *)ptr + 8) = 0;
+                    Module1.IDClose(deviceId);
+                    *(int *)((sbyte *)device + 8) = 0;
                 }
-                Module1.RAMDSK_UnLoadDriver((sbyte *)ptr + 12);
-                *((sbyte *)ptr + 28) = 0;
-                *(int *)((sbyte *)ptr + 4) = 0;
-                ptr1 = (_eepimg *)((sbyte *)ptr + 288);
-                num1 = (uint)(*(int *)ptr1);
-                if (num1 != 0)
+                Module1.RAMDSK_UnLoadDriver((sbyte *)device + 12);
+                *((sbyte *)device + 28) = 0;
+                *(int *)((sbyte *)device + 4) = 0;
+                image = (_eepimg *)((sbyte *)device + 288);
+                imageHandle = (uint)(*(int *)image);
+                if (imageHandle != 0)
                 {
-                    Module1.lj((uint)(*(int *)ptr1));
-                    *(int *)ptr1 = 0;
+                    Module1.lj((uint)(*(int *)image));
+                    *(int *)image = 0;
                 }
-                num = (uint)(*(int *)((sbyte *)ptr1 + 8));
-                if (num != 0)
+                imageId = (uint)(*(int *)((sbyte *)image + 8));
+                if (imageId != 0)
                 {
-                    Module1.IDClose(num);
-                    *(int *)((sbyte *)ptr1 + 8) = 0;
+                    Module1.IDClose(imageId);
+                    *(int *)((sbyte *)image + 8) = 0;
                 }
-                Module1.RAMDSK_UnLoadDriver((sbyte *)ptr1 + 12);
-                *((sbyte *)ptr1 + 28) = 0;
-                *(int *)((sbyte *)ptr1 + 4) = 0;
-                Module1.fz((_devnative *)ptr);
-                Module1.@delete(ptr);
+                Module1.RAMDSK_UnLoadDriver((sbyte *)image + 12);
+                *((sbyte *)image + 28) = 0;
+                *(int *)((sbyte *)image + 4) = 0;
+                Module1.fz(device);
+                Module1.@delete(device);
             }
             this.m_hData = IntPtr.Zero.ToPointer();
         }
