@@ -37,11 +37,11 @@ namespace Obbera.BusinessObjects.Measurement
 			InitialProtocolSetup(protocols[0]);
 			foreach (var protocol in protocols) SetHeaderData(protocol);
 
-			float greatesteEmissivectyPart = protocols.Max(p => p.OptionalInformations.Emissivity);
-			float lowestEmissivetyPart = protocols.Min(p => p.OptionalInformations.Emissivity);
-			if (greatesteEmissivectyPart != lowestEmissivetyPart && !float.IsNaN(greatesteEmissivectyPart)
-				&& !float.IsNaN(lowestEmissivetyPart))
-				_optionalInformations.EmissivityRange = string.Format("{0:F2} - {1:F2}", lowestEmissivetyPart, greatesteEmissivectyPart);
+			float greatestEmissivity = protocols.Max(p => p.OptionalInformations.Emissivity);
+			float lowestEmissivity = protocols.Min(p => p.OptionalInformations.Emissivity);
+			if (greatestEmissivity != lowestEmissivity && !float.IsNaN(greatestEmissivity)
+				&& !float.IsNaN(lowestEmissivity))
+				_optionalInformations.EmissivityRange = string.Format("{0:F2} - {1:F2}", lowestEmissivity, greatestEmissivity);
 			foreach (var row in protocols[0].MeasureDataRows) _measureDataRows.Add(row);
 			foreach (var protocol in protocols.Skip(1))
 			{
