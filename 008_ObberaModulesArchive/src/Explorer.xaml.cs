@@ -721,7 +721,7 @@ namespace Obbera.Modules.Archive
         }
 
         /// <summary>
-        /// Only takes effect through OnProgessChanged, which means only during a device-to-PC copy
+        /// Only takes effect through OnProgressChanged, which means only during a device-to-PC copy
         /// that raises progress events.
         /// </summary>
         private void CancelTransfer()
@@ -765,7 +765,7 @@ namespace Obbera.Modules.Archive
         {
             var device = this._connectionInformer.CurrentDevice.Device;
             IsDataReading = true;
-            device.Progress += OnProgessChanged;
+            device.Progress += OnProgressChanged;
             try
             {
                 if (_pcArchiveTreeViewModel != null)
@@ -784,7 +784,7 @@ namespace Obbera.Modules.Archive
             }
             finally
             {
-                device.Progress -= OnProgessChanged;
+                device.Progress -= OnProgressChanged;
                 IsDataReading = false;
             }
         }
@@ -793,7 +793,7 @@ namespace Obbera.Modules.Archive
         /// Raised by the device during a copy. A pending cancel is handed over once and then
         /// cleared, so it affects a single progress event and not later transfers.
         /// </summary>
-        private void OnProgessChanged(object sender, ProgressEventArgs e)
+        private void OnProgressChanged(object sender, ProgressEventArgs e)
         {
             Resttime = e.RestTime;
             ActualProgress = e.Percent;
