@@ -11,11 +11,11 @@ namespace wrapmmgr
 		protected String m_szLongName;
 		protected ushort m_wFileType;
 
-		unsafe public WMmFileInfoEntry( ushort w, sbyte* a, char* b)
+		unsafe public WMmFileInfoEntry( ushort fileType, sbyte* path, char* longName)
 		{
-			m_szPath = new string( a );
-			m_szLongName = new string( b );
-			m_wFileType = w;
+			m_szPath = new string( path );
+			m_szLongName = new string( longName );
+			m_wFileType = fileType;
 		}
 
 		public ushort FileType
@@ -88,11 +88,11 @@ namespace wrapmmgr
 
 		public unsafe int Close()
 		{
-			_MM_FILE* a = (_MM_FILE*)m_hFile;
-			if( null == a ) return 0;
-			int b = Module1.MM_Close( a );
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null == file ) return 0;
+			int result = Module1.MM_Close( file );
 			m_hFile = null;
-			return b;
+			return result;
 		}
 		public unsafe int AttrIDFormat()
 		{
@@ -106,10 +106,10 @@ namespace wrapmmgr
 
 		protected virtual unsafe void _Cleanup()
 		{
-			_MM_FILE* a = (_MM_FILE*)m_hFile;
-			if( null != a )
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null != file )
 			{
-				Module1.MM_Close( a );
+				Module1.MM_Close( file );
 				m_hFile = null;
 			}
 		}
@@ -129,10 +129,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASPOINTDATA* a = (_MEASPOINTDATA*)_m_pData;
-			if( null != a )
+			_MEASPOINTDATA* data = (_MEASPOINTDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -147,10 +147,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASLOCATIONDATA* a = (_MEASLOCATIONDATA*)_m_pData;
-			if( null != a )
+			_MEASLOCATIONDATA* data = (_MEASLOCATIONDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -178,10 +178,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASPROGDATA* a = (_MEASPROGDATA*)_m_pData;
-			if( null != a )
+			_MEASPROGDATA* data = (_MEASPROGDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -213,10 +213,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASNETWORKDATA* a = (_MEASNETWORKDATA*)_m_pData;
-			if( null != a )
+			_MEASNETWORKDATA* data = (_MEASNETWORKDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -232,24 +232,24 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_FileProtocolData* a = (_FileProtocolData*)_m_pData;
-			if( null != a )
+			_FileProtocolData* data = (_FileProtocolData*)_m_pData;
+			if( null != data )
 			{
-				uint u = (*((uint*)((byte*)a + 3781)));
-				if( 0 != u )
+				uint handle = (*((uint*)((byte*)data + 3781)));
+				if( 0 != handle )
 				{
-					Module1.lj( u );
-					*((uint*)((byte*)a + 3781)) = 0;
+					Module1.lj( handle );
+					*((uint*)((byte*)data + 3781)) = 0;
 				};
 
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			};
 
-			_MM_FILE* b = (_MM_FILE*)m_hFile;
-			if( null != b )
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null != file )
 			{
-				Module1.MM_Close( b );
+				Module1.MM_Close( file );
 				m_hFile = null;
 			};
 		}
@@ -346,24 +346,24 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_RLTFileProtocolData* a = (_RLTFileProtocolData*)_m_pData;
-			if( null != a )
+			_RLTFileProtocolData* data = (_RLTFileProtocolData*)_m_pData;
+			if( null != data )
 			{
-				uint u = (*((uint*)((byte*)a + 2487)));
-				if( 0 != u )
+				uint handle = (*((uint*)((byte*)data + 2487)));
+				if( 0 != handle )
 				{
-					Module1.lj( u );
-					*((uint*)((byte*)a + 2487)) = 0;
+					Module1.lj( handle );
+					*((uint*)((byte*)data + 2487)) = 0;
 				};
 
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			};
 
-			_MM_FILE* b = (_MM_FILE*)m_hFile;
-			if( null != b )
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null != file )
 			{
-				Module1.MM_Close( b );
+				Module1.MM_Close( file );
 				m_hFile = null;
 			}
 		}
@@ -377,24 +377,24 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_TURBFileProtocolData* a = (_TURBFileProtocolData*)_m_pData;
-			if( null != a )
+			_TURBFileProtocolData* data = (_TURBFileProtocolData*)_m_pData;
+			if( null != data )
 			{
-				uint u = (*((uint*)((byte*)a + 871)));
-				if( 0 != u )
+				uint handle = (*((uint*)((byte*)data + 871)));
+				if( 0 != handle )
 				{
-					Module1.lj( u );
-					*((uint*)((byte*)a + 871)) = 0;
+					Module1.lj( handle );
+					*((uint*)((byte*)data + 871)) = 0;
 				};
 
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			};
 
-			_MM_FILE* b = (_MM_FILE*)m_hFile;
-			if( null != b )
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null != file )
 			{
-				Module1.MM_Close( b );
+				Module1.MM_Close( file );
 				m_hFile = null;
 			}
 		}
@@ -413,10 +413,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASWBGTDATA* a = (_MEASWBGTDATA*)_m_pData;
-			if( null != a )
+			_MEASWBGTDATA* data = (_MEASWBGTDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -433,17 +433,17 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_PMVFileProtocolData* a = (_PMVFileProtocolData*)_m_pPmvData;
-			if( null != a )
+			_PMVFileProtocolData* data = (_PMVFileProtocolData*)_m_pPmvData;
+			if( null != data )
 			{
-				uint u = (*((uint*)((byte*)a + 22)));
-				if( 0 != u )
+				uint handle = (*((uint*)((byte*)data + 22)));
+				if( 0 != handle )
 				{
-					Module1.lj( u );
-					*((uint*)((byte*)a + 22)) = 0;
+					Module1.lj( handle );
+					*((uint*)((byte*)data + 22)) = 0;
 				}
 
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pPmvData = null;
 			}
 
@@ -462,10 +462,10 @@ namespace wrapmmgr
 		 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASPMVDATA* a = (_MEASPMVDATA*)_m_pData;
-			if( null != a )
+			_MEASPMVDATA* data = (_MEASPMVDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -484,10 +484,10 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_MEASRLTDATA* a = (_MEASRLTDATA*)_m_pData;
-			if( null != a )
+			_MEASRLTDATA* data = (_MEASRLTDATA*)_m_pData;
+			if( null != data )
 			{
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			}
 
@@ -501,24 +501,24 @@ namespace wrapmmgr
 
 		protected override unsafe void _Cleanup()
 		{
-			_RLT2FileProtocolData* a = (_RLT2FileProtocolData*)_m_pData;
-			if( null != a )
+			_RLT2FileProtocolData* data = (_RLT2FileProtocolData*)_m_pData;
+			if( null != data )
 			{
-				uint u = (*((uint*)(a) + 1566));
-				if( 0 != u )
+				uint handle = (*((uint*)(data) + 1566));
+				if( 0 != handle )
 				{
-					Module1.lj( u );
-					*((uint*)(a)+1566) = 0;
+					Module1.lj( handle );
+					*((uint*)(data)+1566) = 0;
 				};
 
-				Module1.delete( a );
+				Module1.delete( data );
 				_m_pData = null;
 			};
 
-			_MM_FILE* b = (_MM_FILE*)m_hFile;
-			if( null != b )
+			_MM_FILE* file = (_MM_FILE*)m_hFile;
+			if( null != file )
 			{
-				Module1.MM_Close( b );
+				Module1.MM_Close( file );
 				m_hFile = null;
 			}
 		}
