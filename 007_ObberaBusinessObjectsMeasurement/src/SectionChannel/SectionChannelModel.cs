@@ -23,7 +23,7 @@ namespace Obbera.BusinessObjects.Measurement.SectionChannel
 
         private bool ProtocolHasSectionChannel(IProtocol protocol)
         {
-            return protocol.Channels.Any(ch => ((object)ch).GetType() == typeof(SectionChannel));
+            return protocol.Channels.Any(ch => ch.GetType() == typeof(SectionChannel));
         }
 
         private bool AnyProtocolHasPointChannel(List<IProtocol> protocols)
