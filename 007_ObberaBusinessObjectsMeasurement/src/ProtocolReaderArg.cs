@@ -117,13 +117,13 @@ namespace Obbera.BusinessObjects.Measurement
                     }
                     else if (protocolFile is wm.WMmFileProtocolRLT)
                     {
-                        wm.WMmFileProtocolRLT vrt = (protocolFile as wm.WMmFileProtocolRLT);
-                        ReadDataFromRltFile(vrt, pathToFile);
+                        wm.WMmFileProtocolRLT rltProtocol = (protocolFile as wm.WMmFileProtocolRLT);
+                        ReadDataFromRltFile(rltProtocol, pathToFile);
                     }
                     else if (protocolFile is wm.WMmFileProtocolRLT2)
                     {
-                        wm.WMmFileProtocolRLT2 vrt2 = (protocolFile as wm.WMmFileProtocolRLT2);
-                        ReadDataFromRltFile(vrt2, pathToFile);
+                        wm.WMmFileProtocolRLT2 rlt2Protocol = (protocolFile as wm.WMmFileProtocolRLT2);
+                        ReadDataFromRltFile(rlt2Protocol, pathToFile);
                     }
                     else if (protocolFile is wm.WMmFileProtocolTURB)
                     {
