@@ -46,7 +46,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         private int? _indexTableViewModel = null;
         private int?  _indexOnlineChartViewModel = null;
         private int _indexReportDesigener;
-        private IDatabase _myVar = null;
+        private IDatabase _database = null;
 
         public ProtocolDisplayController(IProgramTypeProvider progProvider)
         {
@@ -55,8 +55,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
         public IDatabase Database
         {
-            get { return _myVar; }
-            set { _myVar = value; }
+            get { return _database; }
+            set { _database = value; }
         }
 
         public bool IsSetup
