@@ -486,10 +486,10 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
             }
 
             //here we must show the filedialog to select the file
-            System.Windows.Forms.OpenFileDialog fileDialogHorizontal = new System.Windows.Forms.OpenFileDialog();
-            fileDialogHorizontal.Filter = (localize["ZIPFile"] + "|*.zip");
-            fileDialogHorizontal.Title = localize["Label.FirmwareUpdate.Text"];
-            if (fileDialogHorizontal.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            System.Windows.Forms.OpenFileDialog firmwareFileDialog = new System.Windows.Forms.OpenFileDialog();
+            firmwareFileDialog.Filter = (localize["ZIPFile"] + "|*.zip");
+            firmwareFileDialog.Title = localize["Label.FirmwareUpdate.Text"];
+            if (firmwareFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
                 return;
             }
@@ -499,7 +499,7 @@ namespace Obbera.Modules.Instrument.TabPagesConfiguration
                 Boolean result = false;
                 using (new OverrideCursor(Cursors.Wait))
                 {
-                    result =  _basicInfosVellevia.DoFirmwareUpdate(fileDialogHorizontal.FileName);
+                    result =  _basicInfosVellevia.DoFirmwareUpdate(firmwareFileDialog.FileName);
                 }
 
                 if (result)
