@@ -209,7 +209,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                                                            ViewerParameter);
                         _currentModels.Add(commonViewModel);
 
-                        _currentModels.Add((OnlineViewModel)tableViewModel);
+                        _currentModels.Add(tableViewModel);
                         _indexTableViewModel = _currentModels.Count - 1;
                        
                         break;
@@ -225,7 +225,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                         OnlineViewModel wbgtViewModel = tmpFactory.CreateWbgtViewModel(protocolManager.Protocol);
                         _currentModels.Add(wbgtViewModel);
 
-                        _currentModels.Add((OnlineViewModel)tableViewModel);
+                        _currentModels.Add(tableViewModel);
                         _indexTableViewModel = _currentModels.Count - 1;
                         break;
                     }
