@@ -20,8 +20,8 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
     {
         private const string MeasureValueTimeProperty = "MeasuredAt";
         private const string MeasureValueOffsetProperty = "OffsetSinceStart";
-        private const int epsilon = 5;
-        private const double eplsilonLeft = 0.01;
+        private const int markerRadius = 5;
+        private const double positionTolerance = 0.01;
 
         private readonly C1Chart _chart;
         private readonly List<UIElement> _commentUiChildren = new List<UIElement>();
@@ -144,12 +144,12 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
 
             var marker = new Ellipse
             {
-                Width = epsilon * 2, 
-                Height = epsilon * 2, 
+                Width = markerRadius * 2, 
+                Height = markerRadius * 2, 
                 Fill = new SolidColorBrush(Colors.Green)
             };
-            Canvas.SetLeft(marker, seriesPoint.XPosition - epsilon);
-            Canvas.SetTop(marker, seriesPoint.YPosition - epsilon);
+            Canvas.SetLeft(marker, seriesPoint.XPosition - markerRadius);
+            Canvas.SetTop(marker, seriesPoint.YPosition - markerRadius);
             marker.ToolTip = seriesPoint.Comment;
 
             _commentUiChildren.Add(marker);
@@ -159,7 +159,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
         private UIElement GetCorrespondingMarker(SeriesPoint sp)
         {
             return _commentUiChildren.FirstOrDefault(
-                ui => Math.Abs(Canvas.GetLeft(ui) - sp.XPosition + epsilon) < eplsilonLeft && Math.Abs(Canvas.GetTop(ui) - sp.YPosition + epsilon) < eplsilonLeft);
+                ui => Math.Abs(Canvas.GetLeft(ui) - sp.XPosition + markerRadius) < positionTolerance && Math.Abs(Canvas.GetTop(ui) - sp.YPosition + markerRadius) < positionTolerance);
         }
 
         private void RemoveCommentUiElements()
