@@ -101,14 +101,14 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
                         if (ReportDesignerFrameViewModel.Instance != null)
                         {
                             Config config = new Config(database);
-                            string strFormular = ReportTemplates[value];
+                            string strDescription = ReportTemplates[value];
 
                             int index = 0;
                             string strField;
                             for (; index < this.fieldList.Count; index++)
                             {
                                 strField = this.fieldList.GetField(index);
-                                if (strField == strFormular) break;
+                                if (strField == strDescription) break;
                             }
                             string[] names = this.fieldList.GetFieldName(index).Split(new char[] { '.' });
                             int id;
@@ -137,7 +137,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
             string reportname = GetReportTemplate();
             int id = GetReportId();
-            string strFormular = GetReportFormular();
+            string strDescription = GetReportFormular();
 
             if (id < 0)
                 return;
@@ -175,7 +175,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
                 }
             }
 
-            if (ErrorBox.ShowYesNo(localize.ResourceManager, 14009, strFormular) != WPFMessageBoxResult.Yes)
+            if (ErrorBox.ShowYesNo(localize.ResourceManager, 14009, strDescription) != WPFMessageBoxResult.Yes)
             {
                 return; // no delete
             }
@@ -194,28 +194,28 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
         private string GetReportFormular()
         {
-            string strFormular = ReportTemplates[SelectedReportIndex];
+            string strDescription = ReportTemplates[SelectedReportIndex];
             int index = 0;
             string strField;
             for (; index < this.fieldList.Count; index++)
             {
                 strField = this.fieldList.GetField(index);
-                if (strField == strFormular) break;
+                if (strField == strDescription) break;
             }
-            return strFormular;
+            return strDescription;
         }
 
         private int GetReportId()
         {
             int id = -1;
-            string strFormular = ReportTemplates[SelectedReportIndex];
+            string strDescription = ReportTemplates[SelectedReportIndex];
             {
                 string reportname;
                 // search entry in fieldlist
                 for (int i = 0; i < this.fieldList.Count; i++)
                 {
                     // Find in ordinary list
-                    if (this.fieldList.GetField(i) == strFormular)
+                    if (this.fieldList.GetField(i) == strDescription)
                     {
                         reportname = this.fieldList.GetFieldName(i);
                         string[] names = reportname.Split(new char[] { '.' }); // find ID of reportname in list
@@ -237,13 +237,13 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
         private string GetReportTemplate()
         {
-            string strFormular = ReportTemplates[SelectedReportIndex];
+            string strDescription = ReportTemplates[SelectedReportIndex];
             string reportname = string.Empty;
             // search entry in fieldlist
             for (int i = 0; i < this.fieldList.Count; i++)
             {
                 // Find in ordinary list                
-                if (this.fieldList.GetField(i) == strFormular)
+                if (this.fieldList.GetField(i) == strDescription)
                 {
                     reportname = this.fieldList.GetFieldName(i);
                     break;
@@ -284,16 +284,16 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
             int id;
             string reportname;
-            string strFormular = ReportTemplates[SelectedReportIndex];
-            GetReportInfoByDescription(strFormular, out id, out reportname);
+            string strDescription = ReportTemplates[SelectedReportIndex];
+            GetReportInfoByDescription(strDescription, out id, out reportname);
 
             if (id < 0)
                 return;
 
             const string labelID = "Label.RenameReportTemplate.Text";
             string newDescription = string.Empty;
-            bool bResult = DialogToGetNewDescription(strFormular, labelID, ref newDescription);
-            if (strFormular.Equals(newDescription))
+            bool bResult = DialogToGetNewDescription(strDescription, labelID, ref newDescription);
+            if (strDescription.Equals(newDescription))
                 bResult = false;
             if (bResult && !string.IsNullOrWhiteSpace(newDescription))
             {
@@ -304,18 +304,18 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
 
         private bool DialogToGetNewDescription(string defaultVal, string labelID, ref string newDescription)
         {
-            SimpleEntryWPF dlgNewFormula = new SimpleEntryWPF();
+            SimpleEntryWPF dlgNewDescription = new SimpleEntryWPF();
 
-            dlgNewFormula.EmptyAllowed = false;
-            dlgNewFormula.TextEntry = defaultVal;
-            dlgNewFormula.TextLabel = localize[labelID];
+            dlgNewDescription.EmptyAllowed = false;
+            dlgNewDescription.TextEntry = defaultVal;
+            dlgNewDescription.TextLabel = localize[labelID];
 
-            dlgNewFormula.ShowDialog();
+            dlgNewDescription.ShowDialog();
 
-            bool bOK = dlgNewFormula.DialogResult;
+            bool bOK = dlgNewDescription.DialogResult;
             if (bOK)
             {
-                newDescription = dlgNewFormula.TextEntry;
+                newDescription = dlgNewDescription.TextEntry;
                 if (ReportTemplates.Contains(newDescription) && newDescription != defaultVal)
                 {
                     newDescription = GetNewDescription(newDescription);
@@ -351,15 +351,15 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
         /// <summary>
         /// Gets report-template for a given description
         /// </summary>
-        /// <param name="strFormular">the description to search for the report id</param>
+        /// <param name="strDescription">the description to search for the report id</param>
         /// <param name="id">returns the reporttemplate id from database</param>
         /// <param name="strReportTemplate">returns the fieldname of the reportTemplate in the Fieldlist, e.g.: "MeasureData.5000"</param>
-        private void GetReportInfoByDescription(string strFormular, out int id, out string strReportTemplate) {
+        private void GetReportInfoByDescription(string strDescription, out int id, out string strReportTemplate) {
             id = -1;
             strReportTemplate = string.Empty;
             for (int i = 0; i < this.fieldList.Count; i++)             // search entry in fieldlist
             {
-                if (this.fieldList.GetField(i) == strFormular)         // Find in ordinary list    
+                if (this.fieldList.GetField(i) == strDescription)         // Find in ordinary list    
                 {
                     strReportTemplate = this.fieldList.GetFieldName(i);
                     string[] names = strReportTemplate.Split(new char[] { '.' }); // find ID of reportname in list
@@ -576,12 +576,12 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.ReportTemplate
                 return;
             }
 
-            string strFormular = ReportTemplates[SelectedReportIndex];
+            string strDescription = ReportTemplates[SelectedReportIndex];
             string Reportname = string.Empty;
             int i;
             for (i = 0; i < this.fieldList.Count; i++)
             {
-                if (this.fieldList.GetField(i) == strFormular)
+                if (this.fieldList.GetField(i) == strDescription)
                 {
                     Reportname = this.fieldList.GetFieldName(i);
                     break;
