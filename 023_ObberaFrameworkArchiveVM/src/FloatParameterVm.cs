@@ -28,13 +28,13 @@ namespace Obbera.Framework.Archive.VM
         #endregion attributes
 
         #region construction
-        public FloatParameterVm(IFloatParameter buisnessParameter, ILocalizationDispatcher localizationDispatcher,
+        public FloatParameterVm(IFloatParameter businessParameter, ILocalizationDispatcher localizationDispatcher,
             IResourceResolver resourcesResolver
             )
-            :base(buisnessParameter, localizationDispatcher, resourcesResolver)
+            :base(businessParameter, localizationDispatcher, resourcesResolver)
         {
-            m_businessParameter = buisnessParameter;
-            if (buisnessParameter.UserValue == null)
+            m_businessParameter = businessParameter;
+            if (businessParameter.UserValue == null)
             {
                 // No business value shows as an empty box.
                 m_strValue = "";
@@ -42,7 +42,7 @@ namespace Obbera.Framework.Archive.VM
             else
             {
                 // Formatted with the same UI culture that is later used for parsing.
-                m_strValue = ((float)buisnessParameter.UserValue.Value).ToString(Thread.CurrentThread.CurrentUICulture);
+                m_strValue = businessParameter.UserValue.Value.ToString(Thread.CurrentThread.CurrentUICulture);
             }
             m_businessParameter.ValueChanged += new ParameterChangedHandler(BusinessParameter_Changed);
         }
@@ -56,7 +56,7 @@ namespace Obbera.Framework.Archive.VM
             }
             else
             {
-                m_strValue = ((float)m_businessParameter.UserValue.Value).ToString(Thread.CurrentThread.CurrentUICulture);
+                m_strValue = m_businessParameter.UserValue.Value.ToString(Thread.CurrentThread.CurrentUICulture);
             }
             RaisePropertyChanged(VALUE_PROPERTY_NAME);
             RaisePropertyChanged(IS_TREE_VALID_PROPERTY_NAME);
