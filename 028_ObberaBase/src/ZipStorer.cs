@@ -27,25 +27,25 @@ namespace Obbera.Base
             if (strData == null) return;
             if (strData.Length == 0) return;
 
-            int l = strData.Length;
+            int length = strData.Length;
 
-            var a = new byte[2 * l + 2];
-            a[0] = 0xFE;
-            a[1] = 0xFF;
-            for (int i = 0; i < l; i++)
+            var data = new byte[2 * length + 2];
+            data[0] = 0xFE;
+            data[1] = 0xFF;
+            for (int i = 0; i < length; i++)
             {
                 int code = strData[i];
-                a[2 * i + 2] = (byte)((code >> 8) & 0xFF);
-                a[2 * i + 3] = (byte)(code & 0xFF);
+                data[2 * i + 2] = (byte)((code >> 8) & 0xFF);
+                data[2 * i + 3] = (byte)(code & 0xFF);
             }
-            AddFile(a, strName);
+            AddFile(data, strName);
         }
 
         public void AddFile(byte[] buffer, string strName)
         {
-            var d = new ZipEntry(strName);
-            d.DateTime = DateTime.Now;
-            m_zipFile.PutNextEntry(d);
+            var entry = new ZipEntry(strName);
+            entry.DateTime = DateTime.Now;
+            m_zipFile.PutNextEntry(entry);
             m_zipFile.Write(buffer, 0, buffer.Length);
         }
 
