@@ -89,7 +89,7 @@ namespace Obbera.Base.Communication
             // Step 3 : call SetupDiEnumDeviceInfo continuing until
             // ERROR_NO_MORE_ITEMS is returned.
                 bRes = SetupDiEnumDeviceInfo(
-                   (IntPtr)result,
+                   result,
                    DeviceIndex,
                    DeviceInfoData);
                 if (!bRes )
@@ -121,7 +121,7 @@ namespace Obbera.Base.Communication
 
             // Step 5 :
             // open registry key for device Parameter section
-                IntPtr hKey = SetupDiOpenDevRegKey((IntPtr) result,
+                IntPtr hKey = SetupDiOpenDevRegKey(result,
                          DeviceInfoData,
                          DICS_FLAG_GLOBAL,
                          0,
