@@ -149,16 +149,14 @@ namespace Obbera.Application.MainWindow
 
 			TaskButtons.Clear();
 
-			var l = _pageManager.Tasks;
-
 			var commands =
-				from task in l
+				from task in _pageManager.Tasks
 				select new { task, rc = new RelayCommand(task.ActivationCall) };
 
 			var tasks =
 				from x in commands
 				select
-				new TabButtonStruct(x.task.Name, x.rc, x.task.IsEnabled, x.task.BitMap, (int)x.task.Index == (int)actualTask, x.task.Index, ShowTabButtonText);
+				new TabButtonStruct(x.task.Name, x.rc, x.task.IsEnabled, x.task.BitMap, x.task.Index == (int)actualTask, x.task.Index, ShowTabButtonText);
 
 			foreach (var tabButtonStruct in tasks)
 			{
@@ -473,15 +471,15 @@ namespace Obbera.Application.MainWindow
 			var uri = new Uri(urlAlarm);
 			StreamResourceInfo info = System.Windows.Application.GetResourceStream(uri);
 			var stream = (UnmanagedMemoryStream)info.Stream;
-			var l = stream.Length;
-			var p = new byte[l];
+			var length = stream.Length;
+			var content = new byte[length];
 
-			stream.Read(p, 0, (int)l);
+			stream.Read(content, 0, (int)length);
 			string fileName = TFile.GetTempFileName("AlarmFile#.wav");
 
 			using (var output = new FileStream(fileName, FileMode.Create))
 			{
-				output.Write(p, 0, (int)l);
+				output.Write(content, 0, (int)length);
 				output.Flush();
 				output.Close();
 			}
