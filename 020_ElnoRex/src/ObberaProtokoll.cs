@@ -266,7 +266,7 @@ namespace ElnoRex
                 return null;
             }
 
-            Int32 iTimeout = 0;
+            Int32 iRepeatCount = 0;
             while (true)
             {
 
@@ -423,8 +423,8 @@ namespace ElnoRex
                             // bei 0xFFFF Schleife neu durchlaufen, den aktuellen Block also erneut ausgeben
                             if (abyReceiveBuffer[2] == 0xFF)
                             {
-                                iTimeout++;
-                                if (iTimeout <= 3)
+                                iRepeatCount++;
+                                if (iRepeatCount <= 3)
                                 {
                                     iBlock--;
                                     continue;
@@ -459,7 +459,7 @@ namespace ElnoRex
                     // Auf Statuspaket überprüfen
                     if (abyReceiveBuffer.Length == 3)
                     {
-                        if (abyReceiveBuffer[0] == byIDInverse && abyReceiveBuffer[1] == 0x80 && abyReceiveBuffer[2] == 0xFF && cbBlockCount == 1 && ++iTimeout <= 3)
+                        if (abyReceiveBuffer[0] == byIDInverse && abyReceiveBuffer[1] == 0x80 && abyReceiveBuffer[2] == 0xFF && cbBlockCount == 1 && ++iRepeatCount <= 3)
                         {
                             bRepeat = true;
                             break;
