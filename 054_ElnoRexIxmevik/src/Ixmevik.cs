@@ -1943,13 +1943,13 @@ namespace ElnoRex.Ixmevik
 								}
 							case ExtraID560.Refrigerant:
 								{
-									byte[] abyte10 = new byte[11];
+									byte[] byRefrigerant = new byte[11];
 									for (int i = 0; i < 10; i++)
 									{
-										abyte10[i] = byOptInfo[iPos + 6 + i];
+										byRefrigerant[i] = byOptInfo[iPos + 6 + i];
 									}
-									abyte10[10] = 0;
-									location.Refrigerant = Codepage.AsciiToString(abyte10, 437);
+									byRefrigerant[10] = 0;
+									location.Refrigerant = Codepage.AsciiToString(byRefrigerant, 437);
 									break;
 								}
 							case ExtraID560.Altitude:
