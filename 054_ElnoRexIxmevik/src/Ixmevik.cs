@@ -1954,7 +1954,7 @@ namespace ElnoRex.Ixmevik
 								}
 							case ExtraID560.Altitude:
 								{
-									location.Altitude = (float?)BitConverter.ToSingle(byOptInfo, iPos + 6);
+									location.Altitude = BitConverter.ToSingle(byOptInfo, iPos + 6);
 									break;
 								}
 						}
