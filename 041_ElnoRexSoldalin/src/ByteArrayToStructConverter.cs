@@ -25,15 +25,15 @@ namespace ElnoRex.Soldalin
         public static void ByteArrayToStructure(byte[] bytearray, ref object obj)
         {
             int len = Marshal.SizeOf(obj);
-            IntPtr i = Marshal.AllocHGlobal(len);
+            IntPtr ptr = Marshal.AllocHGlobal(len);
             try
             {
-                Marshal.Copy(bytearray, 0, i, len);
-                obj = Marshal.PtrToStructure(i, obj.GetType());
+                Marshal.Copy(bytearray, 0, ptr, len);
+                obj = Marshal.PtrToStructure(ptr, obj.GetType());
             }
             finally
             {
-                Marshal.FreeHGlobal(i);
+                Marshal.FreeHGlobal(ptr);
             }
         }
     }
