@@ -802,16 +802,16 @@ namespace ElnoRex.Alneza
             // parameter.
             IObberaArchiveNodeDescription obberaNodeDescription = treeDescriptionPc.ObberaArchiveNodeDescriptions[NodeType.Measurement];
             string pathTypeString = Converter.TypeToString(StringAttributeType.ObberaID);
-            IStringParameterDescription pathParameterDescripion = obberaNodeDescription.StringParameters.ObberaFrameworkParameters[pathTypeString];
+            IStringParameterDescription pathParameterDescription = obberaNodeDescription.StringParameters.ObberaFrameworkParameters[pathTypeString];
             string customFilePathTypeString = Converter.TypeToString(StringAttributeType.ObberaFilePathOnPC);
             IStringParameterDescription customFilePathParameterDescription = obberaNodeDescription.StringParameters.ObberaFrameworkParameters[customFilePathTypeString];
 
             // The protocol is read once per parameter group that contains the path parameter.
             foreach (IParameterGroup pg in frameworkNodePc.ParameterGroups)
             {
-                if (pg.ContainsParameter(pathParameterDescripion))
+                if (pg.ContainsParameter(pathParameterDescription))
                 {
-                    devicePath = frameworkNodePc.GetParameter(pathParameterDescripion).Value;
+                    devicePath = frameworkNodePc.GetParameter(pathParameterDescription).Value;
                     Log.Info("devicePath: " + devicePath);
 
                     String filePath = Path.GetTempFileName();
