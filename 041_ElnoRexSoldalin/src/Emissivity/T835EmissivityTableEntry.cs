@@ -187,7 +187,7 @@ namespace ElnoRex.Soldalin.Emissivity
             int result = device.T835ReadEmissTable(index, totalCount, arr);
             if (T835CommunicationError.SUCCEEDED(result))
             {
-                object o = (object)Settings;
+                object o = Settings;
                 ByteArrayToStructConverter.ByteArrayToStructure(arr, ref o);
                 Settings = (T835EmissivityStruct)o;
 
