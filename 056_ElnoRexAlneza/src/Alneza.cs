@@ -835,9 +835,9 @@ namespace ElnoRex.Alneza
 
             for (int u = 0; u < (int)str.dwNumVal; u++)  // Anzahl der Messzyklen
             {
-                // m counts only visible channels. It therefore indexes protocol.Channels, which
+                // visibleChannel counts only visible channels. It therefore indexes protocol.Channels, which
                 // holds just the channels added above, in the same order.
-                int m = 0;
+                int visibleChannel = 0;
                 IMeasureDataRow measureDataRow = protocol.CreateNewMeasureDataRow();
                 for (int j = 0; j < str.byNumChannels; j++)          // Anzahl der Kanäle
                 {
@@ -845,10 +845,10 @@ namespace ElnoRex.Alneza
                     {
                         // For example, with 3 channels the second channel of cycle 4 is at 4*3 + 1
                         // = 13.
-                        int l = u * str.byNumChannels + j; 	// Das ist die Position im MEMVAL Array. Nach str.byNumChannels folgt der erste Kanal
+                        int valueIndex = u * str.byNumChannels + j; 	// Das ist die Position im MEMVAL Array. Nach str.byNumChannels folgt der erste Kanal
                         // des nächsten Messzyklusses usw.
 
-                        MeasError measError = (MeasError)memVal[l].dwError;
+                        MeasError measError = (MeasError)memVal[valueIndex].dwError;
                         IMeasureValue measureValue = measureDataRow.CreateNewMeasureValue();
                         // For error codes, ValueAsFloat is left unset. Any other code is treated
                         // as a valid reading.
@@ -865,16 +865,16 @@ namespace ElnoRex.Alneza
                                 break;
                             default:
                                 measureValue.MeasError = 0;
-                                measureValue.ValueAsFloat = memVal[l].fVal;
+                                measureValue.ValueAsFloat = memVal[valueIndex].fVal;
                                 break;
                         }
-                        measureValue.Channel = protocol.Channels[m];
+                        measureValue.Channel = protocol.Channels[visibleChannel];
                         measureDataRow.AddMeasureValue(measureValue);
                         measureDataRow.DateTime = protocol.StartTime.AddMilliseconds(
                             u * str.MeasProgSettings.dwCycle);
                         measureDataRow.SecondsSinceStarted =
                             (int)(u * str.MeasProgSettings.dwCycle / 1000);
-                        m++;
+                        visibleChannel++;
 
                    }
                 }
