@@ -128,7 +128,6 @@ namespace ElnoRex.Obsator
         {
 		// jeder Kunde hat x Mess-Orte und jeder Messort hat x-Messungen: 
 
-		Dictionary<NodeType, NodeData> lstKonstruktor = new Dictionary<NodeType, NodeData>();
 				// Builds 3 customers × 4 locations × 2 measurements, giving 12 locations and 24
 				// protocols with new Guids on each call. The names repeat (Kunde0..2,
 				// Messort0..3), so running this twice without Clear leaves duplicate names, and
