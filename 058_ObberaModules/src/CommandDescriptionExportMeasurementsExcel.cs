@@ -20,7 +20,7 @@ namespace Obbera.Modules
     {
         #region fields
 
-        private readonly Interfaces.IExplorer _iExlorer;
+        private readonly Interfaces.IExplorer _explorer;
         private readonly ILog _log;
         private readonly ProgramType _programType;
 
@@ -44,7 +44,7 @@ namespace Obbera.Modules
         public CommandDescriptionExportMeasurementsExcel(Interfaces.IExplorer explorer, string dataFolder,
             ProgramType programType, Obbera.BusinessObjects.Measurement.Interfaces.IProtocolManager protocolManager, Config config)
         {
-            _iExlorer = explorer;
+            _explorer = explorer;
             _log = LogManager.GetCurrentClassLogger();
             _programType = programType;
             DataFolder = dataFolder;
@@ -77,7 +77,7 @@ namespace Obbera.Modules
 
             foreach (IArchiveNode node in tree.MarkedNodes)
             {
-                string filename = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
+                string filename = _explorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
                 if (  !string.IsNullOrEmpty( filename) && File.Exists(filename))
                 {
                     ret = true;
@@ -169,7 +169,7 @@ namespace Obbera.Modules
 
                 foreach (Obbera.Framework.Archive.BL.Interfaces.IArchiveNode node in tree.MarkedNodes)
                 {
-                    string inputFile = _iExlorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
+                    string inputFile = _explorer.ExplorerDescription.GetStringValue(node.Data, Obbera.Base.StructureDescription.StringAttributeType.MeasurementFile);
 
                     if (!string.IsNullOrEmpty(inputFile))
                     {
@@ -193,7 +193,7 @@ namespace Obbera.Modules
                     else
                     {
                         _log.ErrorFormat("ExecuteExportExcel: Measurement file is empty for node {0} of type {1}!",
-                            node.Name, _iExlorer.ExplorerDescription.GetNodeType(node));
+                            node.Name, _explorer.ExplorerDescription.GetNodeType(node));
                     }
                 }
 
@@ -246,7 +246,7 @@ namespace Obbera.Modules
         {
             try
             {
-                var nodeType = _iExlorer.ExplorerDescription.GetNodeType(node);
+                var nodeType = _explorer.ExplorerDescription.GetNodeType(node);
                 ExportGeneralMeasurementInfos(ref wb, node, nodeInfo, startRow, columnConfig);
                 switch( nodeType)
                 {
@@ -534,7 +534,7 @@ namespace Obbera.Modules
 
             var nodes = new List<IArchiveNode>();
             nodes.Add(frameworkNode);
-            var infoGetter = new MeasurementViewerParameter(_iExlorer, nodes, _programType, Configuration);
+            var infoGetter = new MeasurementViewerParameter(_explorer, nodes, _programType, Configuration);
             infoGetter.AquaintWithProtocolManager(ProtocolManager);
             infoGetter.AddDataToProtocol();
 
@@ -570,7 +570,7 @@ namespace Obbera.Modules
                         }
                         else if (specialAttributeType != Base.StructureDescription.StringAttributeType.Unknown)
                         {
-                            value = Convert.ToString(_iExlorer.ExplorerDescription.GetStringValue(projectNode,Base.StructureDescription.NodeType.RootNode,specialAttributeType));
+                            value = Convert.ToString(_explorer.ExplorerDescription.GetStringValue(projectNode,Base.StructureDescription.NodeType.RootNode,specialAttributeType));
                         }
                     }
                     ret[key] = value;
