@@ -15,7 +15,7 @@ namespace Obbera.Modules
 {
     public class CommandDescriptionPasteDeviceNodes : ICustomNodeCommandDescription
     {
-        private readonly IArchiveExplorer _archiveExlorer;
+        private readonly IArchiveExplorer _archiveExplorer;
 
         private ObberaArchive _obberaArchive;
         private IExplorer _destinationExplorer;
@@ -25,7 +25,7 @@ namespace Obbera.Modules
             IArchive archive,
             IExplorer destinationExplorer)
         {
-            _archiveExlorer = archiveExlorer;
+            _archiveExplorer = archiveExlorer;
             _destinationExplorer = destinationExplorer;
 
             // The ObberaArchive is bound to the destination's description once here. The device
@@ -37,9 +37,9 @@ namespace Obbera.Modules
         {
             // Pasting requires a device explorer with a tree view model and a business tree. If
             // any of these is missing, the command is disabled.
-            if (_archiveExlorer.CurrentDeviceExplorer != null && _archiveExlorer.CurrentDeviceExplorer.FrameworkTreeViewModel != null && _archiveExlorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree != null)
+            if (_archiveExplorer.CurrentDeviceExplorer != null && _archiveExplorer.CurrentDeviceExplorer.FrameworkTreeViewModel != null && _archiveExplorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree != null)
             {
-                ObberaArchivePasteList pasteList = new ObberaArchivePasteList(_archiveExlorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree.MarkedNodes);
+                ObberaArchivePasteList pasteList = new ObberaArchivePasteList(_archiveExplorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree.MarkedNodes);
                 // The paste list decides whether the marked device nodes may be placed under this
                 // node of the destination tree.
                 return pasteList.IsAllowedToPaste(_destinationExplorer.ObberaFrameworkArchiveTree, node);
@@ -54,12 +54,12 @@ namespace Obbera.Modules
         {
             // Execute reads the same device tree chain without checks, so it relies on CanExecute
             // having returned true.
-            IArchiveTree deviceArchiveTree = _archiveExlorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree;
+            IArchiveTree deviceArchiveTree = _archiveExplorer.CurrentDeviceExplorer.FrameworkTreeViewModel.BusinessTree;
             ObberaArchivePasteList pasteDeviceList = new ObberaArchivePasteList(deviceArchiveTree.MarkedNodes);
 
             // The marked nodes are read again at execution time, so marks changed after CanExecute
             // are the ones that get pasted.
-            _obberaArchive.InsertListOfFrameworkNodes(_destinationExplorer.ObberaFrameworkArchiveTree, selectedNode, _archiveExlorer.CurrentDeviceExplorer.ExplorerDescription, pasteDeviceList);
+            _obberaArchive.InsertListOfFrameworkNodes(_destinationExplorer.ObberaFrameworkArchiveTree, selectedNode, _archiveExplorer.CurrentDeviceExplorer.ExplorerDescription, pasteDeviceList);
             _destinationExplorer.AutoSave();
         }
 
