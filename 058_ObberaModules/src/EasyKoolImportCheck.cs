@@ -33,8 +33,8 @@ namespace Obbera.Modules
         {
             string refrigerant = null;
             IObberaArchiveNodeDescription nodeDescription = _explorer.PcExplorer.ExplorerDescription.ObberaArchiveNodeDescriptions[nodeEnum];
-            string refeigerantname = Converter.TypeToString(attributeType);
-            IStringParameterDescription refrigerantDescription = nodeDescription.StringParameters.ObberaFrameworkParameters[refeigerantname];
+            string refrigerantName = Converter.TypeToString(attributeType);
+            IStringParameterDescription refrigerantDescription = nodeDescription.StringParameters.ObberaFrameworkParameters[refrigerantName];
             foreach (IParameterGroup paramGroup in node.ParameterGroups)
             {
                 if (paramGroup.ContainsParameter(refrigerantDescription))
