@@ -155,12 +155,12 @@ namespace Obbera.Modules
             description.SetStringValueToNodeType(newMeasurement, NodeType.Measurement, StringAttributeType.Instrument, _protocolManager.Protocol.Instrument);
             // The measurement duration is end time minus start time and must be strictly positive.
             // A zero or negative span throws InvalidDataException.
-            TimeSpan tSpanMeasureMentDuring = _protocolManager.Protocol.EndTime - _protocolManager.Protocol.StartTime;
-            if(0 < tSpanMeasureMentDuring.CompareTo(new TimeSpan(0, 0, 0)))
+            TimeSpan measurementDuration = _protocolManager.Protocol.EndTime - _protocolManager.Protocol.StartTime;
+            if(0 < measurementDuration.CompareTo(new TimeSpan(0, 0, 0)))
             {
                 // The span's ticks are formatted as a time of day, so whole days are dropped. For
                 // example, 1 day 2 h 3 min is shown as "02:03:00".
-                description.SetStringValueToNodeType(newMeasurement, NodeType.Measurement, StringAttributeType.MeasurementDuration, new DateTime(tSpanMeasureMentDuring.Ticks).ToString("HH:mm:ss"));
+                description.SetStringValueToNodeType(newMeasurement, NodeType.Measurement, StringAttributeType.MeasurementDuration, new DateTime(measurementDuration.Ticks).ToString("HH:mm:ss"));
             }
             else
             {
