@@ -39,9 +39,9 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             }
         }
 
-        private Int32? measuringTypeContiousIndex = null;
+        private Int32? measuringTypeContinuousIndex = null;
         private Int32? measuringTypePunctualIndex = null;
-        private Int32? measuringTypeContiousPunctualIndex = null;
+        private Int32? measuringTypeContinuousPunctualIndex = null;
 
         private void FillMeasuringTypeList( ILocalizationDispatcher localizationDispatcher, bool hasContinous, bool hasPunctual, bool hasContinousAndPunctual )
         {
@@ -50,7 +50,7 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             if( hasContinous )
             {
                 _measuringTypeList[ index ] = localizationDispatcher.GetString( "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContious" );
-                this.measuringTypeContiousIndex = index;
+                this.measuringTypeContinuousIndex = index;
                 index++;
             }
             if( hasPunctual )
@@ -62,7 +62,7 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
             if( hasContinousAndPunctual )
             {
                 _measuringTypeList[ index ] = localizationDispatcher.GetString( "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContiousPunctual" );
-                this.measuringTypeContiousPunctualIndex = index;
+                this.measuringTypeContinuousPunctualIndex = index;
                 index++;
             }
             Array.Resize( ref _measuringTypeList, index );
@@ -82,13 +82,13 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 {
                     return (int) this.measuringTypePunctualIndex;
                 }
-                if( this.MeasuringType.Value == "2" && this.measuringTypeContiousPunctualIndex.HasValue )
+                if( this.MeasuringType.Value == "2" && this.measuringTypeContinuousPunctualIndex.HasValue )
                 {
-                    return (int) this.measuringTypeContiousPunctualIndex;
+                    return (int) this.measuringTypeContinuousPunctualIndex;
                 }
-                if( this.MeasuringType.Value == "0" && this.measuringTypeContiousIndex.HasValue )
+                if( this.MeasuringType.Value == "0" && this.measuringTypeContinuousIndex.HasValue )
                 {
-                    return (int) this.measuringTypeContiousIndex;
+                    return (int) this.measuringTypeContinuousIndex;
                 }
                 return 0;
             }
@@ -99,11 +99,11 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 {
                     newValue = 1;
                 }
-                else if( this.measuringTypeContiousPunctualIndex.HasValue && value == this.measuringTypeContiousPunctualIndex )
+                else if( this.measuringTypeContinuousPunctualIndex.HasValue && value == this.measuringTypeContinuousPunctualIndex )
                 {
                     newValue = 2;
                 }
-                else if( this.measuringTypeContiousIndex.HasValue && value == this.measuringTypeContiousIndex )
+                else if( this.measuringTypeContinuousIndex.HasValue && value == this.measuringTypeContinuousIndex )
                 {
                     newValue = 0;
                 }
