@@ -118,13 +118,13 @@ namespace Obbera.Modules.Explorer
                 {
                     return true;
                 }
-                foreach (String var in protocolFileNames)
+                foreach (String fileName in protocolFileNames)
                 {
-                    if (var.Length == 0)
+                    if (fileName.Length == 0)
                     {
                         return true;
                     }
-                    if (!File.Exists(var))
+                    if (!File.Exists(fileName))
                     {
                         return true;
                     }
