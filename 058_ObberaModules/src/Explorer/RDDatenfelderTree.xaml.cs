@@ -87,7 +87,7 @@ namespace Obbera.Modules.Explorer
         //Erstellen einer Drag und Drop Aktion beim Drücken der Maustaste im TRV
         private void _myDataFieldsTreeView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            TreeView tObjective = (TreeView)sender;
+            TreeView treeView = (TreeView)sender;
 
             // This handler runs on the tunnelling preview event, so SelectedItem still holds the
             // item that was selected before this press; the pressed item is found from the event
@@ -102,11 +102,11 @@ namespace Obbera.Modules.Explorer
                     trvRDFDetails TRVDetails = (trvRDFDetails)pressedItem;
                     // DoDragDrop blocks until the drop completes or is cancelled. The dragged data
                     // is the field's Name, not its Key or its localised name.
-                    DragDrop.DoDragDrop((TreeView)sender, TRVDetails.Name, DragDropEffects.Copy);
+                    DragDrop.DoDragDrop(treeView, TRVDetails.Name, DragDropEffects.Copy);
                 }
                 else
                 {
-                    DragDrop.DoDragDrop((TreeView)sender, "", DragDropEffects.None);
+                    DragDrop.DoDragDrop(treeView, "", DragDropEffects.None);
                 }
             }
         }
