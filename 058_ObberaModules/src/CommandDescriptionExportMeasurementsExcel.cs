@@ -117,10 +117,10 @@ namespace Obbera.Modules
             }
             
             // using copy in ApplicationData
-            var path2 = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbera");
-            path2 = System.IO.Path.Combine(path2, System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetRandomFileName()) + System.IO.Path.GetExtension(dialog.FileName));
+            var outputFile = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbera");
+            outputFile = System.IO.Path.Combine(outputFile, System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetRandomFileName()) + System.IO.Path.GetExtension(dialog.FileName));
 
-            ExecuteExportExcel(tree, dialog.FileName, path2);
+            ExecuteExportExcel(tree, dialog.FileName, outputFile);
         }
 
         #endregion
