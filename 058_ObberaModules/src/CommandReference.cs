@@ -19,18 +19,18 @@ namespace Obbera.Modules
         public static readonly DependencyProperty CommandProperty =
             DependencyProperty.Register("Command", typeof (ICommand), typeof (CommandReference),
                                         new PropertyMetadata(
-                                            (x, y) =>
+                                            (d, e) =>
                                                 {
-                                                    CommandReference c = x as CommandReference;
-                                                    var oldC = y.OldValue as ICommand;
-                                                    var newC = y.NewValue as ICommand;
-                                                    if (oldC != null)
+                                                    CommandReference reference = d as CommandReference;
+                                                    var oldCommand = e.OldValue as ICommand;
+                                                    var newCommand = e.NewValue as ICommand;
+                                                    if (oldCommand != null)
                                                     {
-                                                        oldC.CanExecuteChanged -= c.OnCommandCanExecuteChanged;
+                                                        oldCommand.CanExecuteChanged -= reference.OnCommandCanExecuteChanged;
                                                     }
-                                                    if (newC != null)
+                                                    if (newCommand != null)
                                                     {
-                                                        newC.CanExecuteChanged += c.OnCommandCanExecuteChanged;
+                                                        newCommand.CanExecuteChanged += reference.OnCommandCanExecuteChanged;
                                                     }
                                                 }));
 
