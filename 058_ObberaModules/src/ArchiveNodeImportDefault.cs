@@ -199,7 +199,7 @@ namespace Obbera.Modules
                                         // passed on.
                                         if (!nodeCreated)
                                         {
-                                            AddError(24024, ((NodeType)nodeType).ToString() + "@" + parent.DescriptionName.Replace("Enum.Archive.KlimaNode.", string.Empty));
+                                            AddError(24024, nodeType.ToString() + "@" + parent.DescriptionName.Replace("Enum.Archive.KlimaNode.", string.Empty));
                                             errorProbablyInTemplateCount++;
                                             break;
                                         }
