@@ -7,12 +7,12 @@ namespace Obbera.Modules.ProgramSettings
     {
         protected override Transition InnerSelection(object oldContent, object newContent)
         {
-            var oldframe = newContent as FrameworkElement;
-            if (oldframe == null)
+            var newFrame = newContent as FrameworkElement;
+            if (newFrame == null)
                 return Transitions[0];
 
 
-            var model = oldframe.DataContext as FavoritesViewModel;
+            var model = newFrame.DataContext as FavoritesViewModel;
             if (model == null)
                 return Transitions[0];
 
