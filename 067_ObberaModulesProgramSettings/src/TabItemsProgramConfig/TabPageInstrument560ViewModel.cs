@@ -56,28 +56,28 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 
             _fields.AddField("DemoInstrument", _config.HasDemoInstrument.ToString());
 
-            SerialDeviceInfo x = new SerialDeviceInfo();
+            SerialDeviceInfo serialDeviceInfo = new SerialDeviceInfo();
             for (int i = 0; i < _radioCOMLength; i++)
             {
-                string _checked = "False";
+                string checkedValue = "False";
 				if (com < _radioCOMLength && i == com && usb == false && irda == false)
                 {
                     if (isAdmin)
                     {
-                        _checked = "True";
+                        checkedValue = "True";
                     }
                 }
                 int comNumber = i + 1;
-                string pp = x.GetFriendlyName(i + 1);
-                string str = "COM " + comNumber;
-                if (pp.Length > 0)
+                string friendlyName = serialDeviceInfo.GetFriendlyName(i + 1);
+                string comName = "COM " + comNumber;
+                if (friendlyName.Length > 0)
                 {
-                    string tt = "COM " + comNumber + " [" + pp + "]";
+                    string comLabel = "COM " + comNumber + " [" + friendlyName + "]";
 
                     if (isAdmin)
                     {
-                        _fields.AddField(str, _checked);
-                        Analyzer560Infos.Add(new ListRadioItem(tt, str, "Connection", _rm, _fields, false));
+                        _fields.AddField(comName, checkedValue);
+                        Analyzer560Infos.Add(new ListRadioItem(comLabel, comName, "Connection", _rm, _fields, false));
                     }
                 }
             }
@@ -112,9 +112,9 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             }
             for (int i = 0; i < _radioCOMLength; i++)
             {
-                int z = i + 1;
-                string str = "COM " + z;
-                if (_fields.GetField(str) == "True")
+                int comNumber = i + 1;
+                string comName = "COM " + comNumber;
+                if (_fields.GetField(comName) == "True")
                 {
                     connection = (i << 8) + 2 /* RS232 */;
                 }
