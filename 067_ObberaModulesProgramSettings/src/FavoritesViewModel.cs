@@ -137,8 +137,8 @@ namespace Obbera.Modules.ProgramSettings
 				if (value == null)
 				{
 				    var cfg = new Obbera.DB.Config(_database);
-                    string ethgType = cfg.HomeIcon;
-					switch (ethgType.ToUpperInvariant())
+                    string homeIcon = cfg.HomeIcon;
+					switch (homeIcon.ToUpperInvariant())
 					{
 						case "":
 							_previewImageBitmap = _applicationConfig.PreviewImage;
