@@ -99,8 +99,8 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                         {
                             var img = mi.ImgSource;
                             var text = _config.getValue("FavoriteDescription" + i, String.Empty);
-                            _moduleList _List = new _moduleList(img, mi.Name, text, index, 0);
-                            Favorites.Add(_List);
+                            _moduleList entry = new _moduleList(img, mi.Name, text, index, 0);
+                            Favorites.Add(entry);
                         }
                     }
                 }
@@ -327,7 +327,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 
         public TabPageInitialPageViewModel(ProgramType programType, IDatabase database, IEnumerable<ModulInfo> arrayModuls) : base(ResourceHandler.GetResourceManager())
         {
-            ImageSource _img;
+            ImageSource img;
 
             _arrayModuls = arrayModuls;
             _database = database;
@@ -342,18 +342,18 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 if (!mi.IsChild && mi.Index != 1)
                 {
                     
-                    _img = null;
+                    img = null;
                     
                     if (mi.ImgSource == null)
                     {
-                        _img = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.ProgramSettings;component/images/Config32.png", UriKind.RelativeOrAbsolute));
+                        img = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.ProgramSettings;component/images/Config32.png", UriKind.RelativeOrAbsolute));
                     }
                     else
                     {
-                        _img = mi.ImgSource;
+                        img = mi.ImgSource;
                     }
-                        _moduleList _List = new _moduleList(_img, mi.Name, "", mi.Index, 0);
-                    Modules.Add(_List);
+                        _moduleList entry = new _moduleList(img, mi.Name, "", mi.Index, 0);
+                    Modules.Add(entry);
                 }
             }
 

@@ -105,17 +105,17 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 string strCultureName = culture.Name.ToUpperInvariant().Replace('-', '_');
                 if ((Localize.AllowedCultures.Contains(strCultureName.ToUpperInvariant())) || (culture.LCID == 9))
                 {
-                    ImageSource _img = null;
+                    ImageSource img = null;
                     try
                     {
-                        _img = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.ProgramSettings;component/flags/" + culture.EnglishName + ".png", UriKind.RelativeOrAbsolute));
+                        img = new BitmapImage(new Uri("pack://application:,,,/Obbera.Modules.ProgramSettings;component/flags/" + culture.EnglishName + ".png", UriKind.RelativeOrAbsolute));
                     }
                     catch (Exception ex)
                     {
                         Log.Info(m => m(ex.Message));
                     }
 
-                    LanguageRow lr = new LanguageRow(culture.DisplayName, culture.NativeName, culture.LCID, _img);
+                    LanguageRow lr = new LanguageRow(culture.DisplayName, culture.NativeName, culture.LCID, img);
                     Languages.Add(lr);
 
                     if (SelectedItem == null && culture.LCID == 9)
@@ -197,26 +197,26 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
         
         int GetLCID()
         {
-            int _userLCID = 0;
+            int lcid = 0;
 
             if (_fields.GetField("LanguageOS") == "True")
             {
-                _userLCID = 0;
+                lcid = 0;
             }
             else
             {
                 if (SelectedItem != null)
                 {
-                    _userLCID = SelectedItem.LCID;
+                    lcid = SelectedItem.LCID;
                 }                
             }
-            return _userLCID;
+            return lcid;
         }
 
         public override bool Apply()
         {
-            Config _config = new Config(_database);
-            _config.AutoUpdateCheck = (_fields.GetField("AutoUpdate") == "True");
+            Config config = new Config(_database);
+            config.AutoUpdateCheck = (_fields.GetField("AutoUpdate") == "True");
 
             UILanguage.LCID = GetLCID();
 
