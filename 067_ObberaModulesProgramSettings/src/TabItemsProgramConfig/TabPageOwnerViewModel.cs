@@ -126,16 +126,16 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                 || _bitmapLogo.Height > 250)
                 {
                     float div = 0;
-                    float f1 = (float)_bitmapLogo.Width / (float)250;
-                    float f2 = (float)_bitmapLogo.Height / (float)250;
+                    float f1 = (float)_bitmapLogo.Width / 250;
+                    float f2 = (float)_bitmapLogo.Height / 250;
 
                     if (f2 > f1)
                         div = f2;
                     else
                         div = f1;
 
-                    int w = (int)((float)_bitmapLogo.Width / div);
-                    int h = (int)((float)_bitmapLogo.Height / div);
+                    int w = (int)(_bitmapLogo.Width / div);
+                    int h = (int)(_bitmapLogo.Height / div);
 
                     Bitmap b = new Bitmap(w, h);
                     using (Graphics g = Graphics.FromImage(b))
