@@ -860,8 +860,8 @@ namespace Obbera.Report
                                         if (bitmap != null)
                                         {
                                             float fRatioWidth, fRatioHeight, fRatio;
-                                            fRatioWidth = bitmap.Width / (float)fieldRect.Width;
-                                            fRatioHeight = bitmap.Height / (float)fieldRect.Height;
+                                            fRatioWidth = bitmap.Width / fieldRect.Width;
+                                            fRatioHeight = bitmap.Height / fieldRect.Height;
                                             fRatio = fRatioWidth;
                                             if (fRatioHeight > fRatioWidth)
                                             {
@@ -882,8 +882,8 @@ namespace Obbera.Report
                                         Bitmap logoImage;
                                         logoImage = logo.UserLogo;
                                         float fRatioWidth, fRatioHeight, fRatio;
-                                        fRatioWidth = logoImage.Width / (float)fieldRect.Width;
-                                        fRatioHeight = logoImage.Height / (float)fieldRect.Height;
+                                        fRatioWidth = logoImage.Width / fieldRect.Width;
+                                        fRatioHeight = logoImage.Height / fieldRect.Height;
                                         fRatio = fRatioWidth;
                                         if (fRatioHeight > fRatioWidth)
                                         {
@@ -928,8 +928,8 @@ namespace Obbera.Report
                                                     Image img;
                                                     img = chartEventArgs.Chart as Image;
                                                     float fRatioWidth, fRatioHeight;
-                                                    fRatioWidth = img.Width / (float)fieldRect.Width;
-                                                    fRatioHeight = img.Height / (float)fieldRect.Height;
+                                                    fRatioWidth = img.Width / fieldRect.Width;
+                                                    fRatioHeight = img.Height / fieldRect.Height;
                                                     if (fRatioHeight > fRatioWidth)
                                                     {
                                                         // White space might be required on the side of the horizontal axis description
