@@ -865,7 +865,7 @@ namespace Obbera.Report.Printing
             Font font = new Font(PDFWriter.GetEasternFontName("Arial"), m_fHeightFont);
 
             float cm3left = 1.0f;
-            int m_hea = font.Height;
+            int fontHeight = font.Height;
             string cap = string.Empty;
             float sl = 0;
 
@@ -909,7 +909,7 @@ namespace Obbera.Report.Printing
                                 s = arr[0];
                             }
 
-                            sl = cm3left * g.MeasureString(s, font).Width + m_hea / 2;
+                            sl = cm3left * g.MeasureString(s, font).Width + fontHeight / 2;
                         }
 
                         if (sl > m_fColumnWidths[c])
