@@ -405,11 +405,11 @@ namespace Obbera.Report
           CodBin = list.GetField(" ");
 
 
-        for (int iii = 0; iii < 5; iii++)
+        for (int pair = 0; pair < 5; pair++)
         {
           float f = DOT;
           float v = 0;
-          if (CodBin.Substring(2 * iii, 1).Equals("1"))
+          if (CodBin.Substring(2 * pair, 1).Equals("1"))
           {
             v = DOT;
             f = 3 * DOT;
@@ -419,7 +419,7 @@ namespace Obbera.Report
           canvas.DrawLine(x0 + v, 0, x0 + v, fHeight);
           x0 += f;
 
-          if (CodBin.Substring(2 * iii + 1, 1).Equals("1"))
+          if (CodBin.Substring(2 * pair + 1, 1).Equals("1"))
             x0 += (3 * DOT);
           else
             x0 += DOT;
