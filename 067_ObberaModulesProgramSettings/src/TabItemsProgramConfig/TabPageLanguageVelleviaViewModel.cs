@@ -107,8 +107,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
                     // Each DeviceLanguage value is used directly as an LCID. GetCultureInfo throws
                     // for an unknown one, and this call sits outside the try, so every entry of
                     // PossibleLanguages must name a culture the system knows.
-                    var idl = (uint)dl;
-                    var ci = CultureInfo.GetCultureInfo((int)idl);
+                    var ci = CultureInfo.GetCultureInfo((int)dl);
                     ImageSource img = null;
                     try
                     {
