@@ -54,8 +54,8 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
 
             
 
-            Obbera.DB.Logo l = new Obbera.DB.Logo(_database);
-            _bitmapLogo = l.UserLogo;
+            Obbera.DB.Logo logo = new Obbera.DB.Logo(_database);
+            _bitmapLogo = logo.UserLogo;
 
             _ImgSource = GalteDor.BitmapToImageSourceConverter.ConvertBitmapToTransparentImageSource(_bitmapLogo);
 
