@@ -402,7 +402,7 @@ namespace ElnoRex.Vellevia
         /// <summary>
         /// does nothing for this device
         /// </summary>
-        public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviveDecription)
+        public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviceDescription)
         {
         }
  

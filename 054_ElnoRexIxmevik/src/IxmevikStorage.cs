@@ -609,7 +609,7 @@ namespace ElnoRex.Ixmevik
 
 		#endregion
 
-		public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviveDecription)
+		public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviceDescription)
 		{
 			string devicePath = string.Empty;
 			IObberaArchiveNodeDescription descriptionMeasurementPc = treeDescriptionPc.ObberaArchiveNodeDescriptions[NodeType.Measurement];
@@ -630,8 +630,8 @@ namespace ElnoRex.Ixmevik
 					// GetTempFileName creates an empty .tmp file; the XML goes to the same name
 					// with its extension changed.
 					string fileOnPC = Path.ChangeExtension(strTmpPath, "XML");
-					Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviveDecription.DeviceFamily + " DevicePath: " + devicePath + " into file " + fileOnPC);
-					ReadProtocolFromDevice(deviveDecription, devicePath, fileOnPC);
+					Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviceDescription.DeviceFamily + " DevicePath: " + devicePath + " into file " + fileOnPC);
+					ReadProtocolFromDevice(deviceDescription, devicePath, fileOnPC);
 					File.Delete(strTmpPath);
 					frameworkNodePc.GetParameter(fileNameParamDescription).Value = fileOnPC;
 				}

@@ -795,7 +795,7 @@ namespace ElnoRex.Alneza
 
 
 
-        public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviveDecription)
+        public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string databaseDataFolder, IDeviceDescription deviceDescription)
         {
             string devicePath = string.Empty;
             // The indexers throw if the measurement description lacks the path or file-path
@@ -817,8 +817,8 @@ namespace ElnoRex.Alneza
                     String filePath = Path.GetTempFileName();
                     File.Delete(filePath);
                     String xmlFilePath = filePath = Path.ChangeExtension(filePath, "XML");
-                    Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviveDecription.DeviceFamily + " DevicePath: " + devicePath + " into file " + xmlFilePath);
-                    ReadProtocolFromDevice(deviveDecription, devicePath, Path.Combine(databaseDataFolder, xmlFilePath));
+                    Log.Info("calling ReadProtocolFromDevice, DeviceFamily: " + deviceDescription.DeviceFamily + " DevicePath: " + devicePath + " into file " + xmlFilePath);
+                    ReadProtocolFromDevice(deviceDescription, devicePath, Path.Combine(databaseDataFolder, xmlFilePath));
                     // The stored value is the temp path with an XML extension, not the combined
                     // path passed to the read.
                     frameworkNodePc.GetParameter(customFilePathParameterDescription).Value = xmlFilePath;

@@ -201,7 +201,7 @@ namespace ElnoRex.Obsator
 			WriteToDevice(deviceDescription);
 		}
 
-		public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string destinationFullPath, IDeviceDescription deviveDecription)
+		public void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc, string destinationFullPath, IDeviceDescription deviceDescription)
 		{
 			// the simulated measurements carry no protocol data to copy
 		}

@@ -76,8 +76,8 @@ namespace Obbera.BusinessObjects.Instrument.Interfaces
         /// <param name="frameworkNodePc">The framework node pc.</param>
         /// <param name="treeDescriptionPc">The tree description pc.</param>
         /// <param name="destinationFullPath">Destination for the archive</param>
-        /// <param name="deviveDecription">The devive decription.</param>
+        /// <param name="deviceDescription">The device description.</param>
         void CopyNodeToPc(IArchiveNode frameworkNodePc, IObberaArchiveTreeDescription treeDescriptionPc,
-                                              string destinationFullPath, IDeviceDescription deviveDecription);
+                                              string destinationFullPath, IDeviceDescription deviceDescription);
     }
 }
