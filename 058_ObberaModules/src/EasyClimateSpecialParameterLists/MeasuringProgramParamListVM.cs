@@ -12,10 +12,10 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
     public class MeasuringProgramParamListVM : ParameterGroupVm
     {
         public MeasuringProgramParamListVM(  IParameterGroup parameterGroup, ILocalizationDispatcher localizationDispatcher, IResourceResolver resourceResolver,
-            bool hasContinous = true, bool hasPunctual = true, bool hasContinousAndPunctual = true )
+            bool hasContinuous = true, bool hasPunctual = true, bool hasContinuousAndPunctual = true )
             : base( parameterGroup, localizationDispatcher, resourceResolver )
         {
-            FillMeasuringTypeList( localizationDispatcher, hasContinous, hasPunctual, hasContinousAndPunctual );
+            FillMeasuringTypeList( localizationDispatcher, hasContinuous, hasPunctual, hasContinuousAndPunctual );
             MeasuringRateUnit = localizationDispatcher.GetString( "Label.Archive.Seconds" );
             ManualText = localizationDispatcher.GetString( "Label.Archive.Manual" );
             foreach( IParameterVm param in AllParameters)
@@ -43,11 +43,11 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
         private Int32? measuringTypePunctualIndex = null;
         private Int32? measuringTypeContinuousPunctualIndex = null;
 
-        private void FillMeasuringTypeList( ILocalizationDispatcher localizationDispatcher, bool hasContinous, bool hasPunctual, bool hasContinousAndPunctual )
+        private void FillMeasuringTypeList( ILocalizationDispatcher localizationDispatcher, bool hasContinuous, bool hasPunctual, bool hasContinuousAndPunctual )
         {
             int index = 0;
             _measuringTypeList = new string[ 3 ];
-            if( hasContinous )
+            if( hasContinuous )
             {
                 _measuringTypeList[ index ] = localizationDispatcher.GetString( "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContious" );
                 this.measuringTypeContinuousIndex = index;
@@ -59,7 +59,7 @@ namespace Obbera.Modules.EasyClimateSpecialParameterLists
                 this.measuringTypePunctualIndex = index;
                 index++;
             }
-            if( hasContinousAndPunctual )
+            if( hasContinuousAndPunctual )
             {
                 _measuringTypeList[ index ] = localizationDispatcher.GetString( "Enum.Archive.Klima.IntegerAttribute.MeasuringTypeContiousPunctual" );
                 this.measuringTypeContinuousPunctualIndex = index;
