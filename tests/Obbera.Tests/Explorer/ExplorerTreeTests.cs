@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Obbera.Tests.Explorer
 {
-    /// <summary>The explorer tree's add menu, import command, root row and root removal (issue 17).</summary>
+    /// <summary>The explorer tree's add menu, import command, root row and root removal.</summary>
     public class ExplorerTreeTests
     {
         [Fact]
