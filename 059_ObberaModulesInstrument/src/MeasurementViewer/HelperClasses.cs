@@ -278,6 +278,7 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
                         var eventArgs = new LimitChannelEventArgs
                                             {
                                                 Channel = Channel,
+                                                LimitChanelsModel = this
                                             };
                         deactivatedHandle(this, eventArgs);
                     }
