@@ -1,92 +1,46 @@
 /*
- * Code-behind for the chart control. It exposes the inner C1Chart and builds CrossHair objects
- * from the grid, marker rectangle, popup and highlight ellipse declared in the markup. A
- * ChartModel DataContext is activated both when the control loads and whenever the DataContext
- * changes, so the same model can be activated more than once. The popup's two text boxes select
- * all their text on focus and on mouse release.
+ * Code-behind for the live display. Ctrl plus the mouse wheel over the scroll viewer becomes zoom
+ * steps on the slider, and the slider's two-way binding carries each value to the view model's
+ * Zoom.
  */
+using System.Windows.Controls;
+using System.Windows.Input;
+using Common.Logging;
+using Obbera.BusinessObjects.Measurement;
+
 namespace Obbera.Modules.Instrument.MeasurementViewer
 {
-    using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Input;
-
-    
     /// <summary>
-    /// OnlineChart
+    /// Interaction logic for OnlineDisplay.xaml
     /// </summary>
-    public partial class OnlineChart : System.Windows.Controls.UserControl {
-        
-        public OnlineChart() {
+    public partial class OnlineDisplay : UserControl
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Creates a new instance of OnlineDisplay
+        /// </summary>
+        public OnlineDisplay()
+        {
             InitializeComponent();
         }
-        
-        /// <summary>
-        /// Chart
-        /// </summary>
-        public C1.WPF.C1Chart.C1Chart Chart
+
+        #endregion
+
+    
+        private void OnScrollViewerPreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
-            get
-            {
-                return this.chart;
-            }
-        }
-        
-        /// <summary>
-        /// CrossHair
-        /// </summary>
-        public CrossHair CrossHair
-        {
-            get
-            {
-                // Each read builds a new CrossHair over the same four elements, so two reads give
-                // two separate objects.
-                return new CrossHair(this.canvas, this.marker, this.markerPopup, this.markerHighlight);
-            }
-        }
-        
-        
-        /// <summary>
-        /// ChartDataContextChanged
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void ChartDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            // Any other DataContext, including null, is ignored.
-            var chartModel = this.DataContext as ChartModel;
-            if (chartModel != null)
-                chartModel.Activate();
+            // Without Ctrl the event is left alone, so the viewer scrolls normally. With Ctrl it
+            // is marked handled, so it does not also scroll, and each notch moves the slider by
+            // SmallChange, 0.1.
+            if ((Keyboard.Modifiers & ModifierKeys.Control) <= 0)
+                return;
+
+            e.Handled = true;
+            ZoomSlider.Value += e.Delta > 0
+                                    ? ZoomSlider.SmallChange
+                                    : -ZoomSlider.SmallChange;
         }
 
-        /// <summary>
-        /// ChartLoaded
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void ChartLoaded(object sender, RoutedEventArgs e)
-        {
-            var chartModel = this.DataContext as ChartModel;
-            if (chartModel != null)
-                chartModel.Activate();
-        }
-
-        private void TextBoxGotFocus(object sender, RoutedEventArgs e)
-        {
-            this.SelectTextBoxText(e.Source as System.Windows.Controls.TextBox);
-        }
-
-        private void TextBoxPreviewMouseUp(object sender, MouseButtonEventArgs e)
-        {
-            // This also covers a click into a box that already has focus, where GotFocus is not
-            // raised again.
-            this.SelectTextBoxText(e.Source as System.Windows.Controls.TextBox);
-        }
-
-        private void SelectTextBoxText(System.Windows.Controls.TextBox textBox)
-        {
-            if (textBox != null)
-                textBox.SelectAll();
-        }
     }
 }
