@@ -84,7 +84,7 @@ namespace Obbera.Application.MainWindow
             _webBrowser = new WebBrowser();
             _webBrowser.DocumentCompleted += OnDocumentLoaded;
 
-            _webBrowser.Navigate("http://www.vendor-updates.example/update.htm");
+            _webBrowser.Navigate("https://www.vendor-updates.example/update.htm");
             _licenseConfig.LastUpdateCheckDate = DateTime.Now;
         }
 
