@@ -274,7 +274,11 @@ namespace Obbera.Framework.Archive.BL.Search
 
 				if (!parameter.Value.HasValue)
 				{
-					bParametersMatch = false;
+					// an unset value matches only a filter without a condition (do-not-care)
+					if (!filter.IsDoNotCare)
+					{
+						bParametersMatch = false;
+					}
 				}
 				else if (!filter.IsMatch(parameter.Value.Value))
 				{

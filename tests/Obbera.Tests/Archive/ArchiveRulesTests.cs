@@ -189,5 +189,28 @@ namespace Obbera.Tests.Archive
                 Assert.Empty(f.Tree.Search.Results);
             }
         }
+
+        [Fact]
+        public void ExtendedSearch_UnsetIntWithoutCondition_StillMatches()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                var description = new ArchiveTreeDescription(2, new ManualSortMode(), true, ResourceType.None, false);
+                var images = new ArchiveNodeImageSet(ResourceType.None);
+                var root = description.CreateNode("Root", 20, images, 2, true, true, true, false, true, 1, null);
+                var leaf = description.CreateNode("Leaf", 8, images, 2, true, true, true, true, true, 1, null);
+                var count = leaf.CreateParameterGroup(0, "Group").CreateIntParameter(0, "Count", "", null, 0, 9, 0, VisibilityDescription.StaticVisible, false, false, null);
+                root.AddAllowedChild(leaf);
+                description.RootNodeDescription = root;
+                var tree = new ArchiveTree(f.Archive, description, new PersistencyManager(f.FilePath, description.Data));
+                var node = AddLeaf(tree.RootNode);
+                node.Name = "A";
+                node.ParameterGroups.Single().GetParameter(count).Value = null;
+                tree.Search.Settings.SelectedResultDescription = leaf;
+                tree.Search.Settings.GetNodeFilter(leaf).Name.SearchExpression = "A";
+                tree.Search.SearchCmnd.Execute(null);
+                Assert.Equal(new[] { node }, tree.Search.Results.Select(r => r.ArchiveNode));
+            }
+        }
     }
 }
