@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using Obbera.Framework.Archive.DA.Description;
 using Obbera.Framework.Archive.DA.Interfaces;
 using Obbera.Framework.Archive.DA.Interfaces.Description;
 
@@ -55,6 +59,7 @@ namespace Obbera.Framework.Archive.DA.Serialization
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new ArchiveTypesBinder();
 
                 m_rootNodeData = (ArchiveNodeData)binaryFormatter.Deserialize(fileDataStream);
             }
@@ -82,5 +87,54 @@ namespace Obbera.Framework.Archive.DA.Serialization
         private string m_strFilePath;
         private IArchiveTreeDescriptionData m_treeDescriptionData;
         private ArchiveNodeData m_rootNodeData;
+
+        /// <summary>
+        /// Reads only the types that Store writes: the nodes with their parameter groups and parameter data,
+        /// the node descriptions with their groups and parameter descriptions, the lists and arrays of these
+        /// and their enum and nullable values. A file holding any other type is refused.
+        /// </summary>
+        private sealed class ArchiveTypesBinder : SerializationBinder
+        {
+            private static readonly HashSet<Type> s_archiveTypes = new HashSet<Type>
+            {
+                typeof(ArchiveNodeData), typeof(IArchiveNodeData), typeof(ParameterGroupData), typeof(IParameterGroupData),
+                typeof(BoolData), typeof(IBoolData), typeof(DateTimeData), typeof(IDateTimeData),
+                typeof(EnumData), typeof(IEnumData), typeof(FloatData), typeof(IFloatData),
+                typeof(IntData), typeof(IIntData), typeof(LongData), typeof(ILongData),
+                typeof(StringData), typeof(IStringData), typeof(StringListData), typeof(IStringListData),
+                typeof(UlongData), typeof(IUlongData),
+                typeof(ArchiveNodeDescriptionData), typeof(IArchiveNodeDescriptionData),
+                typeof(ParameterGroupDescriptionData), typeof(IParameterGroupDescriptionData),
+                typeof(BoolParameterDescriptionData), typeof(IBoolParameterDescriptionData),
+                typeof(DateTimeParameterDescriptionData), typeof(IDateTimeParameterDescriptionData),
+                typeof(EnumParameterDescriptionData), typeof(IEnumParameterDescriptionData),
+                typeof(FloatParameterDescriptionData), typeof(IFloatParameterDescriptionData),
+                typeof(IntParameterDescriptionData), typeof(IIntParameterDescriptionData),
+                typeof(LongParameterDescriptionData), typeof(ILongParameterDescriptionData),
+                typeof(StringParameterDescriptionData), typeof(IStringParameterDescriptionData),
+                typeof(StringListParameterDescriptionData), typeof(IStringListParameterDescriptionData),
+                typeof(UlongParameterDescriptionData), typeof(IUlongParameterDescriptionData),
+                typeof(ModificationData), typeof(VisibilityDescriptionData), typeof(int?), typeof(float?)
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                Type elementType = type;
+                if (type != null && type.IsArray)
+                {
+                    elementType = type.GetElementType();
+                }
+                else if (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    elementType = type.GetGenericArguments()[0];
+                }
+                if (elementType == null || !s_archiveTypes.Contains(elementType))
+                {
+                    throw new SerializationException("The archive file holds a type that the archive does not store: " + typeName);
+                }
+                return type;
+            }
+        }
     }
 }

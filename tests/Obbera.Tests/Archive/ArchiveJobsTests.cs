@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Obbera.Base.StructureDescription;
 using Obbera.Framework.Archive.BL;
 using Obbera.Framework.Archive.BL.Interfaces;
@@ -144,6 +146,19 @@ namespace Obbera.Tests.Archive
                 Assert.Equal("Site", loaded.Children.Single().Name);
                 Assert.Same(Modification.Unchanged, loaded.ModificationState);
                 Assert.True(loaded.RemoveCommand.CanExecute(null));
+            }
+        }
+
+        [Fact]
+        public void Load_FileHoldingAnotherType_IsRefused()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                using (var stream = File.Create(f.FilePath))
+                {
+                    new BinaryFormatter().Serialize(stream, new List<string> { "Smith" });
+                }
+                Assert.Throws<SerializationException>(() => f.Open());
             }
         }
 
