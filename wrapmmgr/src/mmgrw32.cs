@@ -768,15 +768,15 @@ namespace wrapmmgr
 			this._m_pData = (void*)0;
 		}
 
-		public unsafe ushort Bias
+		public unsafe int Bias
 		{
 			get
 			{
-				ushort num = 0;
+				int num = 0;
 				_TTIME_ZONE_INFORMATION* pData = (_TTIME_ZONE_INFORMATION*)this._m_pData;
 				if (pData != null)
 				{
-					num = (ushort)(*(int*)pData);
+					num = *(int*)pData;
 				}
 				return num;
 			}
@@ -808,15 +808,15 @@ namespace wrapmmgr
 			}
 		}
 
-		public unsafe ushort StandardBias
+		public unsafe int StandardBias
 		{
 			get
 			{
-				ushort num = 0;
+				int num = 0;
 				_TTIME_ZONE_INFORMATION* pData = (_TTIME_ZONE_INFORMATION*)this._m_pData;
 				if (pData != null)
 				{
-					num = (ushort)(*(int*)((byte*)pData + 84));
+					num = *(int*)((byte*)pData + 84);
 				}
 				return num;
 			}
@@ -848,15 +848,15 @@ namespace wrapmmgr
 			}
 		}
 
-		public unsafe ushort DaylightBias
+		public unsafe int DaylightBias
 		{
 			get
 			{
-				ushort num = 0;
+				int num = 0;
 				_TTIME_ZONE_INFORMATION* pData = (_TTIME_ZONE_INFORMATION*)this._m_pData;
 				if (pData != null)
 				{
-					num = (ushort)(*(int*)((byte*)pData + 168));
+					num = *(int*)((byte*)pData + 168);
 				}
 				return num;
 			}
