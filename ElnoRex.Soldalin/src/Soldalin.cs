@@ -1046,7 +1046,7 @@ namespace ElnoRex.Soldalin
 
             int deviceCount = T835Driver.GetNumberOfDevices();
 
-            if (deviceCount < 0) //there's no device
+            if (deviceCount <= 0) //there's no device
             {
                 Log.Error("Not able to connect to T835, Device count is 0");
                 throw new DeviceException(DeviceError.NoConnection, "can't connect to T835 Device");

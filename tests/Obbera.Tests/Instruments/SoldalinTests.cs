@@ -51,7 +51,8 @@ namespace Obbera.Tests.Instruments
     public void DriverWithoutInstrumentStaysDisconnectedAndRefuses()
     {
       var soldalin = new Soldalin();
-      soldalin.Connect();
+      var connectError = Assert.Throws<DeviceException>(() => soldalin.Connect());
+      Assert.Equal(DeviceError.NoConnection, connectError.DeviceError);
 
       Assert.False(soldalin.IsConnected);
       var error = Assert.Throws<DeviceException>(() => soldalin.ReadEmissivityTableFromDevice());
