@@ -1241,7 +1241,7 @@ namespace ElnoRex.Soldalin
         void IDisposable.Dispose()
         {
             Log.Info("T835Dispose");
-            if ((this.InternalDevice != null) && !this.InternalDevice.IsConnected)
+            if (this.InternalDevice != null)
             {
                 this.InternalDevice.Dispose();
                 this.InternalDevice = null;
