@@ -1137,6 +1137,8 @@ namespace ElnoRex.Soldalin
                 this.InternalDevice = null;
             }
             this.ProductionData = null;
+            _deviceSettings = null;
+            _emissivityTable = null;
             if (this.MeasPoints != null)
             {
                 this.MeasPoints.MeasurePoints.Clear();

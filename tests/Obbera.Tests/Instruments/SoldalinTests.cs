@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ElnoRex;
 using ElnoRex.Interfaces;
 using ElnoRex.Soldalin;
@@ -10,6 +11,7 @@ using Obbera.BusinessObjects.Instrument;
 using Obbera.BusinessObjects.Instrument.Interfaces;
 using Obbera.BusinessObjects.Measurement.Interfaces;
 using Obbera.Framework.Archive.DA;
+using T835UsbSer;
 using Xunit;
 
 namespace Obbera.Tests.Instruments
@@ -57,6 +59,29 @@ namespace Obbera.Tests.Instruments
       Assert.False(soldalin.IsConnected);
       var error = Assert.Throws<DeviceException>(() => soldalin.ReadEmissivityTableFromDevice());
       Assert.Equal(DeviceError.NoConnection, error.DeviceError);
+    }
+
+    // the driver on an instrument that answers no request: the stand-in's driver handle, taken as connected
+    class Unanswering : Soldalin
+    {
+      public Unanswering() { Attach(); }
+      public void Attach()
+      {
+        typeof(Soldalin).GetProperty("InternalDevice", BindingFlags.NonPublic | BindingFlags.Instance)
+          .SetValue(this, Activator.CreateInstance(typeof(T835Driver), true));
+      }
+      protected override void ThrowIfNotConnected(string function) { }
+    }
+
+    [Fact]
+    public void EmissivityTableIsReadAgainFromTheNextInstrument()
+    {
+      var soldalin = new Unanswering();
+      var first = soldalin.EmissivityTable;
+      soldalin.Disconnect();
+      soldalin.Attach();
+
+      Assert.NotSame(first, soldalin.EmissivityTable);
     }
 
     class Provider : IDeviceProvider
