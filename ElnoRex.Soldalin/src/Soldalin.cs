@@ -1333,7 +1333,11 @@ namespace ElnoRex.Soldalin
             if (MeasPoints == null)
             {
                 MeasPoints = new T835MeasPoints();
-                MeasPoints.ReadFromDevice(this.InternalDevice);
+                if (!MeasPoints.ReadFromDevice(this.InternalDevice))
+                {
+                    MeasPoints = null;
+                    throw new DeviceException(DeviceError.NoConnection, "Can't read device store!");
+                }
                 Log.Info("Read from device,measure point count: " + Convert.ToString(MeasPoints.MeasurePoints.Count));
             }
             else

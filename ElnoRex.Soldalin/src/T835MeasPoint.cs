@@ -101,10 +101,17 @@ namespace ElnoRex.Soldalin
                 Protocols = new List<T835MeasProtocol>();
                 Int32 _iCount = 0;
                 _dllresult = device.T835GetLogInfo(index, -1, ref _iCount);
+                if (!T835CommunicationError.SUCCEEDED(_dllresult))
+                {
+                    return false;
+                }
                 for (Int32 _iLoop = 0; _iLoop < _iCount; _iLoop++)
                 {
                     T835MeasProtocol _protocol = new T835MeasProtocol();
-                    _protocol.ReadFromDevice(index, _iLoop, device);
+                    if (!_protocol.ReadFromDevice(index, _iLoop, device))
+                    {
+                        return false;
+                    }
                     Protocols.Add(_protocol);
                 }
                 this.HasChanged = false;

@@ -28,7 +28,10 @@ namespace ElnoRex.Soldalin
             for (int _index = 0; _index < _locCount; _index++)
             {
                 T835MeasPoint _measPoint = new T835MeasPoint();
-                _measPoint.ReadFromDevice(_index, device);
+                if (!_measPoint.ReadFromDevice(_index, device))
+                {
+                    return false;
+                }
                 MeasurePoints.Add(_measPoint);
             }
             return true;

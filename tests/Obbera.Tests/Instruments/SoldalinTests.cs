@@ -84,6 +84,13 @@ namespace Obbera.Tests.Instruments
       Assert.NotSame(first, soldalin.EmissivityTable);
     }
 
+    [Fact]
+    public void DeviceStoreThatCannotBeCountedIsNotReadAsEmpty()
+    {
+      var error = Assert.Throws<DeviceException>(() => new Unanswering().ReadDeviceStore());
+      Assert.Equal(DeviceError.NoConnection, error.DeviceError);
+    }
+
     class Provider : IDeviceProvider
     {
       public IDevice GetDevice(string productID) { return new Soldalin_Simulation(); }
