@@ -483,8 +483,8 @@ namespace Obbera.Library.Measurement
 
       // calculate the distance in getUserValue("0:1")
       var fNormalizedOne = (float) Math.Pow(10, byResolutionSource);
-      var fISOValue = ISOToUser(1.0f, unitSource);
-      var fUserValue = ISOToUser(1.0f, unitDestination);
+      var fISOValue = ISOToUser(1.0f, unitSource) - ISOToUser(0.0f, unitSource);
+      var fUserValue = ISOToUser(1.0f, unitDestination) - ISOToUser(0.0f, unitDestination);
       var fNormalizedOneUser = fNormalizedOne/fISOValue*fUserValue;
 
       return (sbyte) Math.Round(Math.Log10(fNormalizedOneUser), 0);

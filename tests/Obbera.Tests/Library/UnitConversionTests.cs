@@ -16,5 +16,11 @@ namespace Obbera.Tests.Library
       Assert.Equal(user, converted, 2);
       Assert.Equal(iso, UnitConversion.UserToISO(converted, unit), 3);
     }
+
+    [Fact]
+    public void DestinationExponentFromFahrenheitIgnoresOffset()
+    {
+      Assert.Equal(-1, UnitConversion.GetDestinationExponent(-1, Unit.GradF, Unit.GradC));
+    }
   }
 }
