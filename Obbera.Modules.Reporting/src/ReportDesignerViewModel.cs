@@ -173,7 +173,7 @@ namespace Obbera.Modules.Reporting
          if (_report == null)
             return "210";
          else
-            return (_report.PageWidth / 10).ToString("F1");
+            return (_report.PageWidth / 10.0).ToString("F1");
        }
        set
        {
@@ -197,7 +197,7 @@ namespace Obbera.Modules.Reporting
          if (_report == null)
             return "297";
          else
-            return (_report.PageHeight / 10).ToString("F1");
+            return (_report.PageHeight / 10.0).ToString("F1");
       }
       set
       {
@@ -221,7 +221,7 @@ namespace Obbera.Modules.Reporting
          if (_report == null)
             return "4";
          else
-            return (_report.PageGrid / 10).ToString("F1");
+            return (_report.PageGrid / 10.0).ToString("F1");
        }
        set
        {
@@ -880,7 +880,7 @@ namespace Obbera.Modules.Reporting
 
     public override void ActivateWPF(Frame frame, IDatabase database, object parameter = null)
     {
-        int ssfooo;
+        double ssfooo;
       Demand.That<Frame>(frame, "frame").IsNotNull();
       Demand.That<IDatabase>(database, "database").IsNotNull();
       _database = database;
@@ -902,11 +902,11 @@ namespace Obbera.Modules.Reporting
         {
           Pages = _report.Pages;
           Zoom = _report.Zoom;
-            ssfooo = _report.PageWidth / 10;
+            ssfooo = _report.PageWidth / 10.0;
           PageWidth = ssfooo.ToString("F1");
-            ssfooo = _report.PageHeight / 10;
+            ssfooo = _report.PageHeight / 10.0;
           PageHeight = ssfooo.ToString("F1");
-            ssfooo = _report.PageGrid / 10;
+            ssfooo = _report.PageGrid / 10.0;
           GridSize = ssfooo.ToString("F1");
           _listReportTemplates = new System.Collections.Generic.List<TReportFields>();
           _designControl.Database = database;
