@@ -487,6 +487,7 @@ namespace Obbera.Modules.Instrument.Alneza.TabPageOfflineRefrigerantsBinExport
             // Nothing is on the instrument list yet, so every loaded refrigerant counts as
             // possible.
             NumberOfPossibleRefrigerants = AllRefrigerants.Count;
+            ReadingData = false;
         }
 
         /// <summary>
