@@ -121,6 +121,7 @@ namespace Obbera.Modules.ProgramSettings.TabItemsProgramConfig
             }
 
             _config.setValue("Ixmevik.Connection", connection.ToString());
+            _config.HasDemoInstrument = _fields.GetField("DemoInstrument") == "True";
 
             return true;
         }
