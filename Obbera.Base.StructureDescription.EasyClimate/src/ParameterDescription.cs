@@ -54,7 +54,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 			IntegerAttribute calculationType = measuringPointNodeDescription.AddIntegerAttribute(externalGroupId, 115, IntegerAttributeType.CalculationType, 33, 0, 500);
 
 
-			ParameterDescriptionHelper.SetUserUnitTemperature(config, velocity);
+			ParameterDescriptionHelper.SetUserUnitVelocity(config, velocity);
 
 			humidity.TrailingText = "Enum.Archive.Unit.Percent";
 

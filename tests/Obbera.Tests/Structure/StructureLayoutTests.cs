@@ -95,6 +95,25 @@ namespace Obbera.Tests.Structure
         }
 
         [Fact]
+        public void MeasuringPointAirSpeedTakesTheVelocityUnitNotTheTemperatureUnit()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                // no database: the config's US defaults, degrees Fahrenheit among them
+                var root = new StructureDescriptionEasyClimate(null).RootDescription;
+                FloatAttribute speed = Find(root, NodeType.MeasuringPoint).AttributeGroups[0].FloatAttributes.Single(a => a.Type == FloatAttributeType.Speed);
+                Assert.Equal("Enum.Archive.Unit.ms", speed.TrailingText);
+                Assert.False(speed.HasUnit);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void UserUnitsFallBackToIsoWithoutConfig()
         {
             var attribute = new FloatAttribute(1, FloatAttributeType.AirPressure, 0, null, null, 2);
