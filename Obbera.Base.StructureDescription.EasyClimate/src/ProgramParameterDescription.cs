@@ -59,7 +59,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 		static void RltMeasurementFolderCircleGroup(Node rltMeasurementFolderNodeDescription)
 		{
-			int groupId = rltMeasurementFolderNodeDescription.CreateParameterGroupDescription(AttributeGroupType.RltRectangularFrameAttributes);
+			int groupId = rltMeasurementFolderNodeDescription.CreateParameterGroupDescription(AttributeGroupType.RltCircularFrameAttributes);
 			rltMeasurementFolderNodeDescription.AddLongAttribute(groupId, 10, LongAttributeType.NumberOfColumn, 2, 1, 2);
 			rltMeasurementFolderNodeDescription.AddLongAttribute(groupId, 20, LongAttributeType.NumberOfLine, 2, 1, 5);
 			rltMeasurementFolderNodeDescription.AddLongAttribute(groupId, 30, LongAttributeType.TypeOfMeasure, 0, 0, 3);

@@ -46,6 +46,7 @@ namespace Obbera.Base.StructureDescription
         MeasuringPointExternalAttributes, MeasuringProgramAttributes, Name, PmvClimateTabAttributes,
         PmvNetTabAttributes, Protocol_Line, PyroGrafDoc, PyroGrafDocDevPhase, PyroGrafDocDevProc,
         PyroGrafDocDevSetPoint, RltProgramAttributes, RltRectangularFrameAttributes, t480Attributes,
+        RltCircularFrameAttributes,
     }
 
     public enum NodeType

@@ -114,6 +114,15 @@ namespace Obbera.Tests.Structure
         }
 
         [Fact]
+        public void DuctFolderFilesItsRectangleAndCircleFramesUnderTwoGroupTypes()
+        {
+            var root = new StructureDescriptionEasyClimate(null).RootDescription;
+            var groups = Find(root, NodeType.Rlt).AttributeGroups;
+            Assert.Equal(AttributeGroupType.RltRectangularFrameAttributes, groups[0].Type);
+            Assert.Equal(AttributeGroupType.RltCircularFrameAttributes, groups[1].Type);
+        }
+
+        [Fact]
         public void UserUnitsFallBackToIsoWithoutConfig()
         {
             var attribute = new FloatAttribute(1, FloatAttributeType.AirPressure, 0, null, null, 2);
