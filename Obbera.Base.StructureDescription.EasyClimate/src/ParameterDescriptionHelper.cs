@@ -48,7 +48,7 @@ namespace Obbera.Base.StructureDescription.EasyClimate
 
 		public static void SetUserUnitVelocity(Obbera.DB.Config config, FloatAttribute floatAttribute)
 		{
-			if ((config != null) && (config.PreferedFlow == Unit.Velocity))
+			if ((config != null) && (config.PreferedFlow == Unit.VelocityE))
 			{
 				floatAttribute.Unit = config.PreferedFlow;
 				floatAttribute.TrailingText = "Enum.Archive.Unit." + floatAttribute.Unit.ToString();
