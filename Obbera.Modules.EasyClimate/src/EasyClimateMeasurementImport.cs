@@ -153,6 +153,7 @@ namespace Obbera.Modules.EasyClimate
             catch (IOException ex)
             {
                 Log.ErrorFormat("EasysoftDefaultPasteHandler.CopyNodeToPc: Error in copying file {0} to {1}:/n    {2}", source, target, ex.Message);
+                throw;
             }
             newFrameworkChildNode.GetParameter(nodePersistencyPathParam).Value = target;
 
