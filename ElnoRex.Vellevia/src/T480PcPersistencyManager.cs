@@ -72,8 +72,9 @@ namespace ElnoRex.Vellevia
             }
             catch (Exception exc)
             {
-                // just a fast way to silent all possible errors
+                // log it and let the caller know that storing failed
                 Log.ErrorFormat("Error in T480PcPersistencyManager.Store: {0}, {1}\n{2}", exc.GetType().ToString(), exc.Message, exc.StackTrace);
+                throw;
             }
         }
 
@@ -113,7 +114,7 @@ namespace ElnoRex.Vellevia
         {
             bool store = false;
             var parentNodePath = GetNodePath(parentNode);
-            var parentNodeRoot = Path.Combine(Path.GetDirectoryName(parentNodePath), Path.GetFileNameWithoutExtension(parentNodePath));
+            var parentNodeRoot = string.IsNullOrEmpty(parentNodePath) ? BasePath : Path.Combine(Path.GetDirectoryName(parentNodePath), Path.GetFileNameWithoutExtension(parentNodePath));
             var nodePath = GetNodePath(node);
             // Schauen ob nodePath im gleichen Verzeichnis wie parentNodePath ist
             if (!string.IsNullOrWhiteSpace(nodePath) && nodePath.StartsWith(parentNodeRoot))

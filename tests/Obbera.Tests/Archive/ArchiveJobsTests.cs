@@ -185,5 +185,23 @@ namespace Obbera.Tests.Archive
                 Assert.Equal(new[] { miller }, search.Results.Select(r => r.ArchiveNode));
             }
         }
+
+        [Fact]
+        public void Store_T480StoreWithoutItsDatabase_Fails()
+        {
+            using (var f = new ArchiveFixture())
+            {
+                // EasyClimate's file-based store, set up as the explorer does, over a database that is not there
+                Obbera.Modules.Interfaces.IPersistencyManagerFileBased store = new ElnoRex.Vellevia.T480PcPersistencyManager();
+                store.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.ChangeExtension(f.FilePath, ".mdb");
+                store.TreeDescriptionData = f.Description.FrameworkArchiveTreeDescription.Data;
+                store.ArchiveTreeDescription = f.Description;
+                store.BasePath = Path.GetTempPath();
+                var root = store.CreateRootNodeData("Archive", store.TreeDescriptionData.RootNodeDescription);
+                root.Children.Add(store.CreateNodeData("Smith", f.NodeDescription(NodeType.Customer).Data));
+
+                Assert.ThrowsAny<System.Exception>(() => store.Store());
+            }
+        }
     }
 }
