@@ -292,23 +292,23 @@ namespace Obbera.Modules.Instrument.MeasurementViewer
             DBConfig.FillOwnerData(dataFieldPages);
 
             dataFieldPages.AddField("MeasurementRefrigerant", _protocol.OptionalInformations.Refrigerant);
-            Unit outputRefrigUnit = Unit.Kelvin;
-            // The preference string picks the output unit: "1" Fahrenheit, "2" Rankine, "3"
-            // Celsius. "0" and any other value fall back to Kelvin.
+            Unit outputRefrigUnit = Unit.Kg;
+            // The preference string picks the output unit in the order of the settings' list: "1"
+            // gram, "2" ounce, "3" pound. "0" and any other value fall back to kilogram.
             switch (DBConfig.PreferedRefrigerant)
             {
                 default:
                 case "0":
-                    outputRefrigUnit = Unit.Kelvin;
+                    outputRefrigUnit = Unit.Kg;
                     break;
                 case "1":
-                    outputRefrigUnit = Unit.DegreeFahrenheit;
+                    outputRefrigUnit = Unit.Gramm;
                     break;
                 case "2":
-                    outputRefrigUnit = Unit.DegreeRankine;
+                    outputRefrigUnit = Unit.Oz;
                     break;
                 case "3":
-                    outputRefrigUnit = Unit.DegreeCelsius;
+                    outputRefrigUnit = Unit.Lb;
                     break;
             }
             // The filling amount is converted from its ISO value to the chosen unit and formatted

@@ -750,24 +750,24 @@ namespace Obbera.Modules.Instrument.MeasurementViewer.Report
             config.FillOwnerData(fieldPages);
             fieldPages.AddField("MeasurementRefrigerant", _protocol.OptionalInformations.Refrigerant);
 
-            Unit unit = Unit.GradC;
+            Unit unit = Unit.Kg;
 
             switch (config.PreferedRefrigerant)
             {
                 case "0":
-                    unit = Unit.GradC;
+                    unit = Unit.Kg;
                     break;
                 case "1":
-                    unit = Unit.PressureBabs;
+                    unit = Unit.Gramm;
                     break;
                 case "2":
-                    unit = Unit.PressureBgabri;
+                    unit = Unit.Oz;
                     break;
                 case "3":
-                    unit = Unit.psi;
+                    unit = Unit.Lb;
                     break;
                 default:
-                    unit = Unit.GradC;
+                    unit = Unit.Kg;
                     break;
             }
 
