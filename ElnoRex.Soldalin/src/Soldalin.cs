@@ -702,6 +702,9 @@ namespace ElnoRex.Soldalin
                 case ElnoRex.Interfaces.DeviceLanguage.Portuguese:
                     retVal = T835DeviceLanguage.PORTUGUESE;
                     break;
+                case ElnoRex.Interfaces.DeviceLanguage.Russian:
+                    retVal = T835DeviceLanguage.RUSSIAN;
+                    break;
                 case ElnoRex.Interfaces.DeviceLanguage.Spanish:
                     retVal = T835DeviceLanguage.SPANISH;
                     break;

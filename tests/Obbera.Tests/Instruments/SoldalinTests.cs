@@ -91,6 +91,22 @@ namespace Obbera.Tests.Instruments
       Assert.Equal(DeviceError.NoConnection, error.DeviceError);
     }
 
+    // the driver's two language maps, the one read from the instrument and the one written to it
+    class LanguageMap : Soldalin
+    {
+      public T835DeviceLanguage WrittenBack(T835DeviceLanguage read) { return ConvertDeviceLanguage(ConvertT835DeviceLanguage(read)); }
+    }
+
+    [Fact]
+    public void EveryInstrumentLanguageIsWrittenBackAsItself()
+    {
+      var map = new LanguageMap();
+      foreach (T835DeviceLanguage language in Enum.GetValues(typeof(T835DeviceLanguage)))
+      {
+        Assert.Equal(language, map.WrittenBack(language));
+      }
+    }
+
     class Provider : IDeviceProvider
     {
       public IDevice GetDevice(string productID) { return new Soldalin_Simulation(); }
