@@ -257,6 +257,11 @@ namespace Obbera.Modules.Instrument
                         _protocolDisplay.SaveData();
                         break;
                     default:
+                        _timer.Start();
+                        if (IsStarted)
+                        {
+                            _onlineManager.Start(false);
+                        }
                         return false;
                 }
             }
