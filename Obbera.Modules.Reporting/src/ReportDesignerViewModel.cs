@@ -1469,8 +1469,9 @@ namespace Obbera.Modules.Reporting
         {
             int tempx, isx;
             int imx, imy;
-            tempx = (int)Math.Round((double)(e.X - 300), 0);
-            tempY = (int)Math.Round((double)(e.Y - 150), 0);
+            Point client = _designControl.PointToClient(new Point(e.X, e.Y));
+            tempx = client.X;
+            tempY = client.Y;
             
             isx = tempx;
             isx -= _designControl.m_iBorderLeft;
