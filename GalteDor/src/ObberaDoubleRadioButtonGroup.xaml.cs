@@ -12,7 +12,7 @@ namespace GalteDor
         /// Set index of checked radiobutton.
         /// Get index of checked radiobutton.
         /// </summary>
-        public static readonly DependencyProperty CheckedIndexProperty = DependencyProperty.Register("CheckedIndex", typeof(int), typeof(ObberaDoubleRadioButtonGroup), new FrameworkPropertyMetadata( new PropertyChangedCallback(OnCheckedIndexChanged)));
+        public static readonly DependencyProperty CheckedIndexProperty = DependencyProperty.Register("CheckedIndex", typeof(int), typeof(ObberaDoubleRadioButtonGroup), new FrameworkPropertyMetadata(-1, new PropertyChangedCallback(OnCheckedIndexChanged)));
         
         /// <summary>
         /// Set labels of radiobuttons.
