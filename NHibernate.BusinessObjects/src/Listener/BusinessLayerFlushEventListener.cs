@@ -30,7 +30,7 @@ namespace NHibernate.BusinessObjects.Listener
         /// <param name="document">
         /// The document that is to be flushed.
         /// </param>
-        public static IList<BusinessObject> SaveAddedObjects(BusinessDocument document)
+        public static IList<BusinessObject> SaveAddedObjects(this BusinessDocument document)
         {
             BusinessSession session = (BusinessSession)document.CurrentSession;
             // The same list is returned to the caller, so objects saved here can be checked for
@@ -69,7 +69,7 @@ namespace NHibernate.BusinessObjects.Listener
         /// taken once after creation.
         /// </para>
         /// </summary>
-        public static void ReloadAddedObjectsIfNeeded(IList<BusinessObject> added)
+        public static void ReloadAddedObjectsIfNeeded(this IList<BusinessObject> added)
         {
             foreach (BusinessObject reloadedBO in added)
             {
